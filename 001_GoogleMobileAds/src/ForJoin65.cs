@@ -1,0 +1,149 @@
+using UnityEngine;
+
+/// <summary>
+/// Each tile writes to shared static fields chosen by its name, so two tiles with the same name
+/// overwrite each other's results.
+/// </summary>
+public class ForJoin65 : MonoBehaviour {
+
+	public static Transform MoR;
+	public static Transform MrR;
+	public static Transform MfR;
+	public static Transform MaR;
+	public static Transform MeD;
+	public static Transform Mi2D;
+	public static Transform MaD;
+	public static Transform Ma3D;
+	public static Transform MoD;
+	public static Transform Me2D;
+	Vector3 v;
+	public static RaycastHit HoR;
+	public static RaycastHit HrR;
+	public static RaycastHit HfR;
+	public static RaycastHit HaR;
+	public static RaycastHit HeD;
+	public static RaycastHit Hi2D;
+	public static RaycastHit HaD;
+	public static RaycastHit Ha3D;
+	public static RaycastHit HoD;
+	public static RaycastHit He2D;
+	public static float DoR;
+	public static float DrR;
+	public static float DfR;
+	public static float DaR;
+	public static float DeD;
+	public static float Di2D;
+	public static float DaD;
+	public static float Da3D;
+	public static float DoD;
+	public static float De2D;
+	void Start () {
+		v = transform.position;
+	}
+	void Update () {
+		// Rays always start at z = -1 whatever the tile's own depth, so every tile casts in the
+		// same plane and tiles sitting at other depths can still be hit.
+		if(transform.position.z == -1f){
+			v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+		}else{
+			v = new Vector3(transform.position.x, transform.position.y, -1f);
+		}
+		if(transform.name == "o"){
+			RaycastHit hit;
+			// The hit and distance fields keep their last values when a ray misses, so stale data
+			// can remain after a neighbouring tile moves away.
+			if(Physics.Raycast(v, Vector3.right, out hit)){
+				HoR = hit;
+				DoR = hit.distance;
+				// DrawRay draws only a unit-length line in the Scene view and is drawn only when
+				// something was hit.
+				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			MoR = transform;
+		}
+		if(transform.name == "r"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.right, out hit)){
+				HrR = hit;
+				DrR = hit.distance;
+				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			MrR = transform;
+		}
+		if(transform.name == "f"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.right, out hit)){
+				HfR = hit;
+				DfR = hit.distance;
+				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			MfR = transform;
+		}
+		// A tile named "a" runs this block and the downward "a" block further on, so it fills both
+		// the right and down fields in one frame.
+		if(transform.name == "a"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.right, out hit)){
+				HaR = hit;
+				DaR = hit.distance;
+				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			MaR = transform;
+		}
+		if(transform.name == "e"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				HeD = hit;
+				DeD = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			MeD = transform;
+		}
+		if(transform.name == "i2"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				Hi2D = hit;
+				Di2D = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			Mi2D = transform;
+		}
+		if(transform.name == "a"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				HaD = hit;
+				DaD = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			MaD = transform;
+		}
+		if(transform.name == "a3"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				Ha3D = hit;
+				Da3D = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			Ma3D = transform;
+		}
+		// Like "a", a tile named "o" casts both right and down each frame.
+		if(transform.name == "o"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				HoD = hit;
+				DoD = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			MoD = transform;
+		}
+		if(transform.name == "e2"){
+			RaycastHit hit;
+			if(Physics.Raycast(v, Vector3.down, out hit)){
+				He2D = hit;
+				De2D = hit.distance;
+				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			Me2D = transform;
+		}
+	}
+}

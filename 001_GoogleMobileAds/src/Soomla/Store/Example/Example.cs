@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Soomla.Store.Example 
+{
+    public class Example : MonoBehaviour 
+    {
+        void Start () 
+        {
+            ExampleWindow.OpenWindow();
+        }
+    }
+}
