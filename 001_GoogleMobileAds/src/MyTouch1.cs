@@ -522,16 +522,16 @@ public class MyTouch1 : MonoBehaviour {
 						}
 						else {
 							j--;
-							// When j is 0 this decrement makes it -1 before pos[j] is read.
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+							// When j is 0 this makes it -1; the piece then goes to the drag start.
+							t1.position = j==-1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 							
 							if(NewRay.flag) {
 								if(j==-1) {
-									t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+									t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 								}
 								else {
 									j--;
-									t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+									t1.position = j==-1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 								}	
 							}
 							NewRay.doray = false;

@@ -442,17 +442,17 @@ public class MyTouch102 : MonoBehaviour {
 							NewRay.doray=false;
 						}
 						else{
-							// When j is 0, this decrement gives -1 and the index below then falls
-							// outside the array.
+							// When j is 0, this decrement gives -1 and the piece goes back to where the
+							// drag began.
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 							if(NewRay.flag){
 								if(j==-1){
-									t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+									t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 								}
 								else{
 									j--;
-									t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+									t1.position=j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 								}
 							}
 							NewRay.doray=false;

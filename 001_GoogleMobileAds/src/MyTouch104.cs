@@ -383,20 +383,20 @@ public class MyTouch104 : MonoBehaviour {
 				else
 				{ 
 					// The tile steps back one or two recorded points so it does not land on the
-					// blocked cell. With j at 0, the first step makes j -1, and the next read of
-					// pos[j] would be out of range.
+					// blocked cell. With j at 0, the first step makes j -1, and the piece goes back
+					// to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				if(NewRay.flag == true)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 					else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

@@ -416,20 +416,20 @@ public class MyTouch108 : MonoBehaviour {
 			
 						// Steps back one more recorded entry, and a second one if the flag is
 						// still set, then settles at z = -1. If j is 0 here, it reaches -1 and
-						// indexes pos[-1].
+						// the piece goes back to where the drag began.
 						if (NewRay.flag == true) {
 								if (j == -1) {
 										t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
 										NewRay.doray = false;
 								} else {
 										j = j - 1;
-										t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+										t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 										if (NewRay.flag == true) {
 												if (j == -1) {
-														t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+														t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 												} else {
 														j = j - 1;
-														t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+														t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 												}
 										}
 										

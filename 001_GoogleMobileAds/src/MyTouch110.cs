@@ -383,14 +383,14 @@ public class MyTouch110 : MonoBehaviour {
 					// Steps back one or two history entries from the last recorded position before
 					// dropping the piece at z -1.
 					j=j-1;
-					t1.position=new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1.0f);
+					t1.position=j==-1 ? new Vector3 (scanPos.x,scanPos.y, -1.0f) : new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1.0f);
 					if (NewRay.flag == true) {
 						if(j==-1){
-							t1.position=new Vector3(TempPos.x,TempPos.y, -1.0f);
+							t1.position=new Vector3(scanPos.x,scanPos.y, -1.0f);
 						}
 						else {
 							j=j-1;
-							t1.position=new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1.0f);
+							t1.position=j==-1 ? new Vector3 (scanPos.x,scanPos.y, -1.0f) : new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1.0f);
 						}
 					}
 					NewRay.doray=false;

@@ -547,20 +547,20 @@ public class MyTouch116 : MonoBehaviour
 				{
 					// Steps back one or two more entries than the last recorded one. With a trail
 					// of only one entry j reaches -1, and a trail of two reaches -1 on the second
-					// step.
+					// step; at -1 the piece goes back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 					
 					if(NewRay.flag)
 					{
 						if(j==-1)
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray=false;

@@ -366,16 +366,16 @@ public class MyTouch117 : MonoBehaviour
 							} else {
 								// Steps back one recorded position, then possibly a second, so a
 								// piece released onto an occupied spot returns to an earlier grid
-								// cell. With j at 0 this reads pos[-1] and throws, and the second
-								// step can do the same when j is 1.
+								// cell. When j reaches -1, on either step, it goes back to where the
+								// drag began.
 								j = j - 1;
-								t1.position = new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
+								t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
 								if (NewRay.flag ) {
 									if (j == -1) {
-										t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+										t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 									} else {
 										j = j - 1;
-										t1.position = new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
+										t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
 									}
 								}
 								 NewRay.doray = false;

@@ -570,19 +570,19 @@ public class MyTouch118 : MonoBehaviour
        			}
        			else
        			{
-       				// Each step back reads pos[j - 1]; when j is already 0, this reads pos[-1].
+       				// Each step back reads pos[j - 1]; when j is already 0, it goes to the drag start.
        				j--;
-  			     	t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
+  			     	t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1.0f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
  			      	if(NewRay.flag)
         			{
         				if(j == -1)
            				{
-    	       				t1.position = new Vector3(TempPos.x,TempPos.y ,-1.0f);
+    	       				t1.position = new Vector3(scanPos.x,scanPos.y ,-1.0f);
        					}
         				else
         				{
         				 	j--;
-  		    		 		t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
+  		    		 		t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1.0f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
        					}
         			}
   		     	 	NewRay.doray = false;

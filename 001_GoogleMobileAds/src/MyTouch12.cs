@@ -556,7 +556,7 @@ public class MyTouch12 : MonoBehaviour
 
 					j--;
 
-					t1.position = new Vector3 (
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (
 						Mathf.Round (pos [j].x), 
 						Mathf.Round (pos [j].y), -1);
 
@@ -565,8 +565,8 @@ public class MyTouch12 : MonoBehaviour
 						if (j == -1) {
 
 							t1.position = new Vector3 (
-								TempPos.x, 
-								TempPos.y, -1);
+								scanPos.x, 
+								scanPos.y, -1);
 				
 			
 				
@@ -574,7 +574,7 @@ public class MyTouch12 : MonoBehaviour
 				
 							j--;
 
-							t1.position = new Vector3 (
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (
 								Mathf.Round (pos [j].x), 
 								Mathf.Round (pos [j].y), -1);
 							

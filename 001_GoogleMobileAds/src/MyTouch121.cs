@@ -436,7 +436,7 @@ public class MyTouch121 : MonoBehaviour
 				
 				// When NewRay.flag is set on release, the piece goes back along its trail: to the
 				// start position if nothing was recorded, otherwise to earlier recorded entries.
-				// With only one recorded entry, j-- reaches -1 and pos[-1] throws.
+				// With only one recorded entry, j-- reaches -1 and it goes back to the drag start.
 				if (NewRay.flag == true)
 				{
 					if (j == -1)
@@ -460,16 +460,16 @@ public class MyTouch121 : MonoBehaviour
 					} else
 					{
 						j--;
-						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+						t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 						if (NewRay.flag == true)
 						{
 							if (j == -1)
 							{
-								t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+								t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 							} else
 							{
 								j--;
-								t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+								t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 							}
 						}
 						NewRay.doray=false;

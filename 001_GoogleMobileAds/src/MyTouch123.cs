@@ -652,11 +652,11 @@ public class MyTouch123 : MonoBehaviour {
 				}
 					else
 				{
-					// Steps back two recorded frames in total; this assumes j was at least 2, or
-					// pos is read at index -1.
+					// Steps back two recorded frames in total; when j reaches -1 the tile goes back
+					// to where the drag began.
 					j--;
 					
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+					t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 					
 					
 					
@@ -667,13 +667,13 @@ public class MyTouch123 : MonoBehaviour {
 						{
 							
 							
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 							
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
 							
 						}
 						

@@ -594,20 +594,20 @@ public class MyTouch129 : MonoBehaviour {
 				else
 				{	
 					// Each step back drops one more recorded position, so the tile returns to
-					// where it was before touching the blocked spot. If j becomes -1 here, pos[-1]
-					// throws; only the second step checks for -1.
+					// where it was before touching the blocked spot. If j becomes -1, it goes
+					// back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round (pos[j].x),Mathf.Round (pos[j].y),-1); 
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round (pos[j].x),Mathf.Round (pos[j].y),-1); 
 					if(NewRay.flag == true)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);   
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);   
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round (pos[j].x),Mathf.Round (pos[j].y),-1);	  
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round (pos[j].x),Mathf.Round (pos[j].y),-1);	  
 						}
 					}
 					NewRay.doray = false;

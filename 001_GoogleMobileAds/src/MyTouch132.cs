@@ -411,15 +411,15 @@ public class MyTouch132 : MonoBehaviour
 						// Steps back one history entry, and a second one if the flag is still set.
 						// The tile ends at z = -1 in every path.
 						j = j-1;
-						t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);	
+						t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);	
 						if(NewRay.flag)
 						{
 							if(j == -1)
-								t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+								t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 							else
 							{
 								j--;
-								t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);	
+								t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);	
 							}	
 						}
 						NewRay.doray = false;

@@ -460,8 +460,8 @@ public class MyTouch135 : MonoBehaviour
 		
 
 				// The second pass steps one or two entries further back through the history and
-				// settles the tile at z = -1. With j = 0 the first step makes j -1, which is then
-				// read as an index.
+				// settles the tile at z = -1. With j = 0 the first step makes j -1, and the tile goes
+				// back to where the drag began.
 				if(NewRay.flag==true)
 				{
 					if(j==-1)
@@ -477,19 +477,19 @@ public class MyTouch135 : MonoBehaviour
 						// Stepping back means the tile ends on a point recorded before the one
 						// that was blocked.
 						j--;
-t1.position = new Vector3( Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+t1.position = j==-1 ? new Vector3( scanPos.x, scanPos.y, -1) : new Vector3( Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 
 						if(NewRay.flag==true)
 						{
 							if(j==-1)
 							{
 								
-								t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+								t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 							}
 							else
 							{
 								j--;
-								t1.position = new Vector3( Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+								t1.position = j==-1 ? new Vector3( scanPos.x, scanPos.y, -1) : new Vector3( Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 							}
 						}
 

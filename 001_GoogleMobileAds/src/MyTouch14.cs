@@ -534,20 +534,20 @@ public class MyTouch14 : MonoBehaviour
 			}
 			else
 			{
-				// Stepping j back can make it -1, and pos[-1] would then be read on the next line;
-				// the inner j == -1 check only guards the second step.
+				// Stepping j back can make it -1; the piece then goes back to where the drag began
+				// instead of reading pos[j].
 				j--;
-				t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+				t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				if(NewRay.flag)
 				{
 					if(j == -1)
 					{
-						t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+						t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 					}
 					else
 					{
 						j--;
-						t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+						t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					}
 				}
 				NewRay.doray = false;

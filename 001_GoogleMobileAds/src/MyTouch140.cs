@@ -446,19 +446,19 @@ public class MyTouch140 : MonoBehaviour
 				else
 				{
 					// Steps back one or two entries in the history. If j reaches 0 and then drops
-					// to -1, pos[-1] is read.
+					// to -1, the group goes back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if (NewRay.flag)
 					{
 						if (j == -1)
 						{
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+							t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 						}
 					}
 					NewRay.doray = false;

@@ -481,20 +481,20 @@ public class MyTouch143 : MonoBehaviour {
 				else
 				{
 					j--;
-					x = pos[j].x;
-					y = pos[j].y;
+					x = j==-1 ? scanPos.x : pos[j].x;
+					y = j==-1 ? scanPos.y : pos[j].y;
 					t1.transform.position = new Vector3(Mathf.Round(x),Mathf.Round(y),-1);
 					if(NewRay.flag)
 					{
 						if(j==-1)
 						{
-							t1.transform.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.transform.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							x = pos[j].x;
-							y = pos[j].y;
+							x = j==-1 ? scanPos.x : pos[j].x;
+							y = j==-1 ? scanPos.y : pos[j].y;
 							t1.transform.position = new Vector3(Mathf.Round(x),Mathf.Round(y),-1);
 						}
 					}

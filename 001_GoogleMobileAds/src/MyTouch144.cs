@@ -464,20 +464,20 @@ public class MyTouch144 : MonoBehaviour
 					}
 					else
 					{
-				// If j was 0, this makes j -1 and pos[-1] is read on the next line.
+				// If j was 0, this makes j -1 and the piece goes back to where the drag began.
 				j--;
-				t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+				t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 				if(NewRay.flag==true)
 				{
 
 						if(j==-1)
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1f);
 						}
 						else
 						{
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 						}
 					
 

@@ -329,13 +329,13 @@ public class MyTouch147 : MonoBehaviour
 				// The piece steps back one or two logged positions when the flag is set, moving it
 				// further along its path than the last spot.
 				j--;
-				t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+				t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 				if(NewRay.flag){
 					if (j == -1) {
-						t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+						t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 					} else {
 						j--;
-						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+						t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 					}
 				}
 				NewRay.doray = false;

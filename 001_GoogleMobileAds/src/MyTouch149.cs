@@ -518,19 +518,19 @@ public class MyTouch149 : MonoBehaviour {
 					NewRay.doray = false;
 				} else {
 					// The piece steps back one entry, and a second one if the flag is still set.
-					// If j reaches -1 or lower after the first step, the index into pos is out of
-					// range.
+					// If j reaches -1, the piece goes back to where the drag began instead of reading
+					// pos.
 					j--;
 					
-					t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 					
 					
 					if (NewRay.flag) {
 						if (j == -1) {
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 						} else {
 							j--;
-							t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 						}
 					}
 					

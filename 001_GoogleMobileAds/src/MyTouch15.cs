@@ -480,22 +480,22 @@ public class MyTouch15 : MonoBehaviour
 				} 
 				else 
 				{
-					// If j is 0, this decrement makes it -1, and pos[-1] would throw. With j at 1
-					// or more, the piece moves back one or two steps.
+					// If j is 0, this decrement makes it -1 and the piece goes back to where the drag
+					// began. With j at 1 or more, the piece moves back one or two steps.
 					j--;
-					t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 					
 					
 					if (NewRay.flag == true) 
 					{
 						if (j == -1) 
 						{
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 						} 
 						else 
 						{
 							j--;
-							t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 						}
 					}
 					NewRay.doray = false;

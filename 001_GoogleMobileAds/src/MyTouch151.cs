@@ -433,19 +433,19 @@ public class MyTouch151 : MonoBehaviour{
 			else
 			{
 				// The tile steps back one or two entries in the history. If j is 0 here, it
-				// becomes -1 and pos[-1] is read.
+				// becomes -1 and the tile goes back to where the drag began.
 				j--;
-				t1.position = new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1f);
+				t1.position = j==-1 ? new Vector3 (scanPos.x, scanPos.y,-1f) : new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1f);
 				if(NewRay.flag)
 				{
 					if(j == -1)
 					{
-						t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+						t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
 					}
 					else
 					{
 						j--;
-						t1.position = new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1f);
+						t1.position = j==-1 ? new Vector3 (scanPos.x, scanPos.y,-1f) : new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1f);
 					}
 				}
 				NewRay.doray = false;

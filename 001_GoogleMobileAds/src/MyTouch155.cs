@@ -593,21 +593,21 @@ public class MyTouch155 : MonoBehaviour
 			              NewRay.doray=false;
 			            }
 			            else{
-			            // Stepping back assumes the history holds enough entries; at j = 0 this
-			            // reads pos[-1].
+			            // When the history runs out (j reaches -1) the piece goes back to where
+			            // the drag began.
 			            j--;
 			            
-			            t1.position= new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+			            t1.position= j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 			            if(NewRay.flag)
 			              {
 			               
 			                if(j==-1)
 			                {
-			                    t1.position= new Vector3(TempPos.x,TempPos.y,-1f);
+			                    t1.position= new Vector3(scanPos.x,scanPos.y,-1f);
 			                }
 			                else{
 			                     j--;
-			                     t1.position= new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+			                     t1.position= j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 			                }
 			              
 			              }

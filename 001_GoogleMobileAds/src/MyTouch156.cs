@@ -349,17 +349,17 @@ public class MyTouch156 : MonoBehaviour {
 					NewRay.doray=false;
 				}
 				else{
-					// j is lowered before it indexes pos. From j = 0 this reads pos[-1] and
-					// throws.
+					// j is lowered before it indexes pos. From j = 0 it reaches -1 and the piece
+					// goes back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1);
 					if(NewRay.flag==true){
 						if(j==-1){
-							t1.position= new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position= new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1);
 						}
 
 					}

@@ -443,7 +443,7 @@ if(soldavik_demo.incr_coin)
 			
 			
 			// When the flag is still raised, the piece steps back up to two more trail points. The
-			// pos[j] reads come after j--, so when j starts at 0 this reads pos[-1].
+			// pos[j] reads come after j--; when j reaches -1 it goes back to where the drag began.
 			if (NewRay.flag) {
 				
 				if (j == -1) {
@@ -453,15 +453,15 @@ if(soldavik_demo.incr_coin)
 			}
 				else {
 						j--;
-						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+						t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 						if (NewRay.flag) {
 								
 								if (j == -1) {
-										t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+										t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 									
 								} else {
 										j--;
-                                   t1.position =new Vector3(Mathf.Round(pos[j].x) ,Mathf.Round(pos[j].y),-1f);
+                                   t1.position =j == -1 ? new Vector3(scanPos.x ,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x) ,Mathf.Round(pos[j].y),-1f);
                                                                                                                                             
 							}
 							}

@@ -469,7 +469,7 @@ t1.position = new Vector3(x1,y1,t1.position.z);
 
                 
 				// Steps back up to two trail entries from the last recorded position, returning to
-				// TempPos if the trail runs out first. z -1 puts the tile back on the common layer
+				// scanPos if the trail runs out first. z -1 puts the tile back on the common layer
 				// after the drag's -2.
 				if(j == -1)
 				{
@@ -480,16 +480,16 @@ t1.position = new Vector3(x1,y1,t1.position.z);
 				else
 				{
 				j--;
-				t1.position =new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+				t1.position =j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
 				if (NewRay.flag) 
 				{
 				if(j == -1)
 				{
-				t1.position =new Vector3(TempPos.x, TempPos.y, -1f);//back at tempPos
+				t1.position =new Vector3(scanPos.x, scanPos.y, -1f);//back at scanPos
 				}
 				else{
 				j--;
-				t1.position =new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+				t1.position =j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
 				}
 				}
 				NewRay.doray = false;

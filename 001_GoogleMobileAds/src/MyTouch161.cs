@@ -484,18 +484,18 @@ public class MyTouch161 : MonoBehaviour
 				{
 					// Both steps read NewRay.flag again without anything updating it in between,
 					// so a second step back follows whenever the first does. If j reaches -1 on
-					// the second step, pos[-1] throws.
+					// either step, the piece goes back to where the drag began.
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					
 					if(NewRay.flag==true )
 					{
 						if(j==-1)
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 						else
 						{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 

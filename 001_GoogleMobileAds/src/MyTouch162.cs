@@ -520,19 +520,19 @@ TempPos=t1.position;
 				}
 				else{
 					
-				// Each pass steps back one or two history entries. If j is 0, it drops to -1 and
-				// the array read below throws, so j must be at least 2 for both steps to be valid.
+				// Each pass steps back one or two history entries. If j drops to -1, the tile goes
+				// back to where the drag began.
 				j--;
-				t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+				t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				if(NewRay.flag){	
 				if(j==-1)
 				{
-					t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+					t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 				}
 				else{
 					
 				j--;
-				t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+				t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				}}
 				
 				NewRay.doray=false;

@@ -436,7 +436,7 @@ public class MyTouch165 : MonoBehaviour
 			
 			// Second pass sets the resting depth of -1. In the flagged case it steps back one or
 			// two more history entries. If j was already 0, the first step-back makes j -1 and the
-			// index into pos goes out of range.
+			// tile goes back to where the drag began.
 			if (NewRay.flag)
 			{
 				if (j == -1)
@@ -449,19 +449,19 @@ public class MyTouch165 : MonoBehaviour
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+					t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 					
 					if (NewRay.flag)
 					{
 						if (j == -1)
 						{
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 							
 						}
 						else
 						{	
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+							t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 						}
 						
 					}

@@ -809,7 +809,7 @@ public class MyTouch17 : MonoBehaviour {
 					// Steps back two recorded positions in total, each rounded, and ends at z =
 					// -1, the resting depth of pieces that are not held.
 					j = j-1;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					
 					
 					if(NewRay.flag == true)
@@ -818,13 +818,13 @@ public class MyTouch17 : MonoBehaviour {
 						{
 							
 							
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 							
 						}
 						else 
 						{
 							j = j-1;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 						}
 					}
 					NewRay.doray = false;

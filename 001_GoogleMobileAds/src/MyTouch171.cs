@@ -349,16 +349,16 @@ public class MyTouch171 : MonoBehaviour
 				else
 				{
 					// Steps back one more entry, and below a second time if the flag is still set.
-					// j must stay at 0 or above before each decrement, or pos[-1] would be read.
+					// When j reaches -1, the piece goes back to where the drag began.
 					j = j - 1;
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+					t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 					if (NewRay.flag == true)
 					{
-						if (j == -1) { t1.position = new Vector3(TempPos.x, TempPos.y, -1); }
+						if (j == -1) { t1.position = new Vector3(scanPos.x, scanPos.y, -1); }
 						else
 						{
 							j = j - 1;
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+							t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 						}
 					}
 					NewRay.doray = false;            // For NewRay script 

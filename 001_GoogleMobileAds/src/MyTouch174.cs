@@ -399,17 +399,17 @@ public class MyTouch174 : MonoBehaviour {
 				}
 				else{
 					// The piece steps back one recorded position, and a second one if the flag is
-					// still set, before it is set down at z -1. With j at 0 the first step already
-					// reaches -1, so the second index would be -1.
+					// still set, before it is set down at z -1. When j reaches -1 it goes back to
+					// where the drag began.
 					j=j-1;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//for object locked					
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//for object locked					
 					if(NewRay.flag){
 						if(j==-1){
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);		//for object locked							
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);		//for object locked							
 						}
 						else{
 							j=j-1;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//for object locked	
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//for object locked	
 						}
 					}
 					NewRay.doray = false;

@@ -457,20 +457,20 @@ public class MyTouch176 : MonoBehaviour
 								} else {
 				
 										// Steps back one more recorded position, so a drop on a
-										// contact lands two samples before the release; j must be
-										// at least 1 here or pos[-1] is read.
+										// contact lands two samples before the release; at j -1 it
+										// goes back to where the drag began.
 										j--; 
-										t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+										t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 					
 										if (NewRay.flag) {		// new ray	
 												if (j == -1) {
-														t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+														t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 												} else {
 								
-														// Third step back along the drag trail; this needs j
-														// of at least 2 on entry to ObjEnded.
+														// Third step back along the trail; at j -1 it goes
+														// back to where the drag began.
 														j--; 
-														t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
+														t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);
 								
 												}
 										}

@@ -441,13 +441,13 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
                     NewRay.doray = false;
                 } else {
                     this.j--;
-                    t1.position = new UnityEngine.Vector3(UnityEngine.Mathf.Round(this.pos[this.j].x), UnityEngine.Mathf.Round(this.pos[this.j].y), -1f);
+                    t1.position = this.j == -1 ? new UnityEngine.Vector3(this.scanPos.x, this.scanPos.y, -1f) : new UnityEngine.Vector3(UnityEngine.Mathf.Round(this.pos[this.j].x), UnityEngine.Mathf.Round(this.pos[this.j].y), -1f);
                     if (NewRay.flag) {
                         if (this.j == -1) {
-                            t1.position = new UnityEngine.Vector3(this.TempPos.x, this.TempPos.y, -1f);
+                            t1.position = new UnityEngine.Vector3(this.scanPos.x, this.scanPos.y, -1f);
                         } else {
                             this.j--;
-                            t1.position = new UnityEngine.Vector3(UnityEngine.Mathf.Round(this.pos[this.j].x), UnityEngine.Mathf.Round(this.pos[this.j].y), -1f);
+                            t1.position = this.j == -1 ? new UnityEngine.Vector3(this.scanPos.x, this.scanPos.y, -1f) : new UnityEngine.Vector3(UnityEngine.Mathf.Round(this.pos[this.j].x), UnityEngine.Mathf.Round(this.pos[this.j].y), -1f);
                         }
                     }
                     NewRay.doray = false;

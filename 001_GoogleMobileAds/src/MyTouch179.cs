@@ -413,17 +413,17 @@ public class MyTouch179 : MonoBehaviour
 					// Steps back one, and possibly two, logged positions so the tile lands clear
 					// of the blocking one.
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if(NewRay.flag)
 					{
 						if(j==-1)
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray=false;

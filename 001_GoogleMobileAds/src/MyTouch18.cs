@@ -524,19 +524,19 @@ public class MyTouch18 : MonoBehaviour {
 				}
 				else{
 					// Steps back one or two entries in pos so the piece lands on an earlier
-					// recorded spot. If j is already 0 this makes it -1 and the pos read below
-					// uses index -1.
+					// recorded spot. If j is already 0 this makes it -1 and the piece goes back
+					// to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 
 					if(NewRay.flag){
 						if(j==-1){
-						t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+						t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 					
 						}
 						else{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					
 						}
 					}

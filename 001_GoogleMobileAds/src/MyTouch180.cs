@@ -414,13 +414,13 @@ public class MyTouch180 : MonoBehaviour
 					NewRay.doray = false;
 				} else {
 					j--;
-					t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);   // new target position
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);   // new target position
 					if (NewRay.flag == true) {
 						if (j == -1) {
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1);   // new target position
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1);   // new target position
 						} else {
 							j--;
-							t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);   // new target position
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1);   // new target position
 						}
 					}
 					NewRay.doray = false;

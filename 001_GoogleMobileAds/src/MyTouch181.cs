@@ -450,14 +450,14 @@ public class MyTouch181 : MonoBehaviour
 				// Steps back one entry, and a second if flag is still set; the flag is not re-read
 				// between the two assignments, so this amounts to a fixed two-step retreat.
 				j--;
-				t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1); 
+				t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1); 
 				if(NewRay.flag ==true)
 				{
 					if (j == -1) {
-						t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+						t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 					} else {
 						j--;
-						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1); 
+						t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1); 
 					}
 				}
 				NewRay.doray = false;

@@ -445,17 +445,17 @@ public class MyTouch182 : MonoBehaviour {
 					// Steps back one or two recorded positions so the tile lands clear of whatever
 					// set the flag. Each step rounds to whole units and sets z back to -1.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
+					t1.position = j==-1 ? new Vector3(scanPos.x, scanPos.y, -1.0f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
 					if(NewRay.flag)
 					{
 					if(j == -1)
 					{
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1.0f);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1.0f);
 					}
 					else
 					{
 						j--;
-						t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
+						t1.position = j==-1 ? new Vector3(scanPos.x, scanPos.y, -1.0f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1.0f);
 					}
 					}
 					NewRay.doray = false;

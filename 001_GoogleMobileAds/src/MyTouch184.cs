@@ -550,19 +550,19 @@ public class MyTouch184 : MonoBehaviour
                 {
                     // Steps back one or two more recorded positions, since the last one or two can
                     // still overlap the blocked spot. This reads pos one index lower than j; if j
-                    // was 0 the decrement makes it -1 and that index is outside the array.
+                    // was 0 the decrement makes it -1 and the tile goes back to where the drag began.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                     if (NewRay.flag == true)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
                     NewRay.doray = false;

@@ -570,17 +570,17 @@ public class MyTouch185 : MonoBehaviour
 				else
 				{
 					j=j-1;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 						}
 						else
 						{
 							j=j-1;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 						}
 					}
 					NewRay.doray = false;

@@ -533,19 +533,19 @@ public class MyTouch187 : MonoBehaviour
 				}
 				else
 				{
-					// j is decremented before it is read. When j was 0 this reads pos[-1].
+					// j is decremented before it is read. At -1 it goes back to where the drag began.
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 					if(NewRay.flag==true)
 					{
 						if(j==-1)
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1.0f);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1.0f);
 						}
 						else
 						{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 						}
 					}
 

@@ -565,21 +565,21 @@ public class MyTouch189 : MonoBehaviour
 
                 else
                 {
-                    // If j was 0, this makes it -1 and pos[-1] throws.
+                    // If j was 0, this makes it -1 and the tile goes back to where the drag began.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
 
                     if (NewRay.flag)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1.0f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1.0f);
                         }
 
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
 

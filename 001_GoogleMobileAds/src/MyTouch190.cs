@@ -415,19 +415,19 @@ public class MyTouch190 : MonoBehaviour
 				else
 				{
 					 // Steps back through the drag history, up to two entries, to find a spot that
-					 // is not flagged. If j was 0, the second step makes it -1 and pos[-1] throws.
+					 // is not flagged. When j reaches -1, the piece goes back to where the drag began.
 					 j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 					if(NewRay.flag)
 					{
 						if(j==-1)
 						{
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1.0f);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1.0f);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 						}
 					}
 					NewRay.doray = false;

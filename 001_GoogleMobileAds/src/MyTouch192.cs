@@ -434,19 +434,19 @@ public class MyTouch192 : MonoBehaviour
 				{
 					// Steps back one entry, and one more below if the flag is still set, so the
 					// piece lands short of the spot where it was blocked. If j is 0 here, it
-					// becomes -1 and pos[-1] throws.
+					// becomes -1 and the piece goes back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 						
 						

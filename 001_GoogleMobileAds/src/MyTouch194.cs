@@ -494,21 +494,21 @@ public class MyTouch194:MonoBehaviour
 				else
 				{
 					// This steps back through at most two earlier recorded positions. If it runs
-					// back past the first one, the piece returns to TempPos.
+					// back past the first one, the piece returns to scanPos.
 					j--;											//j--
 					// The resting depth is -1, which is below dragged pieces at -2.
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//stops object in just below board level at the last position
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);		//stops object in just below board level at the last position
 					if(NewRay.flag)
 					{
-						if(j==-1)						//still stops at nearby position, returns -> TempPos
+						if(j==-1)						//still stops at nearby position, returns -> scanPos
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 							
 						}
 						else
 						{
 							j--;						//j--
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);						//again new attempt
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);						//again new attempt
 						}
 					}
 					NewRay.doray=false;						//stop raycast

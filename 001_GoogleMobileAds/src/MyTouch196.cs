@@ -427,8 +427,8 @@ public class MyTouch196 : MonoBehaviour {
 			if (NewRay.flag == true) {
 				// On release inside the ray path the piece goes back along the log: with no log it
 				// returns to the drag start, otherwise it steps back one or two logged entries to
-				// leave the path. j can reach -2 at the inner step back when only one entry
-				// exists.
+				// leave the path. When j reaches -1 at either step back, it returns to the drag
+				// start.
 				if (j == -1) {
 					t1.position = TempPos;
 				}
@@ -447,15 +447,15 @@ public class MyTouch196 : MonoBehaviour {
 				}
 				else {
 					j = j - 1;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					//to execute we add the one extra parallel ray for the extra tranform of the object this is fix to the paths.
 					if (NewRay.flag == true) {//for the extra inner object
 						if (j == -1) {
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else {
 							j = j - 1;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);//here we check the extra inner path 
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);//here we check the extra inner path 
 						}
 					}
 					NewRay.doray = false;

@@ -434,18 +434,18 @@ public class MyTouch197 : MonoBehaviour
                 { t1.position = new Vector3(TempPos.x, TempPos.y, -1f); NewRay.doray = false; }
                 else
                 {
-                    // Indexing pos[j] after decrementing reads pos[-1] when j was 0.
+                    // When decrementing makes j -1 the tile goes back to where the drag began.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
 
                     if (NewRay.flag == true)
                     {
                         if (j == -1)
-                        { t1.position = new Vector3(TempPos.x, TempPos.y, -1f); }
+                        { t1.position = new Vector3(scanPos.x, scanPos.y, -1f); }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
                     NewRay.doray = false;

@@ -513,17 +513,17 @@ public class MyTouch198 : MonoBehaviour
 					// the flag is still set. For example, with j = 4 it ends at the rounded
 					// pos[3], or at pos[2].
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if( NewRay.flag)	//bcz j=j-1
 					{
 						if(j==-1)
 						{
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 				NewRay.doray=false;

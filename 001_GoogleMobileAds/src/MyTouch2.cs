@@ -439,8 +439,8 @@ public class MyTouch2 : MonoBehaviour
             }
 
             // Final depth -1 drops the piece back below one being dragged at -2. When blocked, it
-            // steps back one, then two, entries in the history to clear the overlap; with j at 0
-            // the first step makes j -1, so pos[-1] is read.
+            // steps back one, then two, entries in the history to clear the overlap; once j reaches
+            // -1 it goes back to where the drag began.
             if (NewRay.flag == true)
             {
                 if (j == -1)
@@ -451,18 +451,18 @@ public class MyTouch2 : MonoBehaviour
                 else
                 {
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 
                     if (NewRay.flag == true)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
                         }
                     }
                     NewRay.doray = false;

@@ -575,19 +575,19 @@ public class MyTouch21 : MonoBehaviour {
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					//if raycast is true for old position then check for the 1 position older
 					if(NewRay.flag){
 						if(j == -1)
 						{
 							//bring it to first position
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
 							//bring it to first but one position
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

@@ -534,19 +534,19 @@ public class MyTouch23 : MonoBehaviour {
 					NewRay.doray=false;
 				}
 				else{
-					// If j is 0 this decrement reaches -1, and the next line indexes pos[-1].
+					// If j is 0 this reaches -1, and the piece goes back to where the drag began.
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					if(NewRay.flag)
 					{
 						if(j==-1){
 							
-							t1.position= new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position= new Vector3(scanPos.x,scanPos.y,-1f);
 							
 						}
 						else{
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 							
 						}
 					}

@@ -343,7 +343,7 @@ public class MyTouch24 : MonoBehaviour
 			t1.position = new Vector3 (x, y, t1.position.z);
 		}
 		// When NewRay.flag is set on release, the piece is put back one or two recorded positions
-		// before j, rounded to whole units. If j drops to -1 it returns to TempPos, its position
+		// before j, rounded to whole units. If j drops to -1 it returns to scanPos, its position
 		// when the touch began.
 		if (t1.name != "GameObject") {
 			if (NewRay.flag == true) {
@@ -362,15 +362,15 @@ public class MyTouch24 : MonoBehaviour
 					NewRay.doray = false;
 				} else {
 					// j is at least 0 here, so after the decrement it is at least -1. If it
-					// becomes -1, pos[-1] is read and throws.
+					// becomes -1, the piece goes back to scanPos instead of reading pos[j].
 					j--;
-					t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 					if (NewRay.flag == true) {
 						if (j == -1) {
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 						} else {
 							j--;
-							t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 						}
 					}
 					NewRay.doray = false;

@@ -727,23 +727,23 @@ public class MyTouch29 : MonoBehaviour {
 				}
 				else
 				{
-				// Each extra step back removes one recorded position. If j reaches -1 on the first
-				// step, the pos[j] read on the next line fails.
+				// Each extra step back removes one recorded position. If j reaches -1, the piece
+				// goes back to where the drag began.
 				j--;
-				t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+				t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 				if(NewRay.flag == true)
 				{
 					if(j == -1)
 					{
 						
 						
-						t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+						t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 						
 					}
 					else
 					{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					}
 				}
 				NewRay.doray = false;

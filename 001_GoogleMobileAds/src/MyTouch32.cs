@@ -550,24 +550,24 @@ public class MyTouch32 : MonoBehaviour
 				}
 				else
 				{
-					// Steps back one or two entries along the trail; with j at 0 this reads
-					// pos[-1].
+					// Steps back one or two entries along the trail; when j reaches -1 it goes
+					// back to where the drag began.
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 
 					if(NewRay.flag==true)
 					{
 						if(j==-1)
 						{
 					
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 			
 						}
 						else
 						{
 					
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 

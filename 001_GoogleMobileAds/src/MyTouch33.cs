@@ -431,17 +431,17 @@ public class MyTouch33 : MonoBehaviour
 					// on a position it held before the last move; j counts down toward -1 as the
 					// tile backs off.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round (pos[j].y),-1.0f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round (pos[j].y),-1.0f);
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1.0f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1.0f);
 						} 
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round (pos[j].y),-1.0f);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round (pos[j].y),-1.0f);
 						}
 					}
 					NewRay.doray = false;

@@ -469,21 +469,21 @@ public class MyTouch34 : MonoBehaviour {
 				t1.position = new Vector3(x1, z1, -2f) ;
 			} 
 			// Stepping back once and then again if still flagged moves the piece up to two
-			// recorded steps back along its path. j - 1 can reach -1, so the pos index relies on j
-			// having been at least 1 or 2.
+			// recorded steps back along its path. If j reaches -1, it goes back to where the drag
+			// began.
 			if(NewRay.flag) {
 				if(j == -1) { 
 					t1.position = new Vector3(TempPos.x, TempPos.y, -1f) ; 
 					NewRay.doray = false ;
 				} else {
 					j-- ;
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f) ; 
+					t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f) ; 
 					if(NewRay.flag) {
 						if(j == -1) { 
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1f) ;
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1f) ;
 						} else {
 							j-- ;
-							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f) ; 
+							t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f) ; 
 						}
 					}
 					NewRay.doray = false ;

@@ -547,13 +547,13 @@ int timer;
 					{
 						if(j == -1)
 						{
-								t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+								t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j = j - 1;
 							if(j == -1)
-								t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+								t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 							else
 								t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}

@@ -422,19 +422,19 @@ public class MyTouch37 : MonoBehaviour
 				{
 					// Steps back one more entry, and up to two in total, past the newest recorded
 					// spot. This pushes the piece further from the place that set NewRay.flag. If
-					// j reaches -1 partway through, the line after it indexes pos[-1] and throws.
+					// j reaches -1 partway through, the piece goes back to where the drag began.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					if(NewRay.flag == true)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 						}
 					}
 					NewRay.doray=false;

@@ -589,21 +589,21 @@ public class MyTouch38 : MonoBehaviour
                 else
                 {
                     // Steps back twice while the flag stays set. If j was 0, the first step makes
-                    // it -1 and pos[-1] is read before the inner check can catch it.
+                    // it -1 and the piece goes back to where the drag began.
                     j--;
 
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                     if (NewRay.flag)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
 
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
 
                     }

@@ -503,17 +503,17 @@ public class MyTouch39 : MonoBehaviour {
                     // This steps back one entry in the history. A second step follows if the flag
                     // is still set, so the piece falls back at most two recorded positions.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
                     if (NewRay.flag)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
                         }
                     }
                     NewRay.doray = false;

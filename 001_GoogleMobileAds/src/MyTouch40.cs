@@ -518,7 +518,6 @@ public class MyTouch40 : MonoBehaviour
 				if (j == -1) {
 					t1.position = TempPos;
 				} else {
-					// j--; j can reach -1 before pos[j] is read here, which is out of range.
 					t1.position = new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -2f);
 				}
 			} else {
@@ -533,14 +532,14 @@ public class MyTouch40 : MonoBehaviour
 					NewRay.doray = false;
 				} else {
 					j--;
-					t1.position = new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
 					if (NewRay.flag == true) {
 						if (j == -1) {
 					
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 						} else {
 							j--;
-							t1.position = new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
 						}
 					}
 					NewRay.doray = false;

@@ -646,18 +646,18 @@ public class MyTouch42 : MonoBehaviour
 							 	// Each step walks one entry back in pos, up to two steps in all,
 							 	// so the tile moves further back to an earlier position.
 							 	j--;
-								t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+								t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 								
 								if(NewRay.flag)
 								{
 									if(j==-1)
 									{
-										t1.position= new Vector3(TempPos.x,TempPos.y,-1.0f);
+										t1.position= new Vector3(scanPos.x,scanPos.y,-1.0f);
 									}
 									else
 									{
 									 	j--;
-										t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+										t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 									}
 								
 								}

@@ -427,21 +427,21 @@ public class MyTouch47 : MonoBehaviour
 				}
 				else
 				{
-					// After a decrement j can reach -1, and pos[j] then indexes out of range. Any
-					// change here must keep j >= 0 before reading pos.
+					// After a decrement j can reach -1; the piece then goes back to where the drag
+					// began instead of reading pos[j].
 					j--;
-					t1.position = new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y,-1) : new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
 
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3 (TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3 (scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y,-1) : new Vector3 (Mathf.Round(pos[j].x), Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

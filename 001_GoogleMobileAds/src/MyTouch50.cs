@@ -406,8 +406,8 @@ public class MyTouch50: MonoBehaviour {
 		if(t1.name!="GameObject")
 		{
 		// When NewRay.flag is set on release, the piece is moved back along its recorded path, at
-		// most two entries. It snaps to rounded coordinates, or returns to TempPos when the
-		// history is used up. The final z = -1 puts it back on the board layer.
+		// most two entries. It snaps to rounded coordinates, or returns to where the drag began
+		// when the history is used up. The final z = -1 puts it back on the board layer.
 		if(NewRay.flag)
 		{
 			if(j==-1)
@@ -434,16 +434,16 @@ public class MyTouch50: MonoBehaviour {
 			else
 			{
 				j--;
-				t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+				t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				if(NewRay.flag){
 				if(j==-1)
 				{
-					t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+					t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 				}
 				else
 				{
 					j--;
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				}
 				}
 				NewRay.doray=false;

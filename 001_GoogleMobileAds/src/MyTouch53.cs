@@ -1,4 +1,5 @@
 using UnityEngine;
+using Parse;
 using System;
 
 /// <summary>
@@ -443,17 +444,17 @@ public class MyTouch53 : MonoBehaviour {
 						// Each step back drops one history entry, so a flagged release moves the
 						// tile up to two positions back.
 						j--;
-						t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+						t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					
 				if(NewRay.flag)
 				{
 					if(j==-1){
-					t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+					t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 						}
 					else
 					{
 						j--;
-						t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+						t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					}
 				}	
 				NewRay.doray=false;}

@@ -550,18 +550,18 @@ public class MyTouch56 : MonoBehaviour {
 						else
 						{
 							// Steps back one or two trail entries, to the positions before the
-							// blocked one. This assumes the trail holds enough entries; a j of 0
-							// here becomes -1 and indexes out of range.
+							// blocked one. When the trail runs out (j reaches -1) the tile goes
+							// back to where the drag began.
 							j--;
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 							if(NewRay.flag)
 							{
 								if(j==-1)
-									t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+									t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 								else
 								{
 									j--;
-									t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+									t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 								}
 							}
 							

@@ -453,7 +453,7 @@ public class MyTouch57 : MonoBehaviour {
 				
 			// Tiles settle at z = -1 after a drag, one step behind the -2 used while dragging.
 			// When blocked, the tile steps back one recorded position and, if still blocked, one
-			// more. j can reach -1 on the first step, and the second step then reads pos[-1].
+			// more. When j reaches -1 it goes back to where the drag began.
 			if(NewRay.flag)
 			{
 				if(j==-1)
@@ -465,18 +465,18 @@ public class MyTouch57 : MonoBehaviour {
 				else
 				{
 					j--;
-					t1.position= new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+					t1.position= j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 					
 					if(NewRay.flag)
 					{
 						if(j==-1)
 						{
-							t1.position= new Vector3(TempPos.x,TempPos.y,-1.0f);
+							t1.position= new Vector3(scanPos.x,scanPos.y,-1.0f);
 						}
 						else
 						{
 							j--;
-							t1.position= new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+							t1.position= j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 						}
 					}
 					NewRay.doray=false;

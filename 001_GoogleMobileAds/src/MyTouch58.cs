@@ -394,17 +394,17 @@ public class MyTouch58 : MonoBehaviour
 				else
 					{
 						j--;
-						t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+						t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 						            
 						if(NewRay.flag){
 							if(j==-1)
 								{
-									t1.position=new Vector3(TempPos.x,TempPos.y,-1.0f);
+									t1.position=new Vector3(scanPos.x,scanPos.y,-1.0f);
 								}
 							else
 								{
 									j--;
-									t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+									t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 								}
 						}
 						NewRay.doray=false;

@@ -558,21 +558,21 @@ public class MyTouch6 : MonoBehaviour {
                 else
                 {
 
-                    // This can bring j to -1 when the history held only one entry. The read of
-                    // pos[j] that follows then indexes -1.
+                    // This can bring j to -1 when the history held only one entry. The piece then goes
+                    // back to where the drag began instead of reading pos[j].
                     j--;
 
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                     if (NewRay.flag == true)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
 

@@ -558,17 +558,17 @@ public class MyTouch60 : MonoBehaviour
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if(NewRay.flag==true)
 					{
 						if (j==-1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{				
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

@@ -490,19 +490,19 @@ public class MyTouch63 : MonoBehaviour {
 						// Steps back one or two trail entries to move away from the spot that set
 						// NewRay.flag. The piece then drops back to the resting depth z = -1.
 						j--;
-						t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+						t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						
 						//check
 						if(NewRay.flag==true)
 						{
 							if(j==-1)
 							{
-								t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+								t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 							}
 							else
 							{
 								j--;
-								t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);					
+								t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);					
 							}
 						}
 						NewRay.doray = false;

@@ -767,11 +767,11 @@ public class MyTouch68 : MonoBehaviour
 				else
 				{
 					// Steps one or two entries back through the trail so the piece lands before
-					// the spot where it became blocked; with j at 0, decrementing reaches -1 and
-					// pos[-1] is read.
+					// the spot where it became blocked; when j reaches -1 it goes back to where
+					// the drag began.
 					j--;
 					
-					t1.position = new Vector3(Mathf.Round(pos[j].x) , Mathf.Round(pos[j].y) , -1);
+					t1.position = j == -1 ? new Vector3(scanPos.x , scanPos.y , -1) : new Vector3(Mathf.Round(pos[j].x) , Mathf.Round(pos[j].y) , -1);
 
 					if(NewRay.flag)
 					{
@@ -779,14 +779,14 @@ public class MyTouch68 : MonoBehaviour
 						if(j==-1)
 						{
 							
-							t1.position = new Vector3(TempPos.x , TempPos.y , -1);
+							t1.position = new Vector3(scanPos.x , scanPos.y , -1);
 							
 						}
 						else
 						{
 							j--;
 							
-							t1.position = new Vector3(Mathf.Round(pos[j].x) , Mathf.Round(pos[j].y) , -1);
+							t1.position = j == -1 ? new Vector3(scanPos.x , scanPos.y , -1) : new Vector3(Mathf.Round(pos[j].x) , Mathf.Round(pos[j].y) , -1);
 
 						}
 						

@@ -438,8 +438,8 @@ void ObjEnded(Transform t1)
 	
 	// When NewRay.flag is set on release, the piece steps back through the recorded path: one
 	// entry, then a second if the flag is still set, landing on a rounded earlier position at z =
-	// -1. With j at 0 the first step makes j -1, so reading pos[j] afterwards depends on j staying
-	// above zero.
+	// -1. With j at 0 the first step makes j -1, and the piece goes back to where the drag
+	// began.
 	if(NewRay.flag==true)
 	{
 		if(j==-1)
@@ -450,19 +450,19 @@ void ObjEnded(Transform t1)
 		else
 		{
 			j--;
-			t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y) ,-1 );
+			t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y ,-1 ) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y) ,-1 );
 			
 			if(NewRay.flag==true)
 			{
 				if(j==-1)
 				{
-					t1.position = new Vector3(TempPos.x,TempPos.y ,-1 );
+					t1.position = new Vector3(scanPos.x,scanPos.y ,-1 );
 					
 				}
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y) ,-1 );
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y ,-1 ) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y) ,-1 );
 				}
 				
 			}

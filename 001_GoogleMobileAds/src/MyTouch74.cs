@@ -411,7 +411,7 @@ public class MyTouch74 : MonoBehaviour
 			if (t1.name != "GameObject") {
 					// While NewRay.flag is set, the piece goes back to earlier recorded positions
 					// instead of staying where it was dropped. It can step back up to two entries,
-					// or return to its starting TempPos when no history is left.
+					// or return to where the drag began when no history is left.
 					if (NewRay.flag) {
 							if (j == -1) {
 									t1.position = TempPos;
@@ -429,14 +429,14 @@ public class MyTouch74 : MonoBehaviour
 									NewRay.doray = false;
 							} else {
 									j -= 1;
-									t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+									t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 			                        
 									if (NewRay.flag) {
 											if (j == -1) {
-													t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+													t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 											} else {
 													j -= 1;
-													t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+													t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 											}
 									}	
 									NewRay.doray = false;

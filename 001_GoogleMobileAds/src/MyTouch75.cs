@@ -544,19 +544,19 @@ public class MyTouch75 : MonoBehaviour {
 					NewRay.doray = false;
 				}
 				else{
-				// Moving back to pos[j - 1] when j is 0 reads index -1 and throws.
+				// When j is 0 there is no pos[j - 1], so the piece goes back to where the drag began.
 				j--;
 
-				t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+				t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 				if(NewRay.flag){
 					if(j==-1){
 						
-						t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+						t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 					}
 					else{
 						j--;
 						
-						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
+						t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 					}
 				}
 				NewRay.doray = false;

@@ -488,7 +488,7 @@ public class MyTouch80 : MonoBehaviour {
 			
 			// While flagged, the piece steps back two recorded positions, or to its grab position
 			// once the history runs out, and drops to z = -1. If j is 0 the first step back leaves
-			// j at -1 and the piece returns to TempPos.
+			// j at -1 and the piece returns to scanPos, where the drag began.
 			if (NewRay.flag) 
 			{
 				if (j == -1) 
@@ -499,17 +499,17 @@ public class MyTouch80 : MonoBehaviour {
 				else 
 				{
 					j--;
-					t1.position = new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
+					t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
 					if (NewRay.flag) 
 					{
 						if (j == -1) 
 						{
-							t1.position = new Vector3 (TempPos.x, TempPos.y, -1f);
+							t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 						} 
 						else 
 						{
 							j--;
-							t1.position = new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
+							t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round(pos [j].x), Mathf.Round(pos [j].y), -1f);
 						}
 					}
 					NewRay.doray = false;

@@ -408,7 +408,7 @@ public class MyTouch81 : MonoBehaviour {
 			}
 			// Drops the tile from the drag depth -2 back to resting depth -1. When overlapping it
 			// steps back up to two entries along the path. If j reaches 0 and is decremented again
-			// it becomes -1, and pos[-1] is then read.
+			// it becomes -1, and the piece goes back to where the drag began.
 			if(NewRay.flag)
 			{
 				if(j == -1)
@@ -419,17 +419,17 @@ public class MyTouch81 : MonoBehaviour {
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

@@ -576,20 +576,20 @@ public class MyTouch82 : MonoBehaviour
                 else
                 {
                     // Going back one recorded step, then one more if any are left, moves the piece
-                    // away from the spot that set NewRay.flag. j is not checked before
-                    // decrementing, so j = 0 here reads pos[-1].
+                    // away from the spot that set NewRay.flag. When j reaches -1 the piece
+                    // goes back to where the drag began.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                     if (NewRay.flag)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
                     NewRay.doray = false;

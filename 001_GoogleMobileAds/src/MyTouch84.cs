@@ -469,9 +469,9 @@ public class MyTouch84 : MonoBehaviour {
 									else
 									{
 										// Steps back one recorded slot. If j is 0 at this point it
-										// becomes -1, and pos[-1] throws.
+										// becomes -1, and the piece goes back to where the drag began.
 										j--;
-										t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+										t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 
 
 								
@@ -480,12 +480,12 @@ public class MyTouch84 : MonoBehaviour {
 
 							if(j==-1)
 							{
-								t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+								t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 							}
 							else
 							{
 								j--;
-								t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+								t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 
 							}
 						}

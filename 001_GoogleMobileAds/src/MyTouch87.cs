@@ -454,20 +454,20 @@ public class MyTouch87 : MonoBehaviour
                 }
                 else
                 {
-                    // j-- can reach -1 and then be used as an index into pos when j started at 0.
+                    // j-- can reach -1 when j started at 0; the piece then goes back to the drag start.
                     // The second block checks j == -1 again before it steps back a second time.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
                     if (NewRay.flag)
                     {
                         if (j == -1)
                         {
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1);
                         }
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
                         }
                     }
                     NewRay.doray = false;

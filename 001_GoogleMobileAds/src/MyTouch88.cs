@@ -396,13 +396,13 @@ public class MyTouch88 : MonoBehaviour {
 					NewRay.doray = false;
 					}else{			//If array value not null object travels on its own path
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1f);  
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1f);  
 					if(NewRay.flag){			//Clear extended ray
 						if(j == -1){		//Check for first array value null and stops the objects being placed below the board
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
 							}else{			//If array value not null object travels on its own path
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1f); 
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y), -1f); 
 							 
 						}
 					}

@@ -406,15 +406,15 @@ public class MyTouch91 : MonoBehaviour
                     // piece off whatever it was touching. Each step goes one recorded position
                     // further back along the path.
                     j--;
-                    t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                    t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                     if (NewRay.flag)
                     {
                         if (j == -1)
-                            t1.position = new Vector3(TempPos.x, TempPos.y, -1f);
+                            t1.position = new Vector3(scanPos.x, scanPos.y, -1f);
                         else
                         {
                             j--;
-                            t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
+                            t1.position = j == -1 ? new Vector3(scanPos.x, scanPos.y, -1f) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1f);
                         }
                     }
                     NewRay.doray = false;

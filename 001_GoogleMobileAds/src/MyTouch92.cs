@@ -599,22 +599,22 @@ public class MyTouch92 : MonoBehaviour {
 				{
 					// Steps back one or two entries in the drag history when NewRay.flag is set,
 					// dropping the piece on an earlier rounded position. The second step is taken
-					// only while j has not reached -1. If j is 0 here, it becomes -1 and pos[-1]
-					// throws.
+					// only while j has not reached -1. If j is 0 here, it becomes -1 and the piece
+					// goes back to where the drag began.
 					j--;
 					
-					t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 					if(NewRay.flag)
 					{
 						if(j==-1){
-							t1.position=new Vector3(TempPos.x,TempPos.y,-1);
+							t1.position=new Vector3(scanPos.x,scanPos.y,-1);
 							
 						}
 						else
 						{
 							j--;
 							
-							t1.position=new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position=j==-1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 							
 						}
 					}

@@ -451,17 +451,17 @@ public class MyTouch94 : MonoBehaviour {
 					// positions and rounded to whole units, then set to z -1 so it sits back at
 					// rest level.
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 					if(NewRay.flag) 
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1.0f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1.0f);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
+							t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1.0f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1.0f);
 						}
 					}
 					NewRay.doray = false;

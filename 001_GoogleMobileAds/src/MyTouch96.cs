@@ -466,21 +466,21 @@ public class MyTouch96 : MonoBehaviour {
 			{
 				// When NewRay.flag is set the drop spot is blocked: the piece goes back to where
 				// the drag started, or steps back through recorded points, rounded to the grid.
-				// Each step back lowers j by one; if j is already 0 it becomes -1, and pos[-1] is
-				// out of range.
+				// Each step back lowers j by one; once j reaches -1 the piece goes back to where
+				// the drag began.
 				if(NewRay.flag){if(j == -1)t1.position = TempPos;else t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-2);}
 				else t1.position = new Vector3(px,py,-2);
 				if(NewRay.flag)
 				{
 					if(j == -1)
 					{t1.position = new Vector3(TempPos.x,TempPos.y,-1);NewRay.doray = false;}
-					else{j--;t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+					else{j--;t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						
 						if(NewRay.flag)
 						{
 							if(j == -1)
-							{t1.position = new Vector3(TempPos.x,TempPos.y,-1);}
-							else{j--;t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);}
+							{t1.position = new Vector3(scanPos.x,scanPos.y,-1);}
+							else{j--;t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);}
 						}NewRay.doray = false;
 					}
 				}				else {t1.position = new Vector3(t1.position.x, t.position.y, -1);NewRay.doray = false;}

@@ -448,17 +448,17 @@ public class MyTouch97 : MonoBehaviour {
 				else
 				{
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+					t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 					if(NewRay.flag == true)
 					{	
 						if(j==-1)
 						{
-							t1.position = new Vector3(TempPos.x,TempPos.y,-1f);
+							t1.position = new Vector3(scanPos.x,scanPos.y,-1f);
 						}
 						else
 						{
 							j--;
-							t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
+							t1.position = j==-1 ? new Vector3(scanPos.x,scanPos.y,-1f) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1f);
 						}
 					}
 					NewRay.doray = false;

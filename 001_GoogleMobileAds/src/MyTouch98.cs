@@ -429,8 +429,8 @@ public class MyTouch98 : MonoBehaviour {
 		if (t1.name != "GameObject") {
 			// When NewRay.flag is set (presumably the piece overlaps another), the piece goes back
 			// along its recorded path: up to two steps from pos[j], or to its start position if
-			// nothing was recorded. With j at 0, the first decrement makes it -1, and pos[-1]
-			// throws.
+			// nothing was recorded. With j at 0, the first decrement makes it -1, and the piece
+			// goes back to where the drag began.
 			if(NewRay.flag){
 				if(j == -1){
 					t1.position = TempPos;
@@ -449,13 +449,13 @@ public class MyTouch98 : MonoBehaviour {
 					NewRay.doray = false;
 				} else {
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),(float)-1);
+					t1.position = j == -1 ? new Vector3(scanPos.x,scanPos.y,(float)-1) : new Vector3(Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),(float)-1);
 					if (NewRay.flag) {
 						if (j == -1) {
-							t1.position = new Vector3 (TempPos.x,TempPos.y,-1);
+							t1.position = new Vector3 (scanPos.x,scanPos.y,-1);
 						} else {
 							j--;
-							t1.position = new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+							t1.position = j == -1 ? new Vector3 (scanPos.x,scanPos.y,-1) : new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 						}
 					}
 					NewRay.doray = false;

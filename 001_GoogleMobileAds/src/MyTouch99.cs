@@ -489,21 +489,21 @@ public class MyTouch99 : MonoBehaviour {
 				}
 				else
 				{	
-					// With j at 0 this decrement makes j -1 and pos[-1] is read on the next line;
-					// the inner j == -1 check only covers the second step.
+					// With j at 0 this decrement makes j -1, and the piece goes back to where the drag
+					// began instead of reading pos[j].
 					j--;
-					t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+					t1.position = j  == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 					if(NewRay.flag)
 					{
 						if(j == -1)
 						{
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 						}
 						else
 						{	
 							
 						j--;
-						t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
+						t1.position = j  == -1 ? new Vector3(scanPos.x, scanPos.y, -1) : new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -1);
 						}
 					}
 					NewRay.doray = false;

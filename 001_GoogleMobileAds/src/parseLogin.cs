@@ -95,7 +95,7 @@ public class parseLogin : MonoBehaviour
 		testObject["fb_id"] = "fb_001";
 		testObject["referral_code"] = strReferralCode;
 		testObject["referral_used"] = 0;
-		testObject["current_level"] = PlayerPrefs.GetInt("last_played_level");
+		testObject["current_level"] = PlayerPrefs.GetInt("current_level");
 		
 		testObject.SaveAsync();
 	}
@@ -164,6 +164,6 @@ public class parseLogin : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		txtFB.text = temp;
+		txtFB.text = strFB;
 	}
 }
