@@ -155,7 +155,8 @@ public partial class Host
 
 	static string F(float v) => v.ToString("0.##", CultureInfo.InvariantCulture);
 
-	/// <summary>The scene, then each active object with a visible renderer or GUI text: name, world position, screen position, text.</summary>
+	/// <summary>The scene, then each active object with a visible renderer or GUI text whose position is on the
+	/// screen (parked panels are not): name, world position, screen position, text, sprite.</summary>
 	public string Show()
 	{
 		var sb = new StringBuilder();
@@ -168,11 +169,13 @@ public partial class Host
 			var gui = g.GetComponent<GUIText>();
 			if (!(r != null && r.enabled) && !(gui != null && gui.enabled)) continue;
 			var p = g.transform.position;
+			var s = gui != null ? new Vector3(p.x * Screen.width, p.y * Screen.height, 0) : cam != null ? cam.WorldToScreenPoint(p) : (Vector3?)null;
+			if (s is Vector3 v && (v.x < 0 || v.x > Screen.width || v.y < 0 || v.y > Screen.height)) continue;
 			sb.Append("  " + g.name + " at (" + F(p.x) + ", " + F(p.y) + ", " + F(p.z) + ")");
-			if (gui != null) sb.Append(" screen (" + F(p.x * Screen.width) + ", " + F(p.y * Screen.height) + ")");
-			else if (cam != null) { var s = cam.WorldToScreenPoint(p); sb.Append(" screen (" + F(s.x) + ", " + F(s.y) + ")"); }
+			if (s is Vector3 q) sb.Append(" screen (" + F(q.x) + ", " + F(q.y) + ")");
 			var text = g.GetComponent<TextMesh>()?.text ?? gui?.text;
 			if (text != null) sb.Append(" \"" + text + "\"");
+			if (r is SpriteRenderer sr && sr.sprite != null) sb.Append(" sprite " + sr.sprite.name);
 			sb.AppendLine();
 		}
 		return sb.ToString();

@@ -1,4 +1,6 @@
-// Hands the host's options to the service stand-ins (backend, Facebook, analytics, ads, store).
+// Hands the host's options to the service stand-ins (backend, Facebook, analytics, ads, store). The
+// device folder keeps the phone's own sessions (the backend's current user, the Facebook sign-in);
+// the server file is the backend's data, shared by every device run against it.
 using System.Linq;
 using Facebook;
 using GoogleMobileAds.Api;
@@ -13,6 +15,7 @@ public partial class Host
 		if (Options.ServerFile != null || Options.DeviceFolder != null) ParseHost.Open(Options.ServerFile, Options.DeviceFolder);
 		FacebookHost.Reset();
 		FacebookHost.Configure(Options.FacebookUserId, Options.FacebookUserId == null ? null : "token-" + Options.FacebookUserId, Options.FacebookFriends ?? new string[0]);
+		FacebookHost.Open(Options.DeviceFolder);
 		FlurryManager.Reset();
 		InterstitialAd.Reset();
 		ExampleWindow.Reset();

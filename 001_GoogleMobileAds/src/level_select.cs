@@ -7,7 +7,7 @@ using System;
 /// locking, pack badges, scroll position and the scene to load.
 /// </summary>
 public class level_select : MonoBehaviour {
-    private bool mouseup = true;
+    private bool mouseup = false;
     public int lno;
     private GameObject p2;
     private GameObject p3;

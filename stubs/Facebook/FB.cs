@@ -3,8 +3,10 @@
 // FB.Login signs in with that account (IsLoggedIn, UserId, AccessToken set) or, with no account
 // given, the user cancels (IsLoggedIn stays false). FB.AppRequest is the friend selector: the
 // friends chosen are the friends the host gave, listed in the result's Text as
-// {"request":"<n>","to":["<id>",...]}.
+// {"request":"<n>","to":["<id>",...]}. A sign-in is cached on the device, as the SDK keeps its
+// session: FB starts signed in as that account on the next launch (FacebookHost.Open).
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 public delegate void InitDelegate();
@@ -43,9 +45,8 @@ public static class FB
 			result = new FBResult("{\"cancelled\":true}", null);
 		else
 		{
-			IsLoggedIn = true;
-			UserId = Facebook.FacebookHost.userId;
-			AccessToken = Facebook.FacebookHost.accessToken;
+			SignIn(Facebook.FacebookHost.userId, Facebook.FacebookHost.accessToken);
+			Facebook.FacebookHost.SaveSession();
 			result = new FBResult("{\"is_logged_in\":true,\"user_id\":\"" + UserId + "\",\"access_token\":\"" + AccessToken + "\"}", null);
 		}
 		if (callback != null) callback(result);
@@ -56,6 +57,13 @@ public static class FB
 		FBResult result = !IsLoggedIn ? new FBResult(null, "Not logged in.")
 			: new FBResult("{\"request\":\"" + ++requests + "\",\"to\":[" + string.Join(",", Facebook.FacebookHost.friends.Select(f => "\"" + f + "\"")) + "]}", null);
 		if (callback != null) callback(result);
+	}
+
+	internal static void SignIn(string userId, string accessToken)
+	{
+		IsLoggedIn = true;
+		UserId = userId;
+		AccessToken = accessToken;
 	}
 
 	internal static void SignOut()
@@ -69,11 +77,14 @@ public static class FB
 namespace Facebook
 {
 	// Host side (not part of the SDK): the account FB.Login signs in with (null userId: the user
-	// cancels) and the friends FB.AppRequest's selector picks. Reset: no account, no friends,
-	// signed out.
+	// cancels) and the friends FB.AppRequest's selector picks. Open(deviceFolder): the device's
+	// cached session, deviceFolder/fb_session.txt (user id and access token, one a line), written
+	// by a sign-in and read back here, so FB starts signed in; null = memory only. Reset: no
+	// account, no friends, signed out, memory only.
 	public static class FacebookHost
 	{
 		internal static string userId, accessToken;
+		static string sessionFile;
 		internal static List<string> friends = new List<string>();
 
 		public static void Configure(string userId, string accessToken, IEnumerable<string> friendIds)
@@ -83,10 +94,26 @@ namespace Facebook
 			friends = friendIds == null ? new List<string>() : friendIds.ToList();
 		}
 
+		public static void Open(string deviceFolder)
+		{
+			sessionFile = deviceFolder == null ? null : Path.Combine(deviceFolder, "fb_session.txt");
+			if (sessionFile == null || !File.Exists(sessionFile)) return;
+			string[] session = File.ReadAllLines(sessionFile);
+			FB.SignIn(session[0], session[1]);
+		}
+
 		public static void Reset()
 		{
 			Configure(null, null, null);
+			sessionFile = null;
 			FB.SignOut();
+		}
+
+		internal static void SaveSession()
+		{
+			if (sessionFile == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sessionFile)));
+			File.WriteAllLines(sessionFile, new[] { FB.UserId, FB.AccessToken });
 		}
 	}
 }
