@@ -508,7 +508,7 @@ public class MyTouch1 : MonoBehaviour {
 					// recorded positions and is dropped at z -1.
 					if(NewRay.flag) {
 						if(j==-1)
-							t1.position = TempPos;
+							t1.position = scanPos;
 						else
 							t1.position = new Vector3(Mathf.Round(pos[j].x), Mathf.Round(pos[j].y), -2f);
 					}
@@ -517,7 +517,7 @@ public class MyTouch1 : MonoBehaviour {
 					
 					if(NewRay.flag) {
 						if(j==-1) {
-							t1.position = new Vector3(TempPos.x, TempPos.y, -1);
+							t1.position = new Vector3(scanPos.x, scanPos.y, -1);
 							NewRay.doray = false;
 						}
 						else {

@@ -588,7 +588,7 @@ public class MyTouch41 : MonoBehaviour
 						// position, or to where the drag started if none was recorded.
 						if (NewRay.flag == true) {
 								if (j == -1) {
-										t1.position = TempPos;
+										t1.position = scanPos;
 								} else {
 										t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -2);
 								}
@@ -599,7 +599,7 @@ public class MyTouch41 : MonoBehaviour
 						// entries more, snapped to whole units, and NewRay.doray is cleared.
 						if (NewRay.flag == true) {
 							if (j == -1) {
-								t1.position = new Vector3 (TempPos.x, TempPos.y, -1);
+								t1.position = new Vector3 (scanPos.x, scanPos.y, -1);
 							
 								NewRay.doray = false;
 							} else {
