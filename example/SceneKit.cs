@@ -66,5 +66,4 @@ public static class SceneKit
 
 	public static AudioClip BlankClip(string name) => new AudioClip { name = name };
 	public static Sprite BlankSprite(string name) => new Sprite { name = name };
-	public static Texture2D BlankTexture(string name) => new Texture2D(1, 1, TextureFormat.DXT1, false) { name = name };
 }

@@ -389,7 +389,7 @@ public class MyTouch139 : MonoBehaviour {
 				t1.position = new Vector3(x1, y1, -2);
 		
 		// The final z of -1 lowers the tile back below a dragged tile's -2. In the flagged case it
-		// steps back up to two history entries, and at j -1 it goes back to where the drag began.
+		// steps back up to two history entries, and j never drops below 0.
 		if(NewRay.flag)
 		{
 			if(j==-1)
@@ -401,18 +401,18 @@ public class MyTouch139 : MonoBehaviour {
 			else
 			{
 				if(j>0) j--;
-				t1.position = j==-1 ? new Vector3 (scanPos.x,scanPos.y,-1) : new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+				t1.position = new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 				
 				if(NewRay.flag)
 				{
 					if(j==-1)
 					{
-						t1.position = new Vector3 (scanPos.x,scanPos.y,-1);
+						t1.position = new Vector3 (TempPos.x,TempPos.y,-1);
 					}
 					else
 					{
 						if(j>0) j--;
-						t1.position = j==-1 ? new Vector3 (scanPos.x,scanPos.y,-1) : new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
+						t1.position = new Vector3 (Mathf.Round(pos[j].x),Mathf.Round(pos[j].y),-1);
 			
 					}
 				}

@@ -30,8 +30,7 @@ public partial class Host
 	// A panel parked at y 40 with its background button (which stops taps reaching what is behind).
 	static GameObject LevelPanel(string name, string background, params Type[] parts)
 	{
-		var p = SceneKit.Obj(name, 0, 40, -7);
-		SceneKit.Panel(p);
+		var p = MenuKit.Panel(name, -7);
 		With(SceneKit.Button(background, 0, 0, 1, 14, 26, p), parts);
 		return p;
 	}

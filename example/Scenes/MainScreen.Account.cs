@@ -38,11 +38,6 @@ public partial class Host
 	}
 
 	// A labelled button (w x 1.5, or 2 x 2 for a key) with a sound, in front of its panel.
-	static GameObject AccountButton(string name, float x, float y, float w, string label, GameObject panel)
-	{
-		var g = SceneKit.Button(name, x, y, -1, w, w == 2 ? 2 : 1.5f, panel);
-		g.AddComponent<TextMesh>().text = label;
-		g.AddComponent<AudioSource>().clip = SceneKit.BlankClip(name);
-		return g;
-	}
+	static GameObject AccountButton(string name, float x, float y, float w, string label, GameObject panel) =>
+		MenuKit.Labelled(name, x, y, -1, w, w == 2 ? 2 : 1.5f, label, panel);
 }

@@ -21,7 +21,7 @@ public partial class Host
 		var ios = cam.gameObject.AddComponent<IosResolution>();
 
 		var menu = SceneKit.Obj("menu");
-		var title = SceneKit.Text("main_animation", 0, 8, 0, "English Word Puzzle", menu).gameObject;
+		var title = SceneKit.Text("main_animation", 0, 8, 0, "Title", menu).gameObject;
 		title.AddComponent<main_animation>().box_move = title.AddComponent<Animator>();
 		var play = MenuKit.Click("play", 0, 3.5f, 0, 7, 2.5f, "Play", menu);
 		play.AddComponent<global_levels>();

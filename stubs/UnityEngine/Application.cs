@@ -102,10 +102,8 @@ namespace UnityEngine
 	/// <summary>No network here: the request is done at once with no data.</summary>
 	public sealed class WWW
 	{
-		public WWW(string url) { this.url = url; }
-		public string url { get; }
+		public WWW(string url) { }
 		public bool isDone => true;
-		public byte[] bytes { get; } = new byte[0];
 		/// <summary>No image data: the texture becomes a small blank placeholder.</summary>
 		public void LoadImageIntoTexture(Texture2D tex) { tex.width = 8; tex.height = 8; }
 	}

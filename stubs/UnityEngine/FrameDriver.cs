@@ -16,14 +16,13 @@
 //   touches that began/moved become Stationary (delta 0), ended/cancelled touches go, mouse down/up,
 //   the mouse axis, keys and typed text clear; a held mouse stays held.
 //   Settings: Screen.width/height, Application.internetReachability, AndroidJavaObject.DeviceId,
-//   PlayerPrefs.Folder (reads back the saved prefs), Camera.depth (mouse order), Random.seed,
-//   Rigidbody.useGravity (off unless set).
-//   Read-backs: Application.OpenedUrls, AudioSource.playCount, Animator.BoolChanged (event),
+//   PlayerPrefs.Folder (reads back the saved prefs), Camera.depth (mouse order).
+//   Read-backs: Application.OpenedUrls, Animator.BoolChanged (event),
 //   PlayerPrefs.Snapshot().
 // One frame: (1) Awake, then Start, for behaviours not yet started (enabled, on active objects);
 // (2) mouse: on a press, a ray from each enabled camera (highest depth first) and OnMouseDown to the
 // behaviours of the first object hit; while held OnMouseDrag, on release OnMouseUp to that object;
-// (3) FixedUpdate, Rigidbody velocity (and gravity where on), OnCollisionEnter on new overlaps;
+// (3) FixedUpdate, Rigidbody velocity, OnCollisionEnter on new overlaps;
 // (4) Update; (5) coroutines; (6) OnGUI; (7) destroys, then a pending LoadLevel. Messages are found
 // by name (private or public, inherited too); objects in creation order, components in the order
 // added. A script's exception is printed as Unity's console does and the frame goes on. The frame
@@ -196,7 +195,6 @@ namespace UnityEngine
 			var moving = new List<Rigidbody>();
 			foreach (var r in bodies)
 			{
-				if (r.useGravity) r.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 				if (r.velocity == Vector3.zero) continue;
 				r.transform.position += r.velocity * Time.deltaTime;
 				moving.Add(r);
@@ -230,8 +228,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner };
-			c.stack.Push(routine);
+			var c = new Coroutine { owner = owner, routine = routine };
 			routines.Add(c);
 			Advance(c);
 			return c;
@@ -240,19 +237,8 @@ namespace UnityEngine
 		static void Advance(Coroutine c)
 		{
 			c.steppedFrame = FrameCount;
-			c.wait = null;
-			while (c.stack.Count > 0)
-			{
-				var top = c.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Report(e, c.owner, "coroutine"); c.done = true; return; }
-				if (!more) { c.stack.Pop(); continue; }
-				if (top.Current is IEnumerator inner) { c.stack.Push(inner); continue; }
-				c.wait = top.Current;
-				return;
-			}
-			c.done = true;
+			try { c.done = !c.routine.MoveNext(); }
+			catch (Exception e) { Report(e, c.owner, "coroutine"); c.done = true; }
 		}
 
 		static void RoutinePhase()
@@ -261,7 +247,7 @@ namespace UnityEngine
 			{
 				if (c.done || c.owner.destroyed || !c.owner.go.activeInHierarchy) { c.done = true; continue; }
 				if (c.steppedFrame == FrameCount) continue;
-				if (c.wait is WWW w && !w.isDone || c.wait is Coroutine inner && !inner.done) continue;
+				if (c.routine.Current is WWW w && !w.isDone) continue;
 				Advance(c);
 			}
 			routines.RemoveAll(c => c.done);

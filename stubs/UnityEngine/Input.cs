@@ -33,9 +33,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && down;
 		public static bool GetMouseButton(int button) => button == 0 && held;
 		public static bool GetMouseButtonUp(int button) => button == 0 && up;
-		/// <summary>"Mouse X"/"Mouse Y": pointer movement this frame in pixels x 0.1 (Unity's default sensitivity).</summary>
+		/// <summary>"Mouse Y": pointer movement this frame in pixels x 0.1 (Unity's default sensitivity).</summary>
 		public static float GetAxis(string axisName) =>
-			axisName == "Mouse X" ? axis.x : axisName == "Mouse Y" ? axis.y : throw new ArgumentException("Input Axis " + axisName + " is not setup.");
+			axisName == "Mouse Y" ? axis.y : throw new ArgumentException("Input Axis " + axisName + " is not setup.");
 		public static int touchCount => list.Length;
 		public static Touch GetTouch(int index) => list[index];
 		public static Touch[] touches => (Touch[])list.Clone();

@@ -96,9 +96,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
-		/// <summary>Host/tests: reseeds the generator (Unity 4's Random.seed).</summary>
-		public static int seed { set => rng = new System.Random(value); }
+		static readonly System.Random rng = new System.Random();
 		/// <summary>Upper bound excluded; max &lt;= min answers min, as Unity does.</summary>
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 	}

@@ -146,8 +146,7 @@ namespace UnityEngine
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal object wait;
+		internal IEnumerator routine;
 		internal int steppedFrame;
 		internal bool done;
 	}

@@ -38,8 +38,6 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		/// <summary>Off unless the scene turns it on (Unity's default is on; the scenes here set it where a body falls).</summary>
-		public bool useGravity { get; set; }
 	}
 
 	public sealed class Collision

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's visible and audible parts: nothing is drawn or played; each keeps the
-// state the scripts set (Renderer.enabled, material, sprite, texts, Animator bools, sounds played)
+// state the scripts set (Renderer.enabled, material, sprite, texts, Animator bools)
 // for the host's `show` and the tests. Also the immediate-mode GUI (Button, TextField).
 using System;
 using System.Collections.Generic;
@@ -75,9 +75,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		/// <summary>Host/tests: how many times Play was called.</summary>
-		public int playCount { get; private set; }
-		public void Play() => playCount++;
+		/// <summary>Nothing is played here (no audio device; the clips are blank placeholders).</summary>
+		public void Play() { }
 	}
 
 	public static class AudioListener
