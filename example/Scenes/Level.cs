@@ -1,4 +1,4 @@
-// The objects every level scene holds (see ../shared/LEVELS.md), built by one builder for the layouts
+// The objects every level scene holds in common, built by one builder for the layouts
 // in LevelN.cs: the main camera with NewRay, MyTouchN, PinchZoom, BackClick, glo_cam and its audio; the
 // HUD camera "Camera" with its icons and the hint word box; the panels and their buttons; the
 // completion effects, the coin reward, the ad hook; and the board the layouts lay their pieces on.

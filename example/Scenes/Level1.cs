@@ -1,4 +1,4 @@
-// Level 1 (Tongue, Ears, Skin, Nose, Eyes): the pieces of LEVELS.md on the common level objects.
+// Level 1 (Tongue, Ears, Skin, Nose, Eyes): the pieces of level 1's layout on the common level objects.
 // Solved by dragging (-4,-4)->(0,8), (0,-4)->(2,8), (3,-4)->(-1,5), (-4,-7)->(-1,2), (0,-7)->(4,3),
 // (3,-7)->(6,3) (world points, board at the origin, camera size 14).
 public partial class Host

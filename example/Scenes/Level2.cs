@@ -1,4 +1,4 @@
-// Level 2 (Guava, Grapes, Orange, Mango, Apple, Strawberry): the pieces of LEVELS.md on the common
+// Level 2 (Guava, Grapes, Orange, Mango, Apple, Strawberry): the pieces of its layout on the common
 // level objects. Solved by dragging (1,-2)->(-3,10), (4,-1)->(-4,12), (6,-1)->(-4,8), (1,-5)->(3,6),
 // (3,-5)->(4,4), (6,-5)->(3,3), (3,-8)->(6,9), (-6,-3)->(-2,0), (-7,-9)->(-2,-3), (-5,-9)->(-2,-5).
 public partial class Host

@@ -1,5 +1,5 @@
-// The player's account, Facebook sign-in, referral codes and friends on the level map (jobs 5, 6, 12,
-// 13 and job 1's Facebook flag) through the host: each launch is a Host started on a phone's own
+// The player's account, Facebook sign-in, referral codes, friends on the level map and the splash's
+// Facebook flag, through the host: each launch is a Host started on a phone's own
 // folder against one server file in a temp folder, run past the splash onto the main screen; input
 // taps named objects where the main camera shows them.
 using System;

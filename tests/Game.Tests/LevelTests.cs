@@ -1,6 +1,7 @@
-// The level scenes (jobs 8-11, 15 and the level events of 16) through the host: the host starts, a
-// player is signed in by the main screen (device user + UserDataTable row), the level loads, and
-// input goes through Host.Drag/Tap/Pinch/Key at screen points computed from world points.
+// The level scenes (play, coin reward, panels, hints, ads between levels, their analytics events)
+// through the host: the host starts, a player is signed in by the main screen (device user +
+// UserDataTable row), the level loads, and input goes through Host.Drag/Tap/Pinch/Key at screen
+// points computed from world points.
 using System.Collections.Generic;
 using System.Linq;
 using GoogleMobileAds.Api;

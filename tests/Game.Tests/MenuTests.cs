@@ -1,5 +1,6 @@
-// The menu jobs (JOBS.md 1-4, 7, 14, 16's Sample, 17, 18), each run from the host's start with taps
-// at the screen point of the named object, and the rules they rest on.
+// The menus (splash, main screen, sound, rate prompt, level list, help pages, Sample's analytics
+// buttons, screen fitting, store example), each run from the host's start with taps at the screen
+// point of the named object, and the rules they rest on.
 using Soomla.Store.Example;
 using UnityEngine;
 using Xunit;
