@@ -22,6 +22,8 @@ public class HostOptions
 	public string FacebookUserId;
 	public string[] FacebookFriends = new string[0];
 	public bool Offline;
+	/// <summary>The scene played at the start, as the editor plays the open scene; null = build index 0.</summary>
+	public string Scene;
 }
 
 /// <summary>Marks a Host method (no parameters) that builds the named scene.</summary>
@@ -53,7 +55,7 @@ public partial class Host
 	/// <summary>False once the game called Application.Quit or the host was quit.</summary>
 	public bool Running => !ended && !FrameDriver.QuitRequested;
 
-	/// <summary>A fresh engine with the options applied, the splash scene loaded and one frame run.</summary>
+	/// <summary>A fresh engine with the options applied, the splash scene (or Options.Scene) loaded and one frame run.</summary>
 	public void Start()
 	{
 		FrameDriver.Reset();
@@ -66,7 +68,8 @@ public partial class Host
 		if (Options.Offline) Application.internetReachability = NetworkReachability.NotReachable;
 		ConfigureServices();
 		ended = false;
-		FrameDriver.LoadLevelNow(0);
+		if (Options.Scene == null) FrameDriver.LoadLevelNow(0);
+		else FrameDriver.LoadLevelNow(Options.Scene);
 		Frames(1);
 	}
 

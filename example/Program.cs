@@ -24,6 +24,7 @@ static class Program
 				case "--fb-user": o.FacebookUserId = args[++i]; break;
 				case "--fb-friends": o.FacebookFriends = args[++i].Split(',', StringSplitOptions.RemoveEmptyEntries); break;
 				case "--offline": o.Offline = true; break;
+				case "--scene": o.Scene = args[++i]; break;
 				default: Console.Error.WriteLine("unknown option: " + args[i]); return 2;
 			}
 		var host = new Host(o);

@@ -6,6 +6,8 @@
 //   FrameDriver.BuildList                     string[] scene names by build index.
 //   FrameDriver.SceneBuilder                  Action<int,string> called to build a scene being loaded.
 //   FrameDriver.LoadLevelNow(int index)       loads a scene at once (the start).
+//   FrameDriver.LoadLevelNow(string name)     the same by name; index -1 when not in BuildList
+//                                             (a scene played in the editor, not in the build settings).
 //   FrameDriver.Step()                        runs one frame; FrameCount counts them.
 //   FrameDriver.QuitRequested                 set by Application.Quit.
 //   FrameDriver.Objects                       the live GameObjects in creation order.
@@ -74,7 +76,8 @@ namespace UnityEngine
 			FrameCount = 0; QuitRequested = false;
 		}
 
-		public static void LoadLevelNow(int index) => OnMain(() => Load(index));
+		public static void LoadLevelNow(int index) => OnMain(() => Load(index, BuildList[index]));
+		public static void LoadLevelNow(string name) => OnMain(() => Load(Array.IndexOf(BuildList, name), name));
 
 		public static void Step()
 		{
@@ -106,7 +109,7 @@ namespace UnityEngine
 			scheduler.Drain();
 			foreach (var o in toDestroy.ToArray()) Destroy(o);
 			toDestroy.Clear();
-			if (pendingLoad >= 0) { int i = pendingLoad; pendingLoad = -1; Load(i); }
+			if (pendingLoad >= 0) { int i = pendingLoad; pendingLoad = -1; Load(i, BuildList[i]); }
 			scheduler.Drain();
 		}
 
@@ -277,12 +280,12 @@ namespace UnityEngine
 			if (ReferenceEquals(pressed, g)) pressed = null;
 		}
 
-		static void Load(int index)
+		static void Load(int index, string name)
 		{
 			foreach (var g in objects.ToArray()) if (!g.transform.root.gameObject.keep && !g.destroyed) Remove(g);
 			touching.Clear();
 			Application.loadedLevel = index;
-			SceneBuilder?.Invoke(index, BuildList[index]);
+			SceneBuilder?.Invoke(index, name);
 		}
 
 		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)

@@ -30,15 +30,6 @@ public class MenuTests
 
 	static bool Shown(string name) => Find(name).GetComponent<Renderer>().enabled;
 
-	// A host whose first scene holds only a camera and one object with the given script.
-	static Host StartWithOnly<T>() where T : MonoBehaviour
-	{
-		var splashScene = Host.Scenes["splash"];
-		Host.Scenes["splash"] = h => { SceneKit.NewCamera("Main Camera", 0, 0, -10, 5); SceneKit.Obj(typeof(T).Name).AddComponent<T>(); };
-		try { var host = new Host(); host.Start(); return host; }
-		finally { Host.Scenes["splash"] = splashScene; }
-	}
-
 	[Fact]
 	public void SplashShowsLoadingAfterOneSecondAndMainScreenAfterFive()
 	{
@@ -250,14 +241,15 @@ public class MenuTests
 	[Fact]
 	public void StoreExampleOpensTheStandInWindow()
 	{
-		StartWithOnly<Example>();
+		new Host(new HostOptions { Scene = "Example" }).Start();
 		Assert.True(ExampleWindow.IsOpen);
 	}
 
 	[Fact]
 	public void SampleButtonsLogTheirEvents()
 	{
-		var host = StartWithOnly<Sample>();
+		var host = new Host(new HostOptions { Scene = "Sample" });
+		host.Start();
 		foreach (var row in new[] { 0, 2, 3, 5 }) host.Tap(Screen.width / 2, Screen.height - (row + 0.5f) * Screen.height / 10);
 		Assert.Equal(new[] { "Flurry event: Event 1", "Flurry event: Event 2 (level=3, type=A)", "Flurry event: Event 2 (level=1, type=B)",
 			"Flurry error: error, sample error, Sample Exception" }, FlurryManager.Log);
