@@ -2,9 +2,10 @@
 // three texts (under the top bar); in the coin panel ("Coins") the Facebook button (MyInteractiveConsole), the referral
 // button (ReferralCode1, hidden once a code was used), share & earn and the "not_available" notice;
 // in the referral-code panel ("ref_code") the EditText keypad ("0".."9", "b") writing "code_char",
-// ref_ok and cancel (ReferralCode1), "coin_msg" and "referral_not_available"; in the share panel
-// ("ref") the "msg" text; in the first-launch prompt ("first_ref_code") the button that opens the
-// referral-code panel (ref_coin). Panel children sit in front of their panel (local z -1).
+// ref_ok and cancel (ReferralCode1) and "referral_not_available"; in the share panel ("ref") the
+// "msg" text. Panel children sit in front of their panel (local z -1). Also AddReferralPrompt, which
+// the MainScreen and Packs builders call: the first-launch prompt ("first_ref_code"), its button that
+// opens the referral-code panel (ref_coin) and what ref_coin finds ("Coins", "ref_code", "coin_msg").
 using UnityEngine;
 
 public partial class Host
@@ -22,7 +23,6 @@ public partial class Host
 		AccountButton("share", 0, -2, 6, "Share & Earn", coins).AddComponent<share_earn>();
 		SceneKit.Text("not_available", 0, -5, -1, "No internet connection", coins);
 
-		SceneKit.Text("coin_msg", 0, 10, -1, "", codePanel);
 		SceneKit.Text("referral_not_available", 0, 8.5f, -1, "Referral code not available", codePanel);
 		var code = SceneKit.Text("code_char", 0, 7, -1, "", codePanel);
 		for (int k = 0; k < 11; k++)
@@ -34,7 +34,23 @@ public partial class Host
 		AccountButton("cancel", 2.5f, -7, 4, "Cancel", codePanel).AddComponent<ReferralCode1>();
 
 		SceneKit.Text("msg", 0, 4, -1, "", GameObject.Find("ref"));
-		AccountButton("ref_yes", 0, -2, 5, "Enter code", GameObject.Find("first_ref_code")).AddComponent<ref_coin>();
+	}
+
+	// The first-launch referral prompt and what its scripts find, as MainScreen and Packs hold them
+	// (MainBack opens the prompt in either): the coin panel "Coins", the referral-code panel
+	// "ref_code" with "coin_msg", and the prompt "first_ref_code" (z -2) with its backdrop
+	// "first_ref_back" (a collider across y -3.5..1.5), "first_ref_msg" and "Enter code" "ref_yes"
+	// (ref_coin: swaps Coins for ref_code). Returns the backdrop.
+	static GameObject AddReferralPrompt()
+	{
+		MenuKit.Panel("Coins", -4);
+		var codePanel = MenuKit.Panel("ref_code", -6.5f);
+		var first = MenuKit.Panel("first_ref_code", -2);
+		var back = SceneKit.Button("first_ref_back", 0, -1, 0, 14, 5, first);
+		SceneKit.Text("first_ref_msg", 0, 0.5f, -1, "Got a friend's referral code?\nEnter it and get 100 coins.", first);
+		SceneKit.Text("coin_msg", 0, 10, -1, "", codePanel);
+		AccountButton("ref_yes", 0, -2, 5, "Enter code", first).AddComponent<ref_coin>();
+		return back;
 	}
 
 	// A labelled button (w x 1.5, or 2 x 2 for a key) with a sound, in front of its panel.

@@ -8,7 +8,9 @@
 // notice "no_internet". Panels parked at y 40 (SceneKit.Panel moves them to y 0 when "on"), each with
 // a backdrop collider that takes the taps behind it: "first_ref_code" (a prompt band across y
 // -3.5..1.5, between play and info; nothing in the scripts closes it), "Coins", "ref", "ref_code",
-// "loading" (spinner). The account parts are added last (MainScreen.Account.cs).
+// "loading" (spinner). The prompt, "Coins" and "ref_code" come from AddReferralPrompt
+// (MainScreen.Account.cs), which Packs calls too; only here does the prompt's backdrop
+// "first_ref_back" get global_pause. The account parts are added last (MainScreen.Account.cs).
 using UnityEngine;
 
 public partial class Host
@@ -33,13 +35,11 @@ public partial class Host
 		ios.Player1 = title;
 
 		// Panels and their backdrops (rajmudra_main or global_pause by name), back buttons at local z -1.
-		var coins = MenuKit.Panel("Coins", -4);
+		// The shared referral prompt with "Coins" and "ref_code"; global_pause on its backdrop only here.
+		AddReferralPrompt().AddComponent<global_pause>();
+		GameObject coins = GameObject.Find("Coins"), refCode = GameObject.Find("ref_code");
 		var refPanel = MenuKit.Panel("ref", -6);
-		var refCode = MenuKit.Panel("ref_code", -6.5f);
 		var loading = MenuKit.Panel("loading", -8);
-		var first = MenuKit.Panel("first_ref_code", -2);
-		SceneKit.Button("first_ref_back", 0, -1, 0, 14, 5, first).AddComponent<global_pause>();
-		SceneKit.Text("first_ref_msg", 0, 0.5f, -1, "Got a friend's referral code?\nEnter it and get 100 coins.", first);
 		SceneKit.Text("coins_title", 0, 8, -1, "Coins", coins);
 		SceneKit.Text("loading_text", 0, -2.5f, -1, "Please wait...", loading);
 		var loader = SceneKit.Obj("loader", 0, 0, -1, loading);

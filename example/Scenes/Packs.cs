@@ -6,7 +6,9 @@
 // y -128 + 5*((n-1)/4)), each with level_select, button_click and its label "Nd"; the pack badges
 // "pack_open2".."pack_open7" on levels 31, 61, ... 181. The purchase panel "Unlock" (pack on its
 // backdrop "panel" and on "yes" (-3,-2), "no" (3,-2), "ok" (0,-2); texts "Main_msg", "2ndMain",
-// "yes1", "no1", "ok1"), parked at y 40.
+// "yes1", "no1", "ok1"), parked at y 40. Last, the main screen's first-launch referral prompt
+// "first_ref_code" with "Coins", "ref_code" and "coin_msg" (AddReferralPrompt, MainScreen.Account.cs),
+// which MainBack opens here too; its backdrop has no global_pause (it would look up level panels).
 using UnityEngine;
 
 public partial class Host
@@ -46,5 +48,8 @@ public partial class Host
 		}
 		foreach (var name in new[] { "2ndMain", "ok", "ok1" }) GameObject.Find(name).GetComponent<Renderer>().enabled = false;
 		GameObject.Find("ok").GetComponent<Collider>().enabled = false;
+
+		// The main screen's referral prompt, which MainBack opens here too (no global_pause).
+		AddReferralPrompt();
 	}
 }

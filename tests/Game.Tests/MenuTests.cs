@@ -141,6 +141,26 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void FirstLaunchReferralPromptOpensInPacksTooAndTheBackKeyStillLeaves()
+	{
+		var printed = new System.Collections.Generic.List<string>();
+		var output = FrameDriver.Output;
+		FrameDriver.Output = printed.Add;
+		try
+		{
+			var host = ToMainScreen(referral: true);
+			TapOn(host, "play");
+			Assert.Equal("Packs", Application.loadedLevelName);
+			host.Frames(150);
+			Assert.Equal(0, Find("first_ref_code").transform.position.y);
+			Assert.DoesNotContain(printed, l => l.Contains("Exception"));
+			host.Key(KeyCode.Escape);
+			Assert.Equal("MainScreen", Application.loadedLevelName);
+		}
+		finally { FrameDriver.Output = output; }
+	}
+
+	[Fact]
 	public void LockedPackOpensUnlockAndYesWith150CoinsBuysIt()
 	{
 		var host = ToMainScreen(prefs: new[] { ("LevelCount", 31), ("Latest", 31), ("coins", 150) });
