@@ -1,6 +1,7 @@
 // The menus (splash, main screen, sound, rate prompt, level list, help pages, Sample's analytics
 // buttons, screen fitting, store example), each run from the host's start with taps at the screen
 // point of the named object, and the rules they rest on.
+using System.Collections.Generic;
 using Soomla.Store.Example;
 using UnityEngine;
 using Xunit;
@@ -135,7 +136,7 @@ public class MenuTests
 	[Fact]
 	public void FirstLaunchReferralPromptOpensInPacksTooAndTheBackKeyStillLeaves()
 	{
-		var printed = new System.Collections.Generic.List<string>();
+		var printed = new List<string>();
 		var output = FrameDriver.Output;
 		FrameDriver.Output = printed.Add;
 		try
