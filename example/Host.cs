@@ -68,8 +68,7 @@ public partial class Host
 		if (Options.Offline) Application.internetReachability = NetworkReachability.NotReachable;
 		ConfigureServices();
 		ended = false;
-		if (Options.Scene == null) FrameDriver.LoadLevelNow(0);
-		else FrameDriver.LoadLevelNow(Options.Scene);
+		FrameDriver.LoadLevelNow(Options.Scene ?? BuildList[0]);
 		Frames(1);
 	}
 

@@ -241,7 +241,7 @@ public class AccountTests : IDisposable
 		MyInteractiveConsole.dictionary["f1"] = 3;
 		MyInteractiveConsole.dictionary["f2"] = 5;
 		PlayerPrefs.SetInt("callfb", 1);
-		FrameDriver.LoadLevelNow(Array.IndexOf(Host.BuildList, "Menu_Scene"));
+		FrameDriver.LoadLevelNow("Menu_Scene");
 		host.Frames(4);
 		var markers = FrameDriver.Objects.Where(g => g.activeInHierarchy && g.GetComponent<ProfilePic>() != null).Select(g => g.name);
 		Assert.Equal(new[] { "pic3", "pic5" }, markers);
