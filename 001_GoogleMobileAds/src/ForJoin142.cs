@@ -109,15 +109,19 @@ public class ForJoin142 : MonoBehaviour
 		if(name == "l")
 		{
 			RaycastHit hit;
-			// When the ray hits nothing, the hit and distance from the last frame that did hit
-			// stay in place, so a tile that has moved apart can still read as joined. Only the
-			// transform is refreshed unconditionally.
+			// When the ray hits nothing, the hit is cleared and the distance set to infinity, so
+			// a tile that has moved apart no longer reads as joined.
 			if(Physics.Raycast(v, Vector3.right, out hit))
 			{
 				HlR = hit;
 				DlR =  hit.distance;
 				// Draws only in the Scene view and only for one unit, whatever the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				HlR = hit;
+				DlR = Mathf.Infinity;
 			}
 			MlR = this.transform;
 		}
