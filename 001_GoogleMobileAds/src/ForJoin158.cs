@@ -30,12 +30,14 @@ public class ForJoin158 : MonoBehaviour {
 			}
 		if (transform.name == "h") {
 			RaycastHit hit;
-			// On a miss the H and D slots keep the previous frame's values, so a stale hit
-			// survives after tiles are pulled apart.
+			// On a miss the H slot is cleared and the D slot is set to infinity.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HhR=hit;
 				DhR=HhR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				HhR=new RaycastHit ();
+				DhR=Mathf.Infinity;
 			}
 			// The tile is published every frame, even when the ray hits nothing.
 			MhR=transform;			
