@@ -85,9 +85,11 @@ public class ForJoin164 : MonoBehaviour {
 		if(transform.name  == "u")
 		{
 			RaycastHit hit;
-			// The hit and distance are only written when the ray strikes something. When it
-			// misses, HuR and DuR keep the last hit from an earlier frame, so a tile that has
-			// moved away can still look joined.
+			// The hit is cleared and the distance set to infinity each frame, and both are written
+			// again when the ray strikes something. When it misses, they stay so, and a tile that
+			// has moved away does not look joined.
+			HuR = new RaycastHit();
+			DuR = Mathf.Infinity;
 			if(Physics.Raycast(v, Vector3.right, out hit))
 			{
 				HuR = hit;
@@ -97,7 +99,7 @@ public class ForJoin164 : MonoBehaviour {
 			}
 			
 			// The transform is stored every frame even when nothing is hit. Readers cannot tell
-			// from MuR alone whether HuR is current.
+			// from MuR alone whether HuR holds a hit.
 			MuR = transform;
 		}
 		
