@@ -72,12 +72,15 @@ public class ForJoin168 : MonoBehaviour
 		}
 		if (transform.name == "r") {
 			RaycastHit hit;
-			// Hit and distance are written only when the ray hits something; on a miss they keep
-			// the previous frame's values, so a tile that moved away can still look joined.
+			// Hit and distance are written every frame; on a miss the hit is cleared and the
+			// distance is set to infinity, so a tile that moved away no longer looks joined.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HrR = hit;
 				DrR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				HrR = new RaycastHit ();
+				DrR = Mathf.Infinity;
 			}
 			// The transform is recorded even on a miss, so a set transform does not imply a fresh
 			// hit.
