@@ -37,14 +37,19 @@ public class ForJoin169 : MonoBehaviour
 		if (transform.name == "a")
 		{
 			RaycastHit hitInfo;
-			// On a miss the hit and distance fields keep the previous frame's values while the
-			// transform field is still set, so readers can see an old neighbour.
+			// On a miss the hit field is cleared and the distance set to infinity, so readers see
+			// no neighbour.
 			if (Physics.Raycast (v, Vector3.right, out hitInfo))
 			{
 				HaR = hitInfo;
 				DaR = hitInfo.distance;
 				// The line drawn is only one unit long, whatever the hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				HaR = new RaycastHit ();
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
