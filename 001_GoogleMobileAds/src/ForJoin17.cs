@@ -29,8 +29,9 @@ public class ForJoin17 : MonoBehaviour {
         if (transform.name == "e")
         {
             RaycastHit hit;
-            // On a miss the previous hit and distance stay as they were, so stale values can
-            // persist after a neighbour moves away; only the transform is refreshed each frame.
+            // On a miss the distance becomes infinite, so a neighbour that moved away no longer
+            // reads as adjacent; the hit keeps its last value and the transform is refreshed each
+            // frame.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HeR = hit;
@@ -38,6 +39,10 @@ public class ForJoin17 : MonoBehaviour {
                 // DrawRay with a unit direction shows only a 1-unit segment in the Scene view, not
                 // the full hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DeR = Mathf.Infinity;
             }
             MeR = transform;
         }
@@ -50,6 +55,10 @@ public class ForJoin17 : MonoBehaviour {
                 DsR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DsR = Mathf.Infinity;
+            }
             MsR = transform;
         }
         if (transform.name == "e1")
@@ -60,6 +69,10 @@ public class ForJoin17 : MonoBehaviour {
                 He1R = hit;
                 De1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De1R = Mathf.Infinity;
             }
             Me1R = transform;
         }
@@ -72,6 +85,10 @@ public class ForJoin17 : MonoBehaviour {
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             Me2R = transform;
         }
         if (transform.name == "t2")
@@ -82,6 +99,10 @@ public class ForJoin17 : MonoBehaviour {
                 Ht2R = hit;
                 Dt2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dt2R = Mathf.Infinity;
             }
             Mt2R = transform;
         }
@@ -94,6 +115,10 @@ public class ForJoin17 : MonoBehaviour {
                 De4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De4R = Mathf.Infinity;
+            }
             Me4R = transform;
         }
         if (transform.name == "r2")
@@ -104,6 +129,10 @@ public class ForJoin17 : MonoBehaviour {
                 Hr2R = hit;
                 Dr2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr2R = Mathf.Infinity;
             }
             Mr2R = transform;
         }
@@ -118,6 +147,10 @@ public class ForJoin17 : MonoBehaviour {
                 DeD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (transform.name == "i")
@@ -128,6 +161,10 @@ public class ForJoin17 : MonoBehaviour {
                 HiD = hit;
                 DiD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = transform;
         }
@@ -140,6 +177,10 @@ public class ForJoin17 : MonoBehaviour {
                 DpD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DpD = Mathf.Infinity;
+            }
             MpD = transform;
         }
         if (transform.name == "l")
@@ -150,6 +191,10 @@ public class ForJoin17 : MonoBehaviour {
                 HlD = hit;
                 DlD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD = transform;
         }
@@ -186,7 +231,7 @@ public class ForJoin17 : MonoBehaviour {
 	public static RaycastHit HpD;
 	public static RaycastHit HlD;
 	/// <summary>
-	/// Default 0 before any hit, which readers cannot tell apart from a real zero distance.
+	/// Default 0 until the tile first casts; after that the hit distance, or infinity on a miss.
 	/// </summary>
 	public static float DeR;
 	public static float DsR;
