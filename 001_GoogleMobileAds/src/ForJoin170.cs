@@ -120,9 +120,11 @@ public class ForJoin170 : MonoBehaviour {
 			RaycastHit hit;
 			// The ray has no length limit, so it reports the first collider anywhere to the right,
 			// not only an adjacent tile; readers must compare the distance against their own gap.
+			// The shared hit is cleared and the distance set to infinity each frame, so on a miss a
+			// tile that moved away no longer looks touching its old neighbour.
+			HrR = new RaycastHit ();
+			DrR = Mathf.Infinity;
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
-				// On a miss the shared hit and distance fields keep the last hit's values, so a
-				// tile that moved away still looks touching until something else is hit.
 				HrR = hit;
 				DrR = hit.distance;
 
