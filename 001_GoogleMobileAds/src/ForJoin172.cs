@@ -14,7 +14,7 @@ public class ForJoin172 : MonoBehaviour {
 	Vector3 v;
 	/// <summary>
 	/// A hit is only stored when the ray hits something; on a miss the previous frame's hit and
-	/// distance stay in place.
+	/// distance stay in place, except for the "e" tile, whose slots are cleared on a miss.
 	/// </summary>
 	public static RaycastHit HeR, HdR, HuR, HaR, Ho1R, Hi3R, Hn1R, Hr2R, Ht3R, He3D, Hu1D, Hi1D, HcD, Ht2D, Hr1D, He1D, HiD, Hi2D;
 	public static float DeR, DdR, DuR, DaR, Do1R, Di3R, Dn1R, Dr2R, Dt3R, De3D, Du1D, Di1D, DcD, Dt2D, Dr1D, De1D, DiD, Di2D;
@@ -55,8 +55,13 @@ public class ForJoin172 : MonoBehaviour {
 				// length.
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				HeR = new RaycastHit ();
+				DeR = Mathf.Infinity;
+			}
 			// Set every frame even when the ray misses, so the tile slot can be filled while its
-			// hit slot is stale or unset.
+			// hit slot is cleared or unset.
 			MeR = this.transform;
 		}
 		if (this.transform.name == "d") 
