@@ -100,9 +100,8 @@ public class ForJoin181 : MonoBehaviour {
 		// is an exact, case-sensitive string compare.
 		if (transform.name == "l") {
 			RaycastHit H;
-			// The hit and distance fields update only on a hit; after a miss they keep the last
-			// frame's values, or the default (distance 0) if nothing was ever hit, so readers
-			// cannot tell a stale result from a fresh one.
+			// The hit and distance fields update on a hit; after a miss the hit is cleared and
+			// the distance set to infinity, so no earlier result is kept.
 			if (Physics.Raycast (v, Vector3.right, out H)) {
 				HlR = H;
 				// The distance runs from the z = -1 origin along the world axis, so with a piece
@@ -111,9 +110,12 @@ public class ForJoin181 : MonoBehaviour {
 				// The drawn ray is one unit long and only shown in the editor; it marks the
 				// direction, not the hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				HlR = new RaycastHit ();
+				DlR = Mathf.Infinity;
 			}
 			// The transform is published every frame even when the ray misses, so a non-null
-			// transform field does not mean the matching hit field is current.
+			// transform field does not mean the matching hit field holds a hit.
 			MlR = transform;
 		}
 		if (transform.name == "s") {
