@@ -10,8 +10,8 @@ public class ForJoin27 : MonoBehaviour {
 	public static Transform MiR, McR, MvR, Mn2R, MkR, Md1R, Mt5R, MdD, MrD, Mo2D, Mn2D, MwD, Me1D, Mr2D, Mi3D, Ml1D, Ml3D, Mn6D;
 	private Vector3 v;
 	/// <summary>
-	/// Hit and distance fields are only assigned when a ray hits, so after a miss they keep the
-	/// last hit rather than clearing. Readers cannot tell a fresh hit from a stale one.
+	/// Hit and distance fields other than HiR and DiR are only assigned when a ray hits, so after a
+	/// miss they keep the last hit rather than clearing. Readers cannot tell a fresh hit from a stale one.
 	/// </summary>
 	public static RaycastHit HiR, HcR, HvR, Hn2R, HkR, Hd1R, Ht5R, HdD, HrD, Ho2D, Hn2D, HwD, He1D, Hr2D, Hi3D, Hl1D, Hl3D, Hn6D;
 	public static float DiR, DcR, DvR, Dn2R, DkR, Dd1R, Dt5R, DdD, DrD, Do2D, Dn2D, DwD, De1D, Dr2D, Di3D, Dl1D, Dl3D, Dn6D;
@@ -38,6 +38,9 @@ public class ForJoin27 : MonoBehaviour {
 				// DrawRay shows only a unit-length segment in the scene view, not the full ray or
 				// the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				HiR = new RaycastHit ();
+				DiR = Mathf.Infinity;
 			}
 			// The tile reference is stored every frame even when the ray misses, so a set
 			// transform does not mean a hit was recorded.
