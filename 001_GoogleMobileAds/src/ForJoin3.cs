@@ -13,8 +13,8 @@ public class ForJoin3 : MonoBehaviour {
 	public static Transform MoR, Mo1R, Ma1R, Mi1R, Mt1R, Mf2R, Me1D, MiD, MhD, Mn1D, Mi2D, Mf1D;
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance keep their last values when a later ray misses, so a tile moved away
-	/// can still read as joined.
+	/// When a later ray misses, the hit returns to its default (unset) value and the distance
+	/// becomes infinite, so a tile moved away no longer reads as joined.
 	/// </summary>
 	public static RaycastHit HoR, Ho1R, Ha1R, Hi1R, Ht1R, Hf2R, He1D, HiD, HhD, Hn1D, Hi2D, Hf1D;
 	public static float DoR, Do1R, Da1R, Di1R, Dt1R, Df2R, De1D, DiD, DhD, Dn1D, Di2D, Df1D;
@@ -40,6 +40,9 @@ public class ForJoin3 : MonoBehaviour {
 				HoR = hit;
 				DoR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				HoR = hit;
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -49,6 +52,9 @@ public class ForJoin3 : MonoBehaviour {
 				Ho1R = hit;
 				Do1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ho1R = hit;
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -58,6 +64,9 @@ public class ForJoin3 : MonoBehaviour {
 				Ha1R = hit;
 				Da1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ha1R = hit;
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -67,6 +76,9 @@ public class ForJoin3 : MonoBehaviour {
 				Hi1R = hit;
 				Di1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Hi1R = hit;
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = transform;
 		}
@@ -76,6 +88,9 @@ public class ForJoin3 : MonoBehaviour {
 				Ht1R = hit;
 				Dt1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ht1R = hit;
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform;
 		}
@@ -85,6 +100,9 @@ public class ForJoin3 : MonoBehaviour {
 				Hf2R = hit;
 				Df2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Hf2R = hit;
+				Df2R = Mathf.Infinity;
 			}
 			Mf2R = transform;
 		}
@@ -96,6 +114,9 @@ public class ForJoin3 : MonoBehaviour {
 				He1D = hit;
 				De1D = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				He1D = hit;
+				De1D = Mathf.Infinity;
 			}
 			Me1D = transform;
 		}
@@ -105,6 +126,9 @@ public class ForJoin3 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				HiD = hit;
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -114,6 +138,9 @@ public class ForJoin3 : MonoBehaviour {
 				HhD = hit;
 				DhD = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				HhD = hit;
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -123,6 +150,9 @@ public class ForJoin3 : MonoBehaviour {
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Hn1D = hit;
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -132,6 +162,9 @@ public class ForJoin3 : MonoBehaviour {
 				Hi2D = hit;
 				Di2D = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Hi2D = hit;
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -141,6 +174,9 @@ public class ForJoin3 : MonoBehaviour {
 				Hf1D = hit;
 				Df1D = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Hf1D = hit;
+				Df1D = Mathf.Infinity;
 			}
 			Mf1D = transform;
 		}
