@@ -11,8 +11,8 @@ public class ForJoin40 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// Each hit keeps its last value when a later raycast misses, so a stale hit can remain after
-	/// tiles separate.
+	/// Each hit other than Hr1R keeps its last value when a later raycast misses, so a stale hit
+	/// can remain after tiles separate.
 	/// </summary>
 	public static RaycastHit Hr1R, Ho1R, Hm1R, HlR, Ha3R, Hm2R, He2R, Ho1D, HsD, Ho4D, Hm3D, HaD, Hr1D, Hb2D;
 	
@@ -45,6 +45,9 @@ public class ForJoin40 : MonoBehaviour {
 					
 				// DrawRay draws a length of only one unit here, not the full ray that was cast.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Hr1R = new RaycastHit ();
+				Dr1R = Mathf.Infinity;
 			}
 			// The transform is recorded even when nothing is hit, so a set transform does not
 			// imply a valid hit.
