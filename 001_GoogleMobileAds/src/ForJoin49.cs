@@ -69,14 +69,17 @@ public class ForJoin49 : MonoBehaviour {
 		// its ray.
 		if (transform.name == "o") {
 			RaycastHit hit;
-			// When the ray misses, the hit and distance fields keep the values from an earlier
-			// frame. Only a new hit replaces them.
+			// When the ray misses, the hit field takes the empty result of the cast and the
+			// distance becomes infinite, so no value from an earlier frame is kept.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HoR=hit;
 				DoR= hit.distance;
 				// Raycast has no length limit, but DrawRay draws only one unit. The red line does
 				// not show how far the hit is.
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				HoR=hit;
+				DoR= Mathf.Infinity;
 			}
 			// The transform is stored every frame, even when nothing is hit.
 			MoR = transform;
@@ -87,6 +90,9 @@ public class ForJoin49 : MonoBehaviour {
 				HhR=hit;
 				DhR= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				HhR=hit;
+				DhR= Mathf.Infinity;
 			}
 			MhR = transform;
 		}
@@ -96,6 +102,9 @@ public class ForJoin49 : MonoBehaviour {
 				Hr2R=hit;
 				Dr2R= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				Hr2R=hit;
+				Dr2R= Mathf.Infinity;
 			}
 			Mr2R = transform;
 		}
@@ -105,6 +114,9 @@ public class ForJoin49 : MonoBehaviour {
 				HnR=hit;
 				DnR= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				HnR=hit;
+				DnR= Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -114,6 +126,9 @@ public class ForJoin49 : MonoBehaviour {
 				Hc1R=hit;
 				Dc1R= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				Hc1R=hit;
+				Dc1R= Mathf.Infinity;
 			}
 			Mc1R = transform;
 		}
@@ -123,6 +138,9 @@ public class ForJoin49 : MonoBehaviour {
 				He5R=hit;
 				De5R= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				He5R=hit;
+				De5R= Mathf.Infinity;
 			}
 			Me5R = transform;
 		}
@@ -132,6 +150,9 @@ public class ForJoin49 : MonoBehaviour {
 				Hc2R=hit;
 				Dc2R= hit.distance;
 				Debug.DrawRay(v,Vector3. right,Color . red );
+			} else {
+				Hc2R=hit;
+				Dc2R= Mathf.Infinity;
 			}
 			Mc2R = transform;
 		}
@@ -141,6 +162,9 @@ public class ForJoin49 : MonoBehaviour {
 				HaD=hit;
 				DaD= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				HaD=hit;
+				DaD= Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -150,6 +174,9 @@ public class ForJoin49 : MonoBehaviour {
 				Ho2D=hit;
 				Do2D= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				Ho2D=hit;
+				Do2D= Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -159,6 +186,9 @@ public class ForJoin49 : MonoBehaviour {
 				He2D=hit;
 				De2D= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				He2D=hit;
+				De2D= Mathf.Infinity;
 			}
 			Me2D = transform;
 		}
@@ -168,6 +198,9 @@ public class ForJoin49 : MonoBehaviour {
 				Hr3D=hit;
 				Dr3D= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				Hr3D=hit;
+				Dr3D= Mathf.Infinity;
 			}
 			Mr3D = transform;
 		}
@@ -177,6 +210,9 @@ public class ForJoin49 : MonoBehaviour {
 				Hl2D=hit;
 				Dl2D= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				Hl2D=hit;
+				Dl2D= Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}
@@ -188,6 +224,9 @@ public class ForJoin49 : MonoBehaviour {
 				HoD=hit;
 				DoD= hit.distance;
 				Debug.DrawRay(v,Vector3. down,Color . red );
+			} else {
+				HoD=hit;
+				DoD= Mathf.Infinity;
 			}
 			MoD = transform;
 		}
