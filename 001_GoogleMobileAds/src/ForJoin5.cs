@@ -70,8 +70,8 @@ public class ForJoin5 : MonoBehaviour {
         if (transform.name == "i")
         {
             RaycastHit HR;
-            // When the ray misses, the hit and distance fields keep their values from the last
-            // frame that hit, so a stale neighbour can still be read after a tile moves away.
+            // When the ray misses, the hit is cleared and the distance set to infinity, so a tile
+            // that has moved away no longer reads as a neighbour.
             if (Physics.Raycast(v, Vector3.right, out HR))
             {
                 HiR = HR;
@@ -79,6 +79,11 @@ public class ForJoin5 : MonoBehaviour {
                 // The debug line is drawn one unit long, not out to the hit point, and appears
                 // only in the editor's scene view.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                HiR = new RaycastHit();
+                DiR = Mathf.Infinity;
             }
             // The transform is stored even on a miss, so a non-null value does not mean a hit was
             // recorded.
@@ -93,6 +98,11 @@ public class ForJoin5 : MonoBehaviour {
                 DeR = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                HeR = new RaycastHit();
+                DeR = Mathf.Infinity;
+            }
             MeR = transform;
         }
         if (transform.name == "q")
@@ -103,6 +113,11 @@ public class ForJoin5 : MonoBehaviour {
                 HqR = HR;
                 DqR = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                HqR = new RaycastHit();
+                DqR = Mathf.Infinity;
             }
             MqR = transform;
         }
@@ -115,6 +130,11 @@ public class ForJoin5 : MonoBehaviour {
                 Da3R = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Ha3R = new RaycastHit();
+                Da3R = Mathf.Infinity;
+            }
             Ma3R = transform;
         }
         if (transform.name == "r2")
@@ -125,6 +145,11 @@ public class ForJoin5 : MonoBehaviour {
                 Hr2R = HR;
                 Dr2R = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Hr2R = new RaycastHit();
+                Dr2R = Mathf.Infinity;
             }
             Mr2R = transform;
         }
@@ -139,6 +164,11 @@ public class ForJoin5 : MonoBehaviour {
                 DlD = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                HlD = new RaycastHit();
+                DlD = Mathf.Infinity;
+            }
             MlD = transform;
         }
         if (transform.name == "a")
@@ -149,6 +179,11 @@ public class ForJoin5 : MonoBehaviour {
                 HaD = HR;
                 DaD = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                HaD = new RaycastHit();
+                DaD = Mathf.Infinity;
             }
             MaD = transform;
         }
@@ -161,6 +196,11 @@ public class ForJoin5 : MonoBehaviour {
                 DgD = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                HgD = new RaycastHit();
+                DgD = Mathf.Infinity;
+            }
             MgD = transform;
         }
         if (transform.name == "r1")
@@ -171,6 +211,11 @@ public class ForJoin5 : MonoBehaviour {
                 Hr1D = HR;
                 Dr1D = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Hr1D = new RaycastHit();
+                Dr1D = Mathf.Infinity;
             }
             Mr1D = transform;
         }
@@ -183,6 +228,11 @@ public class ForJoin5 : MonoBehaviour {
                 Dt2D = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Ht2D = new RaycastHit();
+                Dt2D = Mathf.Infinity;
+            }
             Mt2D = transform;
         }
         if (transform.name == "i4")
@@ -193,6 +243,11 @@ public class ForJoin5 : MonoBehaviour {
                 Hi4D = HR;
                 Di4D = HR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Hi4D = new RaycastHit();
+                Di4D = Mathf.Infinity;
             }
             Mi4D = transform;
         }
