@@ -184,7 +184,7 @@ public class ForJoin77 : MonoBehaviour {
 				
 			}
 			
-			Mi2D=transform;
+			Mo3D=transform;
 			
 		}
 		if(transform.name=="o3"){
