@@ -52,13 +52,17 @@ public class ForJoin90 : MonoBehaviour
             // counts. A ray that starts inside a collider does not report that collider.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
-                // On a miss these slots are not cleared, and they keep the values from the last
-                // hit.
+                // On a miss these slots are cleared below, and the distance reads as infinite.
                 He1R = hit;
                 De1R = hit.distance;
                 // The drawn ray is one unit long and shows only the direction, not the hit
                 // distance. It is visible only in the Scene view.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                He1R = new RaycastHit();
+                De1R = Mathf.Infinity;
             }
             // The tile is stored every frame, whether or not the ray hit.
             Me1R = transform;
