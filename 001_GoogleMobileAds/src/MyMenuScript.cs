@@ -11,20 +11,17 @@ using System.Linq;
 /// </summary>
 public class MyMenuScript : MonoBehaviour {
 	/// <summary>
-	/// Key, Value and items1 are static, and two writers share them: LevelNo on this instance and
-	/// the static Lev. LevelNo re-reads Value in every level check after a yield and re-reads
-	/// items1 at each loop test. If Lev runs while LevelNo is waiting on a download, those reads
-	/// return whatever Lev stored last, so a later check can match Lev's friend and level instead
-	/// of LevelNo's.
+	/// Key, Value and items1 are static and written by LevelNo on this instance. LevelNo re-reads
+	/// Value in every level check after a yield and re-reads items1 at each loop test. Lev keeps
+	/// its own locals of the same names, so a Lev call during a download leaves these reads alone.
 	/// </summary>
 	private static string Key;
 	/// <summary>
-	/// Level of the current entry. LevelNo compares it with each marker number and Lev compares it
-	/// with levNumber.
+	/// Level of the current entry. LevelNo compares it with each marker number.
 	/// </summary>
 	private static int Value;
 	/// <summary>
-	/// Entry count taken at the start of a pass. LevelNo and Lev both write it.
+	/// Entry count taken at the start of a pass. LevelNo writes it.
 	/// </summary>
 	private static int items1;
 	private static List<int> lev;
@@ -82,8 +79,8 @@ public class MyMenuScript : MonoBehaviour {
 		listoflist = new List<List<int>>();
 		
 		// Counted once per pass. The loop bound does not follow the dictionary if it grows or
-		// shrinks while a download is pending, but items1 is static, so a Lev call in the meantime
-		// overwrites it. With an empty dictionary the count is 0 and no marker is touched.
+		// shrinks while a download is pending. With an empty dictionary the count is 0 and no marker
+		// is touched.
 		items1
 			= items.Count();
 		
@@ -104,8 +101,8 @@ public class MyMenuScript : MonoBehaviour {
 			// Entries arrive in ascending Value order, so friends on the same level come one after
 			// another. The first of them fills that level's marker and cnt1 then turns the rest
 			// away. A Value of 0, a negative Value or one above 200 matches none of the 200
-			// checks, and that friend gets no marker. While Lev is not running, at most one check
-			// can match an element, since each compares Value with a different constant.
+			// checks, and that friend gets no marker. At most one check can match an element, since
+			// each compares Value with a different constant.
 			if((cnt1 != 1) && (Value == 1))
 			{
 				// picc1 has to be assigned in the Inspector. An empty slot throws here the first
@@ -3563,9 +3560,8 @@ public class MyMenuScript : MonoBehaviour {
 		
 		listoflist = new List<List<int>>();
 		
-		// Same count as in LevelNo. Assigning the shared static here also changes the bound that
-		// LevelNo's loop tests against.
-		items1
+		// Same count as in LevelNo, kept in a local so LevelNo's loop bound is not changed.
+		int items1
 			= items.Count();
 		
 		// Looked up once per call, before the loop, even when no friend is at levNumber.
@@ -3581,8 +3577,8 @@ public class MyMenuScript : MonoBehaviour {
 			// contents.
 			var element = items.ElementAt(count1);
 			
-			Key = element.Key;
-			Value = element.Value;
+			string Key = element.Key;
+			int Value = element.Value;
 
 			// Exact match only. A levNumber that no friend has reached gives no cubes and an empty
 			// picHolderList.
