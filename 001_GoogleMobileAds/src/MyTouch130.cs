@@ -137,13 +137,13 @@ public class MyTouch130 : MonoBehaviour {
             {
                 Touch touch = Input.GetTouch(0);
                 // g and t are set only on Began. The Moved, Stationary and Ended branches reuse
-                // them, so a touch that did not begin on a collider leaves g from an earlier
-                // touch, or null.
+                // them, and skip a touch that did not begin on a collider (g is null).
                 if (touch.phase == TouchPhase.Began)
                 {
 
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit1;
+                    g = null;
                     if (Physics.Raycast(ray, out hit1))
                     {
                         g = hit1.collider.gameObject;
@@ -181,7 +181,7 @@ public class MyTouch130 : MonoBehaviour {
 
                 }
 
-                if (touch.phase == TouchPhase.Moved)
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -200,7 +200,7 @@ public class MyTouch130 : MonoBehaviour {
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -221,7 +221,7 @@ public class MyTouch130 : MonoBehaviour {
                 }
                 // After any release, a join check is scheduled a few frames later (see w and wait
                 // above).
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -964,12 +964,14 @@ public class MyTouch130 : MonoBehaviour {
             // Looks up the current user's row by user name and copies the local coin and hint
             // totals into it. This runs asynchronously on a background continuation, so it does
             // not block the frame. It assumes a row exists and that a user is logged in.
+            int coinTotal = PlayerPrefs.GetInt("coins");
+            int hintTotal = PlayerPrefs.GetInt("total_hint_used_count");
             var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
             query.FirstAsync().ContinueWith(task =>
             {
                 ParseObject userData = task.Result;
-                userData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                userData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                userData["total_coin_count"] = coinTotal;
+                userData["total_hint_used_count"] = hintTotal;
                 userData.SaveAsync();
             });
 
