@@ -844,13 +844,15 @@ public class MyTouch134 : MonoBehaviour {
 			FlurryManager.logEvent("Level "+lno);
 			
 			var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int savedCoins = PlayerPrefs.GetInt("coins");
+			int savedHints = PlayerPrefs.GetInt("total_hint_used_count");
 			
 			// Runs on a background thread once the query finishes. If the lookup fails or finds no
 			// row, t.Result has nothing to write to, so a fault here never reaches the game loop.
 			query.FirstAsync ().ContinueWith (t => {
 				ParseObject o=t.Result;
-					o["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					o["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+					o["total_coin_count"] = savedCoins;
+					o["total_hint_used_count"] = savedHints;
 					
 					o.SaveAsync ();
 				
