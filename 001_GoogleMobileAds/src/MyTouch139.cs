@@ -181,6 +181,7 @@ public class MyTouch139 : MonoBehaviour {
                     var touch = Input.GetTouch(0);
                     if (touch.phase == TouchPhase.Began)
                     {
+                        g = null;
                         Ray ray = Camera.main.ScreenPointToRay(touch.position);
                         RaycastHit hit;
                         if (Physics.Raycast(ray, out hit))
@@ -217,7 +218,7 @@ public class MyTouch139 : MonoBehaviour {
                     }
                     // Moved and Stationary are handled alike, so the tile keeps following the
                     // finger while it is held still. Both reuse the g and t chosen in Began.
-                    if (touch.phase == TouchPhase.Moved)
+                    if (touch.phase == TouchPhase.Moved && g != null)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -234,7 +235,7 @@ public class MyTouch139 : MonoBehaviour {
                         if (g.name == "Plane")
                             ObjMove(t);
                     }
-                    if (touch.phase == TouchPhase.Stationary)
+                    if (touch.phase == TouchPhase.Stationary && g != null)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -251,7 +252,7 @@ public class MyTouch139 : MonoBehaviour {
                         if (g.name == "Plane")
                             ObjMove(t);
                     }
-                    if (touch.phase == TouchPhase.Ended)
+                    if (touch.phase == TouchPhase.Ended && g != null)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
