@@ -212,6 +212,7 @@ public class MyTouch145 : MonoBehaviour
 					{
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 
 						if (Physics.Raycast (ray, out hit))
 						{
@@ -250,6 +251,9 @@ public class MyTouch145 : MonoBehaviour
 							}
 						}
 					}
+
+					if (g == null)
+						return;
 
 					if (touch.phase == TouchPhase.Moved)
 					{
@@ -1023,14 +1027,16 @@ public class MyTouch145 : MonoBehaviour
 			
 			// This updates the first UserDataTable row whose user_name matches the current user,
 			// copying the locally stored coin and hint totals into it.
+			int savedCoins = PlayerPrefs.GetInt("coins");
+			int savedHints = PlayerPrefs.GetInt("total_hint_used_count");
 			Parse.ParseQuery<Parse.ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			query.FirstAsync().ContinueWith(t => {
 			Parse.ParseObject obj = t.Result;
 
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
+				obj["total_coin_count"] = savedCoins;
 
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_hint_used_count"] = savedHints;
 				
 			obj.SaveAsync();
 			
