@@ -740,13 +740,15 @@ public class MyTouch146 : MonoBehaviour
 
 					/* For Parse */
 					ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+					int totalCoins = PlayerPrefs.GetInt("coins");
+					int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 					
 					// This continuation runs when the query finishes, not in this frame. t.Result
 					// rethrows if the query failed, and then the save is skipped.
 					query.FirstAsync().ContinueWith(t => {
 					ParseObject user_puzzle_count_value = t.Result;
-						user_puzzle_count_value["total_coin_count"] = PlayerPrefs.GetInt("coins");
-						user_puzzle_count_value["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+						user_puzzle_count_value["total_coin_count"] = totalCoins;
+						user_puzzle_count_value["total_hint_used_count"] = totalHints;
 						user_puzzle_count_value.SaveAsync();           
 					});
 				}
