@@ -114,6 +114,7 @@ public class MyTouch147 : MonoBehaviour
 		int touchcount = Input.touchCount;
 		if (touchcount == 0) {
 			mov = true;
+			g = null;
 		}
 		if (touchcount >= 2) {
 			// Once two fingers land, dragging stays off until the touch count returns to zero, so
@@ -130,13 +131,13 @@ public class MyTouch147 : MonoBehaviour
 			if (mov && work && touchcount == 1) {
 				Touch touch = Input.GetTouch (0);
 				if (touch.phase == TouchPhase.Began) {
+					g = null;
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 						// Only the touch that begins a gesture sets g and t; Moved, Stationary and
-						// Ended reuse them, so a gesture that started while drag was off can reach
-						// those phases with g still unset or from an earlier touch.
+						// Ended reuse them and do nothing while g is unset.
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							t = g.transform.parent;
 							i = j = -1;
@@ -162,7 +163,7 @@ public class MyTouch147 : MonoBehaviour
 						}
 					}
 				}
-				if (touch.phase == TouchPhase.Moved) {
+				if (touch.phase == TouchPhase.Moved && g != null) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -175,7 +176,7 @@ public class MyTouch147 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if (touch.phase == TouchPhase.Stationary) {
+				if (touch.phase == TouchPhase.Stationary && g != null) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -188,7 +189,7 @@ public class MyTouch147 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (touch.phase == TouchPhase.Ended && g != null) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
