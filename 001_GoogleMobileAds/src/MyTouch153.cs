@@ -865,13 +865,15 @@ public class MyTouch153 : MonoBehaviour {
 			// The online user record is looked up by the current user name, and its coin and hint
 			// totals are overwritten from PlayerPrefs. The callback runs off the main thread and
 			// reads t.Result directly, so it assumes the query succeeded and found a row.
+			int savedCoins = PlayerPrefs.GetInt("coins");
+			int savedHints = PlayerPrefs.GetInt("total_hint_used_count");
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			query.FirstAsync().ContinueWith(t =>
 				{
 					ParseObject firstObject = t.Result;
-					firstObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					firstObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+					firstObject["total_coin_count"] = savedCoins;
+					firstObject["total_hint_used_count"] = savedHints;
 					firstObject.SaveAsync();
 				});
 		}
