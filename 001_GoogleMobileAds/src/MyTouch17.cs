@@ -248,6 +248,7 @@ public class MyTouch17 : MonoBehaviour {
 					{
 						
 						
+						g = null;
 						Ray ray = Camera.main.ScreenPointToRay(touch.position);
 						
 						RaycastHit hit;
@@ -324,8 +325,9 @@ public class MyTouch17 : MonoBehaviour {
 					}
 					
 					// g and t are only set on Began, so Moved, Stationary and Ended act on the
-					// object picked at the start of the touch. If no Began hit ever occurred, g is
-					// null here.
+					// object picked at the start of the touch. If the touch did not begin on a
+					// collider, g is null and the remaining phases are skipped.
+					if(g == null) return;
 					if(touch.phase == TouchPhase.Moved)
 					{
 						
@@ -450,8 +452,8 @@ public class MyTouch17 : MonoBehaviour {
 							ObjEnded(t);
 						}
 						
-						// Schedules the delayed Join check for every lifted touch, including
-						// touches on UI or the board.
+						// Schedules the delayed Join check for every lifted touch that began on a collider,
+						// including touches on UI or the board.
 						w = true;
 					}
 				}
@@ -1229,10 +1231,12 @@ public class MyTouch17 : MonoBehaviour {
 			
 			
 			
+			int coinTotal = PlayerPrefs.GetInt("coins");
+			int hintTotal = PlayerPrefs.GetInt("total_hint_used_count");
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 			
-			// The continuation runs off the main thread once the query finishes; it reads
-			// PlayerPrefs there and calls SaveAsync without waiting for or checking its result. If
+			// The continuation runs off the main thread once the query finishes; it uses
+			// PlayerPrefs values read above and calls SaveAsync without waiting for or checking its result. If
 			// the first-row lookup fails or finds no row, t.Result throws inside the task instead
 			// of in Update.
 			query1.FirstAsync().ContinueWith(t => 
@@ -1243,8 +1247,8 @@ public class MyTouch17 : MonoBehaviour {
 				 // Pushes the device totals as they stand at completion time; the 5-coin award is
 				 // added later in Update, once soldavik_demo.incr_coin is set, so it may not be in this
 				 // upload.
-				 u1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				u1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				 u1["total_coin_count"] = coinTotal;
+				u1["total_hint_used_count"] = hintTotal;
 				
 				u1.SaveAsync();
 				
