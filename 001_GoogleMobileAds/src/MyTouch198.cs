@@ -188,6 +188,7 @@ public class MyTouch198 : MonoBehaviour
 				Touch touch=Input.GetTouch(0);
 				if(touch.phase == TouchPhase.Began)
 				{
+					g = null;
 					Ray ray = Camera.main.ScreenPointToRay(touch.position); //raycast
 					RaycastHit hit;
 			 			if (Physics.Raycast (ray,out hit)) { //this if is inside the if above i.e phase.began
@@ -227,7 +228,7 @@ public class MyTouch198 : MonoBehaviour
 								}
 						}//hit
 				}//began
-				if(touch.phase == TouchPhase.Moved)
+				if(touch.phase == TouchPhase.Moved && g != null)
 				{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U"
 			   			&&g.name!="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
@@ -248,7 +249,7 @@ public class MyTouch198 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-			if(touch.phase == TouchPhase.Stationary)
+			if(touch.phase == TouchPhase.Stationary && g != null)
 			{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U"
 			   			&&g.name!="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
@@ -269,7 +270,7 @@ public class MyTouch198 : MonoBehaviour
 						ObjMove(t);
 					}
 			}
-			if(touch.phase == TouchPhase.Ended)
+			if(touch.phase == TouchPhase.Ended && g != null)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U"
 			   &&g.name!="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
@@ -861,6 +862,8 @@ FlurryManager.logEvent("Level "+lno);
 
 // The player row is found by user name, and the saved coin and hint totals are pushed from
 // PlayerPrefs. The save runs in the background and is not awaited.
+int coinTotal = PlayerPrefs.GetInt("coins");
+int hintTotal = PlayerPrefs.GetInt("total_hint_used_count");
 var query = ParseObject.GetQuery("UserDataTable")
 .WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 query.FirstAsync().ContinueWith(t => {
@@ -868,8 +871,8 @@ query.FirstAsync().ContinueWith(t => {
 ParseObject player=t.Result;
 
 
-player["total_coin_count"]=(PlayerPrefs.GetInt("coins"));
-player["total_hint_used_count"]=(PlayerPrefs.GetInt("total_hint_used_count"));
+player["total_coin_count"]=(coinTotal);
+player["total_hint_used_count"]=(hintTotal);
 
 player.SaveAsync();
 return;
