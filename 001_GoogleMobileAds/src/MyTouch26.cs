@@ -719,13 +719,15 @@ int count = 0;
 
 		// Looks up the current user's row by username and saves the local coin and hint totals to
 		// it. This runs on a background task, so the frame is not blocked.
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 		query.FirstAsync().ContinueWith(t =>
 		                              {
 			ParseObject PO = t.Result;
 
-			                                PO["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			PO["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			                                PO["total_coin_count"] = totalCoins;
+			PO["total_hint_used_count"] = totalHints;
 			                                PO.SaveAsync();
 									
 			
