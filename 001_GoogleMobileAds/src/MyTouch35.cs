@@ -182,6 +182,7 @@ int timer;
 				if (t11.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay ((t11.position));
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 						
@@ -211,7 +212,7 @@ int timer;
 					}
 				}
 	
-				if (t11.phase == TouchPhase.Moved) 
+				if (g != null && t11.phase == TouchPhase.Moved) 
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"|| t.name == "ref" || t.name == "loading") {
@@ -228,7 +229,7 @@ int timer;
 	
 				}
 	
-				if (t11.phase == TouchPhase.Stationary) 
+				if (g != null && t11.phase == TouchPhase.Stationary) 
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"|| t.name == "ref" || t.name == "loading") {
@@ -243,7 +244,7 @@ int timer;
 					}
 				}
 	
-				if (t11.phase == TouchPhase.Ended) 
+				if (g != null && t11.phase == TouchPhase.Ended) 
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"|| t.name == "ref" || t.name == "loading") {
