@@ -219,6 +219,7 @@ public class MyTouch42 : MonoBehaviour
 					Ray ra = Camera.main.ScreenPointToRay(touch.position);
 			
 					RaycastHit hi;
+					g = null;
 			
 					if (Physics.Raycast(ra, out hi))
 					{
@@ -263,7 +264,7 @@ public class MyTouch42 : MonoBehaviour
 				}
 				// If the touch phase is not Began, and instead is equal to Moved...
 				
-				if (touch.phase == TouchPhase.Moved) 
+				if (touch.phase == TouchPhase.Moved && g != null) 
 				{
 					
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -288,7 +289,7 @@ public class MyTouch42 : MonoBehaviour
 					}			
 				
 				}
-				  if (touch.phase == TouchPhase.Stationary) 
+				  if (touch.phase == TouchPhase.Stationary && g != null) 
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -314,7 +315,7 @@ public class MyTouch42 : MonoBehaviour
 				{
 					  
 					
-							if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
+							if(g != null && g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
 							
 							
@@ -329,7 +330,7 @@ public class MyTouch42 : MonoBehaviour
 							}
 							
 						}
-						if(g.name == "Plane")
+						if(g != null && g.name == "Plane")
 						{	
 							ObjEnded(t);
 						}			
@@ -1022,13 +1023,15 @@ public class MyTouch42 : MonoBehaviour
 					FlurryManager.logEvent("Level "+lno);
 					
 					// The cloud record is found by the current user's name; the coin and hint
-					// totals are read from PlayerPrefs when the query finishes, not when it
+					// totals are read from PlayerPrefs on the main thread when the query
 					// starts.
+					int coinTotal = PlayerPrefs.GetInt("coins");
+					int hintTotal = PlayerPrefs.GetInt("total_hint_used_count");
 					ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 					query.FirstAsync ().ContinueWith(t => {					
 						ParseObject nextText = t.Result;						
-						nextText["total_coin_count"] = PlayerPrefs.GetInt("coins");
-						nextText["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+						nextText["total_coin_count"] = coinTotal;
+						nextText["total_hint_used_count"] = hintTotal;
 						nextText.SaveAsync();
 					});
 			}
