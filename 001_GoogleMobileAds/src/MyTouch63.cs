@@ -184,6 +184,7 @@ public class MyTouch63 : MonoBehaviour {
 		if(Input.GetTouch(0).phase == TouchPhase.Began)
 		{		
 			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			g = null;
 		
 			//1
 			RaycastHit hit;
@@ -226,7 +227,7 @@ public class MyTouch63 : MonoBehaviour {
 		}
 		
 		//if screen touched - Moved
-		if(Input.GetTouch(0).phase == TouchPhase.Moved)
+		if(g != null && Input.GetTouch(0).phase == TouchPhase.Moved)
 		{
 			
 		 	// 1
@@ -256,7 +257,7 @@ public class MyTouch63 : MonoBehaviour {
 		}
 		
 		//if screen touched - Stationary
-		if(Input.GetTouch(0).phase == TouchPhase.Stationary)
+		if(g != null && Input.GetTouch(0).phase == TouchPhase.Stationary)
 		{
 			// 1
 			if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
@@ -280,7 +281,7 @@ public class MyTouch63 : MonoBehaviour {
 		}
 		
 		//if screen touch up- Ended
-		if(Input.GetTouch(0).phase == TouchPhase.Ended)
+		if(g != null && Input.GetTouch(0).phase == TouchPhase.Ended)
 		{
 			// 1
 			if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
@@ -825,12 +826,14 @@ public class MyTouch63 : MonoBehaviour {
 			FlurryManager.logEvent("Level "+lno);
 			// The user record is found by user name, and the local coin and hint totals are
 			// written into it. The save runs in the background, and its result is not awaited.
+			int coinTotal = PlayerPrefs.GetInt("coins");
+			int hintTotal = PlayerPrefs.GetInt("total_hint_used_count");
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject header = t.Result;
 
-				header["total_coin_count"] = PlayerPrefs. GetInt("coins");
-				header["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				header["total_coin_count"] = coinTotal;
+				header["total_hint_used_count"] = hintTotal;
 				
 				header.SaveAsync();
 			});
