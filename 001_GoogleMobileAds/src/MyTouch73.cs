@@ -746,15 +746,17 @@ public class MyTouch73 : MonoBehaviour
 			// lno was captured from Application.loadedLevel in Start, so the logged event name is
 			// "Level " followed by this scene's build index, for example "Level 73".
 			FlurryManager.logEvent("Level "+lno);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			var query = ParseObject.GetQuery("UserDataTable")
 								.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			// Runs off the main thread once the query completes; t.Result is the first
 			// UserDataTable row whose user_name matches the current Parse user, and the coin and
-			// hint totals are copied from PlayerPrefs into it before saving.
+			// hint totals read from PlayerPrefs above are copied into it before saving.
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject completed_Level = t.Result;
-				completed_Level["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				completed_Level["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				completed_Level["total_coin_count"] = totalCoins;
+				completed_Level["total_hint_used_count"] = totalHints;
 				completed_Level.SaveAsync();
 			});
 
