@@ -152,8 +152,8 @@ public class MyTouch79 : MonoBehaviour
 		if (nooftou >= 2)
 			mov = false;
 	
-		// Input is ignored once these five groups are joined, even while others remain open.
-		if(ear==false&&rin==false&&bra==false&&cha==false&&ank==false)
+		// Input is ignored once every group is joined.
+		if(ear==false&&rin==false&&bra==false&&cha==false&&ank==false&&wri==false&&nec==false&&loc==false)
 		{}
 		else if (mov == true&& work==true&&(nooftou == 1)) 
 		{
@@ -164,10 +164,11 @@ public class MyTouch79 : MonoBehaviour
 			{
 				Ray ray=Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast (ray, out hit)) {
 					g=hit.collider.gameObject;
 					// UI and border colliders are excluded by name; hitting them never starts a
-					// drag. g and t keep the last hit, so the later phases act on it.
+					// drag. g and t keep this hit, so the later phases act on it.
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" &&g.name!="next" && g.name!="replay"&& g.name!="play")
 					{
 						t=g.transform.parent;
@@ -192,7 +193,7 @@ public class MyTouch79 : MonoBehaviour
 			}
 			// Moved and Stationary both call ObjMove, so a held finger keeps re-applying the board
 			// clamp and the trail check.
-			if (touch.phase == TouchPhase.Moved)
+			if (touch.phase == TouchPhase.Moved && g != null)
 			{	if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" &&g.name!="next" && g.name!="replay" && g.name!="play")
 				{
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -207,7 +208,7 @@ public class MyTouch79 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Stationary)
+			if(touch.phase==TouchPhase.Stationary && g != null)
 			{	if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay"&& g.name!="play")
 				{
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins"|| t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -222,7 +223,7 @@ public class MyTouch79 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Ended)
+			if(touch.phase==TouchPhase.Ended && g != null)
 			{	if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"&& g.name!="next" && g.name!="replay"&& g.name!="play")
 				{
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins"|| t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -236,7 +237,7 @@ public class MyTouch79 : MonoBehaviour
 				{
 					ObjEnded(t);
 				}
-				// Arms the deferred Join for every ended touch, including taps on UI.
+				// Arms the deferred Join for every ended touch that hit a collider, including taps on UI.
 				w=true;
 			}
 		}
@@ -904,12 +905,14 @@ public class MyTouch79 : MonoBehaviour
 			
 			// Runs on a background task after the lookup; the cloud row receives the locally
 			// stored coin and hint totals.
+			int coinTotal = PlayerPrefs.GetInt ("coins");
+			int hintTotal = PlayerPrefs.GetInt ("total_hint_used_count");
 			var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name",ParseUser.CurrentUser.Username);
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject obj = t.Result; 
 				
-				obj["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				obj["total_coin_count"] = coinTotal;
+				obj["total_hint_used_count"] = hintTotal;
 				obj.SaveAsync ();
 			});
 
