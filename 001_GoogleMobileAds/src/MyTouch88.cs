@@ -155,6 +155,7 @@ public class MyTouch88 : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hitInfo;
+					g = null;
 					if (Physics.Raycast(ray,out hitInfo)){
 						g = hitInfo.collider.gameObject;
 						// The board edges and menu buttons are never dragged.
@@ -193,7 +194,7 @@ public class MyTouch88 : MonoBehaviour {
 				}
 				// Moved, Stationary and Ended all act on the g and t picked up when the touch
 				// began.
-				if (touch.phase == TouchPhase.Moved) {
+				if (g != null && touch.phase == TouchPhase.Moved) {
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" &&
 							g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" &&
 							g.name != "replay" && g.name != "play"){
@@ -211,7 +212,7 @@ public class MyTouch88 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" &&
 							g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" &&
 							g.name != "replay" && g.name != "play"){
@@ -229,7 +230,7 @@ public class MyTouch88 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" &&
 							g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" &&
 							g.name != "replay" && g.name != "play"){
@@ -720,14 +721,16 @@ public class MyTouch88 : MonoBehaviour {
     	
     	FlurryManager.logEvent("Level "+lno);
 			// The first row matching the current user's name gets the device's coin and hint
-			// totals. These are read when the continuation runs, which is after the query returns.
+			// totals. These are read on the main thread before the query is sent.
 			var query=ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 							
 							query.FirstAsync().ContinueWith(t => {
 									ParseObject parobl=t.Result;
 											
-											parobl["total_coin_count"] = (int)PlayerPrefs.GetInt("coins");
-											parobl["total_hint_used_count"] = (int)PlayerPrefs.GetInt("total_hint_used_count");
+											parobl["total_coin_count"] = totalCoins;
+											parobl["total_hint_used_count"] = totalHints;
 											parobl.SaveAsync();
 											
 											});
