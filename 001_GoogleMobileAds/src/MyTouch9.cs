@@ -846,7 +846,9 @@ public class MyTouch9 : MonoBehaviour {
 			//post the data of the user to the database
 			FlurryManager.logEvent("Level "+ lno);
 			// Looks up the player's row by user name and writes the stored coin and hint totals.
-			// The values are read from PlayerPrefs when the query finishes, not when it is sent.
+			// The values are read from PlayerPrefs when the query is sent.
+			int totalCoins=PlayerPrefs.GetInt("coins");
+			int totalHints=PlayerPrefs.GetInt("total_hint_used_count");
 			var query=ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 
 			var firsttask=query.FirstAsync();
@@ -854,8 +856,8 @@ public class MyTouch9 : MonoBehaviour {
 			firsttask.ContinueWith( t=>{
 
 				ParseObject obj=t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"]=totalHints;
 				
 				obj.SaveAsync();
 
