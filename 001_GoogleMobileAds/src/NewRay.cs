@@ -95,7 +95,7 @@ public class NewRay: MonoBehaviour {
 					{
 						Debug.DrawRay(grp[i].transform.position,Vector3.forward,Color.cyan);
 					}
-					if(hitC.collider.transform.name!="Plane") 
+					if(hitC.collider != null && hitC.collider.transform.name!="Plane") 
 					{
 						c[i]=true;
 					}
