@@ -11,6 +11,7 @@ public class ReferralCode1 : MonoBehaviour
 	// A per referral count that will be added to user's account when ok is pressed
 	int perReferralValue = 100;
 	bool allowToIncrementPref = false;
+	bool resetLoading = false;
 	public int i;
 	public int j;
 	bool show;
@@ -88,15 +89,20 @@ public class ReferralCode1 : MonoBehaviour
 		slothParameters.Add("referral_code", pReferralCodeToBeChecked);
 
 		ParseCloud.CallFunctionAsync<string>("referral_code_function", slothParameters).ContinueWith(t => {
+			if (t.IsFaulted || t.IsCanceled)
+			{
+				resetLoading = true;
+				show1 = true;
+				return;
+			}
 			print(">>>>>>  " + t.Result);
 			if (t.Result == "count_updated")
 			{
-				incrementPlayerPref();
+				allowToIncrementPref = true;
 			}
 			else
 			{
-				loading.transform.position = new Vector3(loading.transform.position.x, 40, 
-				                                         loading.transform.position.z);
+				resetLoading = true;
 				show1 = true;
 			}
 		});
@@ -105,6 +111,16 @@ public class ReferralCode1 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		if (allowToIncrementPref)
+		{
+			incrementPlayerPref();
+		}
+		if (resetLoading)
+		{
+			resetLoading = false;
+			loading.transform.position = new Vector3(loading.transform.position.x, 40, 
+			                                         loading.transform.position.z);
+		}
 		if (PlayerPrefs.GetInt("Referral") == 1)
 		{
 			transform.collider.enabled = false;
