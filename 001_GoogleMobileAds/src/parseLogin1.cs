@@ -25,6 +25,9 @@ public class parseLogin1 : MonoBehaviour
 	private static bool allowToEditldData = false;
 	private static bool allowToEditldData_1 = false;
 	
+	private bool imeiCountReady = false;
+	private int imeiCount;
+	
 	private static string updatedRefCode;
 	private static string updatedRefCode_1;
 	private static int updatedRefUsed;
@@ -64,22 +67,8 @@ public class parseLogin1 : MonoBehaviour
 				
 				var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", strIMEI);
 				query.CountAsync().ContinueWith(t => {
-					int count = t.Result;
-					print("count : " + count);
-					// IMEI not present means a new user. Create a new object in the table and login
-					if (count >= 1)			// IMEI present means existing player so login with previous data
-					{
-						changeUserToOlder_1(strIMEI);
-						PlayerPrefs.SetString("user_name", strIMEI);
-						PlayerPrefs.Save();
-					}
-					else
-					{
-						createParseUser(strIMEI);
-						createParseObject(strIMEI);
-						PlayerPrefs.SetString("user_name", strIMEI);
-						PlayerPrefs.Save();
-					}
+					imeiCount = t.Result;
+					imeiCountReady = true;
 				});
 				
 			}
@@ -235,6 +224,27 @@ public class parseLogin1 : MonoBehaviour
 	void Update ()
 	{
 		txtFB.text = temp1;
+		
+		if (imeiCountReady == true)
+		{
+			imeiCountReady = false;
+			int count = imeiCount;
+			print("count : " + count);
+			// IMEI not present means a new user. Create a new object in the table and login
+			if (count >= 1)			// IMEI present means existing player so login with previous data
+			{
+				changeUserToOlder_1(strIMEI);
+				PlayerPrefs.SetString("user_name", strIMEI);
+				PlayerPrefs.Save();
+			}
+			else
+			{
+				createParseUser(strIMEI);
+				createParseObject(strIMEI);
+				PlayerPrefs.SetString("user_name", strIMEI);
+				PlayerPrefs.Save();
+			}
+		}
 		
 		if (allowToIncrementPref2 == true)
 		{
