@@ -14,8 +14,8 @@ public class rate_ok_can : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		// "Rate" stays 0 until an accepted tap finds internet; only InternetAvailable stores 1,
-		// which hides the prompt from the next Start.
+		// "Rate" stays 0 until an accepted tap finds internet; only InternetAvailable stores 1 and
+		// sets g, which hides the prompt at once and from the next Start.
 		g = PlayerPrefs.GetInt("Rate");
 		if(g==0)
 		{
@@ -88,6 +88,7 @@ public class rate_ok_can : MonoBehaviour {
 		Application.OpenURL(RATE_US_MARKET_LINK);
 		// Saved at once so the flag is kept even if the app closes after the store opens.
 		PlayerPrefs.SetInt("Rate",1);
+		g = 1;
 		PlayerPrefs.Save ();
 	}
 }

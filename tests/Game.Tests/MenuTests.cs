@@ -104,7 +104,6 @@ public class MenuTests
 		Assert.Single(Application.OpenedUrls, u => u.Contains("play.google.com"));
 		Assert.Contains("Flurry event: Rate Us Click", FlurryManager.Log);
 		Assert.Equal(1, PlayerPrefs.GetInt("Rate"));
-		TapOn(host, "cancel_click");
 		Assert.Null(Find("rate_msg"));
 
 		host = ToMainScreen(new HostOptions { Offline = true });
@@ -114,6 +113,8 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Rate"));
 		host.Frames(100);
 		Assert.False(Shown("no_internet"));
+		TapOn(host, "cancel_click");
+		Assert.Null(Find("rate_msg"));
 	}
 
 	[Fact]
