@@ -40,13 +40,15 @@ public class ForJoin1 : MonoBehaviour {
 		}
 		if (transform.name == "n") {
 			RaycastHit hit;
-			// When nothing is hit, HnR and DnR keep the values from the last hit, while MnR is set
-			// every frame.
+			// When nothing is hit, HnR keeps the value from the last hit and DnR becomes infinite,
+			// while MnR is set every frame.
 			if (Physics.Raycast(v, Vector3.right, out hit)) {
 				HnR=hit;
 				DnR=hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DnR=Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -58,6 +60,8 @@ public class ForJoin1 : MonoBehaviour {
 				DuR=hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DuR=Mathf.Infinity;
 			}
 			MuR = transform;
 		}
@@ -68,6 +72,8 @@ public class ForJoin1 : MonoBehaviour {
 				HaR=hit;
 				DaR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DaR=Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -78,6 +84,8 @@ public class ForJoin1 : MonoBehaviour {
 				HkR=hit;
 				DkR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DkR=Mathf.Infinity;
 			}
 			MkR = transform;
 		}
@@ -88,6 +96,8 @@ public class ForJoin1 : MonoBehaviour {
 				Ho1D=hit;
 				Do1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Do1D=Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -98,6 +108,8 @@ public class ForJoin1 : MonoBehaviour {
 				HyD=hit;
 				DyD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DyD=Mathf.Infinity;
 			}
 			MyD = transform;
 		}

@@ -29,8 +29,8 @@ public class ForJoin10 : MonoBehaviour
     Vector3 v;
 	
 	/// <summary>
-	/// Written only when the ray hits, so after a miss the last hit and distance are kept rather
-	/// than cleared.
+	/// Written only when the ray hits, so after a miss the last hit is kept rather than cleared;
+	/// the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HrR;
     public static RaycastHit HnR;
@@ -103,6 +103,10 @@ public class ForJoin10 : MonoBehaviour
                 // Scene view.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DrR = Mathf.Infinity;
+            }
             // Stored even when the ray misses, so a non-null transform does not mean a hit was
             // recorded.
             MrR = transform;
@@ -117,6 +121,10 @@ public class ForJoin10 : MonoBehaviour
                 DnR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DnR = Mathf.Infinity;
+            }
             MnR = transform;
         }
 
@@ -128,6 +136,10 @@ public class ForJoin10 : MonoBehaviour
                 HuR = hit;
                 DuR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DuR = Mathf.Infinity;
             }
             MuR = transform;
         }
@@ -141,6 +153,10 @@ public class ForJoin10 : MonoBehaviour
                 Dr3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dr3R = Mathf.Infinity;
+            }
             Mr3R = transform;
         }
 
@@ -152,6 +168,10 @@ public class ForJoin10 : MonoBehaviour
                 HlR = hit;
                 DlR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DlR = Mathf.Infinity;
             }
             MlR = transform;
         }
@@ -165,6 +185,10 @@ public class ForJoin10 : MonoBehaviour
                 DoR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             MoR = transform;
         }
 
@@ -177,6 +201,10 @@ public class ForJoin10 : MonoBehaviour
                 Dc2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dc2R = Mathf.Infinity;
+            }
             Mc2R = transform;
         }
 
@@ -188,6 +216,10 @@ public class ForJoin10 : MonoBehaviour
                 Hn2R = hit;
                 Dn2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn2R = Mathf.Infinity;
             }
             Mn2R = transform;
         }
@@ -204,6 +236,10 @@ public class ForJoin10 : MonoBehaviour
                 DcD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red); // Debug
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
         }
 		
@@ -215,6 +251,10 @@ public class ForJoin10 : MonoBehaviour
 				Ht1D = hit;
 				Dt1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); // Debug
+			}
+			else
+			{
+				Dt1D = Mathf.Infinity;
 			}
 			Mt1D = transform;
 		}
@@ -228,6 +268,10 @@ public class ForJoin10 : MonoBehaviour
 				DsD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); // Debug
 			}
+			else
+			{
+				DsD = Mathf.Infinity;
+			}
 			MsD = transform;
 		}
 		
@@ -239,6 +283,10 @@ public class ForJoin10 : MonoBehaviour
 				Hc1D = hit;
 				Dc1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); // Debug
+			}
+			else
+			{
+				Dc1D = Mathf.Infinity;
 			}
 			Mc1D = transform;
 		}
@@ -252,6 +300,10 @@ public class ForJoin10 : MonoBehaviour
 				DgD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); // Debug
 			}
+			else
+			{
+				DgD = Mathf.Infinity;
+			}
 			MgD = transform;
 		}
 		
@@ -263,6 +315,10 @@ public class ForJoin10 : MonoBehaviour
 				Hn3D = hit;
 				Dn3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); // Debug
+			}
+			else
+			{
+				Dn3D = Mathf.Infinity;
 			}
 			Mn3D = transform;
 		}

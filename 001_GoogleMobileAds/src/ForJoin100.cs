@@ -77,9 +77,9 @@ public class ForJoin100 : MonoBehaviour {
 		
 		if(transform.name=="m"){
 			RaycastHit hit;
-			// When the ray hits nothing, the hit and distance fields keep their values from the
-			// last frame that did hit, so readers can see a stale neighbour after a tile moves
-			// away.
+			// When the ray hits nothing, the hit field keeps its value from the last frame that did
+			// hit and the distance becomes infinite, so readers see no stale neighbour after a tile
+			// moves away.
 			if (Physics.Raycast (v , Vector3.right, out hit)) {
 				HmR = hit;
 				// Measured from the origin at z = -1, so a tile one unit to the right in the same
@@ -88,6 +88,8 @@ public class ForJoin100 : MonoBehaviour {
 				// The drawn line is one unit long, not the hit distance, so it shows only
 				// direction in the Scene view.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DmR = Mathf.Infinity;
 			}
 			// The transform is published whether or not the ray hit, so a non-null MmR only means
 			// the tile exists, not that it touches anything.
@@ -99,6 +101,8 @@ public class ForJoin100 : MonoBehaviour {
 				HxR = hit;
 				DxR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DxR = Mathf.Infinity;
 			}
 			MxR=transform;
 		}
@@ -108,6 +112,8 @@ public class ForJoin100 : MonoBehaviour {
 				HlR = hit;
 				DlR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DlR = Mathf.Infinity;
 			}
 			MlR=transform;
 		}
@@ -117,6 +123,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hi1R = hit;
 				Di1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
 			
 			Mi1R=transform;
@@ -127,6 +135,8 @@ public class ForJoin100 : MonoBehaviour {
 				Ha5R = hit;
 				Da5R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da5R = Mathf.Infinity;
 			}
 			Ma5R=transform;
 		}
@@ -136,6 +146,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hl3R = hit;
 				Dl3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dl3R = Mathf.Infinity;
 			}
 			Ml3R=transform;
 		}
@@ -145,6 +157,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hs4R = hit;
 				Ds4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds4R = Mathf.Infinity;
 			}
 			Ms4R=transform;
 		}
@@ -156,6 +170,8 @@ public class ForJoin100 : MonoBehaviour {
 				Ha3R = hit;
 				Da3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da3R = Mathf.Infinity;
 			}
 			Ma3R=transform;
 	}
@@ -167,6 +183,8 @@ public class ForJoin100 : MonoBehaviour {
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD=transform;
 	}
@@ -176,6 +194,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hs2D = hit;
 				Ds2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Ds2D = Mathf.Infinity;
 			}
 			Ms2D=transform;
 	}
@@ -185,6 +205,8 @@ public class ForJoin100 : MonoBehaviour {
 				HeD = hit;
 				DeD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD=transform;
 	}
@@ -194,6 +216,8 @@ public class ForJoin100 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD=transform;
 	}
@@ -203,6 +227,8 @@ public class ForJoin100 : MonoBehaviour {
 				Ho4D = hit;
 				Do4D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do4D = Mathf.Infinity;
 			}
 			Mo4D=transform;
 	}
@@ -212,6 +238,8 @@ public class ForJoin100 : MonoBehaviour {
 				Ha3D = hit;
 				Da3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D=transform;
 	}
@@ -221,6 +249,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hh2D = hit;
 				Dh2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dh2D = Mathf.Infinity;
 			}
 			Mh2D=transform;
 	}
@@ -230,6 +260,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hs3D = hit;
 				Ds3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Ds3D = Mathf.Infinity;
 			}
 			Ms3D=transform;
 	}
@@ -239,6 +271,8 @@ public class ForJoin100 : MonoBehaviour {
 				Hl1D = hit;
 				Dl1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl1D = Mathf.Infinity;
 			}
 			Ml1D=transform;
 	}
@@ -248,6 +282,8 @@ public class ForJoin100 : MonoBehaviour {
 				He1D = hit;
 				De1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 			Me1D=transform;
 	}

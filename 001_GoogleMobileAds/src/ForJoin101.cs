@@ -10,8 +10,8 @@ public class ForJoin101 : MonoBehaviour {
 	private Vector3 v;
 	public static RaycastHit HmR,Hp1R,Hr1R,Hc1R,He2R,Hs3R,He3R,Ht2R,HtD,HoD,Hr1D,Hr3D,Hs2D,Ha4D,Hg1D,Ho2D;
 	/// <summary>
-	/// Keep their previous value when the ray misses, so a reader cannot tell a stale distance from
-	/// a fresh one; they stay 0 until the first hit.
+	/// Become infinite when the ray misses, so a reader sees no stale distance; they stay 0 until
+	/// the tile first casts.
 	/// </summary>
 	public static float DmR,Dp1R,Dr1R,Dc1R,De2R,Ds3R,De3R,Dt2R,DtD,DoD,Dr1D,Dr3D,Ds2D,Da4D,Dg1D,Do2D;
 
@@ -45,6 +45,10 @@ public class ForJoin101 : MonoBehaviour {
 				DmR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DmR = Mathf.Infinity;
+			}
 			// Set every frame whether or not the ray hit, so this is non-null once the piece has
 			// updated even if its hit fields are empty.
 			MmR = transform;
@@ -58,6 +62,10 @@ public class ForJoin101 : MonoBehaviour {
 				Dp1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dp1R = Mathf.Infinity;
+			}
 			Mp1R = transform;
 		}
 		if (transform.name == "r1")
@@ -68,6 +76,10 @@ public class ForJoin101 : MonoBehaviour {
 				Hr1R = hit;
 				Dr1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -80,6 +92,10 @@ public class ForJoin101 : MonoBehaviour {
 				Dc1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dc1R = Mathf.Infinity;
+			}
 			Mc1R = transform;
 		}
 		if (transform.name == "e2")
@@ -90,6 +106,10 @@ public class ForJoin101 : MonoBehaviour {
 				He2R = hit;
 				De2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -102,6 +122,10 @@ public class ForJoin101 : MonoBehaviour {
 				Ds3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds3R = Mathf.Infinity;
+			}
 			Ms3R = transform;
 		}
 		if (transform.name == "e3")
@@ -112,6 +136,10 @@ public class ForJoin101 : MonoBehaviour {
 				He3R = hit;
 				De3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De3R = Mathf.Infinity;
 			}
 			Me3R = transform;
 		}
@@ -124,6 +152,10 @@ public class ForJoin101 : MonoBehaviour {
 				Dt2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt2R = Mathf.Infinity;
+			}
 			Mt2R = transform;
 		}
 		if (transform.name == "t")
@@ -135,6 +167,10 @@ public class ForJoin101 : MonoBehaviour {
 				DtD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = transform;
 		}
 		if (transform.name == "o")
@@ -145,6 +181,10 @@ public class ForJoin101 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -159,6 +199,10 @@ public class ForJoin101 : MonoBehaviour {
 				Dr1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
+			}
 			Mr1D = transform;
 		}
 		if (transform.name == "r3")
@@ -169,6 +213,10 @@ public class ForJoin101 : MonoBehaviour {
 				Hr3D = hit;
 				Dr3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dr3D = Mathf.Infinity;
 			}
 			Mr3D = transform;
 		}
@@ -181,6 +229,10 @@ public class ForJoin101 : MonoBehaviour {
 				Ds2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Ds2D = Mathf.Infinity;
+			}
 			Ms2D = transform;
 		}
 		if (transform.name == "a4")
@@ -191,6 +243,10 @@ public class ForJoin101 : MonoBehaviour {
 				Ha4D = hit;
 				Da4D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Da4D = Mathf.Infinity;
 			}
 			Ma4D = transform;
 		}
@@ -203,6 +259,10 @@ public class ForJoin101 : MonoBehaviour {
 				Dg1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dg1D = Mathf.Infinity;
+			}
 			Mg1D = transform;
 		}
 		if (transform.name == "o2")
@@ -213,6 +273,10 @@ public class ForJoin101 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}

@@ -28,8 +28,8 @@ public class ForJoin102 : MonoBehaviour {
 	
 
 	/// <summary>
-	/// A hit slot holds the last successful hit only. When a later ray misses, the old hit and
-	/// distance are kept rather than cleared.
+	/// A hit slot holds the last successful hit only. When a later ray misses, the old hit is kept
+	/// rather than cleared, and the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HnR;public static RaycastHit Hs1R;
 	public static RaycastHit HaR;public static RaycastHit Ha1R;public static RaycastHit Ho1R;public static RaycastHit Hn3R;public static RaycastHit Ht2R;
@@ -85,7 +85,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ HnR = InRay;
 				DnR = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { DnR = Mathf.Infinity;}
 			// The transform is stored every frame even when the ray misses, so a filled transform
 			// slot does not mean its hit slot is current.
 			MnR = transform; }
@@ -95,7 +95,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Hs1R = InRay;
 				Ds1R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Ds1R = Mathf.Infinity;}
 			Ms1R = transform; }
 		if (transform.name == "a") 
 		{
@@ -103,7 +103,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ HaR = InRay;
 				DaR = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { DaR = Mathf.Infinity;}
 			MaR = transform; }
 		if (transform.name == "a1") 
 		{
@@ -111,7 +111,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Ha1R = InRay;
 				Da1R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Da1R = Mathf.Infinity;}
 			Ma1R = transform; }
 		if (transform.name == "o1") 
 		{
@@ -119,7 +119,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Ho1R = InRay;
 				Do1R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Do1R = Mathf.Infinity;}
 			Mo1R = transform; }
 		if (transform.name == "n3") 
 		{
@@ -127,7 +127,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Hn3R = InRay;
 				Dn3R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Dn3R = Mathf.Infinity;}
 			Mn3R = transform; }
 		if (transform.name == "t2") 
 		{
@@ -135,7 +135,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Ht2R = InRay;
 				Dt2R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Dt2R = Mathf.Infinity;}
 			Mt2R = transform; }
 		if (transform.name == "o4") 
 		{
@@ -143,7 +143,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Ho4R = InRay;
 				Do4R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Do4R = Mathf.Infinity;}
 			Mo4R = transform; }
 		if (transform.name == "a3") 
 		{
@@ -151,7 +151,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.right, out InRay)) 
 			{ Ha3R = InRay;
 				Da3R = InRay.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else { Da3R = Mathf.Infinity;}
 			Ma3R = transform; }
 
 		// Down-casting pieces follow the same pattern with Vector3.down.
@@ -161,7 +161,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Hn1D = InRay;
 				Dn1D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Dn1D = Mathf.Infinity;}
 			Mn1D = transform; }
 		if (transform.name == "r1") 
 		{
@@ -169,7 +169,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Hr1D = InRay;
 				Dr1D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Dr1D = Mathf.Infinity;}
 			Mr1D = transform; }
 		if (transform.name == "c1") 
 		{
@@ -177,7 +177,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Hc1D = InRay;
 				Dc1D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Dc1D = Mathf.Infinity;}
 			Mc1D = transform; }
 		if (transform.name == "a2") 
 		{
@@ -185,7 +185,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Ha2D = InRay;
 				Da2D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Da2D = Mathf.Infinity;}
 			Ma2D = transform; }
 		if (transform.name == "n2") 
 		{
@@ -193,7 +193,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Hn2D = InRay;
 				Dn2D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Dn2D = Mathf.Infinity;}
 			Mn2D = transform; }
 		if (transform.name == "u1") 
 		{
@@ -201,7 +201,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ Hu1D = InRay;
 				Du1D = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { Du1D = Mathf.Infinity;}
 			Mu1D = transform; }
 		if (transform.name == "d") 
 		{
@@ -209,7 +209,7 @@ public class ForJoin102 : MonoBehaviour {
 			if (Physics.Raycast (v, Vector3.down, out InRay)) 
 			{ HdD = InRay;
 				DdD = InRay.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);}
+				Debug.DrawRay(v,Vector3.down,Color.red);} else { DdD = Mathf.Infinity;}
 			MdD = transform; }	
 		}
 }

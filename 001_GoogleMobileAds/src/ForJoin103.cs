@@ -98,8 +98,8 @@ public static float Da3D;
         if (transform.name == "a")
         {
             RaycastHit hit;
-			// Fields update only on a hit; on a miss HaR and DaR keep last frame's values, and
-			// readers cannot tell a stale hit from a fresh one.
+			// HaR updates only on a hit; on a miss it keeps last frame's value and DaR becomes
+			// infinite.
 			if (Physics.Raycast (v, Vector3.right,  out hit))
 		    {
                 HaR = hit;
@@ -110,6 +110,10 @@ public static float Da3D;
                 // casts with no length limit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+                DaR = Mathf.Infinity;
 			}
 
 
@@ -137,6 +141,10 @@ public static float Da3D;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                DgR = Mathf.Infinity;
+            }
 
             MgR = gameObject.transform;
         }
@@ -159,6 +167,10 @@ public static float Da3D;
 
               
             }
+            else
+            {
+                De1R = Mathf.Infinity;
+            }
 
             Me1R = gameObject.transform;
 
@@ -177,6 +189,10 @@ public static float Da3D;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
 
+            }
+            else
+            {
+                Dh1R = Mathf.Infinity;
             }
 
             Mh1R = gameObject.transform;
@@ -198,6 +214,10 @@ public static float Da3D;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
              
+            }
+            else
+            {
+                DeR = Mathf.Infinity;
             }
 
 
@@ -221,6 +241,10 @@ public static float Da3D;
 
                 
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
 
             Mn1D = gameObject.transform;
 
@@ -242,6 +266,10 @@ public static float Da3D;
             
 
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
 
 
             MiD = gameObject.transform;
@@ -261,6 +289,10 @@ public static float Da3D;
 
               
    
+            }
+            else
+            {
+                DoD = Mathf.Infinity;
             }
 
 
@@ -283,6 +315,10 @@ public static float Da3D;
                 Da3D = (Ha3D.distance);
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                Da3D = Mathf.Infinity;
             }
 
             Ma3D = gameObject.transform;

@@ -64,8 +64,7 @@ public class ForJoin104 : MonoBehaviour {
 	public static RaycastHit Hr2D;
 
 	/// <summary>
-	/// Distances start at 0 and stay 0 until that tile's first hit, so 0 also means no hit has been
-	/// seen yet.
+	/// Distances start at 0 and stay 0 until that tile first casts; after a miss they are infinite.
 	/// </summary>
 	public static float DnR = 0;
 	public static float DsR = 0;
@@ -107,14 +106,16 @@ public class ForJoin104 : MonoBehaviour {
 		}
 		if(transform.name=="n"){
 			RaycastHit hit;
-			// On a miss the hit and distance fields are left untouched, so they keep the last hit
-			// from an earlier frame rather than resetting to zero or empty.
+			// On a miss the hit field is left untouched, so it keeps the last hit from an earlier
+			// frame, and the distance becomes infinite.
 			if(Physics.Raycast(v,Vector3.right,out hit)){
 				HnR = hit;
 				DnR = hit.distance;
 				// The drawn line has length 1, not the hit distance, and appears only in the Scene
 				// view when a hit occurs.
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DnR = Mathf.Infinity;
 			}
 			// The transform is recorded every frame whether or not the ray hit, so a non-null
 			// transform does not mean the matching hit field is current.
@@ -126,6 +127,8 @@ public class ForJoin104 : MonoBehaviour {
 				HsR = hit;
 				DsR = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DsR = Mathf.Infinity;
 			}
 			MsR = transform;
 		}
@@ -135,6 +138,8 @@ public class ForJoin104 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DpR = Mathf.Infinity;
 			}
 			MpR = transform;
 		}
@@ -144,6 +149,8 @@ public class ForJoin104 : MonoBehaviour {
 				HhR = hit;
 				DhR = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DhR = Mathf.Infinity;
 			}
 			MhR = transform;
 		}
@@ -153,6 +160,8 @@ public class ForJoin104 : MonoBehaviour {
 				HmR = hit;
 				DmR = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DmR = Mathf.Infinity;
 			}
 			MmR = transform;
 		}
@@ -162,6 +171,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hm1R = hit;
 				Dm1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				Dm1R = Mathf.Infinity;
 			}
 			Mm1R = transform;
 		}
@@ -171,6 +182,8 @@ public class ForJoin104 : MonoBehaviour {
 				Ht3R = hit;
 				Dt3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				Dt3R = Mathf.Infinity;
 			}
 			Mt3R = transform;
 		}
@@ -180,6 +193,8 @@ public class ForJoin104 : MonoBehaviour {
 				Ha4R = hit;
 				Da4R = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				Da4R = Mathf.Infinity;
 			}
 			Ma4R = transform;
 		}
@@ -189,6 +204,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hn1R = hit;
 				Dn1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = transform;
 		}
@@ -198,6 +215,8 @@ public class ForJoin104 : MonoBehaviour {
 				HlR = hit;
 				DlR = hit.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			}else{
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform;
 		}
@@ -211,6 +230,8 @@ public class ForJoin104 : MonoBehaviour {
 				HnD = hit;
 				DnD = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}
@@ -220,6 +241,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hi2D = hit;
 				Di2D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -229,6 +252,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hc1D = hit;
 				Dc1D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Dc1D = Mathf.Infinity;
 			}
 			Mc1D = transform;
 		}
@@ -238,6 +263,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hs2D = hit;
 				Ds2D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Ds2D = Mathf.Infinity;
 			}
 			Ms2D = transform;
 		}
@@ -247,6 +274,8 @@ public class ForJoin104 : MonoBehaviour {
 				Ha3D = hit;
 				Da3D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -256,6 +285,8 @@ public class ForJoin104 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -265,6 +296,8 @@ public class ForJoin104 : MonoBehaviour {
 				Ht6D = hit;
 				Dt6D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Dt6D = Mathf.Infinity;
 			}
 			Mt6D = transform;
 		}
@@ -274,6 +307,8 @@ public class ForJoin104 : MonoBehaviour {
 				HwD = hit;
 				DwD = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				DwD = Mathf.Infinity;
 			}
 			MwD = transform;
 		}
@@ -283,6 +318,8 @@ public class ForJoin104 : MonoBehaviour {
 				He8D = hit;
 				De8D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				De8D = Mathf.Infinity;
 			}
 			Me8D = transform;
 		}
@@ -292,6 +329,8 @@ public class ForJoin104 : MonoBehaviour {
 				He3D = hit;
 				De3D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}
@@ -301,6 +340,8 @@ public class ForJoin104 : MonoBehaviour {
 				Hr2D = hit;
 				Dr2D = hit.distance;
 				Debug.DrawRay(v,-Vector3.up, Color.red);
+			}else{
+				Dr2D = Mathf.Infinity;
 			}
 			Mr2D = transform;
 		}

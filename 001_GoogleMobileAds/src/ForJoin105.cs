@@ -13,8 +13,9 @@ public class ForJoin105 : MonoBehaviour {
     public static Transform MuR, MlR, Mi1R, Ma1R, Mi3R, Mw1R, Mn3R, Ma2R, Mi5R, McD, Mc1D, MoD, MiD, Mr2D, Me1D, Mt1D, Ma3D, Mi4D, Mn4D, Mo3D;
     Vector3 v;
     /// <summary>
-    /// When a cast misses, the H and D fields for that tile are not touched, so they keep the last
-    /// hit from an earlier frame. Before any hit they hold the default RaycastHit and 0.
+    /// When a cast misses, the H field for that tile is not touched, so it keeps the last hit from
+    /// an earlier frame, and the D field becomes infinite. Before the first cast they hold the
+    /// default RaycastHit and 0.
     /// </summary>
     public static RaycastHit HuR, HlR, Hi1R, Ha1R, Hi3R, Hw1R, Hn3R, Ha2R, Hi5R, HcD, Hc1D, HoD, HiD, Hr2D, He1D, Ht1D, Ha3D, Hi4D, Hn4D, Ho3D;
     public static float DuR, DlR, Di1R, Da1R, Di3R, Dw1R, Dn3R, Da2R, Di5R, DcD, Dc1D, DoD, DiD, Dr2D, De1D, Dt1D, Da3D, Di4D, Dn4D, Do3D;
@@ -58,6 +59,10 @@ public class ForJoin105 : MonoBehaviour {
                 // on a hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             // The transform is stored every frame even when the ray misses. So a set M field only
             // shows that the tile exists, not that it touches a neighbour.
             MuR = transform;
@@ -70,6 +75,10 @@ public class ForJoin105 : MonoBehaviour {
                 DlR = hitl.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DlR = Mathf.Infinity;
+            }
             MlR = transform;
         }
         if (transform.name == "i1")
@@ -79,6 +88,10 @@ public class ForJoin105 : MonoBehaviour {
                 Hi1R = hiti1;
                 Di1R = hiti1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di1R = Mathf.Infinity;
             }
             Mi1R = transform;
         }
@@ -90,6 +103,10 @@ public class ForJoin105 : MonoBehaviour {
                 Da1R = hita1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             Ma1R = transform;
         }
         if (transform.name == "a2")
@@ -99,6 +116,10 @@ public class ForJoin105 : MonoBehaviour {
                 Ha2R = hita2;
                 Da2R = hita2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da2R = Mathf.Infinity;
             }
             Ma2R = transform;
         }
@@ -111,6 +132,10 @@ public class ForJoin105 : MonoBehaviour {
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                Di3R = Mathf.Infinity;
+            }
             Mi3R = transform;
         }
         if (transform.name == "i5")
@@ -120,6 +145,10 @@ public class ForJoin105 : MonoBehaviour {
                 Hi5R = hiti5;
                 Di5R = hiti5.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di5R = Mathf.Infinity;
             }
             Mi5R = transform;
         }
@@ -131,6 +160,10 @@ public class ForJoin105 : MonoBehaviour {
                 Dw1R = hitw1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dw1R = Mathf.Infinity;
+            }
             Mw1R = transform;
         }
         if (transform.name == "n3")
@@ -140,6 +173,10 @@ public class ForJoin105 : MonoBehaviour {
                 Hn3R = hitn3;
                 Dn3R = hitn3.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn3R = Mathf.Infinity;
             }
             Mn3R = transform;
         }
@@ -155,6 +192,10 @@ public class ForJoin105 : MonoBehaviour {
 
 
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
         }
         if (transform.name == "c1")
@@ -164,6 +205,10 @@ public class ForJoin105 : MonoBehaviour {
                 Hc1D = hitc1;
                 Dc1D = hitc1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dc1D = Mathf.Infinity;
             }
             Mc1D = transform;
         }
@@ -175,6 +220,10 @@ public class ForJoin105 : MonoBehaviour {
                 DoD = hito.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DoD = Mathf.Infinity;
+            }
             MoD = transform;
         }
         if (transform.name == "i")
@@ -183,6 +232,10 @@ public class ForJoin105 : MonoBehaviour {
             { HiD = hiti;
                 DiD = hiti.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = transform;
         }
@@ -194,6 +247,10 @@ public class ForJoin105 : MonoBehaviour {
                 Dr2D = hitr2.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr2D = Mathf.Infinity;
+            }
             Mr2D = transform;
         }
         if (transform.name == "e1")
@@ -203,6 +260,10 @@ public class ForJoin105 : MonoBehaviour {
                 He1D = hite1;
                 De1D = hite1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De1D = Mathf.Infinity;
             }
             Me1D = transform;
         }
@@ -214,6 +275,10 @@ public class ForJoin105 : MonoBehaviour {
                 Dt1D = hitt1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt1D = Mathf.Infinity;
+            }
             Mt1D = transform;
         }
         if (transform.name == "a3")
@@ -223,6 +288,10 @@ public class ForJoin105 : MonoBehaviour {
                 Ha3D = hita3;
                 Da3D = hita3.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da3D = Mathf.Infinity;
             }
             Ma3D = transform;
         }
@@ -234,6 +303,10 @@ public class ForJoin105 : MonoBehaviour {
                 Di4D = hiti4.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Di4D = Mathf.Infinity;
+            }
             Mi4D = transform;
         }
         if (transform.name == "n4")
@@ -244,6 +317,10 @@ public class ForJoin105 : MonoBehaviour {
                 Dn4D = hitn4.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn4D = Mathf.Infinity;
+            }
             Mn4D = transform;
         }
         if (transform.name == "o3")
@@ -253,6 +330,10 @@ public class ForJoin105 : MonoBehaviour {
                 Ho3D = hito3;
                 Do3D = hito3.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do3D = Mathf.Infinity;
             }
             Mo3D = transform;
         }

@@ -69,13 +69,16 @@ public class ForJoin106 : MonoBehaviour {
 		}
 			if(this.transform.name=="h"){
 				RaycastHit rh;
-				// The H and D slots are written only on a hit. On a miss they keep the values from
-				// the last frame that did hit, so a stale distance can outlive a contact.
+				// The H slot is written only on a hit. On a miss it keeps the value from the last
+				// frame that did hit and the D slot becomes infinite, so no stale distance outlives
+				// a contact.
 				if(Physics.Raycast(this.v,Vector3.right,out rh)){
 					HhR=rh;
 					DhR=rh.distance;
 					// This draws only a unit-length segment in the Scene view, not the full ray.
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					DhR=Mathf.Infinity;
 				}
 				// The transform slot is set every frame, hit or miss, so readers can see the piece
 				// even when its hit data is old.
@@ -87,6 +90,8 @@ public class ForJoin106 : MonoBehaviour {
 					HwR=rw;
 					DwR=rw.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					DwR=Mathf.Infinity;
 				}
 				MwR=this.transform;
 			}
@@ -96,6 +101,8 @@ public class ForJoin106 : MonoBehaviour {
 					Hs1R=rs1;
 					Ds1R=rs1.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					Ds1R=Mathf.Infinity;
 				}
 				Ms1R=this.transform;
 			}				
@@ -105,6 +112,8 @@ public class ForJoin106 : MonoBehaviour {
 					He1R=re1;
 					De1R=re1.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					De1R=Mathf.Infinity;
 				}
 				Me1R=this.transform;
 			}
@@ -114,6 +123,8 @@ public class ForJoin106 : MonoBehaviour {
 					HpR=rp;
 					DpR=rp.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					DpR=Mathf.Infinity;
 				}
 				MpR=this.transform;
 			}
@@ -123,6 +134,8 @@ public class ForJoin106 : MonoBehaviour {
 					HbR=rb;
 					DbR=rb.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					DbR=Mathf.Infinity;
 				}
 				MbR=this.transform;
 			}
@@ -132,6 +145,8 @@ public class ForJoin106 : MonoBehaviour {
 					Ha4R=ra4;
 					Da4R=ra4.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					Da4R=Mathf.Infinity;
 				}
 				Ma4R=this.transform;
 			}
@@ -141,6 +156,8 @@ public class ForJoin106 : MonoBehaviour {
 					Hb2R=rb2;
 					Db2R=rb2.distance;
 					Debug.DrawRay(this.v, Vector3.right,Color.red);
+				}else{
+					Db2R=Mathf.Infinity;
 				}
 				Mb2R=this.transform;
 			}
@@ -152,6 +169,8 @@ public class ForJoin106 : MonoBehaviour {
 					HlD=rl;
 					DlD=rl.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					DlD=Mathf.Infinity;
 				}
 				MlD=this.transform;
 			}
@@ -161,6 +180,8 @@ public class ForJoin106 : MonoBehaviour {
 					HoD=ro;
 					DoD=ro.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					DoD=Mathf.Infinity;
 				}
 				MoD=this.transform;
 			}
@@ -170,6 +191,8 @@ public class ForJoin106 : MonoBehaviour {
 					HrD=rr;
 					DrD=rr.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					DrD=Mathf.Infinity;
 				}
 				MrD=this.transform;
 			}
@@ -179,6 +202,8 @@ public class ForJoin106 : MonoBehaviour {
 					Hh1D=rh1;
 					Dh1D=rh1.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					Dh1D=Mathf.Infinity;
 				}
 				Mh1D=this.transform;
 			}
@@ -188,6 +213,8 @@ public class ForJoin106 : MonoBehaviour {
 					Ha6D=ra6;
 					Da6D=ra6.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					Da6D=Mathf.Infinity;
 				}
 				Ma6D=this.transform;
 			}
@@ -197,6 +224,8 @@ public class ForJoin106 : MonoBehaviour {
 					Hi2D=ri2;
 					Di2D=ri2.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					Di2D=Mathf.Infinity;
 				}
 				Mi2D=this.transform;
 			}
@@ -206,6 +235,8 @@ public class ForJoin106 : MonoBehaviour {
 					Hi1D=ri1;
 					Di1D=ri1.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					Di1D=Mathf.Infinity;
 				}
 				Mi1D=this.transform;
 			}
@@ -215,6 +246,8 @@ public class ForJoin106 : MonoBehaviour {
 					Ha5D=ra5;
 					Da5D=ra5.distance;
 					Debug.DrawRay(this.v, -1*Vector3.up,Color.red);
+				}else{
+					Da5D=Mathf.Infinity;
 				}
 				Ma5D=this.transform;
 			}			

@@ -36,12 +36,14 @@ public class ForJoin107 : MonoBehaviour {
 		
 		if(name=="e"){
 			RaycastHit hit1;
-			// On a miss the hit and distance statics keep the last frame's values instead of being
-			// cleared, so readers cannot tell a stale hit from a fresh one.
+			// On a miss the hit static keeps the last frame's value instead of being cleared and
+			// the distance becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out hit1)) {
 				HeR = hit1;
 				DeR = hit1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 		
 			// The transform is published every frame even when nothing was hit, so it is set once
@@ -55,6 +57,8 @@ public class ForJoin107 : MonoBehaviour {
 				Ha1R = hit2;
 				Da1R = hit2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 		
 			Ma1R = transform;
@@ -66,6 +70,8 @@ public class ForJoin107 : MonoBehaviour {
 				HrR = hit3;
 				DrR = hit3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 		
 			MrR = transform;
@@ -77,6 +83,8 @@ public class ForJoin107 : MonoBehaviour {
 				Ho1R = hit4;
 				Do1R = hit4.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 		
 			Mo1R = transform;
@@ -88,6 +96,8 @@ public class ForJoin107 : MonoBehaviour {
 				Hr3R = hit5;
 				Dr3R = hit5.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dr3R = Mathf.Infinity;
 			}
 		
 			Mr3R = transform;
@@ -99,6 +109,8 @@ public class ForJoin107 : MonoBehaviour {
 				HuR = hit6;
 				DuR = hit6.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 		
 			MuR = transform;
@@ -115,6 +127,8 @@ public class ForJoin107 : MonoBehaviour {
 				HaD = hit7;
 				DaD = hit7.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 		
 			MaD = transform;
@@ -126,6 +140,8 @@ public class ForJoin107 : MonoBehaviour {
 				He1D = hit8;
 				De1D = hit8.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 		
 			Me1D = transform;
@@ -137,6 +153,8 @@ public class ForJoin107 : MonoBehaviour {
 				Hp2D = hit9;
 				Dp2D = hit9.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dp2D = Mathf.Infinity;
 			}
 		
 			Mp2D = transform;
@@ -148,6 +166,8 @@ public class ForJoin107 : MonoBehaviour {
 				HlD = hit10;
 				DlD = hit10.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 		
 			MlD = transform;
@@ -159,6 +179,8 @@ public class ForJoin107 : MonoBehaviour {
 				HgD = hit11;
 				DgD = hit11.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DgD = Mathf.Infinity;
 			}
 		
 			MgD = transform;
@@ -170,6 +192,8 @@ public class ForJoin107 : MonoBehaviour {
 				Hr4D = hit12;
 				Dr4D = hit12.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dr4D = Mathf.Infinity;
 			}
 		
 			Mr4D = transform;
@@ -181,6 +205,8 @@ public class ForJoin107 : MonoBehaviour {
 				HsD = hit13;
 				DsD = hit13.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DsD = Mathf.Infinity;
 			}
 		
 			MsD = transform;
@@ -192,6 +218,8 @@ public class ForJoin107 : MonoBehaviour {
 				Hl2D = hit14;
 				Dl2D = hit14.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 		
 			Ml2D = transform;

@@ -83,8 +83,9 @@ public class ForJoin108 : MonoBehaviour {
 					// Unity does not report a collider that contains the ray origin, so the tile's
 					// own collider is not returned.
 					if(Physics.Raycast (v,Vector3.right, out hitRight)){
-						// On a miss, the hit and distance slots keep their values from the last
-						// successful cast. Before any hit, they hold the default RaycastHit and 0.
+						// On a miss, the hit slot keeps its value from the last successful cast and
+						// the distance becomes infinite. Before the first cast, they hold the
+						// default RaycastHit and 0.
 						HsR = hitRight;
 						// The distance is measured from the origin at z = -1. For example, a ray
 						// starting at x = 2 that hits a face at x = 3.5 gives 1.5.
@@ -92,6 +93,8 @@ public class ForJoin108 : MonoBehaviour {
 						// This draws a fixed one-unit line, visible only in the Scene view and
 						// only on a hit.
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						DsR=Mathf.Infinity;
 					}
 					// The transform slot is set even when the ray misses, so a non-null slot does
 					// not mean a hit exists.
@@ -103,6 +106,8 @@ public class ForJoin108 : MonoBehaviour {
 						Ha2R = hitRight;
 						Da2R=hitRight.distance;
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						Da2R=Mathf.Infinity;
 					}
 					Ma2R=transform;
 				}
@@ -112,6 +117,8 @@ public class ForJoin108 : MonoBehaviour {
 						HcR = hitRight;
 						DcR=hitRight.distance;
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						DcR=Mathf.Infinity;
 					}
 					McR=transform;
 				}
@@ -122,6 +129,8 @@ public class ForJoin108 : MonoBehaviour {
 						DpR=hitRight1.distance;
 
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						DpR=Mathf.Infinity;
 					}
 					MpR=transform;
 				}
@@ -132,6 +141,8 @@ public class ForJoin108 : MonoBehaviour {
 						Dt1R=hitRight2.distance;
 
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						Dt1R=Mathf.Infinity;
 					}
 					Mt1R=transform;
 				}
@@ -143,6 +154,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hi1R = hitRight3;
 						Di1R=hitRight3.distance;
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						Di1R=Mathf.Infinity;
 					}
 					Mi1R=transform;
 				}
@@ -152,6 +165,8 @@ public class ForJoin108 : MonoBehaviour {
 						Ht2R = hitRight4;
 						Dt2R=hitRight4.distance;
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						Dt2R=Mathf.Infinity;
 					}
 					Mt2R=transform;
 				}
@@ -161,17 +176,21 @@ public class ForJoin108 : MonoBehaviour {
 						Ht3R = hitRight5;
 						Dt3R=hitRight5.distance;
 						Debug.DrawRay(v,Vector3.right,Color.red);
+					}else{
+						Dt3R=Mathf.Infinity;
 					}
 					Mt3R=transform;
 				}
 				if(transform.name=="l"){
 					RaycastHit hitDown;
 					// Downward rays follow the same rules as the rightward ones: nearest hit, old
-					// values kept on a miss.
+					// hit kept and distance infinite on a miss.
 					if(Physics.Raycast (v,Vector3.down, out hitDown)){
 						HlD = hitDown;
 						DlD=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						DlD=Mathf.Infinity;
 					}
 					MlD=transform;
 				}
@@ -181,6 +200,8 @@ public class ForJoin108 : MonoBehaviour {
 						HmD = hitDown;
 						DmD=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						DmD=Mathf.Infinity;
 					}
 					MmD=transform;
 				}
@@ -190,6 +211,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hl1D = hitDown;
 						Dl1D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Dl1D=Mathf.Infinity;
 					}
 					Ml1D=transform;
 				}
@@ -199,6 +222,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hs1D = hitDown;
 						Ds1D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Ds1D=Mathf.Infinity;
 					}
 					Ms1D=transform;
 				}
@@ -208,6 +233,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hi1D = hitDown;
 						Di1D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Di1D=Mathf.Infinity;
 					}
 					Mi1D=transform;
 				}
@@ -217,6 +244,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hb2D = hitDown;
 						Db2D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Db2D=Mathf.Infinity;
 					}
 					Mb2D=transform;
 				}
@@ -226,6 +255,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hr3D = hitDown;
 						Dr3D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Dr3D=Mathf.Infinity;
 					}
 					Mr3D=transform;
 				}
@@ -235,6 +266,8 @@ public class ForJoin108 : MonoBehaviour {
 						HfD = hitDown;
 						DfD=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						DfD=Mathf.Infinity;
 					}
 					MfD=transform;
 				}
@@ -244,6 +277,8 @@ public class ForJoin108 : MonoBehaviour {
 						Hm2D = hitDown;
 						Dm2D=hitDown.distance;
 						Debug.DrawRay(v,Vector3.down,Color.red);
+					}else{
+						Dm2D=Mathf.Infinity;
 					}
 					Mm2D=transform;
 				}

@@ -32,8 +32,9 @@ public class ForJoin109 : MonoBehaviour {
 							 
 	
 	/// <summary>
-	/// When a ray misses, the hit and distance from the last successful cast stay in place. The
-	/// tile transform is still republished, so a stale hit can sit beside a current transform.
+	/// When a ray misses, the hit from the last successful cast stays in place and the distance
+	/// becomes infinite. The tile transform is still republished, so a stale hit can sit beside a
+	/// current transform.
 	/// </summary>
 	static public RaycastHit HaR;
 	static public RaycastHit Hw3R;
@@ -125,6 +126,10 @@ public class ForJoin109 : MonoBehaviour {
 							// the real ray length.
 							Debug.DrawRay(v,Vector3.right,Color.red);
 						}
+						else
+						{
+							DhR = Mathf.Infinity;
+						}
 					MhR = transform;										
 			}
 		
@@ -139,6 +144,10 @@ public class ForJoin109 : MonoBehaviour {
 							DaR = Raycasthit_a_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
 						}
+						else
+						{
+							DaR = Mathf.Infinity;
+						}
 					MaR = transform;										
 			}
 		
@@ -152,6 +161,10 @@ public class ForJoin109 : MonoBehaviour {
 							Dw3R = Raycasthit_w3_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
 						}
+						else
+						{
+							Dw3R = Mathf.Infinity;
+						}
 					Mw3R = transform;										
 			}
 
@@ -164,6 +177,10 @@ public class ForJoin109 : MonoBehaviour {
 							DiR = Raycasthit_i_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
 						}
+						else
+						{
+							DiR = Mathf.Infinity;
+						}
 					MiR = transform;										
 			}
 		
@@ -175,6 +192,10 @@ public class ForJoin109 : MonoBehaviour {
 							Hh3R = Raycasthit_h3_R;
 							Dh3R = Raycasthit_h3_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
+						}
+						else
+						{
+							Dh3R = Mathf.Infinity;
 						}
 					Mh3R = transform;										
 			}
@@ -191,6 +212,10 @@ public class ForJoin109 : MonoBehaviour {
 							Dw1R = Raycasthit_w1_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
 						}
+						else
+						{
+							Dw1R = Mathf.Infinity;
+						}
 					Mw1R = transform;	
 					
 				
@@ -205,6 +230,10 @@ public class ForJoin109 : MonoBehaviour {
 							Ho1R = Raycasthit_o1_R;
 							Do1R = Raycasthit_o1_R.distance;
 							Debug.DrawRay(v,Vector3.right,Color.red);
+						}
+						else
+						{
+							Do1R = Mathf.Infinity;
 						}
 					Mo1R = transform;										
 			}
@@ -222,6 +251,10 @@ public class ForJoin109 : MonoBehaviour {
 							De1D = Raycasthit_e1_D.distance;
 							Debug.DrawRay(v,Vector3.down,Color.red);
 						}
+						else
+						{
+							De1D = Mathf.Infinity;
+						}
 					Me1D = transform;										
 			}
 		
@@ -236,6 +269,10 @@ public class ForJoin109 : MonoBehaviour {
 							Dw4D = Raycasthit_w4_D.distance;
 							Debug.DrawRay(v,Vector3.down,Color.red);
 						}
+						else
+						{
+							Dw4D = Mathf.Infinity;
+						}
 					Mw4D = transform;										
 			}
 
@@ -249,6 +286,10 @@ public class ForJoin109 : MonoBehaviour {
 							DiD = Raycasthit_i_D.distance;
 							Debug.DrawRay(v,Vector3.down,Color.red);
 						}
+						else
+						{
+							DiD = Mathf.Infinity;
+						}
 					MiD = transform;										
 			}
 		
@@ -260,6 +301,10 @@ public class ForJoin109 : MonoBehaviour {
 							Hw2D = Raycasthit_w2_D;
 							Dw2D = Raycasthit_w2_D.distance;
 							Debug.DrawRay(v,Vector3.down,Color.red);
+						}
+						else
+						{
+							Dw2D = Mathf.Infinity;
 						}
 					Mw2D = transform;										
 			}

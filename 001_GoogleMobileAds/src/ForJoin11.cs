@@ -94,8 +94,7 @@ public class ForJoin11 : MonoBehaviour
 		{
 			RaycastHit hitInfo;
 			// No max distance is passed, so the ray runs to infinity and reports the nearest
-			// collider; on a miss the previous hit and distance are kept, so the fields can hold
-			// stale data.
+			// collider; on a miss the previous hit is kept and the distance becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out hitInfo))
 			{
 				HpR = hitInfo;
@@ -104,8 +103,12 @@ public class ForJoin11 : MonoBehaviour
 				// and only when something was hit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
-			// The transform is stored even when nothing is hit, so it may be set while HpR and DpR
-			// still hold old values or defaults.
+			else
+			{
+				DpR = Mathf.Infinity;
+			}
+			// The transform is stored even when nothing is hit, so it may be set while HpR still
+			// holds an old value or the default.
 			MpR = base.transform;
 		}
 		if (base.transform.name == "u")
@@ -116,6 +119,10 @@ public class ForJoin11 : MonoBehaviour
 				HuR = hitInfo2;
 				DuR = hitInfo2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DuR = Mathf.Infinity;
 			}
 			MuR = base.transform;
 		}
@@ -128,6 +135,10 @@ public class ForJoin11 : MonoBehaviour
 				DoR = hitInfo3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DoR = Mathf.Infinity;
+			}
 			MoR = base.transform;
 		}
 		if (base.transform.name == "w")
@@ -138,6 +149,10 @@ public class ForJoin11 : MonoBehaviour
 				HwR = hitInfo4;
 				DwR = hitInfo4.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DwR = Mathf.Infinity;
 			}
 			MwR = base.transform;
 		}
@@ -150,6 +165,10 @@ public class ForJoin11 : MonoBehaviour
 				Da1R = hitInfo5.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Da1R = Mathf.Infinity;
+			}
 			Ma1R = base.transform;
 		}
 		if (base.transform.name == "x1")
@@ -160,6 +179,10 @@ public class ForJoin11 : MonoBehaviour
 				Hx1R = hitInfo6;
 				Dx1R = hitInfo6.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dx1R = Mathf.Infinity;
 			}
 			Mx1R = base.transform;
 		}
@@ -173,6 +196,10 @@ public class ForJoin11 : MonoBehaviour
 				DtD = hitInfo7.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = base.transform;
 		}
 		if (base.transform.name == "l")
@@ -183,6 +210,10 @@ public class ForJoin11 : MonoBehaviour
 				HlD = hitInfo8;
 				DlD = hitInfo8.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DlD = Mathf.Infinity;
 			}
 			MlD = base.transform;
 		}
@@ -195,6 +226,10 @@ public class ForJoin11 : MonoBehaviour
 				DvD = hitInfo9.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DvD = Mathf.Infinity;
+			}
 			MvD = base.transform;
 		}
 		if (base.transform.name == "e2")
@@ -206,6 +241,10 @@ public class ForJoin11 : MonoBehaviour
 				De2D = hitInfo10.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De2D = Mathf.Infinity;
+			}
 			Me2D = base.transform;
 		}
 		if (base.transform.name == "x")
@@ -216,6 +255,10 @@ public class ForJoin11 : MonoBehaviour
 				HxD = hitInfo11;
 				DxD = hitInfo11.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DxD = Mathf.Infinity;
 			}
 			MxD = base.transform;
 		}

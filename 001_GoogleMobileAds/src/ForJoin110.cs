@@ -22,8 +22,8 @@ public class ForJoin110 : MonoBehaviour {
 
     Vector3 v;
     /// <summary>
-    /// A hit and its distance are only written when the ray hits, so after a miss they keep the
-    /// last hit, or their defaults before any hit.
+    /// A hit is only written when the ray hits, so after a miss it keeps the last hit, or its
+    /// default before any hit; the distance becomes infinite.
     /// </summary>
     public static RaycastHit HaR;
     public static RaycastHit Hn1R;
@@ -79,6 +79,10 @@ public class ForJoin110 : MonoBehaviour {
                 // cast.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             // Set every frame, hit or not, so the transform slot is filled even while no hit is
             // stored.
             MaR = transform;
@@ -94,6 +98,10 @@ public class ForJoin110 : MonoBehaviour {
                 Dn1R = Hn1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dn1R = Mathf.Infinity;
+            }
             Mn1R = transform;
         }
 
@@ -106,6 +114,10 @@ public class ForJoin110 : MonoBehaviour {
                 HnR = Hn;
                 DnR = Hn.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DnR = Mathf.Infinity;
             }
             MnR = transform;
         }
@@ -120,6 +132,10 @@ public class ForJoin110 : MonoBehaviour {
                 DyR = Hy.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DyR = Mathf.Infinity;
+            }
             MyR = transform;
         }
 
@@ -132,6 +148,10 @@ public class ForJoin110 : MonoBehaviour {
                 Hn2R = Hn2;
                 Dn2R = Hn2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn2R = Mathf.Infinity;
             }
             Mn2R = transform;
         }
@@ -146,6 +166,10 @@ public class ForJoin110 : MonoBehaviour {
                 DhR = Hh.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DhR = Mathf.Infinity;
+            }
             MhR = transform;
         }
 
@@ -158,6 +182,10 @@ public class ForJoin110 : MonoBehaviour {
                 Hk1R = Hk1;
                 Dk1R = Hk1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dk1R = Mathf.Infinity;
             }
             Mk1R = transform;
         }
@@ -178,6 +206,10 @@ public class ForJoin110 : MonoBehaviour {
                 Do2D = Ho2.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do2D = Mathf.Infinity;
+            }
             Mo2D = transform;
         }
 
@@ -189,6 +221,10 @@ public class ForJoin110 : MonoBehaviour {
                 HkD = Hk;
                 DkD = Hk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DkD = Mathf.Infinity;
             }
             MkD = transform;
         }

@@ -87,6 +87,10 @@ public class ForJoin111 : MonoBehaviour
 				// Drawn one unit long, not to the hit point, and only on a hit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DnR = Mathf.Infinity;
+			}
 			MnR = transform;
 		}
 		
@@ -98,6 +102,10 @@ public class ForJoin111 : MonoBehaviour
 				HrR = hitInfo;
 				DrR = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -111,6 +119,10 @@ public class ForJoin111 : MonoBehaviour
 				DaR = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = transform;
 		}
 		
@@ -122,6 +134,10 @@ public class ForJoin111 : MonoBehaviour
 				Ha1R = hitInfo;
 				Da1R = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -135,6 +151,10 @@ public class ForJoin111 : MonoBehaviour
 				Dl1R = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 			Ml1R = transform;
 		}
 		
@@ -146,6 +166,10 @@ public class ForJoin111 : MonoBehaviour
 				Hi5R = hitInfo;
 				Di5R = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di5R = Mathf.Infinity;
 			}
 			Mi5R = transform;
 		}
@@ -159,6 +183,10 @@ public class ForJoin111 : MonoBehaviour
 				Da2D = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da2D = Mathf.Infinity;
+			}
 			Ma2D = transform;
 		}
 		
@@ -170,6 +198,10 @@ public class ForJoin111 : MonoBehaviour
 				Hr1D = hitInfo;
 				Dr1D = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -183,6 +215,10 @@ public class ForJoin111 : MonoBehaviour
 				Db2D = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Db2D = Mathf.Infinity;
+			}
 			Mb2D = transform;
 		}
 		
@@ -194,6 +230,10 @@ public class ForJoin111 : MonoBehaviour
 				Hi2D = hitInfo;
 				Di2D = hitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}

@@ -83,8 +83,8 @@ public class ForJoin112 : MonoBehaviour {
         if (transform.name == "e")
         {
             RaycastHit hit;
-            // If nothing is hit, HeR and DeR keep the previous frame's values rather than being
-            // cleared. MeR is still set below. The same holds for every letter block.
+            // If nothing is hit, HeR keeps the previous frame's value rather than being cleared and
+            // DeR becomes infinite. MeR is still set below. The same holds for every letter block.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
 
@@ -100,6 +100,10 @@ public class ForJoin112 : MonoBehaviour {
 
 
 
+            }
+            else
+            {
+                DeR = Mathf.Infinity;
             }
             // This is set every frame even when the ray misses, so readers can find the letter's
             // transform before any hit is recorded.
@@ -118,6 +122,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             MaR = transform;
         }
 
@@ -133,6 +141,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
             MtR = transform;
         }
 
@@ -147,6 +159,10 @@ public class ForJoin112 : MonoBehaviour {
                 DuR = hit.distance;
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DuR = Mathf.Infinity;
             }
             MuR = transform;
         }
@@ -165,6 +181,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dd1R = Mathf.Infinity;
+            }
             Md1R = transform;
         }
 
@@ -179,6 +199,10 @@ public class ForJoin112 : MonoBehaviour {
                 Dr2R = hit.distance;
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr2R = Mathf.Infinity;
             }
             Mr2R = transform;
         }
@@ -197,6 +221,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
 
@@ -211,6 +239,10 @@ public class ForJoin112 : MonoBehaviour {
                 DmD = hit.distance;
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DmD = Mathf.Infinity;
             }
             MmD = transform;
         }
@@ -227,6 +259,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
             Mn1D = transform;
         }
 
@@ -241,6 +277,10 @@ public class ForJoin112 : MonoBehaviour {
                 DhD = hit.distance;
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DhD = Mathf.Infinity;
             }
             MhD = transform;
         }
@@ -257,6 +297,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dc1D = Mathf.Infinity;
+            }
             Mc1D = transform;
         }
 
@@ -271,6 +315,10 @@ public class ForJoin112 : MonoBehaviour {
                 Dn2D = hit.distance;
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn2D = Mathf.Infinity;
             }
             Mn2D = transform;
         }
@@ -287,6 +335,10 @@ public class ForJoin112 : MonoBehaviour {
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Da2D = Mathf.Infinity;
+            }
             Ma2D = transform;
         }
 
@@ -301,6 +353,10 @@ public class ForJoin112 : MonoBehaviour {
                 DsD = hit.distance;
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DsD = Mathf.Infinity;
             }
             MsD = transform;
         }

@@ -20,8 +20,8 @@ public class ForJoin113 : MonoBehaviour
 	Vector3 v;
 	/// <summary>
 	/// A hit, its distance and its tile are kept per letter and direction. A failed raycast leaves
-	/// the previous hit and distance in place, so stale values persist after a neighbour moves
-	/// away.
+	/// the previous hit in place and sets the distance to infinity, so a neighbour that moved away
+	/// no longer reads as adjacent.
 	/// </summary>
 	public static RaycastHit Hp1R;
 	public static RaycastHit Ho3R;
@@ -70,6 +70,8 @@ public class ForJoin113 : MonoBehaviour
 				Hp1R = hit;
 				Dp1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dp1R = Mathf.Infinity;
 			}
 			// The transform is stored even when nothing is hit, so readers cannot use it to tell
 			// whether a neighbour was found.
@@ -82,6 +84,8 @@ public class ForJoin113 : MonoBehaviour
 				Ho3R = hit;
 				Do3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do3R = Mathf.Infinity;
 			}
 			Mo3R = transform;
 		}
@@ -92,6 +96,8 @@ public class ForJoin113 : MonoBehaviour
 				HnR = hit;
 				DnR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -102,6 +108,8 @@ public class ForJoin113 : MonoBehaviour
 				Hs1R = hit;
 				Ds1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -112,6 +120,8 @@ public class ForJoin113 : MonoBehaviour
 				Hn1R = hit;
 				Dn1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = transform;
 		}
@@ -123,6 +133,8 @@ public class ForJoin113 : MonoBehaviour
 				Ho2R = hit;
 				Do2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do2R = Mathf.Infinity;
 			}
 			Mo2R = transform;
 		}
@@ -134,6 +146,8 @@ public class ForJoin113 : MonoBehaviour
 				HhD = hit;
 				DhD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -144,6 +158,8 @@ public class ForJoin113 : MonoBehaviour
 				HmD = hit;
 				DmD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DmD = Mathf.Infinity;
 			}
 			MmD = transform;
 		}
@@ -154,6 +170,8 @@ public class ForJoin113 : MonoBehaviour
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -164,6 +182,8 @@ public class ForJoin113 : MonoBehaviour
 				HtD = hit;
 				DtD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -174,6 +194,8 @@ public class ForJoin113 : MonoBehaviour
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}

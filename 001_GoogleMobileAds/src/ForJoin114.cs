@@ -38,8 +38,8 @@ public class ForJoin114 : MonoBehaviour
     public static Transform Me3D;
     Vector3 v;
     /// <summary>
-    /// H and D fields keep the previous hit whenever a later cast misses, so a stale hit and
-    /// distance can outlive the neighbour that caused it.
+    /// H fields keep the previous hit whenever a later cast misses, while D fields become infinite,
+    /// so a stale hit no longer reads as adjacent.
     /// </summary>
     public static RaycastHit HoR;
     public static RaycastHit Ha2R;
@@ -100,6 +100,10 @@ public class ForJoin114 : MonoBehaviour
                 // distance limit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             MoR = transform;
         }
         if (transform.name == "a2")
@@ -110,6 +114,10 @@ public class ForJoin114 : MonoBehaviour
                 Ha2R = hitR;
                 Da2R = hitR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da2R = Mathf.Infinity;
             }
             Ma2R = transform;
         }
@@ -122,6 +130,10 @@ public class ForJoin114 : MonoBehaviour
                 Di1R = hitR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di1R = Mathf.Infinity;
+            }
             Mi1R = transform;
         }
         if (transform.name == "r1")
@@ -132,6 +144,10 @@ public class ForJoin114 : MonoBehaviour
                 Hr1R = hitR;
                 Dr1R = hitR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr1R = Mathf.Infinity;
             }
             Mr1R = transform;
         }
@@ -144,6 +160,10 @@ public class ForJoin114 : MonoBehaviour
                 Dp1R = hitR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dp1R = Mathf.Infinity;
+            }
             Mp1R = transform;
         }
         if (transform.name == "a1")
@@ -154,6 +174,10 @@ public class ForJoin114 : MonoBehaviour
                 Ha1R = hitR;
                 Da1R = hitR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da1R = Mathf.Infinity;
             }
             Ma1R = transform;
         }
@@ -167,6 +191,10 @@ public class ForJoin114 : MonoBehaviour
                 DmD = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DmD = Mathf.Infinity;
+            }
             MmD = transform;
         }
         if (transform.name == "i")
@@ -178,6 +206,10 @@ public class ForJoin114 : MonoBehaviour
                 DiD = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
         if (transform.name == "a3")
@@ -188,6 +220,10 @@ public class ForJoin114 : MonoBehaviour
                 Ha3D = hitR;
                 Da3D = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da3D = Mathf.Infinity;
             }
             Ma3D = transform;
         }
@@ -202,6 +238,10 @@ public class ForJoin114 : MonoBehaviour
                 Dp1D = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dp1D = Mathf.Infinity;
+            }
             Mp1D = transform;
         }
         if (transform.name == "c3")
@@ -212,6 +252,10 @@ public class ForJoin114 : MonoBehaviour
                 Hc3D = hitR;
                 Dc3D = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dc3D = Mathf.Infinity;
             }
             Mc3D = transform;
         }
@@ -224,6 +268,10 @@ public class ForJoin114 : MonoBehaviour
                 DsD = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DsD = Mathf.Infinity;
+            }
             MsD = transform;
         }
         if (transform.name == "e3")
@@ -234,6 +282,10 @@ public class ForJoin114 : MonoBehaviour
                 He3D = hitR;
                 De3D = hitR.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De3D = Mathf.Infinity;
             }
             Me3D = transform;
         }

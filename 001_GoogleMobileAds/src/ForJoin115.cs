@@ -44,7 +44,7 @@ public class ForJoin115 : MonoBehaviour {
 	public static RaycastHit He3D;
 
 	/// <summary>
-	/// Distances stay 0 until the first hit, which cannot be told apart from a hit at zero range.
+	/// Distances stay 0 until the tile first casts, and become infinite on a miss.
 	/// </summary>
 	public static float DdR;
 	public static float DeR;
@@ -78,17 +78,19 @@ public class ForJoin115 : MonoBehaviour {
 
 		if (name == "d"){
 			RaycastHit hitdR;
-			// On a miss the hit and distance statics keep the last successful values, so a stale
-			// distance can outlive the hit it came from.
+			// On a miss the hit static keeps the last successful value and the distance becomes
+			// infinite.
 			if (Physics.Raycast(v, Vector3.right, out hitdR)){
 				HdR = hitdR;
 				DdR = hitdR.distance;
 				// DrawRay draws a unit-length segment, not the full hit distance, and only in the
 				// editor Scene view.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}else{
+				DdR = Mathf.Infinity;
 			}
 			// The transform is published every frame even when the ray misses, so a non-null
-			// transform does not mean the hit fields are current.
+			// transform does not mean the hit field is current.
 			MdR = transform;
 		}
 		if (name == "e"){
@@ -97,6 +99,8 @@ public class ForJoin115 : MonoBehaviour {
 				HeR = heR;
 				DeR = heR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}else{
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -106,6 +110,8 @@ public class ForJoin115 : MonoBehaviour {
 				HbR = hbR;
 				DbR = hbR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}else{
+				DbR = Mathf.Infinity;
 			}
 			MbR = transform;
 		}
@@ -115,6 +121,8 @@ public class ForJoin115 : MonoBehaviour {
 				Hr5R = hr5R;
 				Dr5R = hr5R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}else{
+				Dr5R = Mathf.Infinity;
 			}
 			Mr5R = transform;
 		}
@@ -124,6 +132,8 @@ public class ForJoin115 : MonoBehaviour {
 				Hr4R = hr4R;
 				Dr4R = hr4R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}else{
+				Dr4R = Mathf.Infinity;
 			}
 			Mr4R = transform;
 		}
@@ -133,6 +143,8 @@ public class ForJoin115 : MonoBehaviour {
 				Ho1D = ho1D;
 				Do1D = ho1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -142,6 +154,8 @@ public class ForJoin115 : MonoBehaviour {
 				HoD = hoD;
 				DoD = hoD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -151,6 +165,8 @@ public class ForJoin115 : MonoBehaviour {
 				Ha1D = ha1D;
 				Da1D = ha1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 		}
@@ -160,6 +176,8 @@ public class ForJoin115 : MonoBehaviour {
 				He2D = he2D;
 				De2D = he2D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				De2D = Mathf.Infinity;
 			}
 			Me2D = transform;
 		}
@@ -169,6 +187,8 @@ public class ForJoin115 : MonoBehaviour {
 				HiD = hiD;
 				DiD = hiD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -178,6 +198,8 @@ public class ForJoin115 : MonoBehaviour {
 				HqD = hqD;
 				DqD = hqD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				DqD = Mathf.Infinity;
 			}
 			MqD = transform;
 		}
@@ -187,6 +209,8 @@ public class ForJoin115 : MonoBehaviour {
 				Ha3D = ha3D;
 				Da3D = ha3D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -196,6 +220,8 @@ public class ForJoin115 : MonoBehaviour {
 				Hi2D = hi2D;
 				Di2D = hi2D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -205,6 +231,8 @@ public class ForJoin115 : MonoBehaviour {
 				He3D = he3D;
 				De3D = he3D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}else{
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}

@@ -25,8 +25,8 @@ public class ForJoin116 : MonoBehaviour
 	public static Transform Ms1R;
 
 	/// <summary>
-	/// A hit and its distance keep the last successful cast: when a ray hits nothing they are not
-	/// cleared, so stale values stay until the next hit.
+	/// A hit keeps the last successful cast: when a ray hits nothing it is not cleared, while its
+	/// distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HiR;
 	public static RaycastHit HaR;
@@ -88,8 +88,12 @@ public class ForJoin116 : MonoBehaviour
 				DiR = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DiR = Mathf.Infinity;
+			}
 			// The transform is recorded even when the ray missed, so a set M field does not mean
-			// the matching H and D fields are current.
+			// the matching H field is current.
 			MiR = transform;
 		}
 		if (transform.name == "a") {
@@ -99,6 +103,10 @@ public class ForJoin116 : MonoBehaviour
 				HaR = k;
 				DaR = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -110,6 +118,10 @@ public class ForJoin116 : MonoBehaviour
 				DvR = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DvR = Mathf.Infinity;
+			}
 			MvR = transform;
 		}
 		if (transform.name == "a1") {
@@ -119,6 +131,10 @@ public class ForJoin116 : MonoBehaviour
 				Ha1R = k;
 				Da1R = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -132,6 +148,10 @@ public class ForJoin116 : MonoBehaviour
 				Dl1R = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 			Ml1R = transform;
 		}
 		if (transform.name == "e1") {
@@ -141,6 +161,10 @@ public class ForJoin116 : MonoBehaviour
 				He1R = k;
 				De1R = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De1R = Mathf.Infinity;
 			}
 			Me1R = transform;
 		}
@@ -152,6 +176,10 @@ public class ForJoin116 : MonoBehaviour
 				Ds1R = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds1R = Mathf.Infinity;
+			}
 			Ms1R = transform;
 		}
 		if (transform.name == "u1") {
@@ -161,6 +189,10 @@ public class ForJoin116 : MonoBehaviour
 				Hu1R = k;
 				Du1R = k.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Du1R = Mathf.Infinity;
 			}
 			Mu1R = transform;
 		}
@@ -176,6 +208,10 @@ public class ForJoin116 : MonoBehaviour
 				Di1D = k.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				Di1D = Mathf.Infinity;
+			}
 			Mi1D = transform;
 		}
 		if (transform.name == "l1") {
@@ -185,6 +221,10 @@ public class ForJoin116 : MonoBehaviour
 				Hl1D = k;
 				Dl1D = k.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			}
+			else
+			{
+				Dl1D = Mathf.Infinity;
 			}
 			Ml1D = transform;
 		}
@@ -196,6 +236,10 @@ public class ForJoin116 : MonoBehaviour
 				DuD = k.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				DuD = Mathf.Infinity;
+			}
 			MuD = transform;
 		}
 		if (transform.name == "x") {
@@ -206,6 +250,10 @@ public class ForJoin116 : MonoBehaviour
 				DxD = k.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				DxD = Mathf.Infinity;
+			}
 			MxD = transform;
 		}
 		if (transform.name == "u1") {
@@ -215,6 +263,10 @@ public class ForJoin116 : MonoBehaviour
 				Hu1D = k;
 				Du1D = k.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			}
+			else
+			{
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}

@@ -31,13 +31,14 @@ public class ForJoin117 : MonoBehaviour {
 		if (transform.name == "n") {
 			RaycastHit _Hit;
 			if (Physics.Raycast(v, Vector3.right, out _Hit)) {
-				// A miss leaves the previous hit and distance in the slots, so stale values
-				// persist until the next hit.
+				// A miss leaves the previous hit in the slot and sets the distance to infinity.
 				HnR = _Hit;
 				DnR = _Hit.distance;
 				// DrawRay uses a unit-length direction, so the debug line is one unit long
 				// regardless of hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -47,6 +48,8 @@ public class ForJoin117 : MonoBehaviour {
 				Hi1R = _Hit;
 				Di1R = _Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = transform;
 		}
@@ -56,6 +59,8 @@ public class ForJoin117 : MonoBehaviour {
 				He1R = _Hit;
 				De1R = _Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				De1R = Mathf.Infinity;
 			}
 			Me1R = transform;
 		}
@@ -65,6 +70,8 @@ public class ForJoin117 : MonoBehaviour {
 				Ho1R = _Hit;
 				Do1R = _Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -75,6 +82,8 @@ public class ForJoin117 : MonoBehaviour {
 				Hl3R = _Hit;
 				Dl3R = _Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dl3R = Mathf.Infinity;
 			}
 			Ml3R = transform;
 		}
@@ -84,6 +93,8 @@ public class ForJoin117 : MonoBehaviour {
 				HlD = _Hit;
 				DlD = _Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -93,6 +104,8 @@ public class ForJoin117 : MonoBehaviour {
 				HcD = _Hit;
 				DcD = _Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -102,6 +115,8 @@ public class ForJoin117 : MonoBehaviour {
 				Hi2D = _Hit;
 				Di2D = _Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -111,6 +126,8 @@ public class ForJoin117 : MonoBehaviour {
 				Hn1D = _Hit;
 				Dn1D = _Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -120,6 +137,8 @@ public class ForJoin117 : MonoBehaviour {
 				Ho2D = _Hit;
 				Do2D = _Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}

@@ -81,9 +81,9 @@ public class ForJoin118 : MonoBehaviour {
 		if (name == "o") {
 			RaycastHit toO;
 
-			// When the ray hits nothing, the hit and distance fields keep their values from the
-			// last frame that did hit, so a stale distance can remain after the blocking tile
-			// moves away.
+			// When the ray hits nothing, the hit field keeps its value from the last frame that did
+			// hit and the distance becomes infinite, so no stale distance remains after the
+			// blocking tile moves away.
 			if (Physics.Raycast (v, Vector3.right, out toO)) {
 				HoR = toO;
 				DoR = toO.distance;
@@ -91,9 +91,11 @@ public class ForJoin118 : MonoBehaviour {
 				// Scene view.
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				DoR = Mathf.Infinity;
 			}
-			// Stored whether or not the ray hit, so the transform is set once this tile has
-			// updated even if the distances have not.
+			// Stored whether or not the ray hit, so the transform is set once this tile has updated
+			// even if the hit has not.
 			MoR = transform;
 		}
 		if (name == "e") {
@@ -103,6 +105,8 @@ public class ForJoin118 : MonoBehaviour {
 				HeR = toE;
 				DeR = toE.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -113,6 +117,8 @@ public class ForJoin118 : MonoBehaviour {
 				Hr1R = toR1;
 				Dr1R = toR1.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -125,6 +131,8 @@ public class ForJoin118 : MonoBehaviour {
 				Hr1R = tor1;
 				Dr1R = tor1.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -135,6 +143,8 @@ public class ForJoin118 : MonoBehaviour {
 				HcR = toC;
 				DcR = toC.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DcR = Mathf.Infinity;
 			}
 			McR = transform;
 		}
@@ -145,6 +155,8 @@ public class ForJoin118 : MonoBehaviour {
 				Ht1R = toT1;
 				Dt1R = toT1.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform; 
 		}
@@ -155,6 +167,8 @@ public class ForJoin118 : MonoBehaviour {
 				Hs4R = toS4;
 				Ds4R = toS4.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds4R = Mathf.Infinity;
 			}
 			Ms4R = transform;
 		}
@@ -169,6 +183,8 @@ public class ForJoin118 : MonoBehaviour {
 				HeD = toE;
 				DeD = toE.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -179,6 +195,8 @@ public class ForJoin118 : MonoBehaviour {
 				HiD = toI;
 				DiD = toI.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -191,6 +209,8 @@ public class ForJoin118 : MonoBehaviour {
 				Hr1D = toR1;
 				Dr1D = toR1.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -201,6 +221,8 @@ public class ForJoin118 : MonoBehaviour {
 				Hr2D = toR2;
 				Dr2D = toR2.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr2D = Mathf.Infinity;
 			}
 			Mr2D = transform;
 		}
@@ -211,6 +233,8 @@ public class ForJoin118 : MonoBehaviour {
 				HvD = toV;
 				DvD = toV.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DvD = Mathf.Infinity;
 			}
 			MvD = transform;
 		}

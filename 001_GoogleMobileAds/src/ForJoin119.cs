@@ -11,8 +11,8 @@ public class ForJoin119 : MonoBehaviour {
 	/// </summary>
 	public static Transform MmR, Ma1R, MvR, Mi1R, MaD, Ma2D, MoD, Ml2D, MeD;
 	/// <summary>
-	/// Hit and distance keep their last values when a ray misses, so a stale neighbour stays
-	/// visible until something is hit again.
+	/// A hit keeps its last value when a ray misses, while its distance becomes infinite, so a
+	/// neighbour that moved away no longer reads as adjacent.
 	/// </summary>
 	public static RaycastHit HmR, Ha1R, HvR, Hi1R, HaD, Ha2D, HoD, Hl2D, HeD;
 	public static float DmR, Da1R, DvR, Di1R, DaD, Da2D, DoD, Dl2D, DeD;
@@ -43,6 +43,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.right, Color.red);
 			
 			}
+			else
+			{
+				DmR = Mathf.Infinity;
+			}
 			// Set every frame, even on a miss, so readers can find this tile regardless of hits.
 			MmR = this.transform ; 
 		} 
@@ -57,6 +61,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.right, Color.red);
 				
 			}
+			else
+			{
+				Da1R = Mathf.Infinity;
+			}
 			Ma1R = this.transform ; 
 		}
 		if (this.transform.name == "v")
@@ -70,6 +78,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.right, Color.red);
 				
 			}
+			else
+			{
+				DvR = Mathf.Infinity;
+			}
 			MvR = this.transform ; 
 		}
 		if (this.transform.name == "i1")
@@ -82,6 +94,10 @@ public class ForJoin119 : MonoBehaviour {
 				Di1R = hit.distance ;
 				Debug.DrawRay(v,  Vector3.right, Color.red);
 				
+			}
+			else
+			{
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = this.transform ; 
 		}
@@ -97,6 +113,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.down , Color.red);
 				
 			}
+			else
+			{
+				Dl2D = Mathf.Infinity;
+			}
 			Ml2D = this.transform ; 
 		}if (this.transform.name == "a")
 		{
@@ -108,6 +128,10 @@ public class ForJoin119 : MonoBehaviour {
 				DaD = hit.distance ;
 				Debug.DrawRay(v,  Vector3.down , Color.red);
 				
+			}
+			else
+			{
+				DaD = Mathf.Infinity;
 			}
 			MaD = this.transform ; 
 		}
@@ -122,6 +146,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.down , Color.red);
 				
 			}
+			else
+			{
+				DoD = Mathf.Infinity;
+			}
 			MoD = this.transform ; 
 		}
 		if (this.transform.name == "a2")
@@ -135,6 +163,10 @@ public class ForJoin119 : MonoBehaviour {
 				Debug.DrawRay(v,  Vector3.down , Color.red);
 				
 			}
+			else
+			{
+				Da2D = Mathf.Infinity;
+			}
 			Ma2D = this.transform ; 
 		}
 		if (this.transform.name == "e")
@@ -147,6 +179,10 @@ public class ForJoin119 : MonoBehaviour {
 				DeD = hit.distance ;
 				Debug.DrawRay(v,  Vector3.down , Color.red);
 				
+			}
+			else
+			{
+				DeD = Mathf.Infinity;
 			}
 			MeD = this.transform ; 
 		}

@@ -29,7 +29,7 @@ public class ForJoin12 : MonoBehaviour {
 
     /// <summary>
     /// A hit keeps its last value when a later ray misses, so after a tile moves away these can
-    /// still describe an old neighbour.
+    /// still describe an old neighbour; the distances tell whether it is current.
     /// </summary>
     public  static RaycastHit HaR;
     public  static RaycastHit HsR;
@@ -50,8 +50,8 @@ public class ForJoin12 : MonoBehaviour {
 
 
     /// <summary>
-    /// Distances keep their last hit value too; a value of 0 can also mean that tile's ray has
-    /// never hit anything.
+    /// Distances become infinite when a later ray misses; a value of 0 can also mean that tile has
+    /// not cast yet.
     /// </summary>
     public  static float DaR;
     public  static float DsR;
@@ -111,6 +111,10 @@ public class ForJoin12 : MonoBehaviour {
             // Draws only a unit-length line, for the Scene view, and only when the ray hits.
             Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             // Set every frame whether or not the ray hits, so a non-null transform does not mean a
             // neighbour was found.
             MaR = transform;
@@ -125,6 +129,10 @@ public class ForJoin12 : MonoBehaviour {
                 DsR = h.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+                DsR = Mathf.Infinity;
+			}
 			MsR = transform;
 		}
 					
@@ -138,6 +146,10 @@ public class ForJoin12 : MonoBehaviour {
                 De1R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);                
 			}
+			else
+			{
+                De1R = Mathf.Infinity;
+			}
 			Me1R = transform;
 		}
 
@@ -149,6 +161,10 @@ public class ForJoin12 : MonoBehaviour {
                 He2R = h;
                 De2R = h.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De2R = Mathf.Infinity;
             }
             Me2R = transform;
         }
@@ -162,6 +178,10 @@ public class ForJoin12 : MonoBehaviour {
                 DrR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+                DrR = Mathf.Infinity;
+			}
 			MrR = transform;
 		}
 
@@ -174,6 +194,10 @@ public class ForJoin12 : MonoBehaviour {
                 HvR = h;
                 DvR = h.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DvR = Mathf.Infinity;
             }
             MvR = transform;
         }
@@ -189,6 +213,10 @@ public class ForJoin12 : MonoBehaviour {
                 Db1R = h.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Db1R = Mathf.Infinity;
+            }
             Mb1R = transform;
         }
 
@@ -203,6 +231,10 @@ public class ForJoin12 : MonoBehaviour {
                 DyD = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DyD = Mathf.Infinity;
+            }
             MyD = transform;
         }
 
@@ -216,6 +248,10 @@ public class ForJoin12 : MonoBehaviour {
                 DaD = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = transform;
         }		
 
@@ -227,6 +263,10 @@ public class ForJoin12 : MonoBehaviour {
                 Hw1D = h;
                 Dw1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+                Dw1D = Mathf.Infinity;
 			}
 			Mw1D = transform;
 		}
@@ -242,6 +282,10 @@ public class ForJoin12 : MonoBehaviour {
                 Dt2D = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt2D = Mathf.Infinity;
+            }
             Mt2D = transform;
         }
 
@@ -254,6 +298,10 @@ public class ForJoin12 : MonoBehaviour {
                 HbD = h;
                 DbD = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DbD = Mathf.Infinity;
             }
             MbD = transform;
         }	
@@ -268,6 +316,10 @@ public class ForJoin12 : MonoBehaviour {
                 Ds2D = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Ds2D = Mathf.Infinity;
+            }
             Ms2D = transform;
         }
 
@@ -281,6 +333,10 @@ public class ForJoin12 : MonoBehaviour {
                 DnD = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
 
@@ -293,6 +349,10 @@ public class ForJoin12 : MonoBehaviour {
                 Hi1D = h;
                 Di1D = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di1D = Mathf.Infinity;
             }
             Mi1D = transform;
         }

@@ -19,8 +19,8 @@ public class ForJoin120 : MonoBehaviour {
     public static Transform Ml4D;
     Vector3 v;
     /// <summary>
-    /// The hit and distance fields keep their last value when a later raycast misses, so a tile
-    /// that has moved away can still appear joined to its old neighbour.
+    /// The hit fields keep their last value when a later raycast misses, while the distances become
+    /// infinite, so a tile that has moved away no longer appears joined to its old neighbour.
     /// </summary>
     public static RaycastHit HsR;
     public static RaycastHit HeR;
@@ -80,6 +80,10 @@ public class ForJoin120 : MonoBehaviour {
                 // on a hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DsR = Mathf.Infinity;
+            }
             // Set every frame even when the raycast misses, so a non-null transform does not mean
             // a hit was recorded.
             MsR = this.transform;
@@ -93,6 +97,10 @@ public class ForJoin120 : MonoBehaviour {
                 DeR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             MeR = this.transform;
         }
         if (transform.name == "b1")
@@ -104,6 +112,10 @@ public class ForJoin120 : MonoBehaviour {
                 Db1R = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Db1R = Mathf.Infinity;
+            }
             Mb1R = this.transform;
         }
         if (transform.name == "o")
@@ -114,6 +126,10 @@ public class ForJoin120 : MonoBehaviour {
                 HoR = Hit;
                 DoR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DoR = Mathf.Infinity;
             }
             MoR = this.transform;
         }
@@ -130,6 +146,10 @@ public class ForJoin120 : MonoBehaviour {
                 DrD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD = this.transform;
         }
         if (transform.name == "k")
@@ -140,6 +160,10 @@ public class ForJoin120 : MonoBehaviour {
                 HkD = Hit;
                 DkD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DkD = Mathf.Infinity;
             }
             MkD = this.transform;
         }
@@ -152,6 +176,10 @@ public class ForJoin120 : MonoBehaviour {
                 De2D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De2D = Mathf.Infinity;
+            }
             Me2D = this.transform;
         }
         if (transform.name == "n1")
@@ -162,6 +190,10 @@ public class ForJoin120 : MonoBehaviour {
                 Hn1D = Hit;
                 Dn1D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn1D = Mathf.Infinity;
             }
             Mn1D = this.transform;
         }
@@ -174,6 +206,10 @@ public class ForJoin120 : MonoBehaviour {
                 DlD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DlD = Mathf.Infinity;
+            }
             MlD = this.transform;
         }
         if (transform.name == "y")
@@ -185,6 +221,10 @@ public class ForJoin120 : MonoBehaviour {
                 DyD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DyD = Mathf.Infinity;
+            }
             MyD = this.transform;
         }
         if (transform.name == "l4")
@@ -195,6 +235,10 @@ public class ForJoin120 : MonoBehaviour {
                 Hl4D = Hit;
                 Dl4D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dl4D = Mathf.Infinity;
             }
             Ml4D = this.transform;
         }

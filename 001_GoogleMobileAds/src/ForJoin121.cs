@@ -20,8 +20,8 @@ public class ForJoin121 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// On a frame with no hit, the previous hit and distance stay in place, so these fields can
-	/// describe a piece that has since moved away.
+	/// On a frame with no hit, the previous hit stays in place, so it can describe a piece that has
+	/// since moved away; its distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HmR;
 	public static RaycastHit Ha2R;
@@ -72,6 +72,8 @@ public class ForJoin121 : MonoBehaviour {
 				DmR = hit.distance;
 				// The drawn ray is one unit long, whatever the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DmR = Mathf.Infinity;
 			}
 			MmR = transform;
 		}
@@ -81,6 +83,8 @@ public class ForJoin121 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -90,6 +94,8 @@ public class ForJoin121 : MonoBehaviour {
 				Hl1R = hit;
 				Dl1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = transform;
 		}
@@ -99,6 +105,8 @@ public class ForJoin121 : MonoBehaviour {
 				HhD = hit;
 				DhD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -108,6 +116,8 @@ public class ForJoin121 : MonoBehaviour {
 				HsD = hit;
 				DsD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -117,6 +127,8 @@ public class ForJoin121 : MonoBehaviour {
 				Ha1D = hit;
 				Da1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 		}
@@ -126,6 +138,8 @@ public class ForJoin121 : MonoBehaviour {
 				HfD = hit;
 				DfD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DfD = Mathf.Infinity;
 			}
 			MfD = transform;
 		}
@@ -135,6 +149,8 @@ public class ForJoin121 : MonoBehaviour {
 				HvD = hit;
 				DvD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DvD = Mathf.Infinity;
 			}
 			MvD = transform;
 		}
@@ -144,6 +160,8 @@ public class ForJoin121 : MonoBehaviour {
 				He3D = hit;
 				De3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}

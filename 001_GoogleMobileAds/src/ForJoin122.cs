@@ -124,6 +124,10 @@ public class ForJoin122 : MonoBehaviour
 				// distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DiR = Mathf.Infinity;
+			}
 			// The transform is stored even when nothing is hit, so a non-null transform field does
 			// not imply a valid hit.
 			MiR = transform;
@@ -137,6 +141,10 @@ public class ForJoin122 : MonoBehaviour
 				De3R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De3R = Mathf.Infinity;
+			}
 			Me3R = transform;
 		}
 
@@ -147,6 +155,10 @@ public class ForJoin122 : MonoBehaviour
 				Hi1R = h;
 				Di1R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = transform;
 		}
@@ -159,6 +171,10 @@ public class ForJoin122 : MonoBehaviour
 				Dw1R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dw1R = Mathf.Infinity;
+			}
 			Mw1R = transform;
 		}
 
@@ -169,6 +185,10 @@ public class ForJoin122 : MonoBehaviour
 				HoR = h;
 				DoR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -181,6 +201,10 @@ public class ForJoin122 : MonoBehaviour
 				DvR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DvR = Mathf.Infinity;
+			}
 			MvR = transform;
 		}
 		if (transform.name == "r")
@@ -190,6 +214,10 @@ public class ForJoin122 : MonoBehaviour
 				HrR = h;
 				DrR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -201,6 +229,10 @@ public class ForJoin122 : MonoBehaviour
 				DuR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			MuR = transform;
 		}
 		if (transform.name == "a1")
@@ -210,6 +242,10 @@ public class ForJoin122 : MonoBehaviour
 				Ha1R = h;
 				Da1R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -221,6 +257,10 @@ public class ForJoin122 : MonoBehaviour
 				DaR = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = transform;
 		}
 		if (transform.name == "o3")
@@ -230,6 +270,10 @@ public class ForJoin122 : MonoBehaviour
 				Ho3R = h;
 				Do3R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do3R = Mathf.Infinity;
 			}
 			Mo3R = transform;
 		}
@@ -241,6 +285,10 @@ public class ForJoin122 : MonoBehaviour
 				De12R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De12R = Mathf.Infinity;
+			}
 			Me12R = transform;
 		}
 		if (transform.name == "i3")
@@ -250,6 +298,10 @@ public class ForJoin122 : MonoBehaviour
 				Hi3R = h;
 				Di3R = h.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform;
 		}
@@ -264,6 +316,10 @@ public class ForJoin122 : MonoBehaviour
 				Ds2D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Ds2D = Mathf.Infinity;
+			}
 			Ms2D = transform;
 		}
 		if (transform.name == "e6")
@@ -274,6 +330,10 @@ public class ForJoin122 : MonoBehaviour
 				De6D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De6D = Mathf.Infinity;
+			}
 			Me6D = transform;
 		}
 		if (transform.name == "n1")
@@ -283,6 +343,10 @@ public class ForJoin122 : MonoBehaviour
 				Hn1D = h;
 				Dn1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -296,6 +360,10 @@ public class ForJoin122 : MonoBehaviour
 				DiD = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DiD = Mathf.Infinity;
+			}
 			MiD = transform;
 		}
 		if (transform.name == "t2")
@@ -305,6 +373,10 @@ public class ForJoin122 : MonoBehaviour
 				Ht2D = h;
 				Dt2D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dt2D = Mathf.Infinity;
 			}
 			Mt2D = transform;
 		}
@@ -316,6 +388,10 @@ public class ForJoin122 : MonoBehaviour
 				DrD = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DrD = Mathf.Infinity;
+			}
 			MrD = transform;
 		}
 		if (transform.name == "w3")
@@ -325,6 +401,10 @@ public class ForJoin122 : MonoBehaviour
 				Hw3D = h;
 				Dw3D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dw3D = Mathf.Infinity;
 			}
 			Mw3D = transform;
 		}
@@ -336,6 +416,10 @@ public class ForJoin122 : MonoBehaviour
 				Do1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Do1D = Mathf.Infinity;
+			}
 			Mo1D = transform;
 		}
 		if (transform.name == "o2")
@@ -346,6 +430,10 @@ public class ForJoin122 : MonoBehaviour
 				Do2D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Do2D = Mathf.Infinity;
+			}
 			Mo2D = transform;
 		}
 		if (transform.name == "i2")
@@ -355,6 +443,10 @@ public class ForJoin122 : MonoBehaviour
 				Hi2D = h;
 				Di2D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}

@@ -61,6 +61,10 @@ public class ForJoin123 : MonoBehaviour
 				DiR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DiR = Mathf.Infinity;
+			}
 			
 			MiR = transform;
 		}
@@ -73,6 +77,10 @@ public class ForJoin123 : MonoBehaviour
 				HhR = hit;
 				DhR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DhR = Mathf.Infinity;
 			}
 			
 			MhR = transform;
@@ -88,6 +96,10 @@ public class ForJoin123 : MonoBehaviour
 				Debug.DrawRay(v,Vector3.right,Color.red);
 
 			}
+			else
+			{
+				DoR = Mathf.Infinity;
+			}
 			
 			MoR = transform;
 		}
@@ -100,6 +112,10 @@ public class ForJoin123 : MonoBehaviour
 				HmD = hit;
 				DmD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				DmD = Mathf.Infinity;
 			}
 			
 			MmD = transform;
@@ -116,6 +132,10 @@ public class ForJoin123 : MonoBehaviour
 				Debug.DrawRay(v,Vector3.down,Color.red);
 
 			}
+			else
+			{
+				DhD = Mathf.Infinity;
+			}
 			
 			MhD = transform;
 		}
@@ -128,6 +148,10 @@ public class ForJoin123 : MonoBehaviour
 				HeD = hit;
 				DeD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				DeD = Mathf.Infinity;
 			}
 			
 			MeD = transform;
@@ -142,6 +166,10 @@ public class ForJoin123 : MonoBehaviour
 				DoD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 
+			}
+			else
+			{
+				DoD = Mathf.Infinity;
 			}
 			
 			MoD = transform;

@@ -104,9 +104,9 @@ public class ForJoin124 : MonoBehaviour {
 		if (transform.name == "i3")
 		{
 			RaycastHit hit;
-			// With no length given, the ray is unbounded. On a miss the hit and distance slots
-			// keep the last successful values, or their defaults (distance 0) if nothing was ever
-			// hit. The transform slot below is set either way.
+			// With no length given, the ray is unbounded. On a miss the hit slot keeps the last
+			// successful value, or its default if nothing was ever hit, and the distance becomes
+			// infinite. The transform slot below is set either way.
 			if (Physics.Raycast (v, Vector3.right, out hit))
 			{
 				Hi3R = hit;
@@ -115,6 +115,10 @@ public class ForJoin124 : MonoBehaviour {
 				// Draws one world unit, not the hit distance, and only when something was hit. It
 				// is visible only in the Scene view.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform;
 			
@@ -128,6 +132,10 @@ public class ForJoin124 : MonoBehaviour {
 				DoR = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 			
@@ -145,6 +153,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DnR = Mathf.Infinity;
+			}
 			MnR = transform;
 			
 		}
@@ -160,6 +172,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De2R = Mathf.Infinity;
+			}
 			Me2R = transform;
 			
 		}
@@ -173,6 +189,10 @@ public class ForJoin124 : MonoBehaviour {
 				DtR = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 			
@@ -188,6 +208,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
+			}
 			Mn1R = transform;
 			
 		}
@@ -200,6 +224,10 @@ public class ForJoin124 : MonoBehaviour {
 				Dt2R = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dt2R = Mathf.Infinity;
 			}
 			Mt2R = transform;
 			
@@ -215,6 +243,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Do1D = Mathf.Infinity;
+			}
 			Mo1D = transform;
 			
 		}
@@ -228,6 +260,10 @@ public class ForJoin124 : MonoBehaviour {
 				DiD = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 			
@@ -243,6 +279,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DnD = Mathf.Infinity;
+			}
 			MnD = transform;
 			
 		}
@@ -256,6 +296,10 @@ public class ForJoin124 : MonoBehaviour {
 				De2D = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				De2D = Mathf.Infinity;
 			}
 			Me2D = transform;
 			
@@ -271,6 +315,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De3D = Mathf.Infinity;
+			}
 			Me3D = transform;
 			
 		}
@@ -284,6 +332,10 @@ public class ForJoin124 : MonoBehaviour {
 				Da2D = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Da2D = Mathf.Infinity;
 			}
 			Ma2D = transform;
 			
@@ -299,6 +351,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
+			}
 			Mr1D = transform;
 			
 		}
@@ -312,6 +368,10 @@ public class ForJoin124 : MonoBehaviour {
 				DuD = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 			
@@ -327,6 +387,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dn2D = Mathf.Infinity;
+			}
 			Mn2D = transform;
 			
 		}
@@ -341,6 +405,10 @@ public class ForJoin124 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dt1D = Mathf.Infinity;
+			}
 			Mt1D = transform;
 			
 		}
@@ -354,6 +422,10 @@ public class ForJoin124 : MonoBehaviour {
 				Da4D = hit.distance;
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Da4D = Mathf.Infinity;
 			}
 			Ma4D = transform;
 			

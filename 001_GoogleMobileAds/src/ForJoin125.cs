@@ -87,14 +87,16 @@ public class ForJoin125 : MonoBehaviour {
 		if(transform.name == "o")
 		{
 			RaycastHit hit;
-			// On a miss the hit, distance and transform from an earlier frame stay in place, so a
-			// stale distance can persist after a neighbour moves away.
+			// On a miss the hit from an earlier frame stays in place and the distance becomes
+			// infinite, so no stale distance persists after a neighbour moves away.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HoR = hit;
 				DoR = hit.distance;
 				// The drawn ray is one unit long and shown only in the editor; the physics ray
 				// itself has no length limit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+				DoR = Mathf.Infinity;
 		}
 			// The transform is stored even when nothing is hit, so a non-null transform does not
 			// mean the hit fields are current.
@@ -107,6 +109,8 @@ public class ForJoin125 : MonoBehaviour {
 				He3R = hit;
 				De3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+				De3R = Mathf.Infinity;
 		}
 			Me3R = transform;
 		}
@@ -118,6 +122,8 @@ public class ForJoin125 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+				DpR = Mathf.Infinity;
 		}
 			MpR = transform;
 
@@ -129,6 +135,8 @@ public class ForJoin125 : MonoBehaviour {
 			Ha2R = hit;
 			Da2R = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+			Da2R = Mathf.Infinity;
 		}
 			Ma2R = transform;
 		
@@ -142,6 +150,8 @@ public class ForJoin125 : MonoBehaviour {
 				Hs1R = hit;
 				Ds1R = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+				Ds1R = Mathf.Infinity;
 		}
 			Ms1R = transform;
 		
@@ -153,6 +163,8 @@ public class ForJoin125 : MonoBehaviour {
 				He5R = hit;
 				De5R = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+				De5R = Mathf.Infinity;
 		}
 			Me5R = transform;
 		}
@@ -163,6 +175,8 @@ public class ForJoin125 : MonoBehaviour {
 			HdR = hit;
 			DdR = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+			DdR = Mathf.Infinity;
 		}
 			MdR = transform;
 		
@@ -174,6 +188,8 @@ public class ForJoin125 : MonoBehaviour {
 				He6R = hit;
 				De6R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De6R = Mathf.Infinity;
 			}
 			Me6R = transform;
 		}
@@ -184,6 +200,8 @@ public class ForJoin125 : MonoBehaviour {
 			Hl1R = hit;
 			Dl1R = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
+		} else {
+			Dl1R = Mathf.Infinity;
 		}
 			Ml1R = transform;
 		}
@@ -195,6 +213,8 @@ public class ForJoin125 : MonoBehaviour {
 			Ho1D = hit;
 			Do1D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			Do1D = Mathf.Infinity;
 		}
 			Mo1D = transform;
 		}
@@ -206,6 +226,8 @@ public class ForJoin125 : MonoBehaviour {
 			Hs1D = hit;
 			Ds1D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			Ds1D = Mathf.Infinity;
 		}
 			Ms1D = transform;
 		
@@ -217,6 +239,8 @@ public class ForJoin125 : MonoBehaviour {
 			HdD = hit;
 			DdD = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			DdD = Mathf.Infinity;
 		}
 			MdD = transform;
 		}
@@ -227,6 +251,8 @@ public class ForJoin125 : MonoBehaviour {
 			He4D = hit;
 			De4D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			De4D = Mathf.Infinity;
 		}
 			Me4D = transform;
 		}
@@ -238,6 +264,8 @@ public class ForJoin125 : MonoBehaviour {
 			Hi1D = hit;
 			Di1D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			Di1D = Mathf.Infinity;
 		}
 			Mi1D = transform;
 		}
@@ -248,6 +276,8 @@ public class ForJoin125 : MonoBehaviour {
 			He8D = hit;
 			De8D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			De8D = Mathf.Infinity;
 		}
 			Me8D = transform;
 		}
@@ -258,6 +288,8 @@ public class ForJoin125 : MonoBehaviour {
 			Hi2D = hit;
 			Di2D = hit.distance;
 			Debug.DrawRay (v, -Vector3.up, Color.red);
+		} else {
+			Di2D = Mathf.Infinity;
 		}
 			Mi2D = transform;
 		}

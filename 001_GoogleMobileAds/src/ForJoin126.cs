@@ -67,8 +67,7 @@ public class ForJoin126 : MonoBehaviour {
 		public static RaycastHit He5D;
 		
 	/// <summary>
-	/// Distances default to 0 until the first hit, which is indistinguishable from a zero-length
-	/// hit.
+	/// Distances default to 0 until the tile first casts, and become infinite on a miss.
 	/// </summary>
 	public static float DaR;
 		public static float Ds5R;
@@ -116,15 +115,17 @@ public class ForJoin126 : MonoBehaviour {
 		//right
 		if (this.transform.name ==  "a"   ) {
 			RaycastHit hit;
-			// Hit and distance are written only when the ray strikes a collider. On a miss the
-			// slots keep the last hit from an earlier frame, so readers cannot tell a stale join
-			// from a live one by these values alone.
+			// The hit is written only when the ray strikes a collider. On a miss the slot keeps the
+			// last hit from an earlier frame and the distance becomes infinite, so a stale join no
+			// longer reads as live.
 			if (Physics.Raycast(v, Vector3.right, out hit )){
 				HaR = hit;
 				DaR = hit.distance;
 				// The debug line is one unit long, not the ray's length; the raycast itself has no
 				// distance limit and hits the nearest collider anywhere to the right.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DaR = Mathf.Infinity;
 			}
 			
 			// The transform slot is set every frame whether or not the ray hit, so a non-null M
@@ -139,6 +140,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hs5R = hit;
 				Ds5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Ds5R = Mathf.Infinity;
 			}
 			
 			Ms5R = this.transform;
@@ -151,6 +154,8 @@ public class ForJoin126 : MonoBehaviour {
 				HeR = hit;
 				DeR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DeR = Mathf.Infinity;
 			}
 			
 			MeR = this.transform;
@@ -165,6 +170,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ho2R = hit;
 				Do2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do2R = Mathf.Infinity;
 			}
 			
 			Mo2R = this.transform;
@@ -177,6 +184,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ht2R = hit;
 				Dt2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dt2R = Mathf.Infinity;
 			}
 			
 			Mt2R = this.transform;
@@ -189,6 +198,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ho5R = hit;
 				Do5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do5R = Mathf.Infinity;
 			}
 			
 			Mo5R = this.transform;
@@ -201,6 +212,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ho4R = hit;
 				Do4R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do4R = Mathf.Infinity;
 			}
 			
 			Mo4R = this.transform;
@@ -213,6 +226,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hv1R = hit;
 				Dv1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dv1R = Mathf.Infinity;
 			}
 			
 			Mv1R = this.transform;
@@ -227,6 +242,8 @@ public class ForJoin126 : MonoBehaviour {
 				He4R = hit;
 				De4R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				De4R = Mathf.Infinity;
 			}
 			
 			Me4R = this.transform;
@@ -245,6 +262,8 @@ public class ForJoin126 : MonoBehaviour {
 				HdD = hit;
 				DdD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DdD = Mathf.Infinity;
 			}
 			
 			MdD = this.transform;
@@ -259,6 +278,8 @@ public class ForJoin126 : MonoBehaviour {
 				HnD = hit;
 				DnD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DnD = Mathf.Infinity;
 			}
 			
 			MnD = this.transform;
@@ -273,6 +294,8 @@ public class ForJoin126 : MonoBehaviour {
 				HtD = hit;
 				DtD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DtD = Mathf.Infinity;
 			}
 			
 			MtD = this.transform;
@@ -285,6 +308,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do2D = Mathf.Infinity;
 			}
 			
 			Mo2D = this.transform;
@@ -297,6 +322,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hn3D = hit;
 				Dn3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn3D = Mathf.Infinity;
 			}
 			
 			Mn3D = this.transform;
@@ -309,6 +336,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hi1D = hit;
 				Di1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di1D = Mathf.Infinity;
 			}
 			
 			Mi1D = this.transform;
@@ -321,6 +350,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hr1D = hit;
 				Dr1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dr1D = Mathf.Infinity;
 			}
 			
 			Mr1D = this.transform;
@@ -333,6 +364,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hc5D = hit;
 				Dc5D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dc5D = Mathf.Infinity;
 			}
 			
 			Mc5D = this.transform;
@@ -345,6 +378,8 @@ public class ForJoin126 : MonoBehaviour {
 				Hu4D = hit;
 				Du4D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Du4D = Mathf.Infinity;
 			}
 			
 			Mu4D = this.transform;
@@ -357,6 +392,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ht4D = hit;
 				Dt4D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dt4D = Mathf.Infinity;
 			}
 			
 			Mt4D = this.transform;
@@ -369,6 +406,8 @@ public class ForJoin126 : MonoBehaviour {
 				Ha2D = hit;
 				Da2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da2D = Mathf.Infinity;
 			}
 			
 			Ma2D = this.transform;
@@ -381,6 +420,8 @@ public class ForJoin126 : MonoBehaviour {
 				He4D = hit;
 				De4D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De4D = Mathf.Infinity;
 			}
 			
 			Me4D = this.transform;
@@ -393,6 +434,8 @@ public class ForJoin126 : MonoBehaviour {
 				He5D = hit;
 				De5D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De5D = Mathf.Infinity;
 			}
 			
 			Me5D = this.transform;
@@ -405,6 +448,8 @@ public class ForJoin126 : MonoBehaviour {
 				HpD = hit;
 				DpD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DpD = Mathf.Infinity;
 			}
 			
 			MpD = this.transform;

@@ -14,12 +14,13 @@ public class ForJoin127 : MonoBehaviour
     public static Transform MeR, MtR, MfR, MsR, MnR, Ml1R, Mt5R, Mi3R, Me1D, MaD, Mc1D, Mo1D, Me4D, Mt2D, MhD, Mr2D, Mr3D, Mn2D;
     private Vector3 v;
     /// <summary>
-    /// Hit and distance fields keep their last value when a later ray misses, so readers may see a
-    /// stale neighbour after a tile moves away.
+    /// Hit fields keep their last value when a later ray misses, while the distances become
+    /// infinite, so readers see no stale neighbour after a tile moves away.
     /// </summary>
     public static RaycastHit HeR, HtR, HfR, HsR, HnR, Hl1R, Ht5R, Hi3R, He1D, HaD, Hc1D, Ho1D, He4D, Ht2D, HhD, Hr2D, Hr3D, Hn2D;
     /// <summary>
-    /// Distances are set only on a hit; before the first hit they hold the float default of 0.
+    /// Distances are set on every cast, infinite on a miss; before the first cast they hold the
+    /// float default of 0.
     /// </summary>
     public static float DeR, DtR, DfR, DsR, DnR, Dl1R, Dt5R, Di3R, De1D, DaD, Dc1D, Do1D, De4D, Dt2D, DhD, Dr2D, Dr3D, Dn2D;
     
@@ -58,6 +59,10 @@ public class ForJoin127 : MonoBehaviour
                 // in the editor.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             // Set outside the hit check so the transform is published even when nothing lies to
             // the right.
             MeR = this.transform;
@@ -72,6 +77,10 @@ public class ForJoin127 : MonoBehaviour
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
             MtR = this.transform;
         }
 
@@ -83,6 +92,10 @@ public class ForJoin127 : MonoBehaviour
                 HfR = hit;
                 DfR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DfR = Mathf.Infinity;
             }
             MfR = this.transform;
         }
@@ -96,6 +109,10 @@ public class ForJoin127 : MonoBehaviour
                 DsR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DsR = Mathf.Infinity;
+            }
             MsR = this.transform;
         }
 
@@ -107,6 +124,10 @@ public class ForJoin127 : MonoBehaviour
                 HnR = hit;
                 DnR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DnR = Mathf.Infinity;
             }
             MnR = this.transform;
         }
@@ -120,6 +141,10 @@ public class ForJoin127 : MonoBehaviour
                 Dl1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dl1R = Mathf.Infinity;
+            }
             Ml1R = this.transform;
         }
 
@@ -132,6 +157,10 @@ public class ForJoin127 : MonoBehaviour
                 Dt5R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dt5R = Mathf.Infinity;
+            }
             Mt5R = this.transform;
         }
 
@@ -143,6 +172,10 @@ public class ForJoin127 : MonoBehaviour
                 Hi3R = hit;
                 Di3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di3R = Mathf.Infinity;
             }
             Mi3R = this.transform;
         }
@@ -161,6 +194,10 @@ public class ForJoin127 : MonoBehaviour
                 De1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De1D = Mathf.Infinity;
+            }
             // Published regardless of a hit, matching the rightward group.
             Me1D = this.transform;
         }
@@ -174,6 +211,10 @@ public class ForJoin127 : MonoBehaviour
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = this.transform;
         }
 
@@ -185,6 +226,10 @@ public class ForJoin127 : MonoBehaviour
                 Hc1D = hit;
                 Dc1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dc1D = Mathf.Infinity;
             }
             Mc1D = this.transform;
         }
@@ -198,6 +243,10 @@ public class ForJoin127 : MonoBehaviour
                 Do1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do1D = Mathf.Infinity;
+            }
             Mo1D = this.transform;
         }
 
@@ -209,6 +258,10 @@ public class ForJoin127 : MonoBehaviour
                 He4D = hit;
                 De4D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De4D = Mathf.Infinity;
             }
             Me4D = this.transform;
         }
@@ -222,6 +275,10 @@ public class ForJoin127 : MonoBehaviour
                 Dt2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt2D = Mathf.Infinity;
+            }
             Mt2D = this.transform;
         }
 
@@ -233,6 +290,10 @@ public class ForJoin127 : MonoBehaviour
                 HhD = hit;
                 DhD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DhD = Mathf.Infinity;
             }
             MhD = this.transform;
         }
@@ -246,6 +307,10 @@ public class ForJoin127 : MonoBehaviour
                 Dr2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr2D = Mathf.Infinity;
+            }
             Mr2D = this.transform;
         }
 
@@ -258,6 +323,10 @@ public class ForJoin127 : MonoBehaviour
                 Dr3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr3D = Mathf.Infinity;
+            }
             Mr3D = this.transform;
         }
 
@@ -269,6 +338,10 @@ public class ForJoin127 : MonoBehaviour
                 Hn2D = hit;
                 Dn2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn2D = Mathf.Infinity;
             }
             Mn2D = this.transform;
         }

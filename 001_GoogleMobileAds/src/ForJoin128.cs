@@ -11,7 +11,7 @@ public class ForJoin128 : MonoBehaviour {
 	public static RaycastHit HiR, HeR, HrR, HnR, Hp1R, Hu1R, Hr1R, Hs3R;
 	public static RaycastHit HqD, Hs1D, Hi1D, Hs5D, He1D;
 	/// <summary>
-	/// Distances stay 0 until a tile's first hit, so 0 means either touching or never hit.
+	/// Distances stay 0 until a tile first casts, and become infinite on a miss.
 	/// </summary>
 	public static float DiR, DeR, DrR, DnR, Dp1R, Du1R, Dr1R, Ds3R;
 	public static float DqD, Ds1D, Di1D, Ds5D, De1D;
@@ -30,13 +30,15 @@ public class ForJoin128 : MonoBehaviour {
 		// name outside these lists writes nothing.
 		if (transform.name == "i") {
 			RaycastHit hi;
-			// A miss leaves HiR and DiR at the last frame's values; only MiR is refreshed, so a
-			// stale distance can outlive the neighbour it measured.
+			// A miss leaves HiR at the last frame's value and sets DiR to infinity, so no stale
+			// distance outlives the neighbour it measured.
 			if (Physics.Raycast (v, Vector3.right, out hi)) {
 				HiR = hi;
 				DiR = hi.distance;
 				// Draws a unit-length line in the Scene view only, not the full hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -47,6 +49,8 @@ public class ForJoin128 : MonoBehaviour {
 				HeR = he;
 				DeR = he.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -57,6 +61,8 @@ public class ForJoin128 : MonoBehaviour {
 				HrR = hr;
 				DrR = hr.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -67,6 +73,8 @@ public class ForJoin128 : MonoBehaviour {
 				HnR = hn;
 				DnR = hn.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -77,6 +85,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hp1R = hp1;
 				Dp1R = hp1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dp1R = Mathf.Infinity;
 			}
 			Mp1R = transform;
 		}
@@ -87,6 +97,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hu1R = hu1;
 				Du1R = hu1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Du1R = Mathf.Infinity;
 			}
 			Mu1R = transform;
 		}
@@ -97,6 +109,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hr1R = hr1;
 				Dr1R = hr1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -107,6 +121,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hs3R = hs3;
 				Ds3R = hs3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Ds3R = Mathf.Infinity;
 			}
 			Ms3R = transform;
 		}
@@ -117,6 +133,8 @@ public class ForJoin128 : MonoBehaviour {
 				HqD = hq;
 				DqD = hq.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DqD = Mathf.Infinity;
 			}
 			MqD = transform;
 		}
@@ -127,6 +145,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hs1D = hs1;
 				Ds1D = hs1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Ds1D = Mathf.Infinity;
 			}
 			Ms1D = transform;
 		}
@@ -137,6 +157,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hi1D = hi1;
 				Di1D = hi1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}
@@ -147,6 +169,8 @@ public class ForJoin128 : MonoBehaviour {
 				Hs5D = hs5;
 				Ds5D = hs5.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Ds5D = Mathf.Infinity;
 			}
 			Ms5D = transform;
 		}
@@ -157,6 +181,8 @@ public class ForJoin128 : MonoBehaviour {
 				He1D = he1;
 				De1D = he1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 			Me1D = transform;
 		}

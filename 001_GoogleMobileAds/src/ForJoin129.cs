@@ -29,7 +29,7 @@ public class ForJoin129 : MonoBehaviour
 
     /// <summary>
     /// Hit data persists from the last frame whose ray struck something; a later miss leaves the
-    /// old hit and distance in place rather than clearing them.
+    /// old hit in place rather than clearing it, and sets the distance to infinity.
     /// </summary>
     public static RaycastHit HrR;
     public static RaycastHit Hu1R;
@@ -88,6 +88,10 @@ public class ForJoin129 : MonoBehaviour
                 // distance, and appears only in the Scene view.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DrR = Mathf.Infinity;
+            }
             // The transform is recorded even when the ray misses, so a set M field does not mean
             // the matching H field is current.
             MrR = this.transform;
@@ -101,6 +105,10 @@ public class ForJoin129 : MonoBehaviour
                 Du1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Du1R = Mathf.Infinity;
+            }
             Mu1R = this.transform;
         }
 
@@ -111,6 +119,10 @@ public class ForJoin129 : MonoBehaviour
                 Hm1R = hit;
                 Dm1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dm1R = Mathf.Infinity;
             }
             Mm1R = this.transform;
         }
@@ -123,6 +135,10 @@ public class ForJoin129 : MonoBehaviour
                 Dl1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dl1R = Mathf.Infinity;
+            }
             Ml1R = this.transform;
         }
 
@@ -133,6 +149,10 @@ public class ForJoin129 : MonoBehaviour
                 HcR = hit;
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DcR = Mathf.Infinity;
             }
             McR = this.transform;
         }
@@ -145,6 +165,10 @@ public class ForJoin129 : MonoBehaviour
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             Me2R = this.transform;
         }
 
@@ -156,6 +180,10 @@ public class ForJoin129 : MonoBehaviour
                 Dc1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dc1R = Mathf.Infinity;
+            }
             Mc1R = this.transform;
         }
 
@@ -166,6 +194,10 @@ public class ForJoin129 : MonoBehaviour
                 Ha1R = hit;
                 Da1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da1R = Mathf.Infinity;
             }
             Ma1R = this.transform;
         }
@@ -180,6 +212,10 @@ public class ForJoin129 : MonoBehaviour
                 DuD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DuD = Mathf.Infinity;
+            }
             MuD = this.transform;
         }
 
@@ -190,6 +226,10 @@ public class ForJoin129 : MonoBehaviour
                 HbD = hit;
                 DbD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DbD = Mathf.Infinity;
             }
             MbD = this.transform;
         }
@@ -202,6 +242,10 @@ public class ForJoin129 : MonoBehaviour
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = this.transform;
         }
 
@@ -213,6 +257,10 @@ public class ForJoin129 : MonoBehaviour
                 Dr2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr2D = Mathf.Infinity;
+            }
             Mr2D = this.transform;
         }
 
@@ -223,6 +271,10 @@ public class ForJoin129 : MonoBehaviour
                 HhD = hit;
                 DhD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DhD = Mathf.Infinity;
             }
             MhD = this.transform;
         }

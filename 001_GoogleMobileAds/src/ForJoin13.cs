@@ -22,8 +22,8 @@ public class ForJoin13 : MonoBehaviour {
 	Vector3 v;
 	
 	/// <summary>
-	/// Each hit and distance keeps its last value when a ray misses, so a tile moved away still
-	/// reports its old neighbour until something new is hit.
+	/// Each hit keeps its last value when a ray misses, while its distance becomes infinite, so a
+	/// tile moved away no longer reports its old neighbour as adjacent.
 	/// </summary>
 	public static RaycastHit HrR;
 	public static RaycastHit Ho1R;
@@ -76,6 +76,8 @@ public class ForJoin13 : MonoBehaviour {
 				DrR=hitR.distance;
 				// The drawn ray is one unit long, not the length of the hit distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DrR=Mathf.Infinity;
 			}
 			MrR=transform;
 		}
@@ -86,6 +88,8 @@ public class ForJoin13 : MonoBehaviour {
 				Ho1R=hitR;
 				Do1R=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Do1R=Mathf.Infinity;
 			}
 			Mo1R=transform;
 		}
@@ -95,6 +99,8 @@ public class ForJoin13 : MonoBehaviour {
 				Hi3R=hitR;
 				Di3R=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Di3R=Mathf.Infinity;
 			}
 			Mi3R=transform;
 		}
@@ -104,6 +110,8 @@ public class ForJoin13 : MonoBehaviour {
 				HvR=hitR;
 				DvR=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DvR=Mathf.Infinity;
 			}
 			MvR=transform;
 		}
@@ -113,6 +121,8 @@ public class ForJoin13 : MonoBehaviour {
 				HlR=hitR;
 				DlR=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DlR=Mathf.Infinity;
 			}
 			MlR=transform;
 		}
@@ -122,6 +132,8 @@ public class ForJoin13 : MonoBehaviour {
 				HtR=hitR;
 				DtR=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DtR=Mathf.Infinity;
 			}
 			MtR=transform;
 		}
@@ -131,6 +143,8 @@ public class ForJoin13 : MonoBehaviour {
 				Hl1R=hitR;
 				Dl1R=hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dl1R=Mathf.Infinity;
 			}
 			Ml1R=transform;
 		}
@@ -141,6 +155,8 @@ public class ForJoin13 : MonoBehaviour {
 				HnD=hitD;
 				DnD=hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DnD=Mathf.Infinity;
 			}
 			MnD=transform;
 		}
@@ -150,6 +166,8 @@ public class ForJoin13 : MonoBehaviour {
 				HiD=hitD;
 				DiD=hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DiD=Mathf.Infinity;
 			}
 			MiD=transform;
 		}
@@ -159,6 +177,8 @@ public class ForJoin13 : MonoBehaviour {
 				Hr1D=hitD;
 				Dr1D=hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Dr1D=Mathf.Infinity;
 			}
 			Mr1D=transform;
 		}
@@ -168,6 +188,8 @@ public class ForJoin13 : MonoBehaviour {
 				Hi2D=hitD;
 				Di2D=hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Di2D=Mathf.Infinity;
 			}
 			Mi2D=transform;
 			}
@@ -177,6 +199,8 @@ public class ForJoin13 : MonoBehaviour {
 				Hl2D=hitD;
 				Dl2D=hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Dl2D=Mathf.Infinity;
 			}
 			Ml2D=transform;
 			}

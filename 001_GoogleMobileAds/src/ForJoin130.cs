@@ -98,13 +98,15 @@ public class ForJoin130 : MonoBehaviour {
 			// collider at z = -1 is not reported as its neighbour.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HaR = hit;
-				// On a miss, the previous hit and distance stay as they were and are not cleared.
-				// They always hold the last successful hit.
+				// On a miss, the previous hit stays as it was and is not cleared, while the
+				// distance becomes infinite.
 				DaR = hit.distance;
 				// The debug ray is drawn one unit long. It does not show the hit distance, because
 				// the cast itself has no length limit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			
 			
@@ -126,6 +128,8 @@ public class ForJoin130 : MonoBehaviour {
 				DuR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			
 			
@@ -145,6 +149,8 @@ public class ForJoin130 : MonoBehaviour {
 				DtR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DtR = Mathf.Infinity;
 			}
 			
 			
@@ -163,6 +169,8 @@ public class ForJoin130 : MonoBehaviour {
 				De1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				De1R = Mathf.Infinity;
 			}
 			
 			
@@ -182,6 +190,8 @@ public class ForJoin130 : MonoBehaviour {
 				DiR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			
 			
@@ -202,6 +212,8 @@ public class ForJoin130 : MonoBehaviour {
 				Dp1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Dp1R = Mathf.Infinity;
 			}
 			
 			
@@ -223,6 +235,8 @@ public class ForJoin130 : MonoBehaviour {
 				Do2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Do2R = Mathf.Infinity;
 			}
 			
 			
@@ -243,6 +257,8 @@ public class ForJoin130 : MonoBehaviour {
 				Dc3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Dc3R = Mathf.Infinity;
 			}
 			
 			
@@ -262,6 +278,8 @@ public class ForJoin130 : MonoBehaviour {
 				De6R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				De6R = Mathf.Infinity;
 			}
 			
 			
@@ -276,14 +294,17 @@ public class ForJoin130 : MonoBehaviour {
 			RaycastHit hit;
 			
 			
-			// Down-rays fill the D fields with the same rules as the right-rays: values from the
-			// last hit are kept on a miss, and the transform is stored every frame.
+			// Down-rays fill the D fields with the same rules as the right-rays: the last hit is
+			// kept and the distance becomes infinite on a miss, and the transform is stored every
+			// frame.
 			if (Physics.Raycast (v, Vector3.down, out hit)) {
 				HmD = hit;
 				DmD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				DmD = Mathf.Infinity;
 			}
 			
 			
@@ -304,6 +325,8 @@ public class ForJoin130 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			
 			
@@ -324,6 +347,8 @@ public class ForJoin130 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			
 			
@@ -345,6 +370,8 @@ public class ForJoin130 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			
 			
@@ -365,6 +392,8 @@ public class ForJoin130 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			
 			
@@ -385,6 +414,8 @@ public class ForJoin130 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
 				
+			} else {
+				Du1D = Mathf.Infinity;
 			}
 			
 			

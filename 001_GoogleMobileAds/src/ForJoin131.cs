@@ -20,13 +20,15 @@ public class ForJoin131 : MonoBehaviour {
 	    v=new Vector3(transform.position.x,transform.position.y,-1);
 	    if(transform.name=="a"){
 			RaycastHit hit;
-			// On a miss the stored hit and distance keep their values from the last frame that
-			// hit, while the transform below is still stored.
+			// On a miss the stored hit keeps its value from the last frame that hit and the
+			// distance becomes infinite, while the transform below is still stored.
 			if(Physics.Raycast(v,Vector3.right,out hit)){
 				HaR=hit;
 				DaR=hit.distance;
 				// The drawn line is one unit long, not the hit distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DaR=Mathf.Infinity;
 			}
 			MaR=transform;
 		}
@@ -36,6 +38,8 @@ public class ForJoin131 : MonoBehaviour {
 				HtR=hit;
 				DtR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DtR=Mathf.Infinity;
 			}
 			MtR=transform;
 		}
@@ -45,6 +49,8 @@ public class ForJoin131 : MonoBehaviour {
 				HhR=hit;
 				DhR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DhR=Mathf.Infinity;
 			}
 			MhR=transform;
 		}
@@ -54,6 +60,8 @@ public class ForJoin131 : MonoBehaviour {
 				HuR=hit;
 				DuR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DuR=Mathf.Infinity;
 			}
 			MuR=transform;
 		}
@@ -63,6 +71,8 @@ public class ForJoin131 : MonoBehaviour {
 				Hd1R=hit;
 				Dd1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dd1R=Mathf.Infinity;
 			}
 			Md1R=transform;
 		}
@@ -72,6 +82,8 @@ public class ForJoin131 : MonoBehaviour {
 				HyD=hit;
 				DyD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DyD=Mathf.Infinity;
 			}
 			MyD=transform;
 		}
@@ -83,6 +95,8 @@ public class ForJoin131 : MonoBehaviour {
 				HhD=hit;
 				DhD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DhD=Mathf.Infinity;
 			}
 			MhD=transform;
 		}
@@ -92,6 +106,8 @@ public class ForJoin131 : MonoBehaviour {
 				HnD=hit;
 				DnD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DnD=Mathf.Infinity;
 			}
 			MnD=transform;
 		}
@@ -101,6 +117,8 @@ public class ForJoin131 : MonoBehaviour {
 				Hh1D=hit;
 				Dh1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Dh1D=Mathf.Infinity;
 			}
 			Mh1D=transform;
 		}
@@ -110,6 +128,8 @@ public class ForJoin131 : MonoBehaviour {
 				Ha2D=hit;
 				Da2D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Da2D=Mathf.Infinity;
 			}
 			Ma2D=transform;
 		}
@@ -119,6 +139,8 @@ public class ForJoin131 : MonoBehaviour {
 				He3D=hit;
 				De3D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				De3D=Mathf.Infinity;
 			}
 			Me3D=transform;
 		}

@@ -38,6 +38,8 @@ public class ForJoin132 : MonoBehaviour {
 				HhR = hit;
 				DhR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DhR = Mathf.Infinity;
 			}
 			// The transform is published even when the ray misses.
 			MhR = transform;
@@ -49,6 +51,8 @@ public class ForJoin132 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 		}
@@ -59,6 +63,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hl1R = hit;
 				Dl1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = transform;
 		}
@@ -69,6 +75,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hr1R = hit;
 				Dr1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -79,6 +87,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hn3R = hit;
 				Dn3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dn3R = Mathf.Infinity;
 			}
 			Mn3R = transform;
 		}
@@ -89,6 +99,8 @@ public class ForJoin132 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -99,6 +111,8 @@ public class ForJoin132 : MonoBehaviour {
 				Ho3D = hit;
 				Do3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do3D = Mathf.Infinity;
 			}
 			Mo3D = transform;
 		}
@@ -109,6 +123,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hr3D = hit;
 				Dr3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dr3D = Mathf.Infinity;
 			}
 			Mr3D = transform;
 		}
@@ -119,6 +135,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hu1D = hit;
 				Du1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}
@@ -129,6 +147,8 @@ public class ForJoin132 : MonoBehaviour {
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -140,6 +160,8 @@ public class ForJoin132 : MonoBehaviour {
 				HsD = hit;
 				DsD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -150,6 +172,8 @@ public class ForJoin132 : MonoBehaviour {
 				HdD = hit;
 				DdD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DdD = Mathf.Infinity;
 			}
 			MdD = transform;
 		}

@@ -73,8 +73,8 @@ public class ForJoin133 : MonoBehaviour {
 		}
 		if(transform.name=="o"){
 			RaycastHit hit  ;
-			// On a miss the hit and distance keep the last frame's values, so a tile that moved
-			// away still reports its old neighbour until something is hit again.
+			// On a miss the hit keeps the last frame's value and the distance becomes infinite, so
+			// a tile that moved away no longer reports its old neighbour.
 			if (Physics.Raycast(v, Vector3.right, out hit)) {
 				HoR=hit;
 				// Distance runs from the z = -1 origin, not from the tile centre; a neighbour
@@ -83,6 +83,8 @@ public class ForJoin133 : MonoBehaviour {
 				// Drawn with unit length in the Scene view only, so it shows the direction but not
 				// the hit distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DoR=Mathf.Infinity;
 			}
 			// The transform is stored every frame, hit or not, so a non-null slot means only that
 			// the tile exists, not that it hit anything.
@@ -94,6 +96,8 @@ public class ForJoin133 : MonoBehaviour {
 				HlR=hit;
 				DlR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DlR=Mathf.Infinity;
 			}
 			MlR=transform;
 		}
@@ -105,6 +109,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hs1R=hit;
 				Ds1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Ds1R=Mathf.Infinity;
 			}
 			Ms1R=transform;
 		}
@@ -114,6 +120,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hn1R=hit;
 				Dn1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Dn1R=Mathf.Infinity;
 			}
 			Mn1R=transform;
 		}
@@ -123,6 +131,8 @@ public class ForJoin133 : MonoBehaviour {
 				Ha1R=hit;
 				Da1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Da1R=Mathf.Infinity;
 			}
 			Ma1R=transform;
 		}
@@ -132,6 +142,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hi2R=hit;
 				Di2R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Di2R=Mathf.Infinity;
 			}
 			Mi2R=transform;
 		}
@@ -141,6 +153,8 @@ public class ForJoin133 : MonoBehaviour {
 				Ht2R=hit;
 				Dt2R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Dt2R=Mathf.Infinity;
 			}
 			Mt2R=transform;
 		}
@@ -150,6 +164,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hi3R=hit;
 				Di3R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Di3R=Mathf.Infinity;
 			}
 			Mi3R=transform;
 		}
@@ -159,6 +175,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hi4R=hit;
 				Di4R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Di4R=Mathf.Infinity;
 			}
 			Mi4R=transform;
 		}
@@ -170,6 +188,8 @@ public class ForJoin133 : MonoBehaviour {
 				HeD=hit;
 				DeD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DeD=Mathf.Infinity;
 			}
 			MeD=transform;
 		}
@@ -179,6 +199,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hs1D=hit;
 				Ds1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Ds1D=Mathf.Infinity;
 			}
 			Ms1D=transform;
 		}
@@ -188,6 +210,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hi1D=hit;
 				Di1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Di1D=Mathf.Infinity;
 			}
 			Mi1D=transform;
 		}
@@ -197,6 +221,8 @@ public class ForJoin133 : MonoBehaviour {
 				He1D=hit;
 				De1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				De1D=Mathf.Infinity;
 			}
 			Me1D=transform;
 		}
@@ -206,6 +232,8 @@ public class ForJoin133 : MonoBehaviour {
 				HmD=hit;
 				DmD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DmD=Mathf.Infinity;
 			}
 			MmD=transform;
 		}
@@ -215,6 +243,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hn3D=hit;
 				Dn3D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Dn3D=Mathf.Infinity;
 			}
 			Mn3D=transform;
 		}
@@ -224,6 +254,8 @@ public class ForJoin133 : MonoBehaviour {
 				Hl1D=hit;
 				Dl1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Dl1D=Mathf.Infinity;
 			}
 			Ml1D=transform;
 		}
@@ -233,6 +265,8 @@ public class ForJoin133 : MonoBehaviour {
 				Ha2D=hit;
 				Da2D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Da2D=Mathf.Infinity;
 			}
 			Ma2D=transform;
 		}

@@ -18,8 +18,8 @@ public class ForJoin134 : MonoBehaviour {
 	public static Transform Me6D;
 	Vector3 v;
 	/// <summary>
-	/// A hit and distance keep their last values when a later ray misses, so a miss does not clear
-	/// them.
+	/// A hit keeps its last value when a later ray misses, so a miss does not clear it; the
+	/// distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HnR;
 	public static RaycastHit He2R;
@@ -70,6 +70,10 @@ public class ForJoin134 : MonoBehaviour {
 				// actual hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DnR = Mathf.Infinity;
+			}
 			// The transform is published even when the ray hits nothing, so a set transform does
 			// not imply a valid hit.
 			MnR = this.transform;
@@ -82,6 +86,10 @@ public class ForJoin134 : MonoBehaviour {
 				De2R = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De2R = Mathf.Infinity;
+			}
 			Me2R = this.transform;
 		}
 		if (transform.name == "e4"){
@@ -91,6 +99,10 @@ public class ForJoin134 : MonoBehaviour {
 				He4R = ThisHitInfo;
 				De4R = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De4R = Mathf.Infinity;
 			}
 			Me4R = this.transform;
 		}
@@ -102,6 +114,10 @@ public class ForJoin134 : MonoBehaviour {
 				Dt3R = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt3R = Mathf.Infinity;
+			}
 			Mt3R = this.transform;
 		}
 		if (transform.name == "n1"){
@@ -111,6 +127,10 @@ public class ForJoin134 : MonoBehaviour {
 				Hn1D = ThisHitInfo;
 				Dn1D = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = this.transform;
 		}
@@ -122,6 +142,10 @@ public class ForJoin134 : MonoBehaviour {
 				DtD = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = this.transform;
 		}
 		if (transform.name == "s"){
@@ -131,6 +155,10 @@ public class ForJoin134 : MonoBehaviour {
 				HsD = ThisHitInfo;
 				DsD = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DsD = Mathf.Infinity;
 			}
 			MsD = this.transform;
 		}
@@ -142,6 +170,10 @@ public class ForJoin134 : MonoBehaviour {
 				Ds1D = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Ds1D = Mathf.Infinity;
+			}
 			Ms1D = this.transform;
 		}
 		if (transform.name == "r"){
@@ -151,6 +183,10 @@ public class ForJoin134 : MonoBehaviour {
 				HrD = ThisHitInfo;
 				DrD = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DrD = Mathf.Infinity;
 			}
 			MrD = this.transform;
 		}
@@ -162,6 +198,10 @@ public class ForJoin134 : MonoBehaviour {
 				De6D = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De6D = Mathf.Infinity;
+			}
 			Me6D = this.transform;
 		}
 		if (transform.name == "l"){
@@ -171,6 +211,10 @@ public class ForJoin134 : MonoBehaviour {
 				HlD = ThisHitInfo;
 				DlD = ThisHitInfo.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DlD = Mathf.Infinity;
 			}
 			MlD = this.transform;
 		}

@@ -78,8 +78,8 @@ public class ForJoin135 : MonoBehaviour
         if (transform.name == "l1")
         {
             // Physics.Raycast with no length casts an unlimited distance, so any collider to the
-            // right counts, however far. On a miss Hl1R and Dl1R keep the previous frame's values
-            // and are not cleared.
+            // right counts, however far. On a miss Hl1R keeps the previous frame's value and Dl1R
+            // becomes infinite.
             if (Physics.Raycast(v, Vector3.right, out var hit))
             {
                 Hl1R = hit;
@@ -87,6 +87,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 // Draws a one-unit line in the Scene view only; it does not show the hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl1R = Mathf.Infinity;
             }
             // The Transform is stored every frame, even on a miss, so Ml1R is set once this tile
             // has run Update at least once.
@@ -101,6 +105,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DbR = Mathf.Infinity;
+            }
             MbR=transform;
         }
         if (transform.name == "r1")
@@ -111,6 +119,10 @@ public class ForJoin135 : MonoBehaviour
                 Dr1R = hit.distance;
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr1R = Mathf.Infinity;
             }
             Mr1R=transform;
         }
@@ -123,6 +135,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR=transform;
         }
         if (transform.name == "u")
@@ -133,6 +149,10 @@ public class ForJoin135 : MonoBehaviour
                 DuR = hit.distance;
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DuR = Mathf.Infinity;
             }
             MuR=transform;
         }
@@ -145,6 +165,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di2R = Mathf.Infinity;
+            }
             Mi2R=transform;
         }
         if (transform.name == "e1")
@@ -155,6 +179,10 @@ public class ForJoin135 : MonoBehaviour
                 De1R = hit.distance;
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De1R = Mathf.Infinity;
             }
             Me1R=transform;
         }
@@ -170,6 +198,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD=transform;
         }
         if (transform.name == "n1")
@@ -180,6 +212,10 @@ public class ForJoin135 : MonoBehaviour
                 Dn1D = hit.distance;
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn1D = Mathf.Infinity;
             }
             Mn1D=transform;
         }
@@ -192,6 +228,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De3D = Mathf.Infinity;
+            }
             Me3D=transform;
         }
         if (transform.name == "r3")
@@ -203,6 +243,10 @@ public class ForJoin135 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr3D = Mathf.Infinity;
+            }
             Mr3D=transform;
         }
         if (transform.name == "l")
@@ -213,6 +257,10 @@ public class ForJoin135 : MonoBehaviour
                 DlD = hit.distance;
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD=transform;
         }

@@ -20,8 +20,8 @@ public class ForJoin136 : MonoBehaviour {
    /// </summary>
    public static RaycastHit HmR;
    /// <summary>
-   /// Distance from the origin at z -1 to the hit point, in world units; it keeps its last value
-   /// after a miss.
+   /// Distance from the origin at z -1 to the hit point, in world units; it becomes infinite after
+   /// a miss.
    /// </summary>
    public static float DmR;
 
@@ -225,8 +225,8 @@ public class ForJoin136 : MonoBehaviour {
            if (transform.name == "m")
            {
                RaycastHit hit;
-               // A miss leaves the previous hit and distance in place, so readers see stale data
-               // from an earlier frame rather than a cleared slot.
+               // A miss leaves the previous hit in place and sets the distance to infinity, so
+               // readers see no stale distance from an earlier frame.
                if (Physics.Raycast(v, Vector3.right, out hit))
                {
                   HmR=hit;
@@ -234,6 +234,10 @@ public class ForJoin136 : MonoBehaviour {
                    // The debug ray has unit length, so it marks only the direction, not how far
                    // away the hit lies.
                    Debug.DrawRay(v, Vector3.right, Color.red);
+               }
+               else
+               {
+                  DmR=Mathf.Infinity;
                }
             
             // The transform is stored whether or not the ray hit, so a set transform slot does not
@@ -250,6 +254,10 @@ public class ForJoin136 : MonoBehaviour {
                   Do3R=hit.distance;
                    Debug.DrawRay(v, Vector3.right, Color.red);
                }
+               else
+               {
+                  Do3R=Mathf.Infinity;
+               }
             
              Mo3R= transform;
 
@@ -263,6 +271,10 @@ public class ForJoin136 : MonoBehaviour {
                   DnR=hit.distance;
                    Debug.DrawRay(v, Vector3.right, Color.red);
                }
+               else
+               {
+                  DnR=Mathf.Infinity;
+               }
             
               MnR= transform;
 
@@ -275,6 +287,10 @@ public class ForJoin136 : MonoBehaviour {
                   HcR=hit;
                   DcR=hit.distance;
                    Debug.DrawRay(v, Vector3.right, Color.red);
+               }
+               else
+               {
+                  DcR=Mathf.Infinity;
                }
             
                McR= transform;
@@ -291,6 +307,10 @@ public class ForJoin136 : MonoBehaviour {
                   Du2R=hit.distance;
                    Debug.DrawRay(v, Vector3.right, Color.red);
                }
+               else
+               {
+                  Du2R=Mathf.Infinity;
+               }
             
               Mu2R= transform;
 
@@ -303,6 +323,10 @@ public class ForJoin136 : MonoBehaviour {
                   Ha2R=hit;
                   Da2R=hit.distance;
                    Debug.DrawRay(v, Vector3.right, Color.red);
+               }
+               else
+               {
+                  Da2R=Mathf.Infinity;
                }
             
                Ma2R= transform;
@@ -323,6 +347,10 @@ public class ForJoin136 : MonoBehaviour {
                   Dr1D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  Dr1D=Mathf.Infinity;
+               }
             
                Mr1D= transform;
 
@@ -335,6 +363,10 @@ public class ForJoin136 : MonoBehaviour {
                   He1D=hit;
                   De1D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
+               }
+               else
+               {
+                  De1D=Mathf.Infinity;
                }
             
                Me1D= transform;
@@ -349,6 +381,10 @@ public class ForJoin136 : MonoBehaviour {
                   Dn1D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  Dn1D=Mathf.Infinity;
+               }
             
                Mn1D= transform;
 
@@ -361,6 +397,10 @@ public class ForJoin136 : MonoBehaviour {
                   Ho2D=hit;
                   Do2D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
+               }
+               else
+               {
+                  Do2D=Mathf.Infinity;
                }
             
              Mo2D= transform;
@@ -375,6 +415,10 @@ public class ForJoin136 : MonoBehaviour {
                   De2D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  De2D=Mathf.Infinity;
+               }
             
              Me2D= transform;
 
@@ -387,6 +431,10 @@ public class ForJoin136 : MonoBehaviour {
                   Hn2D=hit;
                   Dn2D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
+               }
+               else
+               {
+                  Dn2D=Mathf.Infinity;
                }
             
               Mn2D= transform;
@@ -401,6 +449,10 @@ public class ForJoin136 : MonoBehaviour {
                   Du2D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  Du2D=Mathf.Infinity;
+               }
             
                Mu2D= transform;
 
@@ -413,6 +465,10 @@ public class ForJoin136 : MonoBehaviour {
                   Ha1D=hit;
                   Da1D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
+               }
+               else
+               {
+                  Da1D=Mathf.Infinity;
                }
             
                Ma1D= transform;
@@ -429,6 +485,10 @@ public class ForJoin136 : MonoBehaviour {
                   Di4D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  Di4D=Mathf.Infinity;
+               }
             
               Mi4D= transform;
 
@@ -442,6 +502,10 @@ public class ForJoin136 : MonoBehaviour {
                   Dt2D=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
                }
+               else
+               {
+                  Dt2D=Mathf.Infinity;
+               }
             
                Mt2D= transform;
 
@@ -454,6 +518,10 @@ public class ForJoin136 : MonoBehaviour {
                   HkD=hit;
                   DkD=hit.distance;
                    Debug.DrawRay(v, Vector3.down, Color.red);
+               }
+               else
+               {
+                  DkD=Mathf.Infinity;
                }
             
                MkD= transform;

@@ -38,8 +38,7 @@ public class ForJoin137 : MonoBehaviour {
     public static RaycastHit HtD;
     public static RaycastHit HlD;
     /// <summary>
-    /// Distances stay at their last hit value when a later raycast misses; zero means no hit has
-    /// ever been recorded.
+    /// Distances become infinite when a later raycast misses; zero means the tile has not cast yet.
     /// </summary>
     public static float DeR;
     public static float De1R;
@@ -84,6 +83,10 @@ public class ForJoin137 : MonoBehaviour {
                 DeR = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             // The transform is published even when the ray misses, so a non-null slot does not
             // imply a valid hit.
             MeR = transform;
@@ -97,6 +100,10 @@ public class ForJoin137 : MonoBehaviour {
                 Dx2R = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dx2R = Mathf.Infinity;
+            }
             Mx2R = transform;
         }
         if (transform.name == "u")
@@ -107,6 +114,10 @@ public class ForJoin137 : MonoBehaviour {
                 HuR = hitInfo;
                 DuR = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DuR = Mathf.Infinity;
             }
             MuR = transform;
         }
@@ -119,6 +130,10 @@ public class ForJoin137 : MonoBehaviour {
                 Dp2R = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dp2R = Mathf.Infinity;
+            }
             Mp2R = transform;
         }
         if (transform.name == "n2")
@@ -129,6 +144,10 @@ public class ForJoin137 : MonoBehaviour {
                 Hn2R = hitInfo;
                 Dn2R = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn2R = Mathf.Infinity;
             }
             Mn2R = transform;
         }
@@ -141,6 +160,10 @@ public class ForJoin137 : MonoBehaviour {
                 Du1R = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Du1R = Mathf.Infinity;
+            }
             Mu1R = transform;
         }
         if (transform.name == "e1")
@@ -151,6 +174,10 @@ public class ForJoin137 : MonoBehaviour {
                 He1R = hitInfo;
                 De1R = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De1R = Mathf.Infinity;
             }
             Me1R = transform;
         }
@@ -167,6 +194,10 @@ public class ForJoin137 : MonoBehaviour {
                 DeD = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (transform.name == "x1")
@@ -177,6 +208,10 @@ public class ForJoin137 : MonoBehaviour {
                 Hx1D = hitInfo;
                 Dx1D = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dx1D = Mathf.Infinity;
             }
             Mx1D = transform;
         }
@@ -189,6 +224,10 @@ public class ForJoin137 : MonoBehaviour {
                 DrD = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD = transform;
         }
         if (transform.name == "i")
@@ -199,6 +238,10 @@ public class ForJoin137 : MonoBehaviour {
                 HiD = hitInfo;
                 DiD = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = transform;
         }
@@ -211,6 +254,10 @@ public class ForJoin137 : MonoBehaviour {
                 DtD = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DtD = Mathf.Infinity;
+            }
             MtD = transform;
         }
         if (transform.name == "l")
@@ -221,6 +268,10 @@ public class ForJoin137 : MonoBehaviour {
                 HlD = hitInfo;
                 DlD = hitInfo.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD = transform;
         }

@@ -52,13 +52,15 @@ public class ForJoin138 : MonoBehaviour
 		
 			if(transform.name=="r"){
 				RaycastHit hit;
-				// When the ray misses, the last hit and distance stay in the statics, so readers
-				// may see stale values.
+				// When the ray misses, the last hit stays in the statics and the distance becomes
+				// infinite.
 				if (Physics.Raycast(v,Vector3.right, out hit)){
 					HrR=hit;
             		DrR=hit.distance;	
 			    	// Draws a one-unit line in the Scene view, not the hit distance.
 			    	Debug.DrawRay(v,Vector3.right,Color.red );
+				}else{
+            		DrR=Mathf.Infinity;
 				}
 				// The transform is recorded every frame even on a miss. If two tiles share a name,
 				// whichever updates last in the frame wins.
@@ -70,6 +72,8 @@ public class ForJoin138 : MonoBehaviour
 					Ha1R=hit;
             		Da1R=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.right,Color.red );
+				}else{
+            		Da1R=Mathf.Infinity;
 				}
 				Ma1R=transform;
 			}
@@ -79,6 +83,8 @@ public class ForJoin138 : MonoBehaviour
 					Hi1R=hit;
             		Di1R=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.right,Color.red );
+				}else{
+            		Di1R=Mathf.Infinity;
 				}
 				Mi1R=transform;
 			}
@@ -88,6 +94,8 @@ public class ForJoin138 : MonoBehaviour
 					HxR=hit;
             		DxR=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.right,Color.red );
+				}else{
+            		DxR=Mathf.Infinity;
 				}
 				MxR=transform;
 			}
@@ -97,6 +105,8 @@ public class ForJoin138 : MonoBehaviour
 					Hl1R=hit;
             		Dl1R=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.right,Color.red );
+				}else{
+            		Dl1R=Mathf.Infinity;
 				}
 				Ml1R=transform;
 			}	
@@ -107,6 +117,8 @@ public class ForJoin138 : MonoBehaviour
 					HcD=hit;
             		DcD=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.down,Color.red );
+				}else{
+            		DcD=Mathf.Infinity;
 				}
 				McD=transform;
 			}
@@ -116,6 +128,8 @@ public class ForJoin138 : MonoBehaviour
 					Ht3D=hit;
             		Dt3D=hit.distance;	
 			    	Debug.DrawRay(v,Vector3.down,Color.red );
+				}else{
+            		Dt3D=Mathf.Infinity;
 				}
 				Mt3D=transform;
 			}
@@ -125,6 +139,8 @@ public class ForJoin138 : MonoBehaviour
 					HaD=hit;
             		DaD=hit.distance;	
 					Debug.DrawRay(v,Vector3.down,Color.red );
+				}else{
+            		DaD=Mathf.Infinity;
 				}
 				MaD=transform;
 			}

@@ -27,8 +27,8 @@ public class ForJoin139 : MonoBehaviour {
 
 	private Vector3 v;
 	/// <summary>
-	/// H and D fields keep the last successful hit, so after a miss they still hold an old hit and
-	/// distance rather than being cleared.
+	/// H fields keep the last successful hit, so after a miss they still hold an old hit rather
+	/// than being cleared; the D fields become infinite.
 	/// </summary>
 	public static RaycastHit HsR;
 	public static RaycastHit HrR;
@@ -83,6 +83,8 @@ public class ForJoin139 : MonoBehaviour {
 				// The debug line is one unit long whatever the hit distance and is drawn only on a
 				// hit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			MsR = transform;
 		}
@@ -93,6 +95,8 @@ public class ForJoin139 : MonoBehaviour {
 				HrR = raycastHit;
 				DrR = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -103,6 +107,8 @@ public class ForJoin139 : MonoBehaviour {
 				Ha1R = raycastHit;
 				Da1R = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -113,6 +119,8 @@ public class ForJoin139 : MonoBehaviour {
 				Ht1R = raycastHit;
 				Dt1R = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform;
 		}
@@ -123,6 +131,8 @@ public class ForJoin139 : MonoBehaviour {
 				Ho1R = raycastHit;
 				Do1R = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -133,6 +143,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hr2R = raycastHit;
 				Dr2R = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr2R = Mathf.Infinity;
 			}
 			Mr2R = transform;
 		}
@@ -143,6 +155,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hs1R = raycastHit;
 				Ds1R = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -154,6 +168,8 @@ public class ForJoin139 : MonoBehaviour {
 				HaD = raycastHit;
 				DaD = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -164,6 +180,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hn1D = raycastHit;
 				Dn1D = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -174,6 +192,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hn2D = raycastHit;
 				Dn2D = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn2D = Mathf.Infinity;
 			}
 			Mn2D = transform;
 		}
@@ -184,6 +204,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hn3D = raycastHit;
 				Dn3D = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn3D = Mathf.Infinity;
 			}
 			Mn3D = transform;
 		}
@@ -194,6 +216,8 @@ public class ForJoin139 : MonoBehaviour {
 				Hr1D = raycastHit;
 				Dr1D = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -204,6 +228,8 @@ public class ForJoin139 : MonoBehaviour {
 				Ht3D = raycastHit;
 				Dt3D = raycastHit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt3D = Mathf.Infinity;
 			}
 			Mt3D = transform;
 		}

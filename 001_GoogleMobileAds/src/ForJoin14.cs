@@ -86,67 +86,67 @@ public class ForJoin14 : MonoBehaviour{
 		{v = new Vector3(transform.position.x, transform.position.y, -1);}
 
 
-		// The rightward checks leave the last hit and distance in place when the ray misses, so a
-		// moved tile keeps reporting its old neighbour until something new is hit.
+		// The rightward checks leave the last hit in place when the ray misses and set the distance
+		// to infinity, so a moved tile no longer reports its old neighbour as adjacent.
 		if (transform.name == "r")
-		{RaycastHit hitR;if (Physics.Raycast(v, Vector3.right, out hitR)){ HrR = hitR;DrR = hitR.distance;Debug.DrawRay(v, Vector3.right, Color.red);} MrR = transform;}
+		{RaycastHit hitR;if (Physics.Raycast(v, Vector3.right, out hitR)){ HrR = hitR;DrR = hitR.distance;Debug.DrawRay(v, Vector3.right, Color.red);}else{ DrR = Mathf.Infinity;} MrR = transform;}
 
         if (transform.name == "o")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { HoR = hitR; DoR = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } MoR = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { HoR = hitR; DoR = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { DoR = Mathf.Infinity; } MoR = transform; }
 
         if (transform.name == "i1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi1R = hitR; Di1R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mi1R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi1R = hitR; Di1R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Di1R = Mathf.Infinity; } Mi1R = transform; }
 
         if (transform.name == "u1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hu1R = hitR; Du1R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mu1R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hu1R = hitR; Du1R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Du1R = Mathf.Infinity; } Mu1R = transform; }
 
         if (transform.name == "u2")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hu2R = hitR; Du2R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mu2R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hu2R = hitR; Du2R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Du2R = Mathf.Infinity; } Mu2R = transform; }
 
         if (transform.name == "i2")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi2R = hitR; Di2R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mi2R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi2R = hitR; Di2R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Di2R = Mathf.Infinity; } Mi2R = transform; }
 
         if (transform.name == "i4")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi4R = hitR; Di4R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mi4R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi4R = hitR; Di4R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Di4R = Mathf.Infinity; } Mi4R = transform; }
 
         if (transform.name == "i3")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi3R = hitR; Di3R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } Mi3R = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { Hi3R = hitR; Di3R = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { Di3R = Mathf.Infinity; } Mi3R = transform; }
 
         // An unknown name matches none of these blocks and records nothing.
         if (transform.name == "g")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { HgR = hitR; DgR = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } MgR = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.right, out hitR)) { HgR = hitR; DgR = hitR.distance; Debug.DrawRay(v, Vector3.right, Color.red); } else { DgR = Mathf.Infinity; } MgR = transform; }
 
 
         
         // The downward checks store results in a separate D-suffixed set, so one name may appear
         // in both directions.
         if (transform.name == "f")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { HfD = hitR; DfD = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } MfD = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { HfD = hitR; DfD = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { DfD = Mathf.Infinity; } MfD = transform; }
 
         if (transform.name == "p2")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hp2D = hitR; Dp2D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Mp2D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hp2D = hitR; Dp2D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { Dp2D = Mathf.Infinity; } Mp2D = transform; }
 
         if (transform.name == "m")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { HmD = hitR; DmD = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } MmD = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { HmD = hitR; DmD = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { DmD = Mathf.Infinity; } MmD = transform; }
 
         if (transform.name == "h1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hh1D = hitR; Dh1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Mh1D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hh1D = hitR; Dh1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { Dh1D = Mathf.Infinity; } Mh1D = transform; }
 
         if (transform.name == "a1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Ha1D = hitR; Da1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Ma1D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Ha1D = hitR; Da1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { Da1D = Mathf.Infinity; } Ma1D = transform; }
 
         if (transform.name == "m1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hm1D = hitR; Dm1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Mm1D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hm1D = hitR; Dm1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { Dm1D = Mathf.Infinity; } Mm1D = transform; }
 
         // A tile named "i2" reaches both this block and the rightward "i2" block, so it casts
         // right and down every frame and fills both Hi2R/Di2R and Hi2D/Di2D.
         if (transform.name == "i2")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hi2D = hitR; Di2D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Mi2D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { Hi2D = hitR; Di2D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { Di2D = Mathf.Infinity; } Mi2D = transform; }
 
         // All fields are static, so two tiles with the same name overwrite each other and the one
         // whose Update runs last in the frame decides the stored values.
         if (transform.name == "e1")
-        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { He1D = hitR; De1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } Me1D = transform; }
+        { RaycastHit hitR; if (Physics.Raycast(v, Vector3.down, out hitR)) { He1D = hitR; De1D = hitR.distance; Debug.DrawRay(v, Vector3.down, Color.red); } else { De1D = Mathf.Infinity; } Me1D = transform; }
     }
         
 

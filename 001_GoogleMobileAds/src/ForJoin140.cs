@@ -47,8 +47,7 @@ public class ForJoin140 : MonoBehaviour
     public static RaycastHit HoD;
     public static RaycastHit Hc1D;
     /// <summary>
-    /// A distance stays 0 until the first hit, so 0 also means "never hit yet", not only
-    /// "touching".
+    /// A distance stays 0 until the tile first casts, and becomes infinite on a miss.
     /// </summary>
     public static float DaR;
     public static float DiR;
@@ -90,8 +89,8 @@ public class ForJoin140 : MonoBehaviour
         if (transform.name == "a")
         {
             RaycastHit hit1;
-            // When nothing is hit, HaR and DaR keep their values from the last frame that hit. A
-            // stale distance can therefore survive after the piece moves into open space.
+            // When nothing is hit, HaR keeps its value from the last frame that hit and DaR becomes
+            // infinite, so no stale distance survives after the piece moves into open space.
             if (Physics.Raycast(v, Vector3.right, out hit1))
             {
                 //last hit declaration
@@ -100,6 +99,10 @@ public class ForJoin140 : MonoBehaviour
                 // The drawn ray is one unit long, not the hit distance, so in the Scene view it
                 // shows direction only.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             
             // The transform is recorded even when the ray misses, so MaR being set does not mean
@@ -119,6 +122,10 @@ public class ForJoin140 : MonoBehaviour
                 DiR = hit1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             
             MiR = transform;
         }
@@ -132,6 +139,10 @@ public class ForJoin140 : MonoBehaviour
                 HtR = hit1;
                 DtR = hit1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             
             MtR = transform;
@@ -147,6 +158,10 @@ public class ForJoin140 : MonoBehaviour
                 Dn1R = hit2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dn1R = Mathf.Infinity;
+            }
            
             Mn1R = transform;
         }
@@ -160,6 +175,10 @@ public class ForJoin140 : MonoBehaviour
                 Ht2R = hit3;
                 Dt2R = hit3.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dt2R = Mathf.Infinity;
             }
            
             Mt2R = transform;
@@ -175,6 +194,10 @@ public class ForJoin140 : MonoBehaviour
                 DuR = hit1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             
             MuR = transform;
         }    
@@ -188,6 +211,10 @@ public class ForJoin140 : MonoBehaviour
                 HbR = hit1;
                 DbR = hit1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DbR = Mathf.Infinity;
             }
             
             MbR = transform;
@@ -203,6 +230,10 @@ public class ForJoin140 : MonoBehaviour
                 DhR = hit4.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DhR = Mathf.Infinity;
+            }
            
             MhR = transform;
         }
@@ -216,6 +247,10 @@ public class ForJoin140 : MonoBehaviour
                 He3R = hit5;
                 De3R = hit5.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De3R = Mathf.Infinity;
             }
            
             Me3R = transform;
@@ -235,6 +270,10 @@ public class ForJoin140 : MonoBehaviour
                 DaD = hit1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             
             MaD = transform;
         }
@@ -248,6 +287,10 @@ public class ForJoin140 : MonoBehaviour
                 Ha1D = hit1;
                 Da1D = hit1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da1D = Mathf.Infinity;
             }
             
             Ma1D = transform;
@@ -263,6 +306,10 @@ public class ForJoin140 : MonoBehaviour
                 DeD = hit1.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             
             MeD = transform;
         }
@@ -276,6 +323,10 @@ public class ForJoin140 : MonoBehaviour
                 Hr2D = hit2;
                 Dr2D = hit2.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dr2D = Mathf.Infinity;
             }
             
             Mr2D = transform;
@@ -291,6 +342,10 @@ public class ForJoin140 : MonoBehaviour
                 DoD = hit3.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DoD = Mathf.Infinity;
+            }
             
             MoD = transform;
         }
@@ -304,6 +359,10 @@ public class ForJoin140 : MonoBehaviour
                 Hc1D = hit4;
                 Dc1D = hit4.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dc1D = Mathf.Infinity;
             }
            
             Mc1D = transform;

@@ -20,7 +20,8 @@ public class ForJoin141 : MonoBehaviour
 	Vector3 v;
 
 	/// <summary>
-	/// Default RaycastHit and zero distance until the first hit for that tile.
+	/// Default RaycastHit until the first hit for that tile; the distance is zero until the tile
+	/// first casts and infinite after a miss.
 	/// </summary>
 	public static RaycastHit He1R;
 	public static RaycastHit Hl1R;
@@ -68,14 +69,18 @@ public class ForJoin141 : MonoBehaviour
 		// script just updates v.
 		if(transform.name == "e1")
 		{
-			// A miss leaves the previous frame's hit and distance in place, so the slots keep the
-			// last value seen and are not cleared.
+			// A miss leaves the previous frame's hit in place, so the hit slot keeps the last value
+			// seen and is not cleared; the distance becomes infinite.
 			RaycastHit R;
 			if(Physics.Raycast(v,Vector3.right,out R))
 			{
 				He1R = R;
 				De1R = R.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				De1R = Mathf.Infinity;
 			}
 
 			// The transform is recorded even when the ray hits nothing, so a set slot does not
@@ -92,6 +97,10 @@ public class ForJoin141 : MonoBehaviour
 				Dl1R = R.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 
 			Ml1R = transform;
 		}
@@ -104,6 +113,10 @@ public class ForJoin141 : MonoBehaviour
 				Ha2R = R;
 				Da2R = R.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Da2R = Mathf.Infinity;
 			}
 
 			Ma2R = transform;
@@ -118,6 +131,10 @@ public class ForJoin141 : MonoBehaviour
 				DtR = R.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DtR = Mathf.Infinity;
+			}
 
 			MtR = transform;
 		}
@@ -130,6 +147,10 @@ public class ForJoin141 : MonoBehaviour
 				Ha3R = R;
 				Da3R = R.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Da3R = Mathf.Infinity;
 			}
 
 			Ma3R = transform;
@@ -145,6 +166,10 @@ public class ForJoin141 : MonoBehaviour
 				DlD = R.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DlD = Mathf.Infinity;
+			}
 
 			MlD = transform;
 		}
@@ -157,6 +182,10 @@ public class ForJoin141 : MonoBehaviour
 				Ha1D = R;
 				Da1D = R.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Da1D = Mathf.Infinity;
 			}
 
 			Ma1D = transform;
@@ -171,6 +200,10 @@ public class ForJoin141 : MonoBehaviour
 				DrD = R.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DrD = Mathf.Infinity;
+			}
 
 			MrD = transform;
 		}
@@ -184,6 +217,10 @@ public class ForJoin141 : MonoBehaviour
 				Do1D = R.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Do1D = Mathf.Infinity;
+			}
 
 			Mo1D = transform;
 		}
@@ -196,6 +233,10 @@ public class ForJoin141 : MonoBehaviour
 				Ha5D = R;
 				Da5D = R.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Da5D = Mathf.Infinity;
 			}
 
 			Ma5D = transform;

@@ -134,6 +134,10 @@ public class ForJoin142 : MonoBehaviour
 				Da1R =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Da1R =  Mathf.Infinity;
+			}
 			Ma1R = this.transform;
 		}
 		if(name == "z")
@@ -144,6 +148,10 @@ public class ForJoin142 : MonoBehaviour
 				HzR = hit;
 				DzR =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DzR =  Mathf.Infinity;
 			}
 			MzR = this.transform;
 		}
@@ -156,6 +164,10 @@ public class ForJoin142 : MonoBehaviour
 				Dt1R =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt1R =  Mathf.Infinity;
+			}
 			Mt1R = this.transform;
 		}
 		if(name == "l2")
@@ -166,6 +178,10 @@ public class ForJoin142 : MonoBehaviour
 				Hl2R = hit;
 				Dl2R =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dl2R =  Mathf.Infinity;
 			}
 			Ml2R = this.transform;
 		}
@@ -178,6 +194,10 @@ public class ForJoin142 : MonoBehaviour
 				Dl5R =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl5R =  Mathf.Infinity;
+			}
 			Ml5R = this.transform;
 		}
 		if(name == "m")
@@ -189,6 +209,10 @@ public class ForJoin142 : MonoBehaviour
 				DmR =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DmR =  Mathf.Infinity;
+			}
 			MmR = this.transform;
 		}
 		if(name == "n4")
@@ -199,6 +223,10 @@ public class ForJoin142 : MonoBehaviour
 				Hn4R = hit;
 				Dn4R =  hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dn4R =  Mathf.Infinity;
 			}
 			Mn4R = this.transform;
 		}
@@ -213,6 +241,10 @@ public class ForJoin142 : MonoBehaviour
 				De1D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De1D =  Mathf.Infinity;
+			}
 			Me1D = this.transform;
 		}
 		if(name == "r")
@@ -223,6 +255,10 @@ public class ForJoin142 : MonoBehaviour
 				HrD = hit;
 				DrD =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DrD =  Mathf.Infinity;
 			}
 			MrD = this.transform;
 		}
@@ -235,6 +271,10 @@ public class ForJoin142 : MonoBehaviour
 				Dp1D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dp1D =  Mathf.Infinity;
+			}
 			Mp1D = this.transform;
 		}
 		if(name == "a5")
@@ -245,6 +285,10 @@ public class ForJoin142 : MonoBehaviour
 				Ha5D = hit;
 				Da5D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Da5D =  Mathf.Infinity;
 			}
 			Ma5D = this.transform;
 		}
@@ -257,6 +301,10 @@ public class ForJoin142 : MonoBehaviour
 				Di4D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di4D =  Mathf.Infinity;
+			}
 			Mi4D = this.transform;
 		}
 		if(name == "n1")
@@ -267,6 +315,10 @@ public class ForJoin142 : MonoBehaviour
 				Hn1D = hit;
 				Dn1D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dn1D =  Mathf.Infinity;
 			}
 			Mn1D = this.transform;
 		}
@@ -279,6 +331,10 @@ public class ForJoin142 : MonoBehaviour
 				Dl1D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dl1D =  Mathf.Infinity;
+			}
 			Ml1D = this.transform;
 		}
 		if(name == "h")
@@ -289,6 +345,10 @@ public class ForJoin142 : MonoBehaviour
 				HhD = hit;
 				DhD =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DhD =  Mathf.Infinity;
 			}
 			MhD = this.transform;
 		}
@@ -301,6 +361,10 @@ public class ForJoin142 : MonoBehaviour
 				DdD =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DdD =  Mathf.Infinity;
+			}
 			MdD = this.transform;
 		}
 		if(name == "t2")
@@ -311,6 +375,10 @@ public class ForJoin142 : MonoBehaviour
 				Ht2D = hit;
 				Dt2D =  hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dt2D =  Mathf.Infinity;
 			}
 			Mt2D = this.transform;
 		}

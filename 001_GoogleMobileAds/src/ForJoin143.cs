@@ -26,8 +26,8 @@ public class ForJoin143 : MonoBehaviour
 	
 	Vector3 v;
 	/// <summary>
-	/// On a frame where the ray hits nothing, the hit and distance fields keep their last values.
-	/// Only the matching transform field is refreshed.
+	/// On a frame where the ray hits nothing, the hit fields keep their last values and the
+	/// distances become infinite. The matching transform field is refreshed every frame.
 	/// </summary>
 	public static RaycastHit HrR;								
 	public static RaycastHit Hc1R;								
@@ -95,6 +95,10 @@ public class ForJoin143 : MonoBehaviour
 				// something was hit.
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DrR = Mathf.Infinity;
+			}
 			// The transform is stored whether or not the ray hit anything.
 			MrR = transform;
 		}					
@@ -107,6 +111,10 @@ public class ForJoin143 : MonoBehaviour
 				Dc1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dc1R = Mathf.Infinity;
+			}
 			Mc1R = transform;
 		}					
 		if(transform.name == "o1")  
@@ -117,6 +125,10 @@ public class ForJoin143 : MonoBehaviour
 				Ho1R = hit;
 				Do1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}					
@@ -129,6 +141,10 @@ public class ForJoin143 : MonoBehaviour
 				DyR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DyR = Mathf.Infinity;
+			}
 			MyR = transform;
 		}					
 		if(transform.name == "t2")  
@@ -139,6 +155,10 @@ public class ForJoin143 : MonoBehaviour
 				Ht2R = hit;
 				Dt2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dt2R = Mathf.Infinity;
 			}
 			Mt2R = transform;
 		}					
@@ -151,6 +171,10 @@ public class ForJoin143 : MonoBehaviour
 				Da1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Da1R = Mathf.Infinity;
+			}
 			Ma1R = transform;
 		}					
 		if(transform.name == "t3")  
@@ -161,6 +185,10 @@ public class ForJoin143 : MonoBehaviour
 				Ht3R = hit;
 				Dt3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dt3R = Mathf.Infinity;
 			}
 			Mt3R = transform;
 		}					
@@ -173,6 +201,10 @@ public class ForJoin143 : MonoBehaviour
 				DuR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			MuR = transform;
 		}					
 		if(transform.name == "s3")  
@@ -183,6 +215,10 @@ public class ForJoin143 : MonoBehaviour
 				Hs3R = hit;
 				Ds3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Ds3R = Mathf.Infinity;
 			}
 			Ms3R = transform;
 		}					
@@ -195,6 +231,10 @@ public class ForJoin143 : MonoBehaviour
 				Dr2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dr2R = Mathf.Infinity;
+			}
 			Mr2R = transform;
 		}					
 		if(transform.name == "c2")  
@@ -205,6 +245,10 @@ public class ForJoin143 : MonoBehaviour
 				Hc2R = hit;
 				Dc2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dc2R = Mathf.Infinity;
 			}
 			Mc2R = transform;
 		}							
@@ -220,6 +264,10 @@ public class ForJoin143 : MonoBehaviour
 				DrD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DrD = Mathf.Infinity;
+			}
 			MrD = transform;
 		}					
 		if(transform.name == "e2")  
@@ -230,6 +278,10 @@ public class ForJoin143 : MonoBehaviour
 				He2D = hit;
 				De2D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				De2D = Mathf.Infinity;
 			}
 			Me2D = transform;
 		}					
@@ -242,6 +294,10 @@ public class ForJoin143 : MonoBehaviour
 				DhD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DhD = Mathf.Infinity;
+			}
 			MhD = transform;
 		}					
 		if(transform.name == "r1")  
@@ -253,6 +309,10 @@ public class ForJoin143 : MonoBehaviour
 				Dr1D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
+			}
 			Mr1D = transform;
 		}					
 		if(transform.name == "s2")  
@@ -263,6 +323,10 @@ public class ForJoin143 : MonoBehaviour
 				Hs2D = hit;
 				Ds2D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Ds2D = Mathf.Infinity;
 			}
 			Ms2D = transform;
 		}					

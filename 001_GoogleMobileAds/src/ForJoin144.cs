@@ -74,14 +74,16 @@ public class ForJoin144 : MonoBehaviour {
 		// objects sharing a name overwrite each other's results, whichever updates last.
 		if (transform.name == "j") {
 			RaycastHit HjN;                              
-			// The hit and distance fields keep their last values when the ray misses, so a reader
-			// can see a stale neighbour after a tile moves away from the line.
+			// The hit field keeps its last value when the ray misses and the distance becomes
+			// infinite, so a reader sees no stale neighbour after a tile moves away from the line.
 			if (Physics.Raycast (v, Vector3.right, out HjN)) {
 				HjR = HjN;
 				DjR = HjN.distance;
 				// DrawRay uses a unit-length direction, so the debug line shows one unit
 				// regardless of the hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);  
+			} else {
+				DjR = Mathf.Infinity;
 			}
 			// The transform is published every frame whether or not the ray hit, so the field is
 			// null only until a tile with this name has run Update once.
@@ -94,6 +96,8 @@ public class ForJoin144 : MonoBehaviour {
 				HaR = HaN;
 				DaR = HaN.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -104,6 +108,8 @@ public class ForJoin144 : MonoBehaviour {
 				Hh1R = Hh1N;
 				Dh1R = Hh1N.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dh1R = Mathf.Infinity;
 			}
 			Mh1R = transform;
 		}
@@ -114,6 +120,8 @@ public class ForJoin144 : MonoBehaviour {
 				Hf1R = Hf1N;
 				Df1R = Hf1N.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Df1R = Mathf.Infinity;
 			}
 			Mf1R = transform;
 		}
@@ -124,6 +132,8 @@ public class ForJoin144 : MonoBehaviour {
 				Hr1R = Hr1N;
 				Dr1R = Hr1N.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -134,6 +144,8 @@ public class ForJoin144 : MonoBehaviour {
 				He2R = He2N;
 				De2R = He2N.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -144,6 +156,8 @@ public class ForJoin144 : MonoBehaviour {
 				Ha1R = Ha1N;
 				Da1R = Ha1N.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -154,6 +168,8 @@ public class ForJoin144 : MonoBehaviour {
                 HvR = HvN;
                 DvR = HvN.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+                DvR = Mathf.Infinity;
 			}
 			MvR = transform;
 		}
@@ -167,6 +183,8 @@ public class ForJoin144 : MonoBehaviour {
 				HyD = HyN;
 				DyD = HyN.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);  
+			} else {
+				DyD = Mathf.Infinity;
 			}
 			MyD = transform;
 		}
@@ -177,6 +195,8 @@ public class ForJoin144 : MonoBehaviour {
 				Ho1D = Ho1N;
 				Do1D = Ho1N.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);  
+			} else {
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -187,6 +207,8 @@ public class ForJoin144 : MonoBehaviour {
 				Ht1D = Ht1N;
 				Dt1D = Ht1N.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);  
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			Mt1D = transform;
 		}
@@ -197,6 +219,8 @@ public class ForJoin144 : MonoBehaviour {
 				Ho2D = Ho2N;
 				Do2D = Ho2N.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);  
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -207,6 +231,8 @@ public class ForJoin144 : MonoBehaviour {
 				Hi2D = Hi2N;
 				Di2D = Hi2N.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);  
+			} else {
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}

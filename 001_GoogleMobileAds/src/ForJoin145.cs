@@ -55,13 +55,16 @@ public class ForJoin145 : MonoBehaviour {
 		}
 		if(this.transform.name == "t"){
 			RaycastHit hit;
-			// Results stay in static fields only while the ray hits something. On a miss, HtR and
-			// DtR keep the previous frame's values, or their defaults if it never hit.
+			// The hit stays in its static field only while the ray hits something. On a miss, HtR
+			// keeps the previous frame's value, or its default if it never hit, and DtR becomes
+			// infinite.
 			if(Physics.Raycast(v, Vector3.right, out hit)){
 				HtR = hit;
 				DtR = hit.distance;
 				// DrawRay draws a one-unit ray only, not the full hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			// The transform is recorded every frame whether or not the ray hit, so MtR being set
 			// does not mean HtR is current.
@@ -74,6 +77,8 @@ public class ForJoin145 : MonoBehaviour {
 				HmR = hit;
 				DmR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DmR = Mathf.Infinity;
 			}
 			MmR = this.transform;
 		}
@@ -84,6 +89,8 @@ public class ForJoin145 : MonoBehaviour {
 				Hc1R = hit;
 				Dc1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dc1R = Mathf.Infinity;
 			}
 			Mc1R = this.transform;
 		}
@@ -94,6 +101,8 @@ public class ForJoin145 : MonoBehaviour {
 				Ho1R = hit;
 				Do1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = this.transform;
 		}
@@ -104,6 +113,8 @@ public class ForJoin145 : MonoBehaviour {
 				HeR = hit;
 				DeR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DeR = Mathf.Infinity;
 			}
 			MeR = this.transform;
 		}
@@ -114,6 +125,8 @@ public class ForJoin145 : MonoBehaviour {
 				Ht1R = hit;
 				Dt1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = this.transform;
 		}
@@ -125,6 +138,8 @@ public class ForJoin145 : MonoBehaviour {
 				HrD = hit;
 				DrD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DrD = Mathf.Infinity;
 			}
 			MrD = this.transform;
 		}
@@ -135,6 +150,8 @@ public class ForJoin145 : MonoBehaviour {
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DlD = Mathf.Infinity;
 			}
 			MlD = this.transform;
 		}
@@ -145,6 +162,8 @@ public class ForJoin145 : MonoBehaviour {
 				Hi3D = hit;
 				Di3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di3D = Mathf.Infinity;
 			}
 			Mi3D = this.transform;
 		}
@@ -155,6 +174,8 @@ public class ForJoin145 : MonoBehaviour {
 				Ha2D = hit;
 				Da2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da2D = Mathf.Infinity;
 			}
 			Ma2D = this.transform;
 		}																								

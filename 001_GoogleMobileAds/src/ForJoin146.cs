@@ -10,8 +10,8 @@ public class ForJoin146 : MonoBehaviour {
     public static Transform Mr1R, MtR, Ma1R, MlD, MiD, MoD, MvD, Mo2D, Mb1D;
     Vector3 v;
     /// <summary>
-    /// On a frame where the ray misses, the stored hit and distance keep their last values and are
-    /// never cleared.
+    /// On a frame where the ray misses, the stored hit keeps its last value and is never cleared,
+    /// while the distance becomes infinite.
     /// </summary>
     public static RaycastHit Hr1R, HtR, Ha1R, HlD, HiD, HoD, HvD, Ho2D, Hb1D; 
     public static float Dr1R, DtR, Da1R, DiD, DoD, DlD, DvD, Do2D, Db1D;
@@ -36,6 +36,8 @@ public class ForJoin146 : MonoBehaviour {
 				Dr1R = hit.distance;
 				// Draws a one-unit ray only, not the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
         }
         if (transform.name == "t") { 
@@ -45,6 +47,8 @@ public class ForJoin146 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+				DtR = Mathf.Infinity;
             }
             
         }
@@ -56,6 +60,8 @@ public class ForJoin146 : MonoBehaviour {
 				Ha1R = hit;
 				Da1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+				Da1R = Mathf.Infinity;
             }
         }
                 
@@ -67,6 +73,8 @@ public class ForJoin146 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				DiD = Mathf.Infinity;
             }
             
         }
@@ -79,6 +87,8 @@ public class ForJoin146 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				DoD = Mathf.Infinity;
             }
         }
                 
@@ -90,6 +100,8 @@ public class ForJoin146 : MonoBehaviour {
 				HvD = hit;
 				DvD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				DvD = Mathf.Infinity;
             }
         }
                 
@@ -101,6 +113,8 @@ public class ForJoin146 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				Do2D = Mathf.Infinity;
             }
         }
 
@@ -111,6 +125,8 @@ public class ForJoin146 : MonoBehaviour {
 				Hb1D = hit;
 				Db1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				Db1D = Mathf.Infinity;
             }
         }
 
@@ -121,6 +137,8 @@ public class ForJoin146 : MonoBehaviour {
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+				DlD = Mathf.Infinity;
             }
         }
 	}

@@ -29,13 +29,17 @@ public class ForJoin148: MonoBehaviour {
 		if(transform.name == "i")
 		{
 			RaycastHit hit;
-			// On a miss the hit and distance keep the previous frame's values, so readers see a
-			// stale neighbour rather than an empty one.
+			// On a miss the hit keeps the previous frame's value and the distance becomes infinite,
+			// so readers see no stale neighbour.
 			if(Physics.Raycast (v, Vector3.right, out hit))
 			{
 				HiR = hit;
 				DiR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DiR = Mathf.Infinity;
 			}
 			// The transform is published even when the ray hits nothing, so a set transform does
 			// not mean a neighbour was found.
@@ -50,6 +54,10 @@ public class ForJoin148: MonoBehaviour {
 				Dt1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt1R = Mathf.Infinity;
+			}
 			Mt1R = transform;
 		}
 		if(transform.name == "a")
@@ -60,6 +68,10 @@ public class ForJoin148: MonoBehaviour {
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -72,6 +84,10 @@ public class ForJoin148: MonoBehaviour {
 				Dl1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 			Ml1R = transform;
 		}
 		if(transform.name == "r")
@@ -82,6 +98,10 @@ public class ForJoin148: MonoBehaviour {
 				HrR = hit;
 				DrR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -94,6 +114,10 @@ public class ForJoin148: MonoBehaviour {
 				Dh2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dh2R = Mathf.Infinity;
+			}
 			Mh2R = transform;
 		}
 		if(transform.name == "t4")
@@ -104,6 +128,10 @@ public class ForJoin148: MonoBehaviour {
 				Ht4R = hit;
 				Dt4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dt4R = Mathf.Infinity;
 			}
 			Mt4R = transform;
 		}
@@ -120,6 +148,10 @@ public class ForJoin148: MonoBehaviour {
 				DtD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = transform;
 		}
 		if(transform.name == "c")
@@ -130,6 +162,10 @@ public class ForJoin148: MonoBehaviour {
 				HcD = hit;
 				DcD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -142,6 +178,10 @@ public class ForJoin148: MonoBehaviour {
 				Da1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da1D = Mathf.Infinity;
+			}
 			Ma1D = transform;
 		}
 		if(transform.name == "l2")
@@ -152,6 +192,10 @@ public class ForJoin148: MonoBehaviour {
 				Hl2D = hit;
 				Dl2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}
@@ -164,6 +208,10 @@ public class ForJoin148: MonoBehaviour {
 				Di5D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di5D = Mathf.Infinity;
+			}
 			Mi5D = transform;
 		}
 		if(transform.name == "e")
@@ -174,6 +222,10 @@ public class ForJoin148: MonoBehaviour {
 				HeD = hit;
 				DeD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -186,6 +238,10 @@ public class ForJoin148: MonoBehaviour {
 				Dw1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dw1D = Mathf.Infinity;
+			}
 			Mw1D = transform;
 		}
 		if(transform.name == "p2")
@@ -196,6 +252,10 @@ public class ForJoin148: MonoBehaviour {
 				Hp2D = hit;
 				Dp2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dp2D = Mathf.Infinity;
 			}
 			Mp2D = transform;
 		}
@@ -210,6 +270,10 @@ public class ForJoin148: MonoBehaviour {
 				Dt4D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dt4D = Mathf.Infinity;
+			}
 			Mt4D = transform;
 		}
 		if(transform.name == "p")
@@ -220,6 +284,10 @@ public class ForJoin148: MonoBehaviour {
 				HpD = hit;
 				DpD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DpD = Mathf.Infinity;
 			}
 			MpD = transform;
 		}

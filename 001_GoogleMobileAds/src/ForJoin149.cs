@@ -75,14 +75,16 @@ public class ForJoin149 : MonoBehaviour {
 		if (this.gameObject.transform.name == "r") {
 			RaycastHit HtempR;
 
-			// On a miss the hit and distance fields keep the previous frame's values, so a stale
-			// distance can remain after a neighbour moves away.
+			// On a miss the hit field keeps the previous frame's value and the distance becomes
+			// infinite, so no stale distance remains after a neighbour moves away.
 			if (Physics.Raycast(v, Vector3.right, out HtempR)) {
 				HrR = HtempR;
 				DrR = HtempR.distance;
 
 				// The drawn ray is one unit long and does not show the real hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 
 			// The transform is stored whether or not the ray hit anything.
@@ -99,6 +101,8 @@ public class ForJoin149 : MonoBehaviour {
 				DnR = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 
 			MnR = this.gameObject.transform;
@@ -113,6 +117,8 @@ public class ForJoin149 : MonoBehaviour {
 				Di3R = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 
 			Mi3R = this.gameObject.transform;
@@ -126,6 +132,8 @@ public class ForJoin149 : MonoBehaviour {
 				DlR = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DlR = Mathf.Infinity;
 			}
 
 			MlR = this.gameObject.transform;
@@ -139,6 +147,8 @@ public class ForJoin149 : MonoBehaviour {
 				De1R = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De1R = Mathf.Infinity;
 			}
 
 			Me1R = this.gameObject.transform;
@@ -152,6 +162,8 @@ public class ForJoin149 : MonoBehaviour {
 				DtR = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DtR = Mathf.Infinity;
 			}
 
 			MtR = this.gameObject.transform;
@@ -165,12 +177,14 @@ public class ForJoin149 : MonoBehaviour {
 				Dn6R = HtempnR.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dn6R = Mathf.Infinity;
 			}
 
 			Mn6R = this.gameObject.transform;
 		}
 
-		// Tiles from here on cast downward; the same stale-on-miss rule applies to their fields.
+		// Tiles from here on cast downward; the same rule on a miss applies to their fields.
 		if (this.gameObject.transform.name == "m") {
 			RaycastHit HtempnD;
 			
@@ -179,6 +193,8 @@ public class ForJoin149 : MonoBehaviour {
 				DmD = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DmD = Mathf.Infinity;
 			}
 
 			MmD = this.gameObject.transform;
@@ -192,6 +208,8 @@ public class ForJoin149 : MonoBehaviour {
 				DkD = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DkD = Mathf.Infinity;
 			}
 
 			MkD = this.gameObject.transform;
@@ -206,6 +224,8 @@ public class ForJoin149 : MonoBehaviour {
 				DnD = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 
 			MnD = this.gameObject.transform;
@@ -219,6 +239,8 @@ public class ForJoin149 : MonoBehaviour {
 				Di5D = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di5D = Mathf.Infinity;
 			}
 
 			Mi5D = this.gameObject.transform;
@@ -232,6 +254,8 @@ public class ForJoin149 : MonoBehaviour {
 				Di3D = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di3D = Mathf.Infinity;
 			}
 			
 			Mi3D = this.gameObject.transform;
@@ -245,6 +269,8 @@ public class ForJoin149 : MonoBehaviour {
 				DuD = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			
 			MuD = this.gameObject.transform;
@@ -258,6 +284,8 @@ public class ForJoin149 : MonoBehaviour {
 				Ds1D = HtempnD.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Ds1D = Mathf.Infinity;
 			}
 			
 			Ms1D = this.gameObject.transform;

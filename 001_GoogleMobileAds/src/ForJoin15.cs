@@ -9,8 +9,8 @@ public class ForJoin15 : MonoBehaviour {
 	public static Transform MlR,MrR,MiR,Mc1R,Ml2R,Mb1R,Mr2R,Ma1R,MeD,Mc1D,Mr4D;
 	private Vector3 v;
 	/// <summary>
-	/// On a frame where a ray misses, the hit and distance keep their last values, so a stale
-	/// result can remain.
+	/// On a frame where a ray misses, the hit keeps its last value and the distance becomes
+	/// infinite.
 	/// </summary>
 	public static RaycastHit HlR,HrR,HiR,Hc1R,Hl2R,Hb1R,Hr2R,Ha1R,HeD,Hc1D,Hr4D;
 	public static float DlR,DrR,DiR,Dc1R,Dl2R,Db1R,Dr2R,Da1R,DeD,Dc1D,Dr4D;
@@ -31,6 +31,8 @@ public class ForJoin15 : MonoBehaviour {
 				HlR = RH;
 				DlR = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DlR = Mathf.Infinity;
 			}
 			MlR  = transform;
 		}
@@ -40,6 +42,8 @@ public class ForJoin15 : MonoBehaviour {
 				HrR = RH;
 				DrR = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -49,6 +53,8 @@ public class ForJoin15 : MonoBehaviour {
 				HiR = RH;
 				DiR = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -60,6 +66,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hc1R = RH;
 				Dc1R = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Dc1R = Mathf.Infinity;
 			}
 			Mc1R  = transform;
 		}
@@ -69,6 +77,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hl2R = RH;
 				Dl2R = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Dl2R = Mathf.Infinity;
 			}
 			Ml2R = transform;
 		}
@@ -78,6 +88,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hb1R = RH;
 				Db1R = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Db1R = Mathf.Infinity;
 			}
 			Mb1R = transform;
 		}
@@ -87,6 +99,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hr2R = RH;
 				Dr2R = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Dr2R = Mathf.Infinity;
 			}
 			Mr2R  = transform;
 		}
@@ -96,6 +110,8 @@ public class ForJoin15 : MonoBehaviour {
 				Ha1R = RH;
 				Da1R = RH.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -108,6 +124,8 @@ public class ForJoin15 : MonoBehaviour {
 				// DrawRay shows a unit-length segment only; the raycast itself has no length
 				// limit.
 				Debug.DrawRay(v,-Vector3.up,Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -117,6 +135,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hc1D = RH;
 				Dc1D = RH.distance;
 				Debug.DrawRay(v,-Vector3.up,Color.red);
+			} else {
+				Dc1D = Mathf.Infinity;
 			}
 			Mc1D = transform;
 		}
@@ -126,6 +146,8 @@ public class ForJoin15 : MonoBehaviour {
 				Hr4D = RH;
 				Dr4D = RH.distance;
 				Debug.DrawRay(v,-Vector3.up,Color.red);
+			} else {
+				Dr4D = Mathf.Infinity;
 			}
 			Mr4D = transform;
 		}

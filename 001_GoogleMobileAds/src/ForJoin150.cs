@@ -23,8 +23,8 @@ public class ForJoin150 : MonoBehaviour {
 	private Vector3 v;
 
 	/// <summary>
-	/// The hit and distance slots are overwritten only when the ray hits. After a miss they still
-	/// hold the last hit.
+	/// The hit slots are overwritten only when the ray hits. After a miss they still hold the last
+	/// hit, while the distance slots become infinite.
 	/// </summary>
 	public static RaycastHit HrR;
 	public static RaycastHit Hs1R;
@@ -92,6 +92,10 @@ public class ForJoin150 : MonoBehaviour {
 				// This draws a debug line only one unit long, whatever the hit distance was.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DrR = Mathf.Infinity;
+			}
 			
 			// The transform is published every frame, even when the ray misses.
 			MrR = transform;
@@ -107,6 +111,10 @@ public class ForJoin150 : MonoBehaviour {
 				Ds1R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds1R = Mathf.Infinity;
+			}
 			
 			Ms1R = transform;
 		}
@@ -120,6 +128,10 @@ public class ForJoin150 : MonoBehaviour {
 				Ho1R = Hit;
 				Do1R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do1R = Mathf.Infinity;
 			}
 			
 			Mo1R = transform;
@@ -135,6 +147,10 @@ public class ForJoin150 : MonoBehaviour {
 				Ds2R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds2R = Mathf.Infinity;
+			}
 			
 			Ms2R = transform;
 		}
@@ -149,6 +165,10 @@ public class ForJoin150 : MonoBehaviour {
 				DuR = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			
 			MuR = transform;
 		}
@@ -162,6 +182,10 @@ public class ForJoin150 : MonoBehaviour {
 				Hi4R = Hit;
 				Di4R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di4R = Mathf.Infinity;
 			}
 			
 			Mi4R = transform;
@@ -178,6 +202,10 @@ public class ForJoin150 : MonoBehaviour {
 				DiD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DiD = Mathf.Infinity;
+			}
 			
 			MiD = transform;
 		}
@@ -191,6 +219,10 @@ public class ForJoin150 : MonoBehaviour {
 				HaD = Hit;
 				DaD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DaD = Mathf.Infinity;
 			}
 			
 			MaD = transform;
@@ -206,6 +238,10 @@ public class ForJoin150 : MonoBehaviour {
 				Di3D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di3D = Mathf.Infinity;
+			}
 			
 			Mi3D = transform;
 		}
@@ -219,6 +255,10 @@ public class ForJoin150 : MonoBehaviour {
 				HfD = Hit;
 				DfD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DfD = Mathf.Infinity;
 			}
 			
 			MfD = transform;
@@ -234,6 +274,10 @@ public class ForJoin150 : MonoBehaviour {
 				DwD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DwD = Mathf.Infinity;
+			}
 			
 			MwD = transform;
 		}
@@ -248,6 +292,10 @@ public class ForJoin150 : MonoBehaviour {
 				DoD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DoD = Mathf.Infinity;
+			}
 			
 			MoD = transform;
 		}
@@ -261,6 +309,10 @@ public class ForJoin150 : MonoBehaviour {
 				Hn2D = Hit;
 				Dn2D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dn2D = Mathf.Infinity;
 			}
 			
 			Mn2D = transform;
@@ -277,6 +329,10 @@ public class ForJoin150 : MonoBehaviour {
 				HuD = Hit;
 				DuD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DuD = Mathf.Infinity;
 			}
 			
 			MuD = transform;

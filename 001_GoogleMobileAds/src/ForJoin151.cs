@@ -63,8 +63,8 @@ public class ForJoin151 : MonoBehaviour {
 	public static RaycastHit Hu1D;
 	
 	/// <summary>
-	/// Distance from the ray origin to the hit point; 0 until the first hit, so 0 cannot be told
-	/// apart from "never hit".
+	/// Distance from the ray origin to the hit point; infinite after a miss, and 0 until the tile
+	/// first casts.
 	/// </summary>
 	public static float De1R;
 	public static float DaR;
@@ -112,8 +112,9 @@ public class ForJoin151 : MonoBehaviour {
 		if (transform.name == "e1")
 		{
 			RaycastHit hit;
-			// When the ray hits nothing, the hit and distance statics keep their values from an
-			// earlier frame, so a stale distance can outlive the neighbour that produced it.
+			// When the ray hits nothing, the hit static keeps its value from an earlier frame and
+			// the distance becomes infinite, so no stale distance outlives the neighbour that
+			// produced it.
 			if (Physics.Raycast(v, Vector3.right, out hit))
 			{
 				He1R = hit;
@@ -121,6 +122,10 @@ public class ForJoin151 : MonoBehaviour {
 				// Drawn only in the Scene view and only one unit long, so it shows direction, not
 				// how far the hit was.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De1R= Mathf.Infinity;
 			}
 			// The transform is stored every frame even when nothing was hit, so a non-null
 			// transform alone does not mean a neighbour was found.
@@ -136,6 +141,10 @@ public class ForJoin151 : MonoBehaviour {
 				DaR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = transform;
 		}
 		
@@ -148,6 +157,10 @@ public class ForJoin151 : MonoBehaviour {
 				Dp1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dp1R = Mathf.Infinity;
+			}
 			Mp1R = transform;
 		}
 		
@@ -159,6 +172,10 @@ public class ForJoin151 : MonoBehaviour {
 				HuR = hit;
 				DuR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform;
 		}
@@ -174,6 +191,10 @@ public class ForJoin151 : MonoBehaviour {
 				Du1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Du1R = Mathf.Infinity;
+			}
 			Mu1R = transform;
 		}
 		
@@ -185,6 +206,10 @@ public class ForJoin151 : MonoBehaviour {
 				Hn1R = hit;
 				Dn1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = transform;
 		}
@@ -198,6 +223,10 @@ public class ForJoin151 : MonoBehaviour {
 				Dt1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt1R = Mathf.Infinity;
+			}
 			Mt1R = transform;
 		}
 		
@@ -209,6 +238,10 @@ public class ForJoin151 : MonoBehaviour {
 				Ho5R = hit;
 				Do5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do5R = Mathf.Infinity;
 			}
 			Mo5R = transform;
 		}
@@ -222,6 +255,10 @@ public class ForJoin151 : MonoBehaviour {
 				Dl2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl2R = Mathf.Infinity;
+			}
 			Ml2R = transform;
 		}
 		
@@ -234,6 +271,10 @@ public class ForJoin151 : MonoBehaviour {
 				De8R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De8R = Mathf.Infinity;
+			}
 			Me8R = transform;
 		}
 		
@@ -245,6 +286,10 @@ public class ForJoin151 : MonoBehaviour {
 				Hw1R = hit;
 				Dw1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dw1R = Mathf.Infinity;
 			}
 			Mw1R = transform;
 		}
@@ -259,6 +304,10 @@ public class ForJoin151 : MonoBehaviour {
 				DrD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DrD = Mathf.Infinity;
+			}
 			MrD = transform;
 		}
 		
@@ -270,6 +319,10 @@ public class ForJoin151 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -283,6 +336,10 @@ public class ForJoin151 : MonoBehaviour {
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DlD = Mathf.Infinity;
+			}
 			MlD = transform;
 		}
 		
@@ -294,6 +351,10 @@ public class ForJoin151 : MonoBehaviour {
 				Ho1D = hit;
 				Do1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -307,6 +368,10 @@ public class ForJoin151 : MonoBehaviour {
 				De3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De3D = Mathf.Infinity;
+			}
 			Me3D = transform;
 		}
 		
@@ -318,6 +383,10 @@ public class ForJoin151 : MonoBehaviour {
 				Hc3D = hit;
 				Dc3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dc3D = Mathf.Infinity;
 			}
 			Mc3D = transform;
 		}
@@ -331,6 +400,10 @@ public class ForJoin151 : MonoBehaviour {
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Do2D = Mathf.Infinity;
+			}
 			Mo2D = transform;
 		}
 		
@@ -343,6 +416,10 @@ public class ForJoin151 : MonoBehaviour {
 				Dl1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dl1D = Mathf.Infinity;
+			}
 			Ml1D = transform;
 		}
 		
@@ -354,6 +431,10 @@ public class ForJoin151 : MonoBehaviour {
 				Hu1D = hit;
 				Du1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}

@@ -19,8 +19,8 @@ public class ForJoin152 : MonoBehaviour
 	public static Transform Mb1D;
     Vector3 v;
     /// <summary>
-    /// Hit and distance keep their last value when a ray misses, so a tile that stops touching
-    /// anything still reports its old neighbour and distance.
+    /// A hit keeps its last value when a ray misses, while its distance becomes infinite, so a tile
+    /// that stops touching anything no longer reports its old neighbour as adjacent.
     /// </summary>
     public static RaycastHit HbR;
 	public static RaycastHit HmR;
@@ -75,6 +75,10 @@ public class ForJoin152 : MonoBehaviour
 				// length.
 				Debug.DrawRay(v, Vector3.right, Color.red);			
 			}
+			else
+			{
+				DbR = Mathf.Infinity;
+			}
 			// Stored even on a miss, so the position is published before any neighbour is found.
 			MbR = this.transform;
 		}
@@ -87,6 +91,10 @@ public class ForJoin152 : MonoBehaviour
 				DmR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);			
 			}
+			else
+			{
+				DmR = Mathf.Infinity;
+			}
 			MmR = this.transform;
 		}
 		if(transform.name == "n")
@@ -97,6 +105,10 @@ public class ForJoin152 : MonoBehaviour
 				HnR = hit;
 				DnR = hit.distance;					
 				Debug.DrawRay(v, Vector3.right, Color.red);			
+			}
+			else
+			{
+				DnR = Mathf.Infinity;
 			}
 			MnR = this.transform;
 		}
@@ -109,6 +121,10 @@ public class ForJoin152 : MonoBehaviour
 				DoR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);			
 			}
+			else
+			{
+				DoR = Mathf.Infinity;
+			}
 			MoR = this.transform;
 		}
 		if(transform.name == "n1")
@@ -119,6 +135,10 @@ public class ForJoin152 : MonoBehaviour
 				Hn1R = hit;
 				Dn1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);			
+			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = this.transform;
 		}
@@ -131,6 +151,10 @@ public class ForJoin152 : MonoBehaviour
 				DaD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);				
 			}
+			else
+			{
+				DaD = Mathf.Infinity;
+			}
 			MaD = this.transform;
 		}
 		if(transform.name == "f")
@@ -141,6 +165,10 @@ public class ForJoin152 : MonoBehaviour
 				HfD = hit;
 				DfD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);				
+			}
+			else
+			{
+				DfD = Mathf.Infinity;
 			}
 			MfD = this.transform;
 		}
@@ -153,6 +181,10 @@ public class ForJoin152 : MonoBehaviour
 				DyD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);				
 			}
+			else
+			{
+				DyD = Mathf.Infinity;
+			}
 			MyD = this.transform;
 		}
 		if(transform.name == "i1")
@@ -163,6 +195,10 @@ public class ForJoin152 : MonoBehaviour
 				Hi1D = hit;
 				Di1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);				
+			}
+			else
+			{
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = this.transform;
 		}
@@ -175,6 +211,10 @@ public class ForJoin152 : MonoBehaviour
 				DrD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);				
 			}
+			else
+			{
+				DrD = Mathf.Infinity;
+			}
 			MrD = this.transform;
 		}
 		if(transform.name == "b1")
@@ -185,6 +225,10 @@ public class ForJoin152 : MonoBehaviour
 				Hb1D = hit;
 				Db1D = hit.distance;					
 				Debug.DrawRay(v, Vector3.down, Color.red);				
+			}
+			else
+			{
+				Db1D = Mathf.Infinity;
 			}
 			Mb1D = this.transform;
 		}

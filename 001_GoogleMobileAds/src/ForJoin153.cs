@@ -54,8 +54,8 @@ public class ForJoin153 : MonoBehaviour {
     public static RaycastHit Hi3D;
 
     /// <summary>
-    /// Distance from the origin at z = -1 to the hit point. It stays 0 until the first hit, so 0
-    /// also means "never hit".
+    /// Distance from the origin at z = -1 to the hit point. It stays 0 until the tile first casts,
+    /// and becomes infinite on a miss.
     /// </summary>
     public static float Do1R;
     public static float DeR;
@@ -96,15 +96,16 @@ public class ForJoin153 : MonoBehaviour {
 
         if (transform.name == "o1") {
             RaycastHit hit;
-            // Hit and distance are only written when something is hit, so on a miss the statics
-            // keep the last hit from an earlier frame rather than resetting; readers cannot tell a
-            // stale value from a fresh one.
+            // The hit is only written when something is hit, so on a miss the static keeps the last
+            // hit from an earlier frame rather than resetting, while the distance becomes infinite.
             if (Physics.Raycast (v, Vector3.right, out hit)) {
                 Ho1R = hit;
                 Do1R = hit.distance;
                 // This draws only a unit-length line in the ray direction, not the full ray up to
                 // the hit, and only on frames that hit.
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                Do1R = Mathf.Infinity;
             }
             // The transform is stored every frame even when the ray misses, so this reference is
             // set as soon as the tile runs Update, independent of any hit.
@@ -116,6 +117,8 @@ public class ForJoin153 : MonoBehaviour {
                 HeR = hit;
                 DeR = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                DeR = Mathf.Infinity;
             }
             MeR = transform;
         }
@@ -125,6 +128,8 @@ public class ForJoin153 : MonoBehaviour {
                 HaR = hit;
                 DaR = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                DaR = Mathf.Infinity;
             }
             MaR = transform;
         }
@@ -134,6 +139,8 @@ public class ForJoin153 : MonoBehaviour {
                 HvR = hit;
                 DvR = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                DvR = Mathf.Infinity;
             }
             MvR = transform;
         }
@@ -143,6 +150,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hc2R = hit;
                 Dc2R = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                Dc2R = Mathf.Infinity;
             }
             Mc2R = transform;
         }
@@ -152,6 +161,8 @@ public class ForJoin153 : MonoBehaviour {
                 HiR = hit;
                 DiR = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                DiR = Mathf.Infinity;
             }
             MiR = transform;
         }
@@ -161,6 +172,8 @@ public class ForJoin153 : MonoBehaviour {
                 HgR = hit;
                 DgR = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                DgR = Mathf.Infinity;
             }
             MgR = transform;
         }
@@ -170,6 +183,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hv1R = hit;
                 Dv1R = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                Dv1R = Mathf.Infinity;
             }
             Mv1R = transform;
         }
@@ -179,6 +194,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hm2R = hit;
                 Dm2R = hit.distance;
                 Debug.DrawRay (v, Vector3.right, Color.red);
+            } else {
+                Dm2R = Mathf.Infinity;
             }
             Mm2R = transform;
         }
@@ -191,6 +208,8 @@ public class ForJoin153 : MonoBehaviour {
                 HoD = hit;
                 DoD = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                DoD = Mathf.Infinity;
             }
             MoD = transform;
         }
@@ -200,6 +219,8 @@ public class ForJoin153 : MonoBehaviour {
                 He1D = hit;
                 De1D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                De1D = Mathf.Infinity;
             }
             Me1D = transform;
         }
@@ -209,6 +230,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hc1D = hit;
                 Dc1D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                Dc1D = Mathf.Infinity;
             }
             Mc1D = transform;
         }
@@ -218,6 +241,8 @@ public class ForJoin153 : MonoBehaviour {
                 He3D = hit;
                 De3D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                De3D = Mathf.Infinity;
             }
             Me3D = transform;
         }
@@ -227,6 +252,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hn1D = hit;
                 Dn1D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                Dn1D = Mathf.Infinity;
             }
             Mn1D = transform;
         }
@@ -236,6 +263,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hi2D = hit;
                 Di2D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                Di2D = Mathf.Infinity;
             }
             Mi2D = transform;
         }
@@ -245,6 +274,8 @@ public class ForJoin153 : MonoBehaviour {
                 HtD = hit;
                 DtD = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                DtD = Mathf.Infinity;
             }
             MtD = transform;
         }
@@ -254,6 +285,8 @@ public class ForJoin153 : MonoBehaviour {
                 Hi3D = hit;
                 Di3D = hit.distance;
                 Debug.DrawRay (v, Vector3.down, Color.red);
+            } else {
+                Di3D = Mathf.Infinity;
             }
             Mi3D = transform;
         }

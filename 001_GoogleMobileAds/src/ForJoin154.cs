@@ -69,10 +69,12 @@ public class ForJoin154 : MonoBehaviour {
 			// casts no ray and writes nothing.
 			if(transform.name =="u"){
 			RaycastHit hit;
-			// Hit and distance are written only when the ray hits something; on a miss the fields
-			// keep the values from the last hit, so a stale result can remain after a tile is
-			// moved away.
+			// The hit is written only when the ray hits something; on a miss it keeps the value
+			// from the last hit and the distance becomes infinite, so no stale result remains after
+			// a tile is moved away.
 			if (Physics.Raycast (v, Vector3.right,out hit)){HuR = hit; DuR= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DuR= Mathf.Infinity;
 			}
 			// The transform is published every frame even when nothing is hit, so readers can find
 			// the tile without a hit.
@@ -83,6 +85,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="b"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){HbR = hit; DbR= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DbR= Mathf.Infinity;
 			}
 			MbR=transform;
 			}
@@ -91,6 +95,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="o1"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){Ho1R = hit; Do1R= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do1R= Mathf.Infinity;
 			}
 			Mo1R=transform;
 			}
@@ -99,6 +105,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="r1"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){Hr1R = hit; Dr1R= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dr1R= Mathf.Infinity;
 			}
 			Mr1R=transform;
 			}
@@ -107,6 +115,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="s2"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){Hs2R = hit; Ds2R= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Ds2R= Mathf.Infinity;
 			}
 			Ms2R=transform;
 			}
@@ -115,6 +125,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="a1"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){Ha1R = hit; Da1R= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da1R= Mathf.Infinity;
 			}
 			Ma1R=transform;
 			}
@@ -123,6 +135,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name =="i2"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, Vector3.right,out hit)){Hi2R = hit; Di2R= hit.distance; Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di2R= Mathf.Infinity;
 			}
 			Mi2R=transform;
 			}
@@ -133,6 +147,8 @@ public class ForJoin154 : MonoBehaviour {
 	        if(transform.name  =="y"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){HyD = hit; DyD=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				DyD=Mathf.Infinity;
 			}
 			MyD=transform;
 			}
@@ -141,6 +157,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="a"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){HaD = hit; DaD=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				DaD=Mathf.Infinity;
 			}
 			MaD=transform;
 			}
@@ -149,6 +167,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="s"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){HsD = hit; DsD=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				DsD=Mathf.Infinity;
 			}
 			MsD=transform;
 			}
@@ -157,6 +177,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="t"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){HtD = hit; DtD=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				DtD=Mathf.Infinity;
 			}
 			MtD=transform;
 			}
@@ -165,6 +187,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="y1"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){Hy1D = hit; Dy1D=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				Dy1D=Mathf.Infinity;
 			}
 			My1D=transform;
 			}
@@ -173,6 +197,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="t1"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){Ht1D = hit; Dt1D=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				Dt1D=Mathf.Infinity;
 			}
 			Mt1D=transform;
 			}
@@ -181,6 +207,8 @@ public class ForJoin154 : MonoBehaviour {
 			if(transform.name  =="e3"){
 			RaycastHit hit;
 			if (Physics.Raycast (v, -Vector3.up,out hit)){He3D = hit; De3D=hit.distance; Debug.DrawRay(v, -Vector3.up, Color.red);
+			}else{
+				De3D=Mathf.Infinity;
 			}
 			Me3D=transform;
 			}

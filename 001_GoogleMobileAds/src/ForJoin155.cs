@@ -96,9 +96,8 @@ public class ForJoin155 : MonoBehaviour {
 		else {
 			v = new Vector3(this.transform.position.x,this.transform.position.y,-1);
 		}
-		// On a miss, the hit and distance slots keep their values from the last successful cast,
-		// but the transform slot is still refreshed. A reader cannot tell a stale hit from a fresh
-		// one using these slots alone.
+		// On a miss, the hit slots keep their values from the last successful cast and the distance
+		// slots become infinite, but the transform slot is still refreshed.
 		if(this.transform.name=="e")
 		{
 			RaycastHit hitR;
@@ -109,6 +108,10 @@ public class ForJoin155 : MonoBehaviour {
 				// This draws a line one unit long in the Scene view, not the full ray length. It
 				// has no effect on the game.
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			}
+			else
+			{
+				DeR = Mathf.Infinity;
 			}
 			MeR=transform;
 		}
@@ -122,6 +125,10 @@ public class ForJoin155 : MonoBehaviour {
 				DiR = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
 			}
+			else
+			{
+				DiR = Mathf.Infinity;
+			}
 			MiR=transform;
 		}
 		
@@ -133,6 +140,10 @@ public class ForJoin155 : MonoBehaviour {
 				HdR = hitR;
 				DdR = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			}
+			else
+			{
+				DdR = Mathf.Infinity;
 			}
 			MdR=transform;
 		}
@@ -148,6 +159,10 @@ public class ForJoin155 : MonoBehaviour {
 				DsR = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
 			}
+			else
+			{
+				DsR = Mathf.Infinity;
+			}
 			MsR=transform;
 		}
 		
@@ -160,6 +175,10 @@ public class ForJoin155 : MonoBehaviour {
 				Di2R = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
 			}
+			else
+			{
+				Di2R = Mathf.Infinity;
+			}
 			Mi2R=transform;
 		}
 		if(this.transform.name=="t3")
@@ -170,6 +189,10 @@ public class ForJoin155 : MonoBehaviour {
 				Ht3R = hitR;
 				Dt3R = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			}
+			else
+			{
+				Dt3R = Mathf.Infinity;
 			}
 			Mt3R=transform;
 		}
@@ -182,6 +205,10 @@ public class ForJoin155 : MonoBehaviour {
 				Da4R = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
 			}
+			else
+			{
+				Da4R = Mathf.Infinity;
+			}
 			Ma4R=transform;
 		}
 		if(this.transform.name=="l1")
@@ -193,6 +220,10 @@ public class ForJoin155 : MonoBehaviour {
 				Dl1R = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 			Ml1R=transform;
 		}
 		if(this.transform.name=="n7")
@@ -203,6 +234,10 @@ public class ForJoin155 : MonoBehaviour {
 				Hn7R = hitR;
 				Dn7R = hitR.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			}
+			else
+			{
+				Dn7R = Mathf.Infinity;
 			}
 			Mn7R=transform;
 		}
@@ -216,6 +251,10 @@ public class ForJoin155 : MonoBehaviour {
 				Di1D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
 			}
+			else
+			{
+				Di1D = Mathf.Infinity;
+			}
 			Mi1D=transform;
 		}
 		if(this.transform.name=="o1")
@@ -227,6 +266,10 @@ public class ForJoin155 : MonoBehaviour {
 				Do1D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
 			}
+			else
+			{
+				Do1D = Mathf.Infinity;
+			}
 			Mo1D=transform;
 		}
         if (this.transform.name == "n")
@@ -237,6 +280,10 @@ public class ForJoin155 : MonoBehaviour {
                 HnD = hitD;
                 DnD = hitD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DnD = Mathf.Infinity;
             }
             MnD = transform;
         }
@@ -251,6 +298,10 @@ public class ForJoin155 : MonoBehaviour {
                 DsD = hitD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DsD = Mathf.Infinity;
+            }
             MsD = transform;
         }
         if (this.transform.name == "m")
@@ -261,6 +312,10 @@ public class ForJoin155 : MonoBehaviour {
                 HmD = hitD;
                 DmD = hitD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DmD = Mathf.Infinity;
             }
             MmD = transform;
         }
@@ -273,6 +328,10 @@ public class ForJoin155 : MonoBehaviour {
 				De1D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
 			}
+			else
+			{
+				De1D = Mathf.Infinity;
+			}
 			Me1D=transform;
 		}
 		if(this.transform.name=="n4")
@@ -283,6 +342,10 @@ public class ForJoin155 : MonoBehaviour {
 				Hn4D = hitD;
 				Dn4D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
+			}
+			else
+			{
+				Dn4D = Mathf.Infinity;
 			}
 			Mn4D=transform;
 		}
@@ -295,6 +358,10 @@ public class ForJoin155 : MonoBehaviour {
 				Dd1D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
 			}
+			else
+			{
+				Dd1D = Mathf.Infinity;
+			}
 			Md1D=transform;
 		}
 		if(this.transform.name=="n6")
@@ -305,6 +372,10 @@ public class ForJoin155 : MonoBehaviour {
 				Hn6D = hitD;
 				Dn6D = hitD.distance;
 				Debug.DrawRay (v, Vector3.down,Color.red);
+			}
+			else
+			{
+				Dn6D = Mathf.Infinity;
 			}
 			Mn6D=transform;
 		}

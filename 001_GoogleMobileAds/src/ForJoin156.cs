@@ -82,8 +82,8 @@ void Update()
     }
     if (transform.name == "c")
     {
-        // The hit and distance are stored only when the ray hits; on a miss the previous frame's
-        // hit and distance stay as they were, and before any hit they keep their default values.
+        // The hit is stored only when the ray hits; on a miss the previous frame's hit stays as it
+        // was and the distance becomes infinite, and before any hit they keep their default values.
         RaycastHit hit;
         if (Physics.Raycast(v, Vector3.right, out hit))
         {
@@ -92,6 +92,10 @@ void Update()
             // DrawRay uses the unit direction as its length, so the red line is one unit long
             // regardless of the hit distance.
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            DcR = Mathf.Infinity;
         }
         // The transform is recorded every frame, hit or miss, so a non-null slot tells other logic
         // the piece exists but not that its last ray hit anything.
@@ -106,6 +110,10 @@ void Update()
             DiR = HiR.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            DiR = Mathf.Infinity;
+        }
         MiR = transform;
     }
     if (transform.name == "i1")
@@ -116,6 +124,10 @@ void Update()
             Hi1R = hit;
             Di1R = Hi1R.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            Di1R = Mathf.Infinity;
         }
         Mi1R = transform;
     }
@@ -128,6 +140,10 @@ void Update()
             Dt1R = Ht1R.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            Dt1R = Mathf.Infinity;
+        }
         Mt1R = transform;
     }
     if (transform.name == "b2")
@@ -138,6 +154,10 @@ void Update()
             Hb2R = hit;
             Db2R = Hb2R.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            Db2R = Mathf.Infinity;
         }
         Mb2R = transform;
     }
@@ -150,6 +170,10 @@ void Update()
             Dt2R = Ht2R.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            Dt2R = Mathf.Infinity;
+        }
         Mt2R = transform;
     }
     if (transform.name == "u2")
@@ -160,6 +184,10 @@ void Update()
             Hu2R = hit;
             Du2R = Hu2R.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            Du2R = Mathf.Infinity;
         }
         Mu2R = transform;
     }
@@ -173,6 +201,10 @@ void Update()
             DrD = HrD.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            DrD = Mathf.Infinity;
+        }
         MrD = transform;
     }
     if (transform.name == "b1")
@@ -183,6 +215,10 @@ void Update()
             Hb1D = hit;
             Db1D = Hb1D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Db1D = Mathf.Infinity;
         }
         Mb1D = transform;
     }
@@ -195,6 +231,10 @@ void Update()
             DlD = HlD.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            DlD = Mathf.Infinity;
+        }
         MlD = transform;
     }
     if (transform.name == "r1")
@@ -205,6 +245,10 @@ void Update()
             Hr1D = hit;
             Dr1D = Hr1D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Dr1D = Mathf.Infinity;
         }
         Mr1D = transform;
     }
@@ -217,6 +261,10 @@ void Update()
             Df2D = Hf2D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            Df2D = Mathf.Infinity;
+        }
         Mf2D = transform;
     }
     if (transform.name == "i3")
@@ -227,6 +275,10 @@ void Update()
             Hi3D = hit;
             Di3D = Hi3D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Di3D = Mathf.Infinity;
         }
         Mi3D = transform;
     }
@@ -241,6 +293,10 @@ void Update()
             Db2D = Hb2D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            Db2D = Mathf.Infinity;
+        }
         Mb2D = transform;
     }
     if (transform.name == "o1")
@@ -251,6 +307,10 @@ void Update()
             Ho1D = hit;
             Do1D = Ho1D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Do1D = Mathf.Infinity;
         }
         Mo1D = transform;
     }
@@ -263,6 +323,10 @@ void Update()
             De5D = He5D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            De5D = Mathf.Infinity;
+        }
         Me5D = transform;
     }
     if (transform.name == "u3")
@@ -273,6 +337,10 @@ void Update()
             Hu3D = hit;
             Du3D = Hu3D.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Du3D = Mathf.Infinity;
         }
         Mu3D = transform;
     }

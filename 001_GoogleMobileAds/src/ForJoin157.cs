@@ -19,8 +19,8 @@ public class ForJoin157 : MonoBehaviour
     public static RaycastHit HoR, HtR, Hi4R, HmR, Ha1R, He2R, Hl1R, Hi8R;
     public static RaycastHit HhD, Ho4D, Hi1D, Ht1D, Hi6D, HnD, Hn1D, Hu1D;
     /// <summary>
-    /// Hit distances from the ray origin, in world units; they stay 0 until a tile first records a
-    /// hit.
+    /// Hit distances from the ray origin, in world units; they stay 0 until a tile first casts, and
+    /// become infinite on a miss.
     /// </summary>
     public static float DoR, DtR, Di4R, DmR, Da1R, De2R, Dl1R, Di8R;
     public static float DhD, Do4D, Di1D, Dt1D, Di6D, DnD, Dn1D, Du1D;
@@ -43,8 +43,9 @@ public class ForJoin157 : MonoBehaviour
         if (transform.name == "i4")
         {
             RaycastHit hit;
-            // Hit and distance are written only when something is struck, so on a miss the statics
-            // keep the last hit and distance from an earlier frame rather than being cleared.
+            // The hit is written only when something is struck, so on a miss the statics keep the
+            // last hit from an earlier frame rather than being cleared, while the distance becomes
+            // infinite.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 Hi4R = hit;
@@ -52,6 +53,10 @@ public class ForJoin157 : MonoBehaviour
                 // The debug ray is one unit long because the direction is a unit vector; it is
                 // drawn only on a hit and does not show the full cast length.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di4R = Mathf.Infinity;
             }
             // The transform is stored even when nothing is hit, so readers can find the tile
             // regardless of whether a hit was recorded.
@@ -66,6 +71,10 @@ public class ForJoin157 : MonoBehaviour
                 DoR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             MoR = transform;
         }
         if (transform.name == "t")
@@ -76,6 +85,10 @@ public class ForJoin157 : MonoBehaviour
                 HtR = hit;
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             MtR = transform;
         }
@@ -88,6 +101,10 @@ public class ForJoin157 : MonoBehaviour
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = transform;
         }
         if (transform.name == "a1")
@@ -98,6 +115,10 @@ public class ForJoin157 : MonoBehaviour
                 Ha1R = hit;
                 Da1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da1R = Mathf.Infinity;
             }
             Ma1R = transform;
         }
@@ -110,6 +131,10 @@ public class ForJoin157 : MonoBehaviour
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             Me2R = transform;
         }
         if (transform.name == "l1")
@@ -120,6 +145,10 @@ public class ForJoin157 : MonoBehaviour
                 Hl1R = hit;
                 Dl1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl1R = Mathf.Infinity;
             }
             Ml1R = transform;
         }
@@ -132,18 +161,26 @@ public class ForJoin157 : MonoBehaviour
                 Di8R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di8R = Mathf.Infinity;
+            }
             Mi8R = transform;
         }
         if (transform.name == "h")
         {
             RaycastHit hit;
             // Downward casts follow the same pattern as the right casts above, including keeping
-            // stale values on a miss.
+            // the old hit and setting the distance to infinity on a miss.
             if (Physics.Raycast(v, Vector3.down, out hit))
             {
                 HhD = hit;
                 DhD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DhD = Mathf.Infinity;
             }
             MhD = transform;
         }
@@ -156,6 +193,10 @@ public class ForJoin157 : MonoBehaviour
                 Do4D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do4D = Mathf.Infinity;
+            }
             Mo4D = transform;
         }
         if (transform.name == "i1")
@@ -166,6 +207,10 @@ public class ForJoin157 : MonoBehaviour
                 Hi1D = hit;
                 Di1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di1D = Mathf.Infinity;
             }
             Mi1D = transform;
         }
@@ -178,6 +223,10 @@ public class ForJoin157 : MonoBehaviour
                 Dt1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt1D = Mathf.Infinity;
+            }
             Mt1D = transform;
         }
         if (transform.name == "i6")
@@ -188,6 +237,10 @@ public class ForJoin157 : MonoBehaviour
                 Hi6D = hit;
                 Di6D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di6D = Mathf.Infinity;
             }
             Mi6D = transform;
         }
@@ -200,6 +253,10 @@ public class ForJoin157 : MonoBehaviour
                 DnD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
         if (transform.name == "n1")
@@ -211,6 +268,10 @@ public class ForJoin157 : MonoBehaviour
                 Dn1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
             Mn1D = transform;
         }
         if (transform.name == "u1")
@@ -221,6 +282,10 @@ public class ForJoin157 : MonoBehaviour
                 Hu1D = hit;
                 Du1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Du1D = Mathf.Infinity;
             }
             Mu1D = transform;
         }

@@ -48,6 +48,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ho1R=hit;
 				Do1R=Ho1R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R=Mathf.Infinity;
 			} 			
 			Mo1R=transform;			
 		}
@@ -57,6 +59,8 @@ public class ForJoin158 : MonoBehaviour {
 				HaR=hit;
 				DaR=HaR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR=Mathf.Infinity;
 			} 			
 			MaR=transform;			
 		}
@@ -67,6 +71,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ha1R=hit;
 				Da1R=Ha1R.distance;				
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R=Mathf.Infinity;
 			} 			
 			Ma1R=transform;			
 		}
@@ -76,6 +82,8 @@ public class ForJoin158 : MonoBehaviour {
 				Hl2R=hit;
 				Dl2R=Hl2R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+				} else {
+				Dl2R=Mathf.Infinity;
 				} 			
 			Ml2R=transform;			
 		}
@@ -85,6 +93,8 @@ public class ForJoin158 : MonoBehaviour {
 				HfR=hit;
 				DfR=HfR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+				} else {
+				DfR=Mathf.Infinity;
 				} 
 			MfR=transform;
 		}
@@ -94,6 +104,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ha4R=hit;
 				Da4R=Ha4R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+				} else {
+				Da4R=Mathf.Infinity;
 				} 
 			Ma4R=transform;
 		}
@@ -104,6 +116,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ha1D=hit;
 				Da1D=Ha1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				} else {
+				Da1D=Mathf.Infinity;
 				} 			
 			Ma1D=transform;			
 		}
@@ -113,6 +127,8 @@ public class ForJoin158 : MonoBehaviour {
 				HcD=hit;
 				DcD=HcD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				} else {
+				DcD=Mathf.Infinity;
 				} 			
 			McD=transform;			
 		}
@@ -122,6 +138,8 @@ public class ForJoin158 : MonoBehaviour {
 				HnD=hit;
 				DnD=HnD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				} else {
+				DnD=Mathf.Infinity;
 				} 
 			MnD=transform;
 		}
@@ -131,6 +149,8 @@ public class ForJoin158 : MonoBehaviour {
 				He3D=hit;
 				De3D=He3D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				} else {
+				De3D=Mathf.Infinity;
 				} 			
 			Me3D=transform;			
 		}
@@ -140,6 +160,8 @@ public class ForJoin158 : MonoBehaviour {
 				HeD=hit;
 				DeD=HeD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				} else {
+				DeD=Mathf.Infinity;
 				} 			
 			MeD=transform;			
 		}
@@ -149,6 +171,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ho1D=hit;
 				Do1D=Ho1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do1D=Mathf.Infinity;
 			}
 			Mo1D=transform;
 		}
@@ -158,6 +182,8 @@ public class ForJoin158 : MonoBehaviour {
 				Ht1D=hit;
 				Dt1D=Ht1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt1D=Mathf.Infinity;
 			}
 			Mt1D=transform;
 		}
@@ -167,6 +193,8 @@ public class ForJoin158 : MonoBehaviour {
 				HiD=hit;
 				DiD=HiD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD=Mathf.Infinity;
 			}
 			MiD=transform;
 		}

@@ -12,8 +12,8 @@ public class ForJoin159 : MonoBehaviour
 	public static Transform Mm1R,Mi1R,MaR,Mi2R,Mc1R,Ma1R,Ma2R,Mt3R,Mi6R,MiD,Mo1D,Ma1D,MyD,MaD,Mt3D,Mu1D,Mr2D,Mf1D,MoD;
 	Vector3 v;
 	/// <summary>
-	/// Hit and distance slots keep their previous values when a cast misses, so a stale hit can
-	/// outlive the tile that caused it; readers cannot tell a miss from an old hit.
+	/// Hit slots keep their previous values when a cast misses, so a stale hit can outlive the tile
+	/// that caused it; the distance slots become infinite, which tells a miss from an old hit.
 	/// </summary>
 	public static RaycastHit Hm1R,Hi1R,HaR,Hi2R,Hc1R,Ha1R,Ha2R,Ht3R,Hi6R,HiD,Ho1D,Ha1D,HyD,HaD,Ht3D,Hu1D,Hr2D,Hf1D,HoD;
 	public static float Dm1R,Di1R,DaR,Di2R,Dc1R,Da1R,Da2R,Dt3R,Di6R,DiD,Do1D,Da1D,DyD,DaD,Dt3D,Du1D,Dr2D,Df1D,DoD;
@@ -49,6 +49,10 @@ public class ForJoin159 : MonoBehaviour
 				// Drawn only on a hit, and only one unit long, not to the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dm1R=Mathf.Infinity;
+			}
 			Mm1R=transform;
 		}
 
@@ -59,6 +63,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Hi1R=hit;Di1R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di1R=Mathf.Infinity;
 			}
 			Mi1R=transform;
 		}
@@ -73,6 +81,10 @@ public class ForJoin159 : MonoBehaviour
 				HaR=hit;DaR=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DaR=Mathf.Infinity;
+			}
 			MaR=transform;
 		}
 
@@ -84,6 +96,10 @@ public class ForJoin159 : MonoBehaviour
 				Hi2R=hit;Di2R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Di2R=Mathf.Infinity;
+			}
 			Mi2R=transform;
 		}
 
@@ -94,6 +110,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Hc1R=hit;Dc1R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dc1R=Mathf.Infinity;
 			}
 			Mc1R=transform;
 		}
@@ -107,6 +127,10 @@ public class ForJoin159 : MonoBehaviour
 				Ha1R=hit;Da1R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Da1R=Mathf.Infinity;
+			}
 			Ma1R=transform;
 		}
 
@@ -117,6 +141,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Ha2R=hit;Da2R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Da2R=Mathf.Infinity;
 			}
 			Ma2R=transform;
 		}
@@ -129,6 +157,10 @@ public class ForJoin159 : MonoBehaviour
 				Ht3R=hit;Dt3R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dt3R=Mathf.Infinity;
+			}
 			Mt3R=transform;
 		}
 
@@ -139,6 +171,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Hi6R=hit;Di6R=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di6R=Mathf.Infinity;
 			}
 			Mi6R=transform;
 		}
@@ -152,6 +188,10 @@ public class ForJoin159 : MonoBehaviour
 				HiD=hit;DiD=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DiD=Mathf.Infinity;
+			}
 			MiD=transform;
 		}
 
@@ -162,6 +202,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Ho1D=hit;Do1D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Do1D=Mathf.Infinity;
 			}
 			Mo1D=transform;
 		}
@@ -174,6 +218,10 @@ public class ForJoin159 : MonoBehaviour
 				Ha1D=hit;Da1D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da1D=Mathf.Infinity;
+			}
 			Ma1D=transform;
 		}
 
@@ -184,6 +232,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				HyD=hit;DyD=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DyD=Mathf.Infinity;
 			}
 			MyD=transform;
 		}
@@ -196,6 +248,10 @@ public class ForJoin159 : MonoBehaviour
 				HaD=hit;DaD=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DaD=Mathf.Infinity;
+			}
 			MaD=transform;
 		}
 
@@ -206,6 +262,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Ht3D=hit;Dt3D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dt3D=Mathf.Infinity;
 			}
 			Mt3D=transform;
 		}
@@ -218,6 +278,10 @@ public class ForJoin159 : MonoBehaviour
 				Hu1D=hit;Du1D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Du1D=Mathf.Infinity;
+			}
 			Mu1D=transform;
 		}
 
@@ -228,6 +292,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				Hr2D=hit;Dr2D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dr2D=Mathf.Infinity;
 			}
 			Mr2D=transform;
 		}
@@ -240,6 +308,10 @@ public class ForJoin159 : MonoBehaviour
 				Hf1D=hit;Df1D=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Df1D=Mathf.Infinity;
+			}
 			Mf1D=transform;
 		}
 
@@ -250,6 +322,10 @@ public class ForJoin159 : MonoBehaviour
 			{
 				HoD=hit;DoD=hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DoD=Mathf.Infinity;
 			}
 			MoD=transform;
 		}

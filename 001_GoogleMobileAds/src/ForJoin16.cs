@@ -19,8 +19,8 @@ public class ForJoin16 : MonoBehaviour {
 	public static Transform Ml1D;
 	private Vector3 v;
 	/// <summary>
-	/// A hit is kept only when the ray strikes something; on a miss the previous frame's hit and
-	/// distance stay unchanged.
+	/// A hit is kept only when the ray strikes something; on a miss the previous frame's hit stays
+	/// unchanged and the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HuR;
 	public static RaycastHit HnR;
@@ -73,6 +73,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.right,
 					Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			// The transform is stored even when the ray missed, so a set transform slot does not
 			// prove the hit slot is current.
 			MuR = transform;
@@ -86,6 +90,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.right,
 					Color.red);
 			}
+			else
+			{
+				DnR = Mathf.Infinity;
+			}
 			MnR = transform;
 		}
 		if (transform.name == "l")
@@ -96,6 +104,10 @@ public class ForJoin16 : MonoBehaviour {
 				DlR = hit.distance;
 				Debug.DrawRay(v, Vector3.right,
 					Color.red);
+			}
+			else
+			{
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform;
 		}
@@ -109,6 +121,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
 			}
+			else
+			{
+				DaD = Mathf.Infinity;
+			}
 			MaD = transform;
 		}
 		if (transform.name == "f")
@@ -119,6 +135,10 @@ public class ForJoin16 : MonoBehaviour {
 				DfD = hit.distance;
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
+			}
+			else
+			{
+				DfD = Mathf.Infinity;
 			}
 			MfD = transform;
 		}
@@ -131,6 +151,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
 			}
+			else
+			{
+				DyD = Mathf.Infinity;
+			}
 			MyD = transform;
 		}
 		if (transform.name == "i2")
@@ -141,6 +165,10 @@ public class ForJoin16 : MonoBehaviour {
 				Di2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
+			}
+			else
+			{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -153,6 +181,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
 			}
+			else
+			{
+				Dv1D = Mathf.Infinity;
+			}
 			Mv1D = transform;
 		}
 		if (transform.name == "t1")
@@ -164,6 +196,10 @@ public class ForJoin16 : MonoBehaviour {
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
 			}
+			else
+			{
+				Dt1D = Mathf.Infinity;
+			}
 			Mt1D = transform;
 		}
 		if (transform.name == "l1")
@@ -174,6 +210,10 @@ public class ForJoin16 : MonoBehaviour {
 				Dl1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,
 					Color.red);
+			}
+			else
+			{
+				Dl1D = Mathf.Infinity;
 			}
 			Ml1D = transform;
 		}

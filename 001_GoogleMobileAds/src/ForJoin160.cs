@@ -21,8 +21,8 @@ public class ForJoin160 : MonoBehaviour
     Vector3 v;
 
     /// <summary>
-    /// A hit and its distance are only written when the ray hits something; on a miss the previous
-    /// frame's values stay in place.
+    /// A hit is only written when the ray hits something; on a miss the previous frame's hit stays
+    /// in place and the distance becomes infinite.
     /// </summary>
     public static RaycastHit HeR;
     public static RaycastHit HtR;
@@ -88,6 +88,10 @@ public class ForJoin160 : MonoBehaviour
                 // hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             // The transform is recorded whether or not the ray hit, so a non-null MeR does not
             // mean HeR is current.
             MeR = transform;
@@ -103,6 +107,10 @@ public class ForJoin160 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
             MtR = transform;
         }
 
@@ -115,6 +123,10 @@ public class ForJoin160 : MonoBehaviour
                 DqR = HqR.distance;
                  
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DqR = Mathf.Infinity;
             }
             MqR = transform;
         }
@@ -129,6 +141,10 @@ public class ForJoin160 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dl2R = Mathf.Infinity;
+            }
             Ml2R = transform;
         }
         if (transform.name == "m")
@@ -141,6 +157,10 @@ public class ForJoin160 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = transform;
         }
         if (transform.name == "n1")
@@ -152,6 +172,10 @@ public class ForJoin160 : MonoBehaviour
                 Dn1R = Hn1R.distance;
                 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn1R = Mathf.Infinity;
             }
             Mn1R = transform;
         }
@@ -169,6 +193,10 @@ public class ForJoin160 : MonoBehaviour
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DpD = Mathf.Infinity;
+            }
             MpD = transform;
         }
 
@@ -181,6 +209,10 @@ public class ForJoin160 : MonoBehaviour
                 Dt1D = Ht1D.distance;
                
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dt1D = Mathf.Infinity;
             }
             Mt1D = transform;
         }
@@ -195,6 +227,10 @@ public class ForJoin160 : MonoBehaviour
                
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
 
@@ -207,6 +243,10 @@ public class ForJoin160 : MonoBehaviour
                 De4D = He4D.distance;
                 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De4D = Mathf.Infinity;
             }
             Me4D = transform;
         }

@@ -16,8 +16,9 @@ public class ForJoin161 : MonoBehaviour
     Vector3 v;
     public static RaycastHit HmR, HsR, Ho2R, He2R, Ho3R, Hc1R, He4R, Hl2R, HxD, HlD, Ho1D, Hr2D, Hs4D, Hr3D, Ho4D;
     /// <summary>
-    /// These are world-space distances from the z = -1 origin. They stay at 0, and the hits stay
-    /// default, until the first ray for that name hits something.
+    /// These are world-space distances from the z = -1 origin. They stay at 0 until the first ray
+    /// for that name is cast, and become infinite on a miss; the hits stay default until a ray hits
+    /// something.
     /// </summary>
     public static float DmR, DsR, Do2R, De2R, Do3R, Dc1R, De4R, Dl2R, DxD, DlD, Do1D, Dr2D, Ds4D, Dr3D, Do4D;
     void Start()
@@ -45,15 +46,19 @@ public class ForJoin161 : MonoBehaviour
         if (transform.name == "m")
         {
             RaycastHit hit;
-            // On a miss the hit and distance from an earlier frame are kept, but the transform is
-            // still stored. The ray has no length limit and does not report the collider that
-            // holds its own origin.
+            // On a miss the hit from an earlier frame is kept and the distance becomes infinite,
+            // but the transform is still stored. The ray has no length limit and does not report
+            // the collider that holds its own origin.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HmR = hit;
                 DmR = hit.distance;
                 // This draws a one-unit line in the editor only, not the length of the hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DmR = Mathf.Infinity;
             }
             MmR = transform;
         }
@@ -66,6 +71,10 @@ public class ForJoin161 : MonoBehaviour
                 DsR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DsR = Mathf.Infinity;
+            }
             MsR = transform;
         }
         if (transform.name == "o2")
@@ -76,6 +85,10 @@ public class ForJoin161 : MonoBehaviour
                 Ho2R = hit;
                 Do2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do2R = Mathf.Infinity;
             }
             Mo2R = transform;
         }
@@ -88,6 +101,10 @@ public class ForJoin161 : MonoBehaviour
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             Me2R = transform;
         }
         if (transform.name == "o3")
@@ -98,6 +115,10 @@ public class ForJoin161 : MonoBehaviour
                 Ho3R = hit;
                 Do3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do3R = Mathf.Infinity;
             }
             Mo3R = transform;
         }
@@ -110,6 +131,10 @@ public class ForJoin161 : MonoBehaviour
                 Dc1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dc1R = Mathf.Infinity;
+            }
             Mc1R = transform;
         }
         if (transform.name == "e4")
@@ -121,6 +146,10 @@ public class ForJoin161 : MonoBehaviour
                 De4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De4R = Mathf.Infinity;
+            }
             Me4R = transform;
         }
         if (transform.name == "l2")
@@ -131,6 +160,10 @@ public class ForJoin161 : MonoBehaviour
                 Hl2R = hit;
                 Dl2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl2R = Mathf.Infinity;
             }
             Ml2R = transform;
         }
@@ -144,6 +177,10 @@ public class ForJoin161 : MonoBehaviour
                 DxD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                DxD = Mathf.Infinity;
+            }
             MxD = transform;
         }
         if (transform.name == "o1")
@@ -154,6 +191,10 @@ public class ForJoin161 : MonoBehaviour
                 Ho1D = hit;
                 Do1D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                Do1D = Mathf.Infinity;
             }
             Mo1D = transform;
         }
@@ -166,6 +207,10 @@ public class ForJoin161 : MonoBehaviour
                 Dr2D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Dr2D = Mathf.Infinity;
+            }
             Mr2D = transform;
         }
         if (transform.name == "s4")
@@ -176,6 +221,10 @@ public class ForJoin161 : MonoBehaviour
                 Hs4D = hit;
                 Ds4D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                Ds4D = Mathf.Infinity;
             }
             Ms4D = transform;
         }
@@ -188,6 +237,10 @@ public class ForJoin161 : MonoBehaviour
                 Dr3D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Dr3D = Mathf.Infinity;
+            }
             Mr3D = transform;
         }
         if (transform.name == "o4")
@@ -199,6 +252,10 @@ public class ForJoin161 : MonoBehaviour
                 Do4D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Do4D = Mathf.Infinity;
+            }
             Mo4D = transform;
         }
         if (transform.name == "l")
@@ -209,6 +266,10 @@ public class ForJoin161 : MonoBehaviour
                 HlD = hit;
                 DlD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD = transform;
         }

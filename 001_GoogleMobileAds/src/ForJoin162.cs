@@ -50,8 +50,8 @@ public class ForJoin162 : MonoBehaviour {
     public static RaycastHit HbD;
     public static RaycastHit Ha1D;
     /// <summary>
-    /// A D field only changes when the ray hits. After a miss it keeps the last distance it had, so
-    /// a stale value can stay there. It reads 0 until the first hit.
+    /// A D field changes on every cast: the hit distance, or infinity after a miss. It reads 0
+    /// until the first cast.
     /// </summary>
     public static float Dt1R;
     public static float DyR;
@@ -100,6 +100,8 @@ public class ForJoin162 : MonoBehaviour {
 				// DrawRay only shows in the Scene view. It draws a line one unit long, not the
 				// full ray.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dt1R=Mathf.Infinity;
 			}
             // The transform is stored every frame, whether or not the ray hits. So this field is
             // set after the first Update even if nothing is ever hit.
@@ -114,6 +116,10 @@ public class ForJoin162 : MonoBehaviour {
                 DyR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DyR = Mathf.Infinity;
+            }
             MyR = transform;
         }
         if (transform.name == "l3")
@@ -124,6 +130,10 @@ public class ForJoin162 : MonoBehaviour {
                 Hl3R = hit;
                 Dl3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl3R = Mathf.Infinity;
             }
             Ml3R = transform;
         }
@@ -136,6 +146,10 @@ public class ForJoin162 : MonoBehaviour {
                 Dc1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dc1R = Mathf.Infinity;
+            }
             Mc1R = transform;
         }
         if (transform.name == "l2")
@@ -146,6 +160,10 @@ public class ForJoin162 : MonoBehaviour {
                 Hl2R = hit;
                 Dl2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl2R = Mathf.Infinity;
             }
             Ml2R = transform;
         }
@@ -158,6 +176,10 @@ public class ForJoin162 : MonoBehaviour {
                 Di1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di1R = Mathf.Infinity;
+            }
             Mi1R = transform;
         }
         if (transform.name == "t4")
@@ -168,6 +190,10 @@ public class ForJoin162 : MonoBehaviour {
                 Ht4R = hit;
                 Dt4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dt4R = Mathf.Infinity;
             }
             Mt4R = transform;
         }
@@ -181,6 +207,10 @@ public class ForJoin162 : MonoBehaviour {
                 Dl4D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dl4D = Mathf.Infinity;
+            }
             Ml4D = transform;
         }
         if (transform.name == "i3")
@@ -191,6 +221,10 @@ public class ForJoin162 : MonoBehaviour {
                 Hi3D = hit;
                 Di3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di3D = Mathf.Infinity;
             }
             Mi3D = transform;
         }
@@ -203,6 +237,10 @@ public class ForJoin162 : MonoBehaviour {
                 Df1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Df1D = Mathf.Infinity;
+            }
             Mf1D = transform;
         }
         if (transform.name == "c2")
@@ -213,6 +251,10 @@ public class ForJoin162 : MonoBehaviour {
                 Hc2D = hit;
                 Dc2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dc2D = Mathf.Infinity;
             }
             Mc2D = transform;
         }
@@ -225,6 +267,10 @@ public class ForJoin162 : MonoBehaviour {
                 Ds2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Ds2D = Mathf.Infinity;
+            }
             Ms2D = transform;
         }
         if (transform.name == "u1")
@@ -235,6 +281,10 @@ public class ForJoin162 : MonoBehaviour {
                 Hu1D = hit;
                 Du1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Du1D = Mathf.Infinity;
             }
             Mu1D = transform;
         }
@@ -247,6 +297,10 @@ public class ForJoin162 : MonoBehaviour {
                 Dt2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt2D = Mathf.Infinity;
+            }
             Mt2D = transform;
         }
         if (transform.name == "b")
@@ -258,6 +312,10 @@ public class ForJoin162 : MonoBehaviour {
                 DbD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DbD = Mathf.Infinity;
+            }
             MbD = transform;
         }
         if (transform.name == "a1")
@@ -268,6 +326,10 @@ public class ForJoin162 : MonoBehaviour {
                 Ha1D = hit;
                 Da1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da1D = Mathf.Infinity;
             }
             Ma1D = transform;
         }

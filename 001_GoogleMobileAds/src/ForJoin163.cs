@@ -30,8 +30,9 @@ public class ForJoin163 : MonoBehaviour
     private Vector3 v;
 
     /// <summary>
-    /// A hit is stored only when the ray strikes something; on a miss the previous frame's hit and
-    /// distance stay in place, so stale values persist after a tile moves away.
+    /// A hit is stored only when the ray strikes something; on a miss the previous frame's hit
+    /// stays in place and the distance becomes infinite, so a tile that moves away no longer reads
+    /// as adjacent.
     /// </summary>
     public static RaycastHit HlR;
     public static RaycastHit HcR;
@@ -97,6 +98,10 @@ public class ForJoin163 : MonoBehaviour
                 // after a hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DlR = Mathf.Infinity;
+            }
             MlR = transform;
         }
         if (name == "c")
@@ -106,6 +111,10 @@ public class ForJoin163 : MonoBehaviour
                 HcR = hit;
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DcR = Mathf.Infinity;
             }
             McR = transform;
         }
@@ -119,6 +128,10 @@ public class ForJoin163 : MonoBehaviour
                 Ds3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Ds3R = Mathf.Infinity;
+            }
             Ms3R = transform;
         }
         if (name == "v")
@@ -128,6 +141,10 @@ public class ForJoin163 : MonoBehaviour
                 HvR = hit;
                 DvR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DvR = Mathf.Infinity;
             }
             MvR = transform;
         }
@@ -139,6 +156,10 @@ public class ForJoin163 : MonoBehaviour
                 Di4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di4R = Mathf.Infinity;
+            }
             Mi4R = transform;
         }
         if (name == "e2")
@@ -148,6 +169,10 @@ public class ForJoin163 : MonoBehaviour
                 He2R = hit;
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De2R = Mathf.Infinity;
             }
             Me2R = transform;
         }
@@ -159,6 +184,10 @@ public class ForJoin163 : MonoBehaviour
                 Di2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di2R = Mathf.Infinity;
+            }
             Mi2R = transform;
         }
         if (name == "u")
@@ -169,6 +198,10 @@ public class ForJoin163 : MonoBehaviour
                 DuR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             MuR = transform;
         }
         if (name == "n3")
@@ -178,6 +211,10 @@ public class ForJoin163 : MonoBehaviour
                 Hn3R = hit;
                 Dn3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn3R = Mathf.Infinity;
             }
             Mn3R = transform;
         }
@@ -194,6 +231,10 @@ public class ForJoin163 : MonoBehaviour
                 Dc1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dc1D = Mathf.Infinity;
+            }
             Mc1D = transform;
         }
         if (name == "o3")
@@ -203,6 +244,10 @@ public class ForJoin163 : MonoBehaviour
                 Ho3D = hit;
                 Do3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do3D = Mathf.Infinity;
             }
             Mo3D = transform;
         }
@@ -214,6 +259,10 @@ public class ForJoin163 : MonoBehaviour
                 DoD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DoD = Mathf.Infinity;
+            }
             MoD = transform;
         }
         if (name == "t1")
@@ -223,6 +272,10 @@ public class ForJoin163 : MonoBehaviour
                 Ht1D = hit;
                 Dt1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dt1D = Mathf.Infinity;
             }
             Mt1D = transform;
         }
@@ -234,6 +287,10 @@ public class ForJoin163 : MonoBehaviour
                 Ds3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Ds3D = Mathf.Infinity;
+            }
             Ms3D = transform;
         }
         if (name == "n2")
@@ -243,6 +300,10 @@ public class ForJoin163 : MonoBehaviour
                 Hn2D = hit;
                 Dn2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn2D = Mathf.Infinity;
             }
             Mn2D = transform;
         }

@@ -43,7 +43,7 @@ public class ForJoin164 : MonoBehaviour {
 	
 	/// <summary>
 	/// These are distances along the ray in world units, taken from RaycastHit.distance. They stay
-	/// 0 until the matching tile records its first hit.
+	/// 0 until the matching tile first casts, and become infinite on a miss.
 	/// </summary>
 	public static float DuR;
 	public static float DyR;
@@ -113,6 +113,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
 			}
+			else
+			{
+				DyR = Mathf.Infinity;
+			}
 			
 			MyR = transform;
 		}
@@ -126,6 +130,10 @@ public class ForJoin164 : MonoBehaviour {
 				Dk1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}
+			else
+			{
+				Dk1R = Mathf.Infinity;
 			}
 			
 			Mk1R = transform;
@@ -141,6 +149,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
 			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
+			}
 			
 			Ml1R = transform;
 		}
@@ -154,6 +166,10 @@ public class ForJoin164 : MonoBehaviour {
 				De3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}
+			else
+			{
+				De3R = Mathf.Infinity;
 			}
 			
 			Me3R = transform;
@@ -169,6 +185,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
 			}
+			else
+			{
+				Dt1R = Mathf.Infinity;
+			}
 			
 			Mt1R = transform;
 		}
@@ -183,6 +203,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
 			}
+			else
+			{
+				Di2R = Mathf.Infinity;
+			}
 			
 			Mi2R = transform;
 		}
@@ -196,6 +220,10 @@ public class ForJoin164 : MonoBehaviour {
 				DvR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}
+			else
+			{
+				DvR = Mathf.Infinity;
 			}
 			
 			MvR = transform;
@@ -213,6 +241,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
 			}
+			else
+			{
+				DaD = Mathf.Infinity;
+			}
 			
 			MaD = transform;
 		}
@@ -226,6 +258,10 @@ public class ForJoin164 : MonoBehaviour {
 				Da1D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}
+			else
+			{
+				Da1D = Mathf.Infinity;
 			}
 			
 			Ma1D = transform;
@@ -241,6 +277,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
 			}
+			else
+			{
+				Du1D = Mathf.Infinity;
+			}
 			
 			Mu1D = transform;
 		}
@@ -254,6 +294,10 @@ public class ForJoin164 : MonoBehaviour {
 				Dr1D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
 			}
 			
 			Mr1D = transform;
@@ -269,6 +313,10 @@ public class ForJoin164 : MonoBehaviour {
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
 			}
+			else
+			{
+				Di1D = Mathf.Infinity;
+			}
 			
 			Mi1D = transform;
 		}
@@ -282,6 +330,10 @@ public class ForJoin164 : MonoBehaviour {
 				DtD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}
+			else
+			{
+				DtD = Mathf.Infinity;
 			}
 			
 			MtD = transform;

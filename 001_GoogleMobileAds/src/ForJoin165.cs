@@ -86,15 +86,17 @@ public class ForJoin165 : MonoBehaviour {
 		
 		if (transform.name == "f") {
 			RaycastHit rhfR;
-			// On a miss the hit and distance statics keep their previous values rather than being
-			// cleared, so a stale distance can remain after tiles separate. Only the tile
-			// reference below is refreshed on every frame.
+			// On a miss the hit static keeps its previous value rather than being cleared and the
+			// distance becomes infinite, so no stale distance remains after tiles separate. The
+			// tile reference below is refreshed on every frame.
 			if (Physics.Raycast(v, Vector3.right, out rhfR)) {
 				HfR = rhfR;
 				DfR = rhfR.distance;
 				// Debug.DrawRay draws a unit-length segment here, not the full ray, and only while
 				// a hit is found.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DfR = Mathf.Infinity;
 			}
 			
 			// Stored even when nothing is hit, so readers can find the tile before any join
@@ -107,6 +109,8 @@ public class ForJoin165 : MonoBehaviour {
 				He1R = rhe1R;
 				De1R = rhe1R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De1R = Mathf.Infinity;
 			}
 			
 			Me1R = transform;
@@ -117,6 +121,8 @@ public class ForJoin165 : MonoBehaviour {
 				Ha2R = rha2R;
 				Da2R = rha2R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			
 			Ma2R = transform;
@@ -127,6 +133,8 @@ public class ForJoin165 : MonoBehaviour {
 				Hi1R = rhi1R;
 				Di1R = rhi1R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
 			
 			Mi1R = transform;
@@ -138,6 +146,8 @@ public class ForJoin165 : MonoBehaviour {
 				HuR = rhuR;
 				DuR = rhuR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			
 			MuR = transform;
@@ -148,6 +158,8 @@ public class ForJoin165 : MonoBehaviour {
 				HrR = rhrR;
 				DrR = rhrR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			
 			MrR = transform;
@@ -158,6 +170,8 @@ public class ForJoin165 : MonoBehaviour {
 				HdR = rhdR;
 				DdR = rhdR.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DdR = Mathf.Infinity;
 			}
 			
 			MdR = transform;
@@ -168,6 +182,8 @@ public class ForJoin165 : MonoBehaviour {
 				Hi2R = rhi2R;
 				Di2R = rhi2R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di2R = Mathf.Infinity;
 			}
 			
 			Mi2R = transform;
@@ -178,6 +194,8 @@ public class ForJoin165 : MonoBehaviour {
 				Hi3R = rhi3R;
 				Di3R = rhi3R.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 			
 			Mi3R = transform;
@@ -192,6 +210,8 @@ public class ForJoin165 : MonoBehaviour {
 				HnD = rhnD;
 				DnD = rhnD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 			
 			MnD = transform;
@@ -202,6 +222,8 @@ public class ForJoin165 : MonoBehaviour {
 				HiD = rhiD;
 				DiD = rhiD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			
 			MiD = transform;
@@ -214,6 +236,8 @@ public class ForJoin165 : MonoBehaviour {
 				HdD = rhdD;
 				DdD = rhdD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DdD = Mathf.Infinity;
 			}
 			
 			MdD = transform;
@@ -224,6 +248,8 @@ public class ForJoin165 : MonoBehaviour {
 				Ho1D = rho1D;
 				Do1D = rho1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do1D = Mathf.Infinity;
 			}
 			
 			Mo1D = transform;
@@ -234,6 +260,8 @@ public class ForJoin165 : MonoBehaviour {
 				Hr4D = rhr4D;
 				Dr4D = rhr4D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr4D = Mathf.Infinity;
 			}
 			
 			Mr4D = transform;
@@ -244,6 +272,8 @@ public class ForJoin165 : MonoBehaviour {
 				Ho2D = rho2D;
 				Do2D = rho2D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			
 			Mo2D = transform;
@@ -254,6 +284,8 @@ public class ForJoin165 : MonoBehaviour {
 				Hc1D = rhc1D;
 				Dc1D = rhc1D.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc1D = Mathf.Infinity;
 			}
 			
 			Mc1D = transform;
@@ -264,6 +296,8 @@ public class ForJoin165 : MonoBehaviour {
 				HwD = rhwD;
 				DwD = rhwD.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DwD = Mathf.Infinity;
 			}
 			
 			MwD = transform;

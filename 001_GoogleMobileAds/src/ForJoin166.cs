@@ -85,9 +85,9 @@ public class ForJoin166 : MonoBehaviour
         if (transform.name == "r")
         {
             RaycastHit hit;
-            // A miss leaves HrR and DrR holding the values from the last frame that hit, or their
-            // defaults if no frame has hit yet. Readers cannot tell a stale hit from a fresh one.
-            // The same holds for every branch below.
+            // A miss leaves HrR holding the value from the last frame that hit, or its default if
+            // no frame has hit yet, and sets DrR to infinity. The same holds for every branch
+            // below.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HrR = hit;
@@ -95,6 +95,10 @@ public class ForJoin166 : MonoBehaviour
                 // This draws a unit-length segment in the scene view only, not the full ray or the
                 // hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DrR = Mathf.Infinity;
             }
             // The static is set on every frame even when the ray misses, so it marks which object
             // carries this name, not whether anything lies to its right.
@@ -110,6 +114,10 @@ public class ForJoin166 : MonoBehaviour
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             MaR = transform;
         }
 
@@ -121,6 +129,10 @@ public class ForJoin166 : MonoBehaviour
                 HlR = hit;
                 DlR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DlR = Mathf.Infinity;
             }
             MlR = transform;
         }
@@ -136,6 +148,10 @@ public class ForJoin166 : MonoBehaviour
 				De6R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De6R = Mathf.Infinity;
+			}
 			Me6R = transform;
 		}
 
@@ -147,6 +163,10 @@ public class ForJoin166 : MonoBehaviour
                 HtR = hit;
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             MtR = transform;
         }
@@ -160,6 +180,10 @@ public class ForJoin166 : MonoBehaviour
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = transform;
         }
 
@@ -171,6 +195,10 @@ public class ForJoin166 : MonoBehaviour
 				Hf3R = hit;
 				Df3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Df3R = Mathf.Infinity;
 			}
 			Mf3R = transform;
 		}
@@ -184,6 +212,10 @@ public class ForJoin166 : MonoBehaviour
 				De7R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De7R = Mathf.Infinity;
+			}
 			Me7R = transform;
 		}
 
@@ -196,6 +228,10 @@ public class ForJoin166 : MonoBehaviour
                 Do4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do4R = Mathf.Infinity;
+            }
             Mo4R = transform;
         }
 
@@ -207,6 +243,10 @@ public class ForJoin166 : MonoBehaviour
                 He9R = hit;
                 De9R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De9R = Mathf.Infinity;
             }
             Me9R = transform;
         }
@@ -223,6 +263,10 @@ public class ForJoin166 : MonoBehaviour
                 DcD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
         }
 
@@ -234,6 +278,10 @@ public class ForJoin166 : MonoBehaviour
 				He3D = hit;
 				De3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}
@@ -247,6 +295,10 @@ public class ForJoin166 : MonoBehaviour
 				Di2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di2D = Mathf.Infinity;
+			}
 			Mi2D = transform;
 		}
 
@@ -258,6 +310,10 @@ public class ForJoin166 : MonoBehaviour
 				He6D = hit;
 				De6D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				De6D = Mathf.Infinity;
 			}
 			Me6D = transform;
 		}
@@ -271,6 +327,10 @@ public class ForJoin166 : MonoBehaviour
 				Dn2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dn2D = Mathf.Infinity;
+			}
 			Mn2D = transform;
 		}
 		
@@ -282,6 +342,10 @@ public class ForJoin166 : MonoBehaviour
                 HoD = hit;
                 DoD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DoD = Mathf.Infinity;
             }
             MoD = transform;
         }

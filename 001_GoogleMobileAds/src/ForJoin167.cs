@@ -90,8 +90,8 @@ public class ForJoin167 : MonoBehaviour
         {
             RaycastHit hit;
 
-            // On a miss the hit and distance fields keep their last values, so a stale hit can
-            // outlive the contact, while the transform field is still set below.
+            // On a miss the hit field keeps its last value and the distance becomes infinite, while
+            // the transform field is still set below.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HqR = hit;
@@ -99,6 +99,10 @@ public class ForJoin167 : MonoBehaviour
                 // The drawn ray is one unit long, not the hit distance, and shows only when
                 // something was hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DqR = Mathf.Infinity;
             }
             MqR = transform;
         }
@@ -113,6 +117,10 @@ public class ForJoin167 : MonoBehaviour
                 Di1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di1R = Mathf.Infinity;
+            }
             Mi1R = transform;
         }
 
@@ -125,6 +133,10 @@ public class ForJoin167 : MonoBehaviour
                 HoR = hit;
                 DoR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DoR = Mathf.Infinity;
             }
             MoR = transform;
         }
@@ -139,6 +151,10 @@ public class ForJoin167 : MonoBehaviour
                 DrR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DrR = Mathf.Infinity;
+            }
             MrR = transform;
         }
 
@@ -151,6 +167,10 @@ public class ForJoin167 : MonoBehaviour
                 HcR = hit;
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DcR = Mathf.Infinity;
             }
             McR = transform;
         }
@@ -166,6 +186,10 @@ public class ForJoin167 : MonoBehaviour
                 HpR = hit;
                 DpR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DpR = Mathf.Infinity;
             }
             MpR = transform;
         }
@@ -184,6 +208,10 @@ public class ForJoin167 : MonoBehaviour
                 DpD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DpD = Mathf.Infinity;
+            }
             MpD = transform;
         }
 
@@ -196,6 +224,10 @@ public class ForJoin167 : MonoBehaviour
                 Hi2D = hit;
                 Di2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di2D = Mathf.Infinity;
             }
             Mi2D = transform;
         }
@@ -210,6 +242,10 @@ public class ForJoin167 : MonoBehaviour
                 Di5D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Di5D = Mathf.Infinity;
+            }
             Mi5D = transform;
         }
 
@@ -222,6 +258,10 @@ public class ForJoin167 : MonoBehaviour
                 Ho2D = hit;
                 Do2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do2D = Mathf.Infinity;
             }
             Mo2D = transform;
         }

@@ -92,6 +92,8 @@ public class ForJoin168 : MonoBehaviour
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 		}
@@ -101,6 +103,8 @@ public class ForJoin168 : MonoBehaviour
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -110,6 +114,8 @@ public class ForJoin168 : MonoBehaviour
 				HlR = hit;
 				DlR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform;
 		}
@@ -119,6 +125,8 @@ public class ForJoin168 : MonoBehaviour
 				HuR = hit;
 				DuR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform;
 		}
@@ -128,6 +136,8 @@ public class ForJoin168 : MonoBehaviour
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -137,6 +147,8 @@ public class ForJoin168 : MonoBehaviour
 				Hi1R = hit;
 				Di1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = transform;
 		}
@@ -146,6 +158,8 @@ public class ForJoin168 : MonoBehaviour
 				Hi2R = hit;
 				Di2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = transform;
 		}
@@ -160,6 +174,8 @@ public class ForJoin168 : MonoBehaviour
 				// The debug ray is drawn at unit length, not the hit distance; with a distance of
 				// 2.5 it shows only the first unit.
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -169,6 +185,8 @@ public class ForJoin168 : MonoBehaviour
 				Hc1D = hit;
 				Dc1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc1D = Mathf.Infinity;
 			}
 			Mc1D = transform;
 		}
@@ -178,6 +196,8 @@ public class ForJoin168 : MonoBehaviour
 				Hp2D = hit;
 				Dp2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dp2D = Mathf.Infinity;
 			}
 			Mp2D = transform;
 		}
@@ -187,6 +207,8 @@ public class ForJoin168 : MonoBehaviour
 				Hl2D = hit;
 				Dl2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}
@@ -196,6 +218,8 @@ public class ForJoin168 : MonoBehaviour
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -205,6 +229,8 @@ public class ForJoin168 : MonoBehaviour
 				HhD = hit;
 				DhD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -214,6 +240,8 @@ public class ForJoin168 : MonoBehaviour
 				Hl3D = hit;
 				Dl3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl3D = Mathf.Infinity;
 			}
 			Ml3D = transform;
 		}
@@ -223,6 +251,8 @@ public class ForJoin168 : MonoBehaviour
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}

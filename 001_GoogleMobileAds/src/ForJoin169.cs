@@ -62,6 +62,10 @@ public class ForJoin169 : MonoBehaviour
 				DwR = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				DwR = Mathf.Infinity;
 			}		
 			MwR = transform;
 		}
@@ -74,6 +78,10 @@ public class ForJoin169 : MonoBehaviour
 				Dr1R = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Dr1R = Mathf.Infinity;
 			}	
 			Mr1R = transform;
 		}
@@ -86,6 +94,10 @@ public class ForJoin169 : MonoBehaviour
 				Dg2R = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Dg2R = Mathf.Infinity;
 			}	
 			Mg2R = transform;
 		}
@@ -98,6 +110,10 @@ public class ForJoin169 : MonoBehaviour
 				Do2R = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Do2R = Mathf.Infinity;
 			}	
 			Mo2R = transform;
 		}
@@ -110,6 +126,10 @@ public class ForJoin169 : MonoBehaviour
 				Db2R = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Db2R = Mathf.Infinity;
 			}		
 			Mb2R = transform;
 		}
@@ -122,6 +142,10 @@ public class ForJoin169 : MonoBehaviour
 				HiR = hitInfo;
 				DiR = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DiR = Mathf.Infinity;
 			}		
 			MiR = transform;
 		}
@@ -134,6 +158,10 @@ public class ForJoin169 : MonoBehaviour
 				Do1R = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Do1R = Mathf.Infinity;
 			}		
 			Mo1R = transform;
 		}if (transform.name == "l1")
@@ -145,6 +173,10 @@ public class ForJoin169 : MonoBehaviour
 				Dl1R = hitInfo.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
 
+			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
 			}		
 			Ml1R = transform;
 		}//Dir2
@@ -159,6 +191,10 @@ public class ForJoin169 : MonoBehaviour
 				DaD = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);		
 
+			}
+			else
+			{
+				DaD = Mathf.Infinity;
 			}		
 			MaD = transform;
 		}
@@ -171,6 +207,10 @@ public class ForJoin169 : MonoBehaviour
 				Dn1D = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);		
 
+			}
+			else
+			{
+				Dn1D = Mathf.Infinity;
 			}		
 			Mn1D = transform;
 		}
@@ -183,6 +223,10 @@ public class ForJoin169 : MonoBehaviour
 				Da1D = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);		
 
+			}
+			else
+			{
+				Da1D = Mathf.Infinity;
 			}		
 			Ma1D = transform;
 		}
@@ -195,6 +239,10 @@ public class ForJoin169 : MonoBehaviour
 				Da3D = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);		
 
+			}
+			else
+			{
+				Da3D = Mathf.Infinity;
 			}		
 			Ma3D = transform;
 		}
@@ -207,6 +255,10 @@ public class ForJoin169 : MonoBehaviour
 				Dg4D = hitInfo.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);		
 
+			}
+			else
+			{
+				Dg4D = Mathf.Infinity;
 			}		
 			Mg4D = transform;
 		}

@@ -63,8 +63,8 @@ public class ForJoin170 : MonoBehaviour {
 	public static RaycastHit Ha4D;
 
 	/// <summary>
-	/// Distance from the z = -1 origin to the hit point in world units; it stays 0 until the first
-	/// hit.
+	/// Distance from the z = -1 origin to the hit point in world units; it stays 0 until the tile
+	/// first casts, and becomes infinite on a miss.
 	/// </summary>
 	public static float DrR;
 	public static float DbR;
@@ -153,6 +153,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				DbR = Mathf.Infinity;
 			}
 			
 			MbR = transform;
@@ -172,6 +174,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Dl3R = Mathf.Infinity;
 			}
 			
 			Ml3R = transform;
@@ -192,6 +196,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Dr2R = Mathf.Infinity;
 			}
 			
 			Mr2R = transform;
@@ -211,6 +217,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Do3R = Mathf.Infinity;
 			}
 			
 			Mo3R = transform;
@@ -227,6 +235,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			
 			Ma2R = transform;
@@ -244,6 +254,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Dt3R = Mathf.Infinity;
 			}
 			
 			Mt3R = transform;
@@ -261,6 +273,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 			
 			Mi3R = transform;
@@ -278,6 +292,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Do8R = Mathf.Infinity;
 			}
 			
 			Mo8R = transform;
@@ -295,6 +311,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Ds3R = Mathf.Infinity;
 			}
 			
 			Ms3R = transform;
@@ -308,8 +326,7 @@ public class ForJoin170 : MonoBehaviour {
 			// the board, not the one to the right.
 			RaycastHit hit;
 			
-			// A miss leaves the previous downward hit in place, the same as for the rightward
-			// casts.
+			// A miss leaves the previous downward hit in place and sets the distance to infinity.
 			if (Physics.Raycast (v, Vector3.down, out hit)) {
 				HlD = hit;
 				DlD = hit.distance;
@@ -317,6 +334,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			
 			// Published regardless of the raycast result, the same as the rightward tiles.
@@ -335,6 +354,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				DvD = Mathf.Infinity;
 			}
 			
 			MvD = transform;
@@ -353,6 +374,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dl4D = Mathf.Infinity;
 			}
 			
 			Ml4D = transform;
@@ -370,6 +393,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			
 			Mt1D = transform;
@@ -387,6 +412,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dt2D = Mathf.Infinity;
 			}
 			
 			Mt2D = transform;
@@ -404,6 +431,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				DmD = Mathf.Infinity;
 			}
 			
 			MmD = transform;
@@ -421,6 +450,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			
 			Ma3D = transform;
@@ -438,6 +469,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dt4D = Mathf.Infinity;
 			}
 			
 			Mt4D = transform;
@@ -455,6 +488,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Du2D = Mathf.Infinity;
 			}
 			
 			Mu2D = transform;
@@ -472,6 +507,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dr6D = Mathf.Infinity;
 			}
 			
 			Mr6D = transform;
@@ -489,6 +526,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Da4D = Mathf.Infinity;
 			}
 			
 			Ma4D = transform;
@@ -509,6 +548,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Dk2D = Mathf.Infinity;
 			}
 			
 			Mk2D = transform;
@@ -526,6 +567,8 @@ public class ForJoin170 : MonoBehaviour {
 				
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				
+			} else {
+				Da5D = Mathf.Infinity;
 			}
 			
 			Ma5D = transform;

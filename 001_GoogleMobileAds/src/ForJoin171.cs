@@ -95,12 +95,14 @@ public class ForJoin171 : MonoBehaviour {
 			// one.
 			if(Physics.Raycast(v, Vector3.right, out hit)){
 				Ha3R = hit;
-				// The hit and distance fields are only written on a hit, so after a miss they keep
-				// the previous frame's values rather than resetting.
+				// The hit field is only written on a hit, so after a miss it keeps the previous
+				// frame's value, while the distance becomes infinite.
 				Da3R = hit.distance;
 				// DrawRay draws a segment of length one from v, not to the hit point. It shows in
 				// the Scene view only.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da3R = Mathf.Infinity;
 			}
 			// This is assigned whether or not the ray hits, so a set transform does not mean the
 			// hit fields are current.
@@ -112,6 +114,8 @@ public class ForJoin171 : MonoBehaviour {
 				HmR = hit;
 				DmR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DmR = Mathf.Infinity;
 			}
 			MmR = transform;
 		}
@@ -123,6 +127,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hs1R = hit;
 				Ds1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -132,6 +138,8 @@ public class ForJoin171 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -141,6 +149,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hh4R = hit;
 				Dh4R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dh4R = Mathf.Infinity;
 			}
 			Mh4R = transform;
 		}
@@ -150,6 +160,8 @@ public class ForJoin171 : MonoBehaviour {
 				He1R = hit;
 				De1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				De1R = Mathf.Infinity;
 			}
 			Me1R = transform;
 		}
@@ -159,6 +171,8 @@ public class ForJoin171 : MonoBehaviour {
 				HdD = hit;
 				DdD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DdD = Mathf.Infinity;
 			}
 			MdD = transform;
 		}
@@ -168,6 +182,8 @@ public class ForJoin171 : MonoBehaviour {
 				HcD = hit;
 				DcD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -177,6 +193,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hs1D = hit;
 				Ds1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Ds1D = Mathf.Infinity;
 			}
 			Ms1D = transform;
 		}
@@ -186,6 +204,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hh1D = hit;
 				Dh1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dh1D = Mathf.Infinity;
 			}
 			Mh1D = transform;
 		}
@@ -195,6 +215,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -204,6 +226,8 @@ public class ForJoin171 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -213,6 +237,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hr3D = hit;
 				Dr3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dr3D = Mathf.Infinity;
 			}
 			Mr3D = transform;
 		}
@@ -222,6 +248,8 @@ public class ForJoin171 : MonoBehaviour {
 				Hh5D = hit;
 				Dh5D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dh5D = Mathf.Infinity;
 			}
 			Mh5D = transform;
 		}
@@ -231,6 +259,8 @@ public class ForJoin171 : MonoBehaviour {
 				HgD = hit;
 				DgD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DgD = Mathf.Infinity;
 			}
 			MgD = transform;
 		}
@@ -240,6 +270,8 @@ public class ForJoin171 : MonoBehaviour {
 				HeD = hit;
 				DeD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -249,6 +281,8 @@ public class ForJoin171 : MonoBehaviour {
 				Ho1D = hit;
 				Do1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -258,6 +292,8 @@ public class ForJoin171 : MonoBehaviour {
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}

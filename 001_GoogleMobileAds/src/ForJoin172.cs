@@ -13,8 +13,8 @@ public class ForJoin172 : MonoBehaviour {
 	public static Transform MeR, MdR, MuR, MaR, Mo1R, Mi3R, Mn1R, Mr2R, Mt3R, Me3D, Mu1D, Mi1D, McD, Mt2D, Mr1D, Me1D, MiD, Mi2D; 
 	Vector3 v;
 	/// <summary>
-	/// A hit is only stored when the ray hits something; on a miss the previous frame's hit and
-	/// distance stay in place, except for the "e" tile, whose slots are cleared on a miss.
+	/// A hit is only stored when the ray hits something; on a miss the previous frame's hit stays
+	/// in place, except for the "e" tile, whose hit is cleared, and the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HeR, HdR, HuR, HaR, Ho1R, Hi3R, Hn1R, Hr2R, Ht3R, He3D, Hu1D, Hi1D, HcD, Ht2D, Hr1D, He1D, HiD, Hi2D;
 	public static float DeR, DdR, DuR, DaR, Do1R, Di3R, Dn1R, Dr2R, Dt3R, De3D, Du1D, Di1D, DcD, Dt2D, Dr1D, De1D, DiD, Di2D;
@@ -73,6 +73,10 @@ public class ForJoin172 : MonoBehaviour {
 				DdR = hit2.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DdR = Mathf.Infinity;
+			}
 			MdR = this.transform;
 		}
 		if (this.transform.name == "u") 
@@ -84,6 +88,10 @@ public class ForJoin172 : MonoBehaviour {
 				DuR = hit3.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			}
+			else
+			{
+				DuR = Mathf.Infinity;
 			}
 			MuR = this.transform;
 		}
@@ -97,6 +105,10 @@ public class ForJoin172 : MonoBehaviour {
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = this.transform;
 		}
 		if (this.transform.name == "o1") 
@@ -107,6 +119,10 @@ public class ForJoin172 : MonoBehaviour {
 				Ho1R = hit5;
 				Do1R = hit5.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = this.transform;
 		}
@@ -119,6 +135,10 @@ public class ForJoin172 : MonoBehaviour {
 				Di3R = hit6.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Di3R = Mathf.Infinity;
+			}
 			Mi3R = this.transform;
 		}
 		if (this.transform.name == "n1") 
@@ -129,6 +149,10 @@ public class ForJoin172 : MonoBehaviour {
 				Hn1R = hit7;
 				Dn1R = hit7.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = this.transform;
 		}
@@ -141,6 +165,10 @@ public class ForJoin172 : MonoBehaviour {
 				Dr2R = hit8.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dr2R = Mathf.Infinity;
+			}
 			Mr2R = this.transform;
 		}
 		if (this.transform.name == "t3") 
@@ -151,6 +179,10 @@ public class ForJoin172 : MonoBehaviour {
 				Ht3R = hit9;
 				Dt3R = hit9.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dt3R = Mathf.Infinity;
 			}
 			Mt3R = this.transform;
 		}
@@ -164,6 +196,10 @@ public class ForJoin172 : MonoBehaviour {
 				De3D = hit10.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De3D = Mathf.Infinity;
+			}
 			Me3D = this.transform;
 		}
 		if (this.transform.name == "u1") 
@@ -174,6 +210,10 @@ public class ForJoin172 : MonoBehaviour {
 				Hu1D = hit11;
 				Du1D = hit11.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = this.transform;
 		}
@@ -186,6 +226,10 @@ public class ForJoin172 : MonoBehaviour {
 				Di1D = hit12.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di1D = Mathf.Infinity;
+			}
 			Mi1D = this.transform;
 		}
 		if (this.transform.name == "c") 
@@ -196,6 +240,10 @@ public class ForJoin172 : MonoBehaviour {
 				HcD = hit13;
 				DcD = hit13.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DcD = Mathf.Infinity;
 			}
 			McD = this.transform;
 		}
@@ -208,6 +256,10 @@ public class ForJoin172 : MonoBehaviour {
 				Dt2D = hit14.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dt2D = Mathf.Infinity;
+			}
 			Mt2D = this.transform;
 		}
 		if (this.transform.name == "r1") 
@@ -218,6 +270,10 @@ public class ForJoin172 : MonoBehaviour {
 				Hr1D = hit15;
 				Dr1D = hit15.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = this.transform;
 		}
@@ -230,6 +286,10 @@ public class ForJoin172 : MonoBehaviour {
 				De1D = hit16.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De1D = Mathf.Infinity;
+			}
 			Me1D = this.transform;
 		}
 		if (this.transform.name == "i") 
@@ -241,6 +301,10 @@ public class ForJoin172 : MonoBehaviour {
 				DiD = hit17.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DiD = Mathf.Infinity;
+			}
 			MiD = this.transform;
 		}
 		if (this.transform.name == "i2") 
@@ -251,6 +315,10 @@ public class ForJoin172 : MonoBehaviour {
 				Hi2D = hit18;
 				Di2D = hit18.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = this.transform;
 		}

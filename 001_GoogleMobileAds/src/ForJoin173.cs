@@ -39,8 +39,8 @@ public static Transform Mp1D;
 public static Transform Mi7D;
 Vector3 v;
 /// <summary>
-/// Hit and distance fields keep their last value when a later ray misses, so a tile moved away from
-/// its neighbour still reports the old hit until something new is struck.
+/// Hit fields keep their last value when a later ray misses, so a tile moved away from its
+/// neighbour still holds the old hit until something new is struck; its distance is then infinite.
 /// </summary>
 public static RaycastHit HtR;
 public static RaycastHit HgR;
@@ -70,8 +70,8 @@ public static RaycastHit Hc8D;
 public static RaycastHit Hp1D;
 public static RaycastHit Hi7D;
 /// <summary>
-/// Distances are in world units from the ray origin at z = -1; a field stays 0 until the first hit,
-/// so 0 alone cannot be read as "touching".
+/// Distances are in world units from the ray origin at z = -1; a field stays 0 until the tile first
+/// casts, and becomes infinite on a miss.
 /// </summary>
 public static float DtR;
 public static float DgR;
@@ -119,140 +119,140 @@ HtR=hit;
 DtR=hit.distance;
 // DrawRay shows a one-unit segment in the Scene view only; it does not reflect the ray's real
 // length.
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {DtR=Mathf.Infinity;}
 MtR=transform;}
 if (transform.name=="g"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 HgR=hit;
 DgR=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {DgR=Mathf.Infinity;}
 MgR=transform;}
 if (transform.name=="z"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 HzR=hit;
 DzR=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {DzR=Mathf.Infinity;}
 MzR=transform;}
 if (transform.name=="o"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 HoR=hit;
 DoR=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {DoR=Mathf.Infinity;}
 MoR=transform;}
 if (transform.name=="o1"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Ho1R=hit;
 Do1R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Do1R=Mathf.Infinity;}
 Mo1R=transform;}
 if (transform.name=="c4"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hc4R=hit;
 Dc4R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dc4R=Mathf.Infinity;}
 Mc4R=transform;}
 if (transform.name=="c5"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hc5R=hit;
 Dc5R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dc5R=Mathf.Infinity;}
 Mc5R=transform;}
 if (transform.name=="n2"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hn2R=hit;
 Dn2R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dn2R=Mathf.Infinity;}
 Mn2R=transform;}
 if (transform.name=="c7"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hc7R=hit;
 Dc7R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dc7R=Mathf.Infinity;}
 Mc7R=transform;}
 if (transform.name=="c8"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hc8R=hit;
 Dc8R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dc8R=Mathf.Infinity;}
 Mc8R=transform;}
 if (transform.name=="i6"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hi6R=hit;
 Di6R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Di6R=Mathf.Infinity;}
 Mi6R=transform;}
 if (transform.name=="c10"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hc10R=hit;
 Dc10R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dc10R=Mathf.Infinity;}
 Mc10R=transform;}
 if (transform.name=="o4"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Ho4R=hit;
 Do4R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Do4R=Mathf.Infinity;}
 Mo4R=transform;}
 if (transform.name=="r9"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hr9R=hit;
 Dr9R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dr9R=Mathf.Infinity;}
 Mr9R=transform;}
 if (transform.name=="d1"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hd1R=hit;
 Dd1R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dd1R=Mathf.Infinity;}
 Md1R=transform;}
 if (transform.name=="o5"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Ho5R=hit;
 Do5R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Do5R=Mathf.Infinity;}
 Mo5R=transform;}
 if (transform.name=="r10"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hr10R=hit;
 Dr10R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dr10R=Mathf.Infinity;}
 Mr10R=transform;}
 if (transform.name=="i9"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hi9R=hit;
 Di9R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Di9R=Mathf.Infinity;}
 Mi9R=transform;}
 if (transform.name=="a4"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Ha4R=hit;
 Da4R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Da4R=Mathf.Infinity;}
 Ma4R=transform;}
 if (transform.name=="z2"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.right,out hit)) {
 Hz2R=hit;
 Dz2R=hit.distance;
-Debug.DrawRay(v,Vector3.right,Color.red);}
+Debug.DrawRay(v,Vector3.right,Color.red);} else {Dz2R=Mathf.Infinity;}
 Mz2R=transform;}
 // From here the rays point down, so these tiles report the tile below them rather than the one to
 // their right.
@@ -261,28 +261,28 @@ RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 HrD=hit;
 DrD=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {DrD=Mathf.Infinity;}
 MrD=transform;}
 if (transform.name=="p4"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hp4D=hit;
 Dp4D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Dp4D=Mathf.Infinity;}
 Mp4D=transform;}
 if (transform.name=="c3"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hc3D=hit;
 Dc3D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Dc3D=Mathf.Infinity;}
 Mc3D=transform;}
 if (transform.name=="f2"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hf2D=hit;
 Df2D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Df2D=Mathf.Infinity;}
 Mf2D=transform;}
 // "c8" also matches the earlier right-ray branch, so a tile with this name fills both the R and D
 // slots, casting two rays each frame.
@@ -291,21 +291,21 @@ RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hc8D=hit;
 Dc8D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Dc8D=Mathf.Infinity;}
 Mc8D=transform;}
 if (transform.name=="p1"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hp1D=hit;
 Dp1D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Dp1D=Mathf.Infinity;}
 Mp1D=transform;}
 if (transform.name=="i7"){
 RaycastHit hit;
 if (Physics.Raycast(v,Vector3.down,out hit)) {
 Hi7D=hit;
 Di7D=hit.distance;
-Debug.DrawRay(v,Vector3.down,Color.red);}
+Debug.DrawRay(v,Vector3.down,Color.red);} else {Di7D=Mathf.Infinity;}
 Mi7D=transform;}
 }
 }

@@ -30,8 +30,8 @@ public class ForJoin174 : MonoBehaviour {
 	public static RaycastHit Hi1D;
 	public static RaycastHit HoD;
 	/// <summary>
-	/// Distances stay 0 until the first hit, which also matches a ray that starts inside a
-	/// collider.
+	/// Distances stay 0 until the tile first casts, and become infinite on a miss; 0 also matches a
+	/// ray that starts inside a collider.
 	/// </summary>
 	public static float DeR;
 	public static float DiR;
@@ -62,12 +62,13 @@ public class ForJoin174 : MonoBehaviour {
 
 		if(transform.name == "e"){
 			RaycastHit hite;
-			// On a miss the previous hit and distance are kept, not cleared, so readers may see
-			// stale values from an earlier frame.
+			// On a miss the previous hit is kept, not cleared, and the distance becomes infinite.
 			if(Physics.Raycast(v, Vector3.right, out hite)){
 				HeR = hite;
 				DeR = hite.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DeR = Mathf.Infinity;
 			}
 			// The transform is stored every frame, hit or miss, so it is set once a tile has run
 			// even if its ray never hit.
@@ -79,6 +80,8 @@ public class ForJoin174 : MonoBehaviour {
 				HiR = hiti;
 				DiR = hiti.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 
@@ -89,6 +92,8 @@ public class ForJoin174 : MonoBehaviour {
 				HaR = hita;
 				DaR = hita.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 
@@ -99,6 +104,8 @@ public class ForJoin174 : MonoBehaviour {
 				Hr2R = hitr2;
 				Dr2R = hitr2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dr2R = Mathf.Infinity;
 			}
 			Mr2R = transform;
 		}
@@ -108,6 +115,8 @@ public class ForJoin174 : MonoBehaviour {
 				Hi2R = hiti2;
 				Di2R = hiti2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = transform;
 		}
@@ -117,6 +126,8 @@ public class ForJoin174 : MonoBehaviour {
 				He2R = hite2;
 				De2R = hite2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -126,6 +137,8 @@ public class ForJoin174 : MonoBehaviour {
 				Ho1R = hito1;
 				Do1R = hito1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -136,6 +149,8 @@ public class ForJoin174 : MonoBehaviour {
 				Hr1D = hitr1;
 				Dr1D = hitr1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -145,6 +160,8 @@ public class ForJoin174 : MonoBehaviour {
 				Hi1D = hiti1;
 				Di1D = hiti1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}
@@ -154,6 +171,8 @@ public class ForJoin174 : MonoBehaviour {
 				HoD = hito;
 				DoD = hito.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}

@@ -84,14 +84,16 @@ public class ForJoin176 : MonoBehaviour {
 
 		if(name=="t"){
 			RaycastHit hit;
-			// Hit and distance keep their last value when the ray misses, so a piece that moved
-			// out of line still reports its old neighbour until something is hit again.
+			// The hit keeps its last value when the ray misses and the distance becomes infinite,
+			// so a piece that moved out of line no longer reports its old neighbour.
 			if(Physics.Raycast(v, Vector3.right, out hit)){
 				HtR = hit;
 				DtR = hit.distance;
 				// DrawRay uses the unit direction, so the red line is always one unit long and
 				// does not show the hit distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			// The transform is stored every frame even on a miss, so a non-null MtR only means the
 			// piece exists, not that it is lined up.
@@ -103,6 +105,8 @@ public class ForJoin176 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DpR = Mathf.Infinity;
 			}
 			MpR = transform;
 		}
@@ -112,6 +116,8 @@ public class ForJoin176 : MonoBehaviour {
 				Ht1R = hit;
 				Dt1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform;
 		}
@@ -121,6 +127,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hs2R = hit;
 				Ds2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Ds2R = Mathf.Infinity;
 			}
 			Ms2R = transform;
 		}
@@ -130,6 +138,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hh2R = hit;
 				Dh2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dh2R = Mathf.Infinity;
 			}
 			Mh2R = transform;
 		}
@@ -139,6 +149,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hi1R = hit;
 				Di1R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Di1R = Mathf.Infinity;
 			}
 			Mi1R = transform;
 		}
@@ -148,6 +160,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hp3R = hit;
 				Dp3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dp3R = Mathf.Infinity;
 			}
 			Mp3R = transform;
 		}
@@ -157,6 +171,8 @@ public class ForJoin176 : MonoBehaviour {
 				He4R = hit;
 				De4R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				De4R = Mathf.Infinity;
 			}
 			Me4R = transform;
 		}
@@ -168,6 +184,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hr2R = hit;
 				Dr2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dr2R = Mathf.Infinity;
 			}
 			Mr2R = transform;
 		}
@@ -181,6 +199,8 @@ public class ForJoin176 : MonoBehaviour {
 				HhD = hit2;
 				DhD = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -190,6 +210,8 @@ public class ForJoin176 : MonoBehaviour {
 				HdD = hit2;
 				DdD = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DdD = Mathf.Infinity;
 			}
 			MdD = transform;
 		}
@@ -199,6 +221,8 @@ public class ForJoin176 : MonoBehaviour {
 				Hs3D = hit2;
 				Ds3D = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Ds3D = Mathf.Infinity;
 			}
 			Ms3D = transform;
 		}
@@ -208,6 +232,8 @@ public class ForJoin176 : MonoBehaviour {
 				He5D = hit2;
 				De5D = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				De5D = Mathf.Infinity;
 			}
 			Me5D = transform;
 		}
@@ -217,6 +243,8 @@ public class ForJoin176 : MonoBehaviour {
 				Ho1D = hit2;
 				Do1D = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -226,6 +254,8 @@ public class ForJoin176 : MonoBehaviour {
 				HuD = hit2;
 				DuD = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -235,6 +265,8 @@ public class ForJoin176 : MonoBehaviour {
 				Ho3D = hit2;
 				Do3D = hit2.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Do3D = Mathf.Infinity;
 			}
 			Mo3D = transform;
 		}

@@ -46,13 +46,15 @@ public class ForJoin177 : MonoBehaviour {
 			}
 		if (transform.name=="u"){
 			RaycastHit hit;
-			// On a miss the static hit and distance keep their last values, so a stale hit can
-			// still satisfy a join check.
+			// On a miss the static hit keeps its last value and the distance becomes infinite, so a
+			// stale hit cannot satisfy a join check.
 			if (Physics.Raycast (v,Vector3.right, out hit)) {
 				HuR=hit;
 				DuR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 
+				} else {
+				DuR=Mathf.Infinity;
 				}
 			MuR=transform;
 		}
@@ -63,6 +65,8 @@ public class ForJoin177 : MonoBehaviour {
 				Dt1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			} else {
+				Dt1R=Mathf.Infinity;
 			}
 			Mt1R=transform;
 		}
@@ -73,6 +77,8 @@ public class ForJoin177 : MonoBehaviour {
 				Do2R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			} else {
+				Do2R=Mathf.Infinity;
 			}
 			Mo2R=transform;
 		}
@@ -83,6 +89,8 @@ public class ForJoin177 : MonoBehaviour {
 				DcR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			} else {
+				DcR=Mathf.Infinity;
 			}
 			McR=transform;
 		}
@@ -95,6 +103,8 @@ public class ForJoin177 : MonoBehaviour {
 				Do2D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			} else {
+				Do2D=Mathf.Infinity;
 			}
 			Mo2D=transform;
 		}
@@ -105,6 +115,8 @@ public class ForJoin177 : MonoBehaviour {
 				DtD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			} else {
+				DtD=Mathf.Infinity;
 			}
 			MtD=transform;
 		}
@@ -115,6 +127,8 @@ public class ForJoin177 : MonoBehaviour {
 				DlD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			} else {
+				DlD=Mathf.Infinity;
 			}
 			MlD=transform;
 		}

@@ -18,7 +18,8 @@ public class ForJoin178 : MonoBehaviour{
         static public Transform Ml3D;
     Vector3 v;
     /// <summary>
-    /// H and D values persist when a ray misses, so a reader sees the last hit, not "no hit".
+    /// H values persist when a ray misses, so a reader sees the last hit; the D value becomes
+    /// infinite.
     /// </summary>
     static public RaycastHit Hs1R, HaR, He1R, Hb2R, Hn2R, HrD, HgD, HaD, Ha1D, Ha4D,Hl3D;
     static public float Ds1R, DaR, De1R, Db2R, Dn2R, DrD, DgD, DaD, Da1D, Da4D,Dl3D;
@@ -43,6 +44,8 @@ public class ForJoin178 : MonoBehaviour{
                 Ds1R = hit.distance;
                 // DrawRay shows only a unit-length segment, not the full ray or the hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }else{
+                Ds1R = Mathf.Infinity;
             }
             Ms1R = transform;
         }
@@ -54,6 +57,8 @@ public class ForJoin178 : MonoBehaviour{
                 HaR = hit;
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }else{
+                DaR = Mathf.Infinity;
             }
             MaR = transform; 
         }
@@ -63,6 +68,8 @@ public class ForJoin178 : MonoBehaviour{
                 He1R = hit;
                 De1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }else{
+                De1R = Mathf.Infinity;
             }
             Me1R = transform;
         }
@@ -72,6 +79,8 @@ public class ForJoin178 : MonoBehaviour{
                 Hb2R = hit;
                 Db2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }else{
+                Db2R = Mathf.Infinity;
             }
             Mb2R = transform;
          }
@@ -81,6 +90,8 @@ public class ForJoin178 : MonoBehaviour{
             Hn2R = hit;
             Dn2R = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }else{
+            Dn2R = Mathf.Infinity;
         }
         Mn2R = transform;
     }
@@ -91,6 +102,8 @@ public class ForJoin178 : MonoBehaviour{
                 HrD = hit;
                 DrD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }else{
+                DrD = Mathf.Infinity;
             }
             MrD = transform; 
         }
@@ -100,6 +113,8 @@ public class ForJoin178 : MonoBehaviour{
                 Hl3D = hit;
                 Dl3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }else{
+                Dl3D = Mathf.Infinity;
             }
             Ml3D = transform;
         }
@@ -109,6 +124,8 @@ public class ForJoin178 : MonoBehaviour{
                 HgD = hit;
                 DgD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }else{
+                DgD = Mathf.Infinity;
             }
             MgD = transform; 
         }   
@@ -118,6 +135,8 @@ public class ForJoin178 : MonoBehaviour{
                 HaD = hit;
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red); 
+            }else{
+                DaD = Mathf.Infinity;
             }
             MaD = transform;
             
@@ -128,6 +147,8 @@ public class ForJoin178 : MonoBehaviour{
                 Ha1D = hit;
                 Da1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }else{
+                Da1D = Mathf.Infinity;
             }
             Ma1D = transform; 
         }
@@ -137,6 +158,8 @@ public class ForJoin178 : MonoBehaviour{
                 Ha4D = hit;
                 Da4D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }else{
+                Da4D = Mathf.Infinity;
             }
             Ma4D = transform; 
         }

@@ -26,8 +26,8 @@ public class ForJoin179 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// Hit, distance and transform fields keep their last values when a ray misses, so a stale hit
-	/// can outlive the tile it named until another hit overwrites it.
+	/// Hit fields keep their last values when a ray misses, so a stale hit can outlive the tile it
+	/// named until another hit overwrites it; the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HtR;
 	public static RaycastHit HbR;
@@ -76,6 +76,8 @@ public class ForJoin179 : MonoBehaviour {
 				DbR = hit.distance;
 				// Draws a one-unit segment for direction only, not the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DbR = Mathf.Infinity;
 			}
 			MbR = this.transform;
 		}
@@ -85,6 +87,8 @@ public class ForJoin179 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			MtR = this.transform;
 		}
@@ -96,6 +100,8 @@ public class ForJoin179 : MonoBehaviour {
 				Ha1R = hit;
 				Da1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = this.transform;
 		}
@@ -105,6 +111,8 @@ public class ForJoin179 : MonoBehaviour {
 				Hi2R = hit;
 				Di2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = this.transform;
 		}
@@ -115,6 +123,8 @@ public class ForJoin179 : MonoBehaviour {
 				HpD = hit;
 				DpD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DpD = Mathf.Infinity;
 			}
 			MpD = this.transform;
 		}
@@ -124,6 +134,8 @@ public class ForJoin179 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DoD = Mathf.Infinity;
 			}
 			MoD = this.transform;
 		}
@@ -133,6 +145,8 @@ public class ForJoin179 : MonoBehaviour {
 				HgD = hit;
 				DgD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DgD = Mathf.Infinity;
 			}
 			MgD = this.transform;
 		}
@@ -142,6 +156,8 @@ public class ForJoin179 : MonoBehaviour {
 				Ha1D = hit;
 				Da1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = this.transform;
 		}
@@ -151,6 +167,8 @@ public class ForJoin179 : MonoBehaviour {
 				Ho1D = hit;
 				Do1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = this.transform;
 		}
@@ -160,6 +178,8 @@ public class ForJoin179 : MonoBehaviour {
 				Hi2D = hit;
 				Di2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = this.transform;
 		}
@@ -169,6 +189,8 @@ public class ForJoin179 : MonoBehaviour {
 				Hi3D = hit;
 				Di3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di3D = Mathf.Infinity;
 			}
 			Mi3D = this.transform;
 		}
@@ -178,6 +200,8 @@ public class ForJoin179 : MonoBehaviour {
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DuD = Mathf.Infinity;
 			}
 			MuD = this.transform;
 		}

@@ -64,14 +64,17 @@ public class ForJoin18 : MonoBehaviour {
 		if (transform.name == "a") {
 			RaycastHit hit;
 
-			// When the ray hits nothing, the hit and distance slots keep their values from the
-			// last frame that did hit, so a tile that moved away still reports its old neighbour.
+			// When the ray hits nothing, the hit slot keeps its value from the last frame that did
+			// hit and the distance becomes infinite, so a tile that moved away no longer reports
+			// its old neighbour.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 					HaR = hit;
 					DaR = hit.distance;
 					// The drawn ray is one unit long whatever the hit distance, so it shows
 					// direction only.
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					DaR = Mathf.Infinity;
 			}
 
 			// The tile is recorded every frame even when the ray misses, so readers cannot use a
@@ -86,6 +89,8 @@ public class ForJoin18 : MonoBehaviour {
 					Ha1R = hit;
 					Da1R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					Da1R = Mathf.Infinity;
 			}
 			
 			Ma1R = transform;
@@ -100,6 +105,8 @@ public class ForJoin18 : MonoBehaviour {
 					HoR = hit;	
 					DoR = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					DoR = Mathf.Infinity;
 			}
 			
 			MoR = transform;
@@ -114,6 +121,8 @@ public class ForJoin18 : MonoBehaviour {
 					HlR = hit;
 					DlR = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					DlR = Mathf.Infinity;
 			}
 			
 			MlR = transform;
@@ -128,6 +137,8 @@ public class ForJoin18 : MonoBehaviour {
 					Ho1R = hit;
 					Do1R = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					Do1R = Mathf.Infinity;
 			}
 			
 			Mo1R = transform;
@@ -142,6 +153,8 @@ public class ForJoin18 : MonoBehaviour {
 					HhD = hit;	
 					DhD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DhD = Mathf.Infinity;
 			}
 			
 			MhD = transform;
@@ -156,6 +169,8 @@ public class ForJoin18 : MonoBehaviour {
 					HlD = hit;	
 					DlD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DlD = Mathf.Infinity;
 			}
 			
 			MlD = transform;
@@ -170,6 +185,8 @@ public class ForJoin18 : MonoBehaviour {
 					Hp1D = hit;	
 					Dp1D = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					Dp1D = Mathf.Infinity;
 			}
 			
 			Mp1D = transform;
@@ -184,6 +201,8 @@ public class ForJoin18 : MonoBehaviour {
 					Ha2D = hit;	
 					Da2D = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					Da2D = Mathf.Infinity;
 			}
 			
 			Ma2D = transform;
@@ -198,6 +217,8 @@ public class ForJoin18 : MonoBehaviour {
 					Hs2D = hit;	
 					Ds2D = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					Ds2D = Mathf.Infinity;
 			}
 			
 			Ms2D = transform;
@@ -212,6 +233,8 @@ public class ForJoin18 : MonoBehaviour {
 					HrD = hit;
 					DrD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DrD = Mathf.Infinity;
 			}
 			
 			MrD = transform;

@@ -74,12 +74,14 @@ public class ForJoin180 : MonoBehaviour {
 
 		if (transform.name == "i5"){
 			RaycastHit r;
-			// The hit and distance slots change only when the ray hits something; after a miss
-			// they keep the last hit, so a stale distance can remain after pieces move apart.
+			// The hit slot changes only when the ray hits something; after a miss it keeps the last
+			// hit, while the distance becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out r)){
 				Hi5R=r;
 				Di5R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di5R=Mathf.Infinity;
 			}
 			// The transform slot is set every frame even when the ray misses, so a non-null
 			// transform does not mean a hit exists.
@@ -91,6 +93,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hi6R=r;
 				Di6R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di6R=Mathf.Infinity;
 			}
 			Mi6R=transform;
 		}
@@ -100,6 +104,8 @@ public class ForJoin180 : MonoBehaviour {
 				Ha3R=r;
 				Da3R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da3R=Mathf.Infinity;
 			}
 			Ma3R=transform;
 		}
@@ -109,6 +115,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hu1R=r;
 				Du1R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Du1R=Mathf.Infinity;
 			}
 			Mu1R=transform;
 		}
@@ -118,6 +126,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hc1R=r;
 				Dc1R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dc1R=Mathf.Infinity;
 			}
 			Mc1R=transform;
 		}
@@ -127,6 +137,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hr1R=r;
 				Dr1R=r.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dr1R=Mathf.Infinity;
 			}
 			Mr1R=transform;
 		}
@@ -138,6 +150,8 @@ public class ForJoin180 : MonoBehaviour {
 				Ha2D=r;
 				Da2D=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da2D=Mathf.Infinity;
 			}
 			Ma2D=transform;
 		}
@@ -147,6 +161,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hn5D=r;
 				Dn5D=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn5D=Mathf.Infinity;
 			}
 			Mn5D=transform;
 		}
@@ -156,6 +172,8 @@ public class ForJoin180 : MonoBehaviour {
 				HaD=r;
 				DaD=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DaD=Mathf.Infinity;
 			}
 			MaD=transform;
 		}
@@ -165,6 +183,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hi3D=r;
 				Di3D=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di3D=Mathf.Infinity;
 			}
 			Mi3D=transform;
 		}
@@ -174,6 +194,8 @@ public class ForJoin180 : MonoBehaviour {
 				HlD=r;
 				DlD=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DlD=Mathf.Infinity;
 			}
 			MlD=transform;
 		}
@@ -183,6 +205,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hw1D=r;
 				Dw1D=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dw1D=Mathf.Infinity;
 			}
 			Mw1D=transform;
 		}
@@ -192,6 +216,8 @@ public class ForJoin180 : MonoBehaviour {
 				HsD=r;
 				DsD=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DsD=Mathf.Infinity;
 			}
 			MsD=transform;
 		}
@@ -201,6 +227,8 @@ public class ForJoin180 : MonoBehaviour {
 				Hi1D=r;
 				Di1D=r.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di1D=Mathf.Infinity;
 			}
 			Mi1D=transform;
 		}

@@ -124,6 +124,8 @@ public class ForJoin181 : MonoBehaviour {
 				HsR = H;
 				DsR = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			MsR = transform;
 		}
@@ -133,6 +135,8 @@ public class ForJoin181 : MonoBehaviour {
 				HeR = H;
 				DeR = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -142,6 +146,8 @@ public class ForJoin181 : MonoBehaviour {
 				HnR = H;
 				DnR = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -151,6 +157,8 @@ public class ForJoin181 : MonoBehaviour {
 				Ha4R = H;
 				Da4R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da4R = Mathf.Infinity;
 			}
 			Ma4R = transform;
 		}
@@ -160,6 +168,8 @@ public class ForJoin181 : MonoBehaviour {
 				Ha2R = H;
 				Da2R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -169,6 +179,8 @@ public class ForJoin181 : MonoBehaviour {
 				He2R = H;
 				De2R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -178,6 +190,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hm1R = H;
 				Dm1R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dm1R = Mathf.Infinity;
 			}
 			Mm1R = transform;
 		}
@@ -187,6 +201,8 @@ public class ForJoin181 : MonoBehaviour {
 				Ho3R = H;
 				Do3R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do3R = Mathf.Infinity;
 			}
 			Mo3R = transform;
 		}
@@ -196,6 +212,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hs2R = H;
 				Ds2R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds2R = Mathf.Infinity;
 			}
 			Ms2R = transform;
 		}
@@ -205,6 +223,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hi4R = H;
 				Di4R = H.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di4R = Mathf.Infinity;
 			}
 			Mi4R = transform;
 		}
@@ -216,6 +236,8 @@ public class ForJoin181 : MonoBehaviour {
 				HcD = H;
 				DcD = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -225,6 +247,8 @@ public class ForJoin181 : MonoBehaviour {
 				HtD = H;
 				DtD = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -234,6 +258,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hl1D = H;
 				Dl1D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl1D = Mathf.Infinity;
 			}
 			Ml1D = transform;
 		}
@@ -243,6 +269,8 @@ public class ForJoin181 : MonoBehaviour {
 				Ha3D = H;
 				Da3D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -252,6 +280,8 @@ public class ForJoin181 : MonoBehaviour {
 				HmD = H;
 				DmD = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DmD = Mathf.Infinity;
 			}
 			MmD = transform;
 		}
@@ -261,6 +291,8 @@ public class ForJoin181 : MonoBehaviour {
 				HiD = H;
 				DiD = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -270,6 +302,8 @@ public class ForJoin181 : MonoBehaviour {
 				Ha5D = H;
 				Da5D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da5D = Mathf.Infinity;
 			}
 			Ma5D = transform;
 		}
@@ -279,6 +313,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hi1D = H;
 				Di1D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}
@@ -288,6 +324,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hi2D = H;
 				Di2D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -297,6 +335,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hp1D = H;
 				Dp1D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dp1D = Mathf.Infinity;
 			}
 			Mp1D = transform;
 		}
@@ -306,6 +346,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hc6D = H;
 				Dc6D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc6D = Mathf.Infinity;
 			}
 			Mc6D = transform;
 		}
@@ -315,6 +357,8 @@ public class ForJoin181 : MonoBehaviour {
 				Hm2D = H;
 				Dm2D = H.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dm2D = Mathf.Infinity;
 			}
 			Mm2D = transform;
 		}

@@ -30,79 +30,79 @@ public class ForJoin182 : MonoBehaviour {
 		if(transform.position.z==-1f){v=new Vector3(transform.position.x,transform.position.y,transform.position.z);}
 		else{v=new Vector3(transform.position.x,transform.position.y,-1);}
 		if(transform.name=="a"){RaycastHit hit;
-			// When the ray hits nothing, the previous hit and distance are left in place, so
-			// consumers may read a stale value from an earlier frame rather than a cleared one.
+			// When the ray hits nothing, the previous hit is left in place and the distance becomes
+			// infinite.
 			if(Physics.Raycast(v, Vector3.right, out hit)){
 				// The debug ray is drawn one unit long regardless of the actual hit distance.
-				HaR=hit;DaR=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}
+				HaR=hit;DaR=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}else{DaR=Mathf.Infinity;}
 			// The transform is published whether or not the ray hits, so a non-null slot only
 			// means the tile exists, not that it touched something.
 			MaR=transform;}
 		if(transform.name=="o"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.right, out hit)){
-				HoR=hit;DoR=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}
+				HoR=hit;DoR=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}else{DoR=Mathf.Infinity;}
 			MoR=transform;}
 		if(transform.name=="d2"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.right, out hit)){
-				Hd2R=hit;Dd2R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}
+				Hd2R=hit;Dd2R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}else{Dd2R=Mathf.Infinity;}
 			Md2R=transform;}
 		if(transform.name=="o2"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.right, out hit)){
-				Ho2R=hit;Do2R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}
+				Ho2R=hit;Do2R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}else{Do2R=Mathf.Infinity;}
 			Mo2R=transform;}
 		if(transform.name=="i3"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.right, out hit)){
-				Hi3R=hit;Di3R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}
+				Hi3R=hit;Di3R=hit.distance;Debug.DrawRay(v, Vector3.right*1, Color.red);}else{Di3R=Mathf.Infinity;}
 			Mi3R=transform;}
 		if(transform.name=="t"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HtD=hit;DtD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HtD=hit;DtD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DtD=Mathf.Infinity;}
 			MtD=transform;}
 		if(transform.name=="r"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HrD=hit;DrD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HrD=hit;DrD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DrD=Mathf.Infinity;}
 			MrD=transform;}
 		if(transform.name=="g"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HgD=hit;DgD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HgD=hit;DgD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DgD=Mathf.Infinity;}
 			MgD=transform;}
 		if(transform.name=="z"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HzD=hit;DzD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HzD=hit;DzD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DzD=Mathf.Infinity;}
 			MzD=transform;}
 		// A tile named "o" matches both this block and the rightward "o" block above, so it casts
 		// both rays each frame and fills both the R and D slots.
 		if(transform.name=="o"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HoD=hit;DoD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HoD=hit;DoD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DoD=Mathf.Infinity;}
 			MoD=transform;}
 		if(transform.name=="c1"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				Hc1D=hit;Dc1D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				Hc1D=hit;Dc1D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{Dc1D=Mathf.Infinity;}
 			Mc1D=transform;}
 		if(transform.name=="d"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HdD=hit;DdD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HdD=hit;DdD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DdD=Mathf.Infinity;}
 			MdD=transform;}
 		if(transform.name=="a3"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				Ha3D=hit;Da3D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				Ha3D=hit;Da3D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{Da3D=Mathf.Infinity;}
 			Ma3D=transform;}
 		if(transform.name=="t2"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				Ht2D=hit;Dt2D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				Ht2D=hit;Dt2D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{Dt2D=Mathf.Infinity;}
 			Mt2D=transform;}
 		if(transform.name=="e2"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				He2D=hit;De2D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				He2D=hit;De2D=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{De2D=Mathf.Infinity;}
 			Me2D=transform;}
 		if(transform.name=="v"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HvD=hit;DvD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HvD=hit;DvD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DvD=Mathf.Infinity;}
 			MvD=transform;}
 		if(transform.name=="p"){RaycastHit hit;
 			if(Physics.Raycast(v, Vector3.down, out hit)){
-				HpD=hit;DpD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}
+				HpD=hit;DpD=hit.distance;Debug.DrawRay(v, Vector3.down*1, Color.red);}else{DpD=Mathf.Infinity;}
 			MpD=transform;}
 	}
 }

@@ -24,8 +24,8 @@ public class ForJoin183 : MonoBehaviour
 	public static Transform Mr2D;
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance are written only when the ray hits something, so after a miss they
-	/// keep the last hit's values rather than being cleared.
+	/// A hit is written only when the ray hits something, so after a miss it keeps the last hit's
+	/// value rather than being cleared; the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit Hn1R; 
 	public static RaycastHit HaR;
@@ -82,45 +82,45 @@ public class ForJoin183 : MonoBehaviour
 
 		if(transform.name=="i"){
 		RaycastHit Hi;
-		if(Physics.Raycast(v,Vector3.right,out Hi)){HiR =Hi;DiR=Hi.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+		if(Physics.Raycast(v,Vector3.right,out Hi)){HiR =Hi;DiR=Hi.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{DiR=Mathf.Infinity;}
 		MiR=transform;
 		}
 		
 		if(transform.name=="n1"){
 			RaycastHit Hn1;
-			if(Physics.Raycast(v,Vector3.right,out Hn1)){Hn1R =Hn1;Dn1R=Hn1.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out Hn1)){Hn1R =Hn1;Dn1R=Hn1.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{Dn1R=Mathf.Infinity;}
 			Mn1R=transform;
 		}
 		// A tile named "a" runs both this rightward ray and the downward one further on, so it
 		// fills both the R and the D fields.
 		if(transform.name=="a"){
 			RaycastHit Ha;
-			if(Physics.Raycast(v,Vector3.right,out Ha)){HaR =Ha;DaR=Ha.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out Ha)){HaR =Ha;DaR=Ha.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{DaR=Mathf.Infinity;}
 			MaR=transform;	
 		}
 		if(transform.name=="a1"){
 			RaycastHit Ha1;
-			if(Physics.Raycast(v,Vector3.right,out Ha1)){Ha1R =Ha1;Da1R=Ha1.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out Ha1)){Ha1R =Ha1;Da1R=Ha1.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{Da1R=Mathf.Infinity;}
 			Ma1R=transform;	
 		}
 		if(transform.name=="r"){
 			RaycastHit Hr;
-			if(Physics.Raycast(v,Vector3.right,out Hr)){HrR =Hr;DrR=Hr.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out Hr)){HrR =Hr;DrR=Hr.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{DrR=Mathf.Infinity;}
 			MrR=transform;	
 		}
 		if(transform.name=="e2"){
 			RaycastHit He2;
-			if(Physics.Raycast(v,Vector3.right,out He2)){He2R =He2;De2R=He2.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out He2)){He2R =He2;De2R=He2.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{De2R=Mathf.Infinity;}
 			Me2R=transform;	
 		}
 		if(transform.name=="z"){
 			RaycastHit Hz;
-			if(Physics.Raycast(v,Vector3.right,out Hz)){HzR =Hz;DzR=Hz.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out Hz)){HzR =Hz;DzR=Hz.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{DzR=Mathf.Infinity;}
 			MzR=transform;	
 		}
 		if(transform.name=="e3"){
 			RaycastHit He3;
-			if(Physics.Raycast(v,Vector3.right,out He3)){He3R =He3;De3R=He3.distance;Debug.DrawRay(v,Vector3.right,Color.red);}
+			if(Physics.Raycast(v,Vector3.right,out He3)){He3R =He3;De3R=He3.distance;Debug.DrawRay(v,Vector3.right,Color.red);}else{De3R=Mathf.Infinity;}
 			Me3R=transform;	
 		}
 		
@@ -128,44 +128,44 @@ public class ForJoin183 : MonoBehaviour
 			RaycastHit Hb1;
 			// DrawRay draws only a one-unit line in the scene view and does not show the real hit
 			// distance.
-			if(Physics.Raycast(v,Vector3.down,out Hb1)){Hb1D =Hb1;Db1D=Hb1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hb1)){Hb1D =Hb1;Db1D=Hb1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{Db1D=Mathf.Infinity;}
 			Mb1D=transform;	
 		}
 		if(transform.name=="a"){
 			RaycastHit Ha;
-			if(Physics.Raycast(v,Vector3.down,out Ha)){HaD =Ha;DaD=Ha.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Ha)){HaD =Ha;DaD=Ha.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{DaD=Mathf.Infinity;}
 			MaD=transform;	
 		}
 		if(transform.name=="d"){
 			RaycastHit Hd;
-			if(Physics.Raycast(v,Vector3.down,out Hd)){HdD =Hd;DdD=Hd.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hd)){HdD =Hd;DdD=Hd.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{DdD=Mathf.Infinity;}
 			MdD=transform;	
 		}
 		if(transform.name=="t"){
 			RaycastHit Ht;
-			if(Physics.Raycast(v,Vector3.down,out Ht)){HtD =Ht;DtD=Ht.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Ht)){HtD =Ht;DtD=Ht.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{DtD=Mathf.Infinity;}
 			MtD=transform;	
 		}
 		if(transform.name=="r1"){
 			RaycastHit Hr1;
-			if(Physics.Raycast(v,Vector3.down,out Hr1)){Hr1D =Hr1;Dr1D=Hr1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hr1)){Hr1D =Hr1;Dr1D=Hr1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{Dr1D=Mathf.Infinity;}
 			Mr1D=transform;	
 		}
 		if(transform.name=="c1"){
 			RaycastHit Hc1;
-			if(Physics.Raycast(v,Vector3.down,out Hc1)){Hc1D =Hc1;Dc1D=Hc1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hc1)){Hc1D =Hc1;Dc1D=Hc1.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{Dc1D=Mathf.Infinity;}
 			Mc1D=transform;	
 		}
 		if(transform.name=="r2"){
 			RaycastHit Hr2;
-			if(Physics.Raycast(v,Vector3.down,out Hr2)){Hr2D =Hr2;Dr2D=Hr2.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hr2)){Hr2D =Hr2;Dr2D=Hr2.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{Dr2D=Mathf.Infinity;}
 			Mr2D=transform;	
 		}
 		// Downward rays start from the same adjusted origin as the rightward ones, so distances in
 		// both directions are measured from z = -1.
 		if(transform.name=="l"){
 			RaycastHit Hl;
-			if(Physics.Raycast(v,Vector3.down,out Hl)){HlD =Hl;DlD=Hl.distance;Debug.DrawRay(v,Vector3.down,Color.red);}
+			if(Physics.Raycast(v,Vector3.down,out Hl)){HlD =Hl;DlD=Hl.distance;Debug.DrawRay(v,Vector3.down,Color.red);}else{DlD=Mathf.Infinity;}
 			MlD=transform;	
 		}
 	}

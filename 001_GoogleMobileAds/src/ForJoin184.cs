@@ -36,7 +36,7 @@ public class ForJoin184 : MonoBehaviour
 		{
 			RaycastHit raycastHit;
 			// The ray has no length limit, so any collider to the right counts, however far. On a
-			// miss, the H and D slots keep the values from the last hit rather than being cleared.
+			// miss, the H slot keeps the value from the last hit and the D slot becomes infinite.
 			bool flag3 = Physics.Raycast(this.v, Vector3.right, out raycastHit);
 			if (flag3)
 			{
@@ -45,6 +45,10 @@ public class ForJoin184 : MonoBehaviour
 				// The drawn line is one unit long, matching the direction vector, not the hit
 				// distance; it only shows in the Scene view.
 				Debug.DrawRay(this.v, Vector3.right, Color.red);
+			}
+			else
+			{
+				ForJoin184.DxR = Mathf.Infinity;
 			}
 			// Set whether or not the ray hit, so readers can find the object even when its hit
 			// data is stale.
@@ -61,6 +65,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.DlR = raycastHit2.distance;
 				Debug.DrawRay(this.v, Vector3.right, Color.red);
 			}
+			else
+			{
+				ForJoin184.DlR = Mathf.Infinity;
+			}
 			ForJoin184.MlR = base.transform;
 		}
 		bool flag6 = base.transform.name == "o1";
@@ -73,6 +81,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.Ho1R = raycastHit3;
 				ForJoin184.Do1R = raycastHit3.distance;
 				Debug.DrawRay(this.v, Vector3.right, Color.red);
+			}
+			else
+			{
+				ForJoin184.Do1R = Mathf.Infinity;
 			}
 			ForJoin184.Mo1R = base.transform;
 		}
@@ -87,6 +99,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.Dl2R = raycastHit4.distance;
 				Debug.DrawRay(this.v, Vector3.right, Color.red);
 			}
+			else
+			{
+				ForJoin184.Dl2R = Mathf.Infinity;
+			}
 			ForJoin184.Ml2R = base.transform;
 		}
 		bool flag10 = base.transform.name == "o";
@@ -99,6 +115,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.HoR = raycastHit5;
 				ForJoin184.DoR = raycastHit5.distance;
 				Debug.DrawRay(this.v, Vector3.right, Color.red);
+			}
+			else
+			{
+				ForJoin184.DoR = Mathf.Infinity;
 			}
 			ForJoin184.MoR = base.transform;
 		}
@@ -114,6 +134,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.DaD = raycastHit6.distance;
 				Debug.DrawRay(this.v, Vector3.down, Color.red);
 			}
+			else
+			{
+				ForJoin184.DaD = Mathf.Infinity;
+			}
 			ForJoin184.MaD = base.transform;
 		}
 		bool flag14 = base.transform.name == "s";
@@ -126,6 +150,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.HsD = raycastHit7;
 				ForJoin184.DsD = raycastHit7.distance;
 				Debug.DrawRay(this.v, Vector3.down, Color.red);
+			}
+			else
+			{
+				ForJoin184.DsD = Mathf.Infinity;
 			}
 			ForJoin184.MsD = base.transform;
 		}
@@ -140,6 +168,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.DiD = raycastHit8.distance;
 				Debug.DrawRay(this.v, Vector3.down, Color.red);
 			}
+			else
+			{
+				ForJoin184.DiD = Mathf.Infinity;
+			}
 			ForJoin184.MiD = base.transform;
 		}
 		bool flag18 = base.transform.name == "s1";
@@ -153,6 +185,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.Ds1D = raycastHit9.distance;
 				Debug.DrawRay(this.v, Vector3.down, Color.red);
 			}
+			else
+			{
+				ForJoin184.Ds1D = Mathf.Infinity;
+			}
 			ForJoin184.Ms1D = base.transform;
 		}
 		bool flag20 = base.transform.name == "o2";
@@ -165,6 +201,10 @@ public class ForJoin184 : MonoBehaviour
 				ForJoin184.Ho2D = raycastHit10;
 				ForJoin184.Do2D = raycastHit10.distance;
 				Debug.DrawRay(this.v, Vector3.down, Color.red);
+			}
+			else
+			{
+				ForJoin184.Do2D = Mathf.Infinity;
 			}
 			ForJoin184.Mo2D = base.transform;
 		}

@@ -31,12 +31,12 @@ public class ForJoin185 : MonoBehaviour {
 
 		if (transform.name == "e") {
 			RaycastHit hitInfo;
-			// Hit and distance fields are assigned only on a hit, so after a miss they keep the
-			// last hit's values rather than resetting.
+			// The hit field is assigned only on a hit, so after a miss it keeps the last hit's
+			// value, while the distance becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				HeR = hitInfo;
 				DeR = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { DeR = Mathf.Infinity; }
 			// The transform is stored whether or not the ray hit, so this field is set once the
 			// tile has run a frame even if nothing lies to its right.
 			MeR = transform;
@@ -46,7 +46,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				He1R = hitInfo;
 				De1R = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { De1R = Mathf.Infinity; }
 			Me1R = transform;
 		}
 		if (transform.name == "t") {
@@ -54,7 +54,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				HtR = hitInfo;
 				DtR = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { DtR = Mathf.Infinity; }
 			MtR = transform;
 		}
 		if (transform.name == "r2") {
@@ -62,7 +62,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				Hr2R = hitInfo;
 				Dr2R = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { Dr2R = Mathf.Infinity; }
 			Mr2R = transform;
 		}
 		if (transform.name == "g") {
@@ -70,7 +70,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				HgR = hitInfo;
 				DgR = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { DgR = Mathf.Infinity; }
 			MgR = transform;
 		}
 		if (transform.name == "n4") {
@@ -78,7 +78,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				Hn4R = hitInfo;
 				Dn4R = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { Dn4R = Mathf.Infinity; }
 				Mn4R = transform;
 		}
 		if (transform.name == "i3") {
@@ -86,7 +86,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				Hi3R = hitInfo;
 				Di3R = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { Di3R = Mathf.Infinity; }
 			Mi3R = transform;
 		}
 		if (transform.name == "e4") {
@@ -94,7 +94,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, Vector3.right, out hitInfo)) {
 				He4R = hitInfo;
 				De4R = hitInfo.distance;
-				Debug.DrawRay (v, Vector3.right, Color.red); }
+				Debug.DrawRay (v, Vector3.right, Color.red); } else { De4R = Mathf.Infinity; }
 			Me4R = transform;
 		}
 
@@ -108,7 +108,7 @@ public class ForJoin185 : MonoBehaviour {
 				DtD = hitInfo.distance;
 				// DrawRay draws only one unit long, not the hit distance, so the line in the Scene
 				// view does not show how far the hit is.
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { DtD = Mathf.Infinity; }
 			MtD = transform;
 		}
 		if (transform.name == "a1") {
@@ -116,7 +116,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, -Vector3.up, out hitInfo)) {
 				Ha1D = hitInfo;
 				Da1D = hitInfo.distance;
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { Da1D = Mathf.Infinity; }
 			Ma1D = transform;
 		}
 		if (transform.name == "r5") {
@@ -124,7 +124,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, -Vector3.up, out hitInfo)) {
 				Hr5D = hitInfo;
 				Dr5D = hitInfo.distance;
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { Dr5D = Mathf.Infinity; }
 			Mr5D = transform;
 		}
 		if (transform.name == "n1") {
@@ -132,7 +132,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, -Vector3.up, out hitInfo)) {
 				Hn1D = hitInfo;
 				Dn1D = hitInfo.distance;
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { Dn1D = Mathf.Infinity; }
 			Mn1D = transform;
 		}
 		if (transform.name == "s") {
@@ -140,7 +140,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, -Vector3.up, out hitInfo)) {
 				HsD = hitInfo;
 				DsD = hitInfo.distance;
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { DsD = Mathf.Infinity; }
 			MsD = transform;
 		}
 		if (transform.name == "i2") {
@@ -148,7 +148,7 @@ public class ForJoin185 : MonoBehaviour {
 			if (Physics.Raycast(v, -Vector3.up, out hitInfo)) {
 				Hi2D = hitInfo;
 				Di2D = hitInfo.distance;
-				Debug.DrawRay (v, -Vector3.up, Color.red); }
+				Debug.DrawRay (v, -Vector3.up, Color.red); } else { Di2D = Mathf.Infinity; }
 			Mi2D = transform;
 		}
 	}

@@ -66,8 +66,8 @@ public class ForJoin186 : MonoBehaviour {
 		// five cast right.
 		if(transform.name == "c") {
 		    RaycastHit hitcR;
-		    // On a miss the hit and distance fields keep their last values, so a stale hit can
-		    // remain after the neighbour moves away.
+		    // On a miss the hit field keeps its last value and the distance becomes infinite, so
+		    // the neighbour that moved away no longer reads as adjacent.
 		    if(Physics.Raycast(v,Vector3.right,out hitcR)) {
 			         HcR = hitcR;
 			         // Distance is measured from the z = -1 origin, not from the tile's own
@@ -75,6 +75,8 @@ public class ForJoin186 : MonoBehaviour {
 			         DcR = hitcR.distance;
 			        // Only a length-1 debug line; the raycast itself has unlimited range.
 			        Debug.DrawRay(v,Vector3.right,Color.red);
+		    } else {
+			         DcR = Mathf.Infinity;
 		    }
 		    // Assigned whether or not the ray hit, so a non-null transform does not mean a
 		    // neighbour was found.
@@ -87,6 +89,8 @@ public class ForJoin186 : MonoBehaviour {
 			         HlR = hitlR;
 			         DlR = hitlR.distance;
 			        Debug.DrawRay(v,Vector3.right,Color.red);
+		    } else {
+			         DlR = Mathf.Infinity;
 		    }
 		    MlR = transform;
 		    
@@ -97,6 +101,8 @@ public class ForJoin186 : MonoBehaviour {
 			         Ho1R = ho1R;
 			         Do1R = ho1R.distance;
 			        Debug.DrawRay(v,Vector3.right,Color.red);
+		    } else {
+			         Do1R = Mathf.Infinity;
 		    }
 		    Mo1R = transform;
 		    
@@ -107,6 +113,8 @@ public class ForJoin186 : MonoBehaviour {
 			         HdR = hdR;
 			         DdR = hdR.distance;
 			        Debug.DrawRay(v,Vector3.right,Color.red);
+		    } else {
+			         DdR = Mathf.Infinity;
 		    }
 		    MdR = transform;
 		    
@@ -117,6 +125,8 @@ public class ForJoin186 : MonoBehaviour {
 			         HwR = hwR;
 			         DwR = hwR.distance;
 			        Debug.DrawRay(v,Vector3.right,Color.red);
+		    } else {
+			         DwR = Mathf.Infinity;
 		    }
 		    MwR = transform;
 		    
@@ -131,6 +141,8 @@ public class ForJoin186 : MonoBehaviour {
 			         Ha1D = Ha1;
 			         Da1D = Ha1.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         Da1D = Mathf.Infinity;
 		    }
 		    Ma1D = transform;
 		    
@@ -141,6 +153,8 @@ public class ForJoin186 : MonoBehaviour {
 			         HiD = HiR;
 			         DiD = HiR.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         DiD = Mathf.Infinity;
 		    }
 		    MiD = transform;
 		    
@@ -151,6 +165,8 @@ public class ForJoin186 : MonoBehaviour {
 			         HoD = HoR;
 			         DoD = HoR.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         DoD = Mathf.Infinity;
 		    }
 		    MoD = transform;
 		    
@@ -161,6 +177,8 @@ public class ForJoin186 : MonoBehaviour {
 			         Hr1D = Hr1;
 			         Dr1D = Hr1.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         Dr1D = Mathf.Infinity;
 		    }
 		    Mr1D = transform;
 		    
@@ -171,6 +189,8 @@ public class ForJoin186 : MonoBehaviour {
 			         Ha3D = Ha3;
 			         Da3D = Ha3.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         Da3D = Mathf.Infinity;
 		    }
 		    Ma3D = transform;
 		    
@@ -181,6 +201,8 @@ public class ForJoin186 : MonoBehaviour {
 			         Hi2D = Hi2;
 			         Di2D = Hi2.distance;
 			        Debug.DrawRay(v,Vector3.down,Color.red);
+		    } else {
+			         Di2D = Mathf.Infinity;
 		    }
 		    Mi2D = transform;
 		    

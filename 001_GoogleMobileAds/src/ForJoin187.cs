@@ -14,8 +14,8 @@ public class ForJoin187 : MonoBehaviour
     private Vector3 v;
 
     /// <summary>
-    /// Hit data and distance are kept only when a ray hits, so after a miss they still hold the
-    /// last hit, not a cleared value.
+    /// Hit data is kept only when a ray hits, so after a miss it still holds the last hit, not a
+    /// cleared value; the distance becomes infinite.
     /// </summary>
     public static RaycastHit Ha1R, HuR, HzR, Ha2R, Hi3R, HrD, Hi1D, He1D, Hl2D, Hn1D, HhD;
     public static float Da1R, DuR, DzR, Da2R, Di3R, DrD, Di1D, De1D, Dl2D, Dn1D, DhD;
@@ -56,6 +56,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
                 
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             // Set on every frame, hit or not, so the slot names the piece even when its ray found
             // nothing.
             Ma1R = this.transform;
@@ -72,6 +76,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
                
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             MuR = this.transform;
         }
 
@@ -85,6 +93,10 @@ public class ForJoin187 : MonoBehaviour
                 DzR = h.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
                
+            }
+            else
+            {
+                DzR = Mathf.Infinity;
             }
             MzR = this.transform;
         }
@@ -100,6 +112,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
                 
             }
+            else
+            {
+                Da2R = Mathf.Infinity;
+            }
             Ma2R = this.transform;
         }
 
@@ -113,6 +129,10 @@ public class ForJoin187 : MonoBehaviour
                 Di3R = h.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
                 
+            }
+            else
+            {
+                Di3R = Mathf.Infinity;
             }
             Mi3R = this.transform;
         }
@@ -129,6 +149,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD = this.transform;
         }
 
@@ -142,6 +166,10 @@ public class ForJoin187 : MonoBehaviour
                 Di1D = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
+            }
+            else
+            {
+                Di1D = Mathf.Infinity;
             }
             Mi1D = this.transform;
         }
@@ -157,6 +185,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
                
             }
+            else
+            {
+                De1D = Mathf.Infinity;
+            }
             Me1D = this.transform;
         }
 
@@ -170,6 +202,10 @@ public class ForJoin187 : MonoBehaviour
                 Dl2D = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
+            }
+            else
+            {
+                Dl2D = Mathf.Infinity;
             }
             Ml2D = this.transform;
         }
@@ -185,6 +221,10 @@ public class ForJoin187 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
             Mn1D = this.transform;
         }
 
@@ -198,6 +238,10 @@ public class ForJoin187 : MonoBehaviour
                 DhD = h.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
+            }
+            else
+            {
+                DhD = Mathf.Infinity;
             }
             MhD = this.transform;
         }

@@ -12,8 +12,8 @@ public class ForJoin188 : MonoBehaviour
 	Vector3 v;
 	
 	/// <summary>
-	/// Hit and distance keep their last value when a later ray hits nothing; they are never reset,
-	/// so a moved-away neighbour still reads as present.
+	/// A hit keeps its last value when a later ray hits nothing, while its distance becomes
+	/// infinite, so a moved-away neighbour no longer reads as present.
 	/// </summary>
 	public static RaycastHit HeR, HiR, HuR, Hr1R,
 	HlD, HoD, Ha1D, HtD;
@@ -50,6 +50,8 @@ public class ForJoin188 : MonoBehaviour
 				DeR = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			
 			// Set every frame even without a hit, so readers can find the tile before any
@@ -68,6 +70,8 @@ public class ForJoin188 : MonoBehaviour
 				DiR = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			
 			MiR = transform;
@@ -84,6 +88,8 @@ public class ForJoin188 : MonoBehaviour
 				DuR = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			
 			MuR = transform;
@@ -100,6 +106,8 @@ public class ForJoin188 : MonoBehaviour
 				Dr1R = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			
 			Mr1R = transform;
@@ -117,6 +125,8 @@ public class ForJoin188 : MonoBehaviour
 				DoD = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DoD = Mathf.Infinity;
 			}
 			
 			MoD = transform;
@@ -133,6 +143,8 @@ public class ForJoin188 : MonoBehaviour
 				Da1D = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Da1D = Mathf.Infinity;
 			}
 			
 			Ma1D = transform;
@@ -149,6 +161,8 @@ public class ForJoin188 : MonoBehaviour
 				DtD = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			
 			MtD = transform;
@@ -165,6 +179,8 @@ public class ForJoin188 : MonoBehaviour
 				DlD = hit.distance;
 				
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			
 			MlD = transform;

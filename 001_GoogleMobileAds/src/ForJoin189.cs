@@ -20,8 +20,8 @@ public class ForJoin189 : MonoBehaviour {
 	private Vector3 v;
 
 	/// <summary>
-	/// A slot keeps the last hit and distance when a later ray misses, so a stale neighbour stays
-	/// recorded until a new hit replaces it.
+	/// A slot keeps the last hit when a later ray misses, while the distance becomes infinite, so a
+	/// stale neighbour no longer reads as adjacent.
 	/// </summary>
 	public static RaycastHit HcR;
 	public static RaycastHit Hn1R;
@@ -74,6 +74,8 @@ public class ForJoin189 : MonoBehaviour {
 				HcR = hit1;	
 				DcR = hit1.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				DcR = Mathf.Infinity;
 			}
 
 			// The tile is recorded even when nothing is hit, so this field only shows that a tile
@@ -88,6 +90,8 @@ public class ForJoin189 : MonoBehaviour {
 				Dn1R = hit2.distance;
 
 								Debug.DrawRay (v, Vector3.right, Color.red);
+						} else {
+				Dn1R = Mathf.Infinity;
 						}
 			
 						Mn1R = this.transform;
@@ -98,6 +102,8 @@ public class ForJoin189 : MonoBehaviour {
 				He2R = hit3;	
 				De2R = hit3.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			
 			Me2R = this.transform;
@@ -108,6 +114,8 @@ public class ForJoin189 : MonoBehaviour {
 				Hi1R = hit4;	
 				Di1R = hit4.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
 			
 			Mi1R = this.transform;
@@ -120,6 +128,8 @@ public class ForJoin189 : MonoBehaviour {
 				DsD = hit5.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DsD = Mathf.Infinity;
 			}
 			
 			MsD = this.transform;
@@ -130,6 +140,8 @@ public class ForJoin189 : MonoBehaviour {
 				HmD = hit6;	
 				DmD = hit6.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DmD = Mathf.Infinity;
 			}
 			
 			MmD = this.transform;
@@ -140,6 +152,8 @@ public class ForJoin189 : MonoBehaviour {
 				HfD = hit7;	
 				DfD = hit7.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DfD = Mathf.Infinity;
 			}
 			
 			MfD = this.transform;
@@ -150,6 +164,8 @@ public class ForJoin189 : MonoBehaviour {
 				Hn2D = hit8;	
 				Dn2D = hit8.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Dn2D = Mathf.Infinity;
 			}
 			
 			Mn2D = this.transform;
@@ -160,6 +176,8 @@ public class ForJoin189 : MonoBehaviour {
 				Hp1D = hit9;	
 				Dp1D = hit9.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Dp1D = Mathf.Infinity;
 			}
 			
 			Mp1D = this.transform;
@@ -170,6 +188,8 @@ public class ForJoin189 : MonoBehaviour {
 				HzD = hit10;	
 				DzD = hit10.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DzD = Mathf.Infinity;
 			}
 			
 			MzD = this.transform;
@@ -180,6 +200,8 @@ public class ForJoin189 : MonoBehaviour {
 				HhD = hit11;	
 				DhD = hit11.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			
 			MhD = this.transform;

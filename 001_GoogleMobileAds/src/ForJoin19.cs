@@ -51,13 +51,17 @@ public class ForJoin19 : MonoBehaviour {
 		// each frame.
 		if (transform.name == "o") {
 			RaycastHit h;
-			// On a miss the H and D slots keep the previous hit and distance, so a tile pulled
-			// apart still reports its last neighbour until a new hit replaces it.
+			// On a miss the H slot keeps the previous hit and the D slot becomes infinite, so a
+			// tile pulled apart no longer reports its last neighbour as adjacent.
 			if(Physics.Raycast(v,Vector3.right,out h))
 			{
 				HoR=h;
 				DoR=h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DoR=Mathf.Infinity;
 			}
 			// The transform slot is set every frame, hit or not, so other code can read it even
 			// when nothing lies to the right.
@@ -72,6 +76,10 @@ public class ForJoin19 : MonoBehaviour {
 				DhR=h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DhR=Mathf.Infinity;
+			}
 			MhR = transform;
 		}
 
@@ -83,6 +91,10 @@ public class ForJoin19 : MonoBehaviour {
 				DiR=h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DiR=Mathf.Infinity;
+			}
 			MiR = transform;
 		}
 
@@ -93,6 +105,10 @@ public class ForJoin19 : MonoBehaviour {
 				He1R=h;
 				De1R=h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De1R=Mathf.Infinity;
 			}
 			Me1R = transform;
 		}
@@ -106,6 +122,10 @@ public class ForJoin19 : MonoBehaviour {
 				DnD=h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DnD=Mathf.Infinity;
+			}
 			MnD = transform;
 		}
 
@@ -116,6 +136,10 @@ public class ForJoin19 : MonoBehaviour {
 				HoD=h;
 				DoD=h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DoD=Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -128,6 +152,10 @@ public class ForJoin19 : MonoBehaviour {
 				DaD=h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DaD=Mathf.Infinity;
+			}
 			MaD = transform;
 		}
 
@@ -139,6 +167,10 @@ public class ForJoin19 : MonoBehaviour {
 				Da1D=h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da1D=Mathf.Infinity;
+			}
 			Ma1D = transform;
 		}
 
@@ -149,6 +181,10 @@ public class ForJoin19 : MonoBehaviour {
 				Hp1D=h;
 				Dp1D=h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dp1D=Mathf.Infinity;
 			}
 			Mp1D = transform;
 		}

@@ -66,13 +66,15 @@ public class ForJoin190 : MonoBehaviour {
 		if (transform.name=="n"){
 			RaycastHit h1;
 			// No max distance is given, so the first collider anywhere to the right counts. On a
-			// miss, the hit and distance keep their previous values rather than being cleared.
+			// miss, the hit keeps its previous value and the distance becomes infinite.
 			if(Physics.Raycast(v, Vector3.right, out h1)){
 				HnR = h1;
 				DnR = h1.distance;
 				// Draws only a unit-length line, not the full ray, and only where Gizmos/Scene
 				// view show debug lines.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DnR = Mathf.Infinity;
 			}
 			// Set even when nothing was hit, so a non-null transform does not mean the hit is
 			// current.
@@ -85,6 +87,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hs1R = h2;
 				Ds1R = h2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -95,6 +99,8 @@ public class ForJoin190 : MonoBehaviour {
 				Ha1R = h3;
 				Da1R = h3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -105,6 +111,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hl1R = h4;
 				Dl1R = h4.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = transform;
 		}
@@ -115,6 +123,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hm1R = h5;
 				Dm1R = h5.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dm1R = Mathf.Infinity;
 			}
 			Mm1R = transform;
 		}
@@ -127,6 +137,8 @@ public class ForJoin190 : MonoBehaviour {
 				HnD = h6;
 				DnD = h6.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}
@@ -137,6 +149,8 @@ public class ForJoin190 : MonoBehaviour {
 				HeD = h7;
 				DeD = h7.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -147,6 +161,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hs1D = h8;
 				Ds1D = h8.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Ds1D = Mathf.Infinity;
 			}
 			Ms1D = transform;
 		}
@@ -157,6 +173,8 @@ public class ForJoin190 : MonoBehaviour {
 				Ha1D = h9;
 				Da1D = h9.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 		}
@@ -167,6 +185,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hy1D = h10;
 				Dy1D = h10.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dy1D = Mathf.Infinity;
 			}
 			My1D = transform;
 		}
@@ -177,6 +197,8 @@ public class ForJoin190 : MonoBehaviour {
 				Hi3D = h11;
 				Di3D = h11.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di3D = Mathf.Infinity;
 			}
 			Mi3D = transform;
 		}

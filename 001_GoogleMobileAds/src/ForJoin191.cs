@@ -29,12 +29,14 @@ public class ForJoin191 : MonoBehaviour {
 		if(transform.name=="a")
 		{
 			RaycastHit hit;
-			// The statics keep the previous hit when the ray misses, so a stale distance can
-			// remain until the next hit.
+			// The statics keep the previous hit when the ray misses, while the distance becomes
+			// infinite.
 			if (Physics.Raycast(v, Vector3.right, out hit)) {
 				HaR=hit;
 				DaR=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DaR=Mathf.Infinity;
 			}
 			MaR=transform;
 		}
@@ -46,6 +48,8 @@ public class ForJoin191 : MonoBehaviour {
 				HwR=hit;
 				DwR=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DwR=Mathf.Infinity;
 			}
 			MwR=transform;
 		}
@@ -57,6 +61,8 @@ public class ForJoin191 : MonoBehaviour {
 				HoR=hit;
 				DoR=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DoR=Mathf.Infinity;
 			}
 			MoR=transform;
 		}
@@ -68,6 +74,8 @@ public class ForJoin191 : MonoBehaviour {
 				HbR=hit;
 				DbR=hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DbR=Mathf.Infinity;
 			}
 			MbR=transform;
 		}
@@ -81,6 +89,8 @@ public class ForJoin191 : MonoBehaviour {
 				Hw1D=hit;
 				Dw1D=hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				Dw1D=Mathf.Infinity;
 			}
 			Mw1D=transform;
 		}
@@ -92,6 +102,8 @@ public class ForJoin191 : MonoBehaviour {
 				HuD=hit;
 				DuD=hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				DuD=Mathf.Infinity;
 			}
 			MuD=transform;
 		}
@@ -103,6 +115,8 @@ public class ForJoin191 : MonoBehaviour {
 				Hl1D=hit;
 				Dl1D=hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				Dl1D=Mathf.Infinity;
 			}
 			Ml1D=transform;
 		}

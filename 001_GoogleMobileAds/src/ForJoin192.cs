@@ -71,8 +71,8 @@ public class ForJoin192 : MonoBehaviour
         }
         if (transform.name=="v"){
         RaycastHit hit;
-        // If the ray misses, the hit and distance keep their values from the last frame that hit.
-        // They are not reset.
+        // If the ray misses, the hit keeps its value from the last frame that hit and the distance
+        // becomes infinite.
         if (Physics.Raycast(v, Vector3.right, out hit))
         {
             HvR = hit;
@@ -80,6 +80,10 @@ public class ForJoin192 : MonoBehaviour
             // This shows a 1-unit line in the Scene view only. The ray cast above has no length
             // limit.
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            DvR = Mathf.Infinity;
         }
         // The transform is stored every frame, even when nothing was hit.
         MvR = transform;
@@ -95,6 +99,10 @@ public class ForJoin192 : MonoBehaviour
             DrR = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            DrR = Mathf.Infinity;
+        }
         MrR = transform;
     }
         if (transform.name=="t1"){
@@ -104,6 +112,10 @@ public class ForJoin192 : MonoBehaviour
             Ht1R = hit;
             Dt1R = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            Dt1R = Mathf.Infinity;
         }
         Mt1R = transform;
     }
@@ -118,6 +130,10 @@ public class ForJoin192 : MonoBehaviour
             Do5R = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            Do5R = Mathf.Infinity;
+        }
         Mo5R = transform;
     }
        
@@ -129,6 +145,10 @@ public class ForJoin192 : MonoBehaviour
             DsR = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            DsR = Mathf.Infinity;
+        }
         MsR = transform;
     }
         if (transform.name=="t3"){
@@ -139,6 +159,10 @@ public class ForJoin192 : MonoBehaviour
             Dt3R = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            Dt3R = Mathf.Infinity;
+        }
         Mt3R = transform;
     }
      if (transform.name=="s1"){
@@ -148,6 +172,10 @@ public class ForJoin192 : MonoBehaviour
             Hs1R = hit;
             Ds1R = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
+        }
+        else
+        {
+            Ds1R = Mathf.Infinity;
         }
         Ms1R = transform;
     }
@@ -160,6 +188,10 @@ public class ForJoin192 : MonoBehaviour
             DpR = hit.distance;
             Debug.DrawRay(v, Vector3.right, Color.red);
         }
+        else
+        {
+            DpR = Mathf.Infinity;
+        }
         MpR = transform;
     }   
     // From here on, pieces cast downward, which covers vertical word links. The pieces above cast
@@ -171,6 +203,10 @@ public class ForJoin192 : MonoBehaviour
             HeD = hit;
             DeD = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            DeD = Mathf.Infinity;
         }
         MeD = transform;
     }
@@ -185,6 +221,10 @@ public class ForJoin192 : MonoBehaviour
             DxD = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            DxD = Mathf.Infinity;
+        }
         MxD = transform;
     }
        
@@ -195,6 +235,10 @@ public class ForJoin192 : MonoBehaviour
             HiD = hit;
             DiD = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            DiD = Mathf.Infinity;
         }
         MiD = transform;
     }
@@ -209,6 +253,10 @@ public class ForJoin192 : MonoBehaviour
             Da2D = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
         }
+        else
+        {
+            Da2D = Mathf.Infinity;
+        }
         Ma2D = transform;
     }
        
@@ -219,6 +267,10 @@ public class ForJoin192 : MonoBehaviour
             Hi1D = hit;
             Di1D = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            Di1D = Mathf.Infinity;
         }
         Mi1D = transform;
     }
@@ -232,6 +284,10 @@ public class ForJoin192 : MonoBehaviour
             HrD = hit;
             DrD = hit.distance;
             Debug.DrawRay(v, Vector3.down, Color.red);
+        }
+        else
+        {
+            DrD = Mathf.Infinity;
         }
         MrD = transform;
     }

@@ -46,12 +46,14 @@ public class ForJoin193 : MonoBehaviour {
 		// own tile, so a reader sees the last frame's values from every tile.
 		if (transform.name == "o1") {
 			RaycastHit hit;
-			// On a miss the hit and distance fields keep their previous values and are not
-			// cleared, so a stale join can outlive the frame it was found in.
+			// On a miss the hit field keeps its previous value and the distance becomes infinite,
+			// so no stale join outlives the frame it was found in.
 			if(Physics.Raycast(v,Vector3.right,out hit)){
 				Ho1R=hit;
 				Do1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Do1R=Mathf.Infinity;
 			}
 			// The transform is recorded even when the ray hits nothing.
 			Mo1R=transform;
@@ -62,6 +64,8 @@ public class ForJoin193 : MonoBehaviour {
 				HeR=hit;
 				DeR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DeR=Mathf.Infinity;
 			}
 			MeR=transform;
 		}
@@ -71,6 +75,8 @@ public class ForJoin193 : MonoBehaviour {
 				HlR=hit;
 				DlR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DlR=Mathf.Infinity;
 			}
 			MlR=transform;
 		}
@@ -81,6 +87,8 @@ public class ForJoin193 : MonoBehaviour {
 				Ha1R=hit;
 				Da1R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Da1R=Mathf.Infinity;
 			}
 			Ma1R=transform;
 		}
@@ -90,6 +98,8 @@ public class ForJoin193 : MonoBehaviour {
 				HpD=hit;
 				DpD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DpD=Mathf.Infinity;
 			}
 			MpD=transform;
 		}
@@ -99,6 +109,8 @@ public class ForJoin193 : MonoBehaviour {
 				He1D=hit;
 				De1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				De1D=Mathf.Infinity;
 			}
 			Me1D=transform;
 		}
@@ -108,6 +120,8 @@ public class ForJoin193 : MonoBehaviour {
 				HtD=hit;
 				DtD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DtD=Mathf.Infinity;
 			}
 			MtD=transform;
 		}
@@ -117,6 +131,8 @@ public class ForJoin193 : MonoBehaviour {
 				Ha1D=hit;
 				Da1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Da1D=Mathf.Infinity;
 			}
 			Ma1D=transform;
 		}
@@ -126,6 +142,8 @@ public class ForJoin193 : MonoBehaviour {
 				Ho1D=hit;
 				Do1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Do1D=Mathf.Infinity;
 			}
 			Mo1D=transform;
 		}

@@ -19,8 +19,8 @@ public class ForJoin194 : MonoBehaviour
 	Vector3 v;
 
 	/// <summary>
-	/// Hits and distances keep the last successful ray; when a ray misses they are not cleared, so
-	/// readers can see stale values.
+	/// Hits keep the last successful ray; when a ray misses they are not cleared, while the
+	/// distances become infinite.
 	/// </summary>
 	public static RaycastHit HrR;
 	public static RaycastHit HsR;
@@ -67,6 +67,8 @@ public class ForJoin194 : MonoBehaviour
 				// The debug ray is drawn only on a hit and only one unit long, not to the hit
 				// point.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			// The marker is published every frame even when the ray misses.
 			MrR = gameObject.transform;
@@ -78,6 +80,8 @@ public class ForJoin194 : MonoBehaviour
 				HsR = h;
 				DsR = h.distance;		
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			MsR = gameObject.transform;
 		
@@ -89,6 +93,8 @@ public class ForJoin194 : MonoBehaviour
 				HbR = h;
 				DbR = h.distance;		
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DbR = Mathf.Infinity;
 			}
 			MbR = gameObject.transform;
 		
@@ -99,6 +105,8 @@ public class ForJoin194 : MonoBehaviour
 				Hc2R = h;
 				Dc2R = h.distance;		
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc2R = Mathf.Infinity;
 			}
 			Mc2R = gameObject.transform;
 		
@@ -109,6 +117,8 @@ public class ForJoin194 : MonoBehaviour
 				HwD = h;
 				DwD = h.distance;		
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DwD = Mathf.Infinity;
 			}
 			MwD = gameObject.transform;
 		}
@@ -118,6 +128,8 @@ public class ForJoin194 : MonoBehaviour
 				HlD = h;
 				DlD = h.distance;		
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = gameObject.transform;
 		
@@ -128,6 +140,8 @@ public class ForJoin194 : MonoBehaviour
 				Hl2D = h;
 				Dl2D = h.distance;		
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = gameObject.transform;
 		
@@ -138,6 +152,8 @@ public class ForJoin194 : MonoBehaviour
 				HhD = h;
 				DhD = h.distance;		
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			MhD = gameObject.transform;
 		
@@ -148,6 +164,8 @@ public class ForJoin194 : MonoBehaviour
 				HiD = h;
 				DiD = h.distance;		
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = gameObject.transform;
 		

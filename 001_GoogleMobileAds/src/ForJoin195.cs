@@ -77,9 +77,9 @@ public class ForJoin195 : MonoBehaviour {
 			
 			RaycastHit hit;
 			
-			// The hit and distance fields are overwritten only when the ray hits something; on a
-			// miss they keep the values from the last hit, while the transform field below is
-			// still set.
+			// The hit field is overwritten only when the ray hits something; on a miss it keeps the
+			// value from the last hit and the distance becomes infinite, while the transform field
+			// below is still set.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				
 				HhR = hit;
@@ -90,6 +90,8 @@ public class ForJoin195 : MonoBehaviour {
 				// it shows direction rather than reach.
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				DhR = Mathf.Infinity;
 			}
 			
 			// Set every frame for the tile named "h", whether or not the ray hit, so readers can
@@ -111,6 +113,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			
 			MuR = transform;
@@ -130,6 +134,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			
 			MaR = transform;
@@ -149,6 +155,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				Di2R = Mathf.Infinity;
 			}
 			
 			Mi2R = transform;
@@ -168,6 +176,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				Dt1R = Mathf.Infinity;
 			}
 			
 			Mt1R = transform;
@@ -187,6 +197,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.right, Color.red);
 				
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			
 			MeR = transform;
@@ -208,6 +220,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			
 			Mn1D = transform;
@@ -227,6 +241,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				DdD = Mathf.Infinity;
 			}
 			
 			MdD = transform;
@@ -246,6 +262,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			
 			Ma3D = transform;
@@ -265,6 +283,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				DgD = Mathf.Infinity;
 			}
 			
 			MgD = transform;
@@ -284,6 +304,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				Da4D = Mathf.Infinity;
 			}
 			
 			Ma4D = transform;
@@ -303,6 +325,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			
 			MeD = transform;
@@ -322,6 +346,8 @@ public class ForJoin195 : MonoBehaviour {
 				
 				Debug.DrawRay(v , Vector3.down, Color.red);
 				
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			
 			MlD = transform;

@@ -85,12 +85,14 @@ public class ForJoin196 : MonoBehaviour {
 			// Physics.Raycast ignores colliders that contain the origin, so a tile does not hit
 			// itself. With no max distance, any collider further right counts as the neighbour.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
-				// On a miss, the previous hit and distance are kept, not cleared, so a tile that
-				// moved away still reports its old neighbour.
+				// On a miss, the previous hit is kept, not cleared, and the distance becomes
+				// infinite, so a tile that moved away no longer reports its old neighbour.
 				He1R = hit;
 				De1R = hit.distance;
 				// Draws a 1-unit line in the Scene view only, and only when something was hit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De1R = Mathf.Infinity;
 			}
 			// Stored every frame, even on a miss.
 			Me1R = this.transform;
@@ -101,6 +103,8 @@ public class ForJoin196 : MonoBehaviour {
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			MaR = this.transform;
 		}
@@ -110,6 +114,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hc1R = hit;
 				Dc1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc1R = Mathf.Infinity;
 			}
 			Mc1R = this.transform;
 		}
@@ -119,6 +125,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hl2R = hit;
 				Dl2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dl2R = Mathf.Infinity;
 			}
 			Ml2R = this.transform;
 		}
@@ -128,6 +136,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hc4R = hit;
 				Dc4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc4R = Mathf.Infinity;
 			}
 			Mc4R = this.transform;
 		}
@@ -137,6 +147,8 @@ public class ForJoin196 : MonoBehaviour {
 				HoR = hit;
 				DoR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DoR = Mathf.Infinity;
 			}
 			MoR = this.transform;
 		}
@@ -146,6 +158,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hi2R = hit;
 				Di2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = this.transform;
 		}
@@ -155,6 +169,8 @@ public class ForJoin196 : MonoBehaviour {
 				He4R = hit;
 				De4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De4R = Mathf.Infinity;
 			}
 			Me4R = this.transform;
 		}
@@ -164,6 +180,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hi4R = hit;
 				Di4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di4R = Mathf.Infinity;
 			}
 			Mi4R = this.transform;
 		}
@@ -181,6 +199,8 @@ public class ForJoin196 : MonoBehaviour {
 				He1D = hit;
 				De1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 			Me1D = this.transform;
 		}
@@ -191,6 +211,8 @@ public class ForJoin196 : MonoBehaviour {
 				HtD = hit;
 				DtD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = this.transform;
 		}
@@ -201,6 +223,8 @@ public class ForJoin196 : MonoBehaviour {
 				Hc3D = hit;
 				Dc3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc3D = Mathf.Infinity;
 			}
 			Mc3D = this.transform;
 		}
@@ -211,6 +235,8 @@ public class ForJoin196 : MonoBehaviour {
 				HvD = hit;
 				DvD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DvD = Mathf.Infinity;
 			}
 			MvD = this.transform;
 		}

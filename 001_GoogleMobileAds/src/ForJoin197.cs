@@ -99,8 +99,8 @@ public class ForJoin197 : MonoBehaviour {
 			// that already contain the origin are not reported, so the tile's own collider is not
 			// returned as the hit.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
-				// When the ray hits nothing, the H and D fields are not written and keep the
-				// values from the last frame that did hit.
+				// When the ray hits nothing, the H field is not written and keeps the value from
+				// the last frame that did hit; the D field becomes infinite.
 				HxR = hit;
 				// The distance is measured from the z = -1 origin, not from the tile's own
 				// position.
@@ -109,6 +109,8 @@ public class ForJoin197 : MonoBehaviour {
 				// This draws only one unit of the ray, and only on frames that hit. It appears
 				// only in the editor's Scene view.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DxR = Mathf.Infinity;
 			}
 
 			// The M field is set every frame, even when the ray misses, so it only shows that this
@@ -126,6 +128,8 @@ public class ForJoin197 : MonoBehaviour {
 				Do1R = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 
 			Mo1R = transform;
@@ -141,6 +145,8 @@ public class ForJoin197 : MonoBehaviour {
 				DcR = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DcR = Mathf.Infinity;
 			}
 
 			McR = transform;
@@ -155,6 +161,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dm3R = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dm3R = Mathf.Infinity;
 			}
 
 			Mm3R = transform;
@@ -169,6 +177,8 @@ public class ForJoin197 : MonoBehaviour {
 				DiR = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 
 			MiR = transform;
@@ -183,6 +193,8 @@ public class ForJoin197 : MonoBehaviour {
 				DnR = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 
 			MnR = transform;
@@ -197,6 +209,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dh1R = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dh1R = Mathf.Infinity;
 			}
 
 			Mh1R = transform;
@@ -211,6 +225,8 @@ public class ForJoin197 : MonoBehaviour {
 				DsR = hit.distance;
 
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 
 			MsR = transform;
@@ -227,6 +243,8 @@ public class ForJoin197 : MonoBehaviour {
 				Db2D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Db2D = Mathf.Infinity;
 			}
 
 			Mb2D = transform;
@@ -241,6 +259,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dc1D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc1D = Mathf.Infinity;
 			}
 
 			Mc1D = transform;
@@ -255,6 +275,8 @@ public class ForJoin197 : MonoBehaviour {
 				De1D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 
 			Me1D = transform;
@@ -269,6 +291,8 @@ public class ForJoin197 : MonoBehaviour {
 				DkD = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DkD = Mathf.Infinity;
 			}
 
 			MkD = transform;
@@ -283,6 +307,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dl2D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 
 			Ml2D = transform;
@@ -297,6 +323,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dm2D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dm2D = Mathf.Infinity;
 			}
 
 			Mm2D = transform;
@@ -311,6 +339,8 @@ public class ForJoin197 : MonoBehaviour {
 				Dr4D = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr4D = Mathf.Infinity;
 			}
 
 			Mr4D = transform;
@@ -325,6 +355,8 @@ public class ForJoin197 : MonoBehaviour {
 				DoD = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DoD = Mathf.Infinity;
 			}
 
 			MoD = transform;
@@ -339,6 +371,8 @@ public class ForJoin197 : MonoBehaviour {
 				DaD = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 
 			MaD = transform;
@@ -353,6 +387,8 @@ public class ForJoin197 : MonoBehaviour {
 				DlD = hit.distance;
 
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 
 			MlD = transform;

@@ -64,8 +64,8 @@ public class ForJoin198 : MonoBehaviour {
 		}
 		if(transform.name == "t1"){
 			RaycastHit hit; 
-			// On a miss the hit and distance fields keep their last values, but the transform
-			// below is still published, so a reader can pair a current tile with an old hit.
+			// On a miss the hit field keeps its last value and the distance becomes infinite, while
+			// the transform below is still published.
 			if (Physics.Raycast(v, Vector3.right, out hit))
 			{
 				Ht1R = hit;
@@ -73,6 +73,10 @@ public class ForJoin198 : MonoBehaviour {
 				// The drawn ray has length 1, not the hit distance, so in the Scene view it only
 				// marks the direction.
 				Debug.DrawRay(v, Vector3.right, Color.red); 
+			}
+			else
+			{
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform; 
 		}
@@ -84,6 +88,10 @@ public class ForJoin198 : MonoBehaviour {
 				DnR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
 			}
+			else
+			{
+				DnR = Mathf.Infinity;
+			}
 			MnR = transform; 
 		}
 		if(transform.name == "g"){
@@ -93,6 +101,10 @@ public class ForJoin198 : MonoBehaviour {
 				HgR = hit;
 				DgR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
+			}
+			else
+			{
+				DgR = Mathf.Infinity;
 			}
 			MgR = transform; 
 		}
@@ -107,6 +119,10 @@ public class ForJoin198 : MonoBehaviour {
 				Da3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
 			}
+			else
+			{
+				Da3R = Mathf.Infinity;
+			}
 			Ma3R = transform; 
 		}
 		if(transform.name == "d1"){
@@ -116,6 +132,10 @@ public class ForJoin198 : MonoBehaviour {
 				Hd1R = hit;
 				Dd1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
+			}
+			else
+			{
+				Dd1R = Mathf.Infinity;
 			}
 			Md1R = transform; 
 		}
@@ -127,6 +147,10 @@ public class ForJoin198 : MonoBehaviour {
 				DeR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
 			}
+			else
+			{
+				DeR = Mathf.Infinity;
+			}
 			MeR = transform; 
 		}
 		if(transform.name == "a5"){
@@ -136,6 +160,10 @@ public class ForJoin198 : MonoBehaviour {
 				Ha5R = hit;
 				Da5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red); 
+			}
+			else
+			{
+				Da5R = Mathf.Infinity;
 			}
 			Ma5R = transform; 
 		}
@@ -149,6 +177,10 @@ public class ForJoin198 : MonoBehaviour {
 				DtD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = transform; 
 		}
 		if(transform.name == "n1"){
@@ -159,6 +191,10 @@ public class ForJoin198 : MonoBehaviour {
 				Dn1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
 			}
+			else
+			{
+				Dn1D = Mathf.Infinity;
+			}
 			Mn1D = transform; 
 		}
 		if(transform.name == "o"){
@@ -168,6 +204,10 @@ public class ForJoin198 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			}
+			else
+			{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform; 
 		}
@@ -180,6 +220,10 @@ public class ForJoin198 : MonoBehaviour {
 				Da3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
 			}
+			else
+			{
+				Da3D = Mathf.Infinity;
+			}
 			Ma3D = transform; 
 		}
 
@@ -190,6 +234,10 @@ public class ForJoin198 : MonoBehaviour {
 				Hn3D = hit;
 				Dn3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			}
+			else
+			{
+				Dn3D = Mathf.Infinity;
 			}
 			Mn3D = transform; 
 		}

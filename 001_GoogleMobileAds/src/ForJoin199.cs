@@ -64,8 +64,8 @@ public class ForJoin199 : MonoBehaviour {
     public static RaycastHit Hp2D;
     public static RaycastHit He5D;
     /// <summary>
-    /// Distances are world units from the ray origin to the first collider hit, and read 0 until
-    /// the first hit.
+    /// Distances are world units from the ray origin to the first collider hit, infinite after a
+    /// miss, and read 0 until the tile first casts.
     /// </summary>
     public static float DaR;
     public static float Dp3R;
@@ -111,8 +111,8 @@ public class ForJoin199 : MonoBehaviour {
         }
         if (transform.name == "a")
         {
-            // The static H and D fields change only when the ray hits something; on a miss they
-            // keep the previous frame's hit and distance rather than being cleared.
+            // The static H fields change only when the ray hits something; on a miss they keep the
+            // previous frame's hit rather than being cleared, while the D fields become infinite.
             RaycastHit aHit;
             if (Physics.Raycast(v, Vector3.right, out aHit))
             {
@@ -124,6 +124,10 @@ public class ForJoin199 : MonoBehaviour {
                 // DrawRay is given a unit direction, so the editor line is one unit long no matter
                 // how far the hit is.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             // The tile transform is stored even when nothing was hit, so a non-null M field does
             // not mean the matching H or D field is current.
@@ -138,6 +142,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dp3R = p3Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dp3R = Mathf.Infinity;
+            }
             Mp3R = transform;
         }
         // "h2" casts both right here and down further on, writing the R set and then the D set in
@@ -151,6 +159,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dh2R = h2Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dh2R = Mathf.Infinity;
+            }
             Mh2R = transform;
         }
         // "n1" also appears in the downward list, so it fills both Hn1R/Dn1R and Hn1D/Dn1D.
@@ -163,6 +175,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dn1R = n1Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dn1R = Mathf.Infinity;
+            }
             Mn1R = transform;
         }
         if (transform.name == "o")
@@ -173,6 +189,10 @@ public class ForJoin199 : MonoBehaviour {
                 HoR = oHit;
                 DoR = oHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DoR = Mathf.Infinity;
             }
             MoR = transform;
         }
@@ -185,6 +205,10 @@ public class ForJoin199 : MonoBehaviour {
                 DcR = cHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DcR = Mathf.Infinity;
+            }
             McR = transform;
         }
         if (transform.name == "w")
@@ -195,6 +219,10 @@ public class ForJoin199 : MonoBehaviour {
                 HwR = wHit;
                 DwR = wHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DwR = Mathf.Infinity;
             }
             MwR = transform;
         }
@@ -207,6 +235,10 @@ public class ForJoin199 : MonoBehaviour {
                 De4R = e4Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De4R = Mathf.Infinity;
+            }
             Me4R = transform;
         }
         // "e5" likewise casts both ways; only names listed twice get two rays.
@@ -218,6 +250,10 @@ public class ForJoin199 : MonoBehaviour {
                 He5R = e5Hit;
                 De5R = e5Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De5R = Mathf.Infinity;
             }
             Me5R = transform;
         }
@@ -232,6 +268,10 @@ public class ForJoin199 : MonoBehaviour {
                 DeD = eHit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (transform.name == "n")
@@ -242,6 +282,10 @@ public class ForJoin199 : MonoBehaviour {
                 HnD = nHit;
                 DnD = nHit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DnD = Mathf.Infinity;
             }
             MnD = transform;
         }
@@ -254,6 +298,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dh1D = h1Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dh1D = Mathf.Infinity;
+            }
             Mh1D = transform;
         }
         if (transform.name == "p")
@@ -264,6 +312,10 @@ public class ForJoin199 : MonoBehaviour {
                 HpD = pHit;
                 DpD = pHit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DpD = Mathf.Infinity;
             }
             MpD = transform;
         }
@@ -276,6 +328,10 @@ public class ForJoin199 : MonoBehaviour {
                 DiD = iHit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
         if (transform.name == "h2")
@@ -286,6 +342,10 @@ public class ForJoin199 : MonoBehaviour {
                 Hh2D = h2Hit;
                 Dh2D = h2Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dh2D = Mathf.Infinity;
             }
             Mh2D = transform;
         }
@@ -298,6 +358,10 @@ public class ForJoin199 : MonoBehaviour {
                 De1D = e1Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De1D = Mathf.Infinity;
+            }
             Me1D = transform;
         }
         if (transform.name == "u")
@@ -308,6 +372,10 @@ public class ForJoin199 : MonoBehaviour {
                 HuD = uHit;
                 DuD = uHit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DuD = Mathf.Infinity;
             }
             MuD = transform;
         }
@@ -320,6 +388,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dn1D = n1Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
             Mn1D = transform;
         }
         if (transform.name == "a2")
@@ -330,6 +402,10 @@ public class ForJoin199 : MonoBehaviour {
                 Ha2D = a2Hit;
                 Da2D = a2Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da2D = Mathf.Infinity;
             }
             Ma2D = transform;
         }
@@ -342,6 +418,10 @@ public class ForJoin199 : MonoBehaviour {
                 Ds8D = s8Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Ds8D = Mathf.Infinity;
+            }
             Ms8D = transform;
         }
         if (transform.name == "l1")
@@ -352,6 +432,10 @@ public class ForJoin199 : MonoBehaviour {
                 Hl1D = l1Hit;
                 Dl1D = l1Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dl1D = Mathf.Infinity;
             }
             Ml1D = transform;
         }
@@ -364,6 +448,10 @@ public class ForJoin199 : MonoBehaviour {
                 Dp2D = p2Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dp2D = Mathf.Infinity;
+            }
             Mp2D = transform;
         }
         if (transform.name == "e5")
@@ -374,6 +462,10 @@ public class ForJoin199 : MonoBehaviour {
                 He5D = e5Hit;
                 De5D = e5Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De5D = Mathf.Infinity;
             }
             Me5D = transform;
         }

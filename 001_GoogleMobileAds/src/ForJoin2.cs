@@ -65,14 +65,17 @@ public class ForJoin2 : MonoBehaviour {
 
 		if (transform.name == "a") {
 			RaycastHit hit;
-			// When the ray hits nothing, the hit and distance keep their values from the last
-			// frame that did hit, so a tile that moves apart still reads as joined.
+			// When the ray hits nothing, the hit keeps its value from the last frame that did hit
+			// and the distance becomes infinite, so a tile that moves apart no longer reads as
+			// joined.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HaR = hit;
 				DaR = hit.distance;
 				// The drawn line is one unit long, not the full ray, and only when something was
 				// hit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			// The transform is published every frame even without a hit, so a set transform alone
 			// does not mean a neighbour was found.
@@ -85,6 +88,8 @@ public class ForJoin2 : MonoBehaviour {
 				HvR = hit;
 				DvR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DvR = Mathf.Infinity;
 			}
 			MvR = transform;
 		}
@@ -95,6 +100,8 @@ public class ForJoin2 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -105,6 +112,8 @@ public class ForJoin2 : MonoBehaviour {
 				Hp1R = hit;
 				Dp1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dp1R = Mathf.Infinity;
 			}
 			Mp1R = transform;
 		}
@@ -116,6 +125,8 @@ public class ForJoin2 : MonoBehaviour {
 				HrD = hit;
 				DrD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -126,6 +137,8 @@ public class ForJoin2 : MonoBehaviour {
 				HnD = hit;
 				DnD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		} 
@@ -137,6 +150,8 @@ public class ForJoin2 : MonoBehaviour {
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		} 
@@ -149,6 +164,8 @@ public class ForJoin2 : MonoBehaviour {
 				Hp1D = hit;
 				Dp1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dp1D = Mathf.Infinity;
 			}
 			Mp1D = transform;
 		} 
@@ -159,6 +176,8 @@ public class ForJoin2 : MonoBehaviour {
 				HtD = hit;
 				DtD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -169,6 +188,8 @@ public class ForJoin2 : MonoBehaviour {
 				HwD = hit;
 				DwD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DwD = Mathf.Infinity;
 			}
 			MwD = transform;
 		} 
@@ -179,6 +200,8 @@ public class ForJoin2 : MonoBehaviour {
 				He3D = hit;
 				De3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}

@@ -81,14 +81,18 @@ public class ForJoin20 : MonoBehaviour
 				RaycastHit hit;
 				if (Physics.Raycast(v, Vector3.right, out hit))
 				{
-					// The hit and distance are written only when the ray hits. On a miss they keep
-					// the last frame's values, so a stale hit can persist after a piece moves
-					// clear.
+					// The hit is written only when the ray hits. On a miss it keeps the last
+					// frame's value while the distance becomes infinite, so a piece that moved
+					// clear no longer reads as adjacent.
 					HlR = hit;
 					DlR = hit.distance;
 					// Draws a unit-length ray for the Scene view only; it does not show the real
 					// hit distance.
 					Debug.DrawRay(v, Vector3.right, Color.red);
+				}
+				else
+				{
+					DlR = Mathf.Infinity;
 				}
 				// The transform is published every frame even when the ray misses, so callers
 				// cannot use a non-null transform to tell that a hit happened.
@@ -104,6 +108,10 @@ public class ForJoin20 : MonoBehaviour
 					DkR = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
 				}
+				else
+				{
+					DkR = Mathf.Infinity;
+				}
 				MkR = transform;
 			}
 
@@ -115,6 +123,10 @@ public class ForJoin20 : MonoBehaviour
 						Ha2R = hit;
 						Da2R = hit.distance;
 						Debug.DrawRay(v, Vector3.right, Color.red);
+					}
+					else
+					{
+						Da2R = Mathf.Infinity;
 					}
 					Ma2R = transform;
 				}
@@ -128,6 +140,10 @@ public class ForJoin20 : MonoBehaviour
 						Do1R = hit.distance;
 						Debug.DrawRay(v, Vector3.right, Color.red);
 					}
+					else
+					{
+						Do1R = Mathf.Infinity;
+					}
 					Mo1R = transform;
 				}
 
@@ -139,6 +155,10 @@ public class ForJoin20 : MonoBehaviour
 						Hn2R = hit;
 						Dn2R = hit.distance;
 						Debug.DrawRay(v, Vector3.right, Color.red);
+					}
+					else
+					{
+						Dn2R = Mathf.Infinity;
 					}
 					Mn2R = transform;
 				}
@@ -152,6 +172,10 @@ public class ForJoin20 : MonoBehaviour
 						Dp1R = hit.distance;
 						Debug.DrawRay(v, Vector3.right, Color.red);
 					}
+					else
+					{
+						Dp1R = Mathf.Infinity;
+					}
 					Mp1R = transform;
 				}
 
@@ -164,6 +188,10 @@ public class ForJoin20 : MonoBehaviour
 						Hb1R = hit;
 						Db1R = hit.distance;
 						Debug.DrawRay(v, Vector3.right, Color.red);
+					}
+					else
+					{
+						Db1R = Mathf.Infinity;
 					}
 					Mb1R = transform;
 				}
@@ -180,6 +208,10 @@ public class ForJoin20 : MonoBehaviour
 					DlD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
 				}
+				else
+				{
+					DlD = Mathf.Infinity;
+				}
 				MlD = transform;	
 			}
 		
@@ -191,6 +223,10 @@ public class ForJoin20 : MonoBehaviour
 					HaD = hit;
 					DaD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+				}
+				else
+				{
+					DaD = Mathf.Infinity;
 				}
 				MaD = transform;
 			}
@@ -204,6 +240,10 @@ public class ForJoin20 : MonoBehaviour
 						DzD = hit.distance;
 						Debug.DrawRay(v, Vector3.down, Color.red);
 					}
+					else
+					{
+						DzD = Mathf.Infinity;
+					}
 					MzD = transform;
 				}
 
@@ -216,6 +256,10 @@ public class ForJoin20 : MonoBehaviour
 						Dl1D = hit.distance;
 						Debug.DrawRay(v, Vector3.down, Color.red);
 					}
+					else
+					{
+						Dl1D = Mathf.Infinity;
+					}
 					Ml1D = transform;
 				}
 
@@ -227,6 +271,10 @@ public class ForJoin20 : MonoBehaviour
 						Hb1D = hit;
 						Db1D = hit.distance;
 						Debug.DrawRay(v, Vector3.down, Color.red);
+					}
+					else
+					{
+						Db1D = Mathf.Infinity;
 					}
 					Mb1D = transform;
 				}

@@ -10,8 +10,8 @@ public class ForJoin200 : MonoBehaviour {
 	public static Transform MuR, MbR, Ml1R, Mo1R, Mg2R, Mo2R, Ma1R, Mv1R, Mg1R, MuD, MoD, MeD, Mo2D, Mn1D, MaD, Me3D, Ml2D ;
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance keep their last values when a later ray misses, so a stale result can
-	/// outlive the contact that produced it.
+	/// A hit keeps its last value when a later ray misses, while its distance becomes infinite, so
+	/// a stale hit no longer reads as a contact.
 	/// </summary>
 	public static RaycastHit HuR, HbR, Hl1R, Ho1R, Hg2R, Ho2R, Ha1R, Hv1R, Hg1R, HuD, HoD, HeD, Ho2D, Hn1D, HaD, He3D, Hl2D;
 	public static float DuR, DbR, Dl1R, Do1R, Dg2R, Do2R, Da1R, Dv1R, Dg1R, DuD, DoD, DeD, Do2D, Dn1D, DaD, De3D, Dl2D;
@@ -40,6 +40,8 @@ public class ForJoin200 : MonoBehaviour {
 				// DrawRay draws only a unit-length segment in the editor view; the raycast itself
 				// has no length limit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dg2R = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray hits nothing, so a set transform does not
 			// imply a valid hit.
@@ -53,6 +55,8 @@ public class ForJoin200 : MonoBehaviour {
 				HuR = rh;
 				DuR = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform;
 		}
@@ -62,6 +66,8 @@ public class ForJoin200 : MonoBehaviour {
 				HbR = rh;
 				DbR = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DbR = Mathf.Infinity;
 			}
 			MbR = transform;
 		}
@@ -71,6 +77,8 @@ public class ForJoin200 : MonoBehaviour {
 				Hl1R = rh;
 				Dl1R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = transform;
 		}
@@ -80,6 +88,8 @@ public class ForJoin200 : MonoBehaviour {
 				Ho1R = rh;
 				Do1R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -89,6 +99,8 @@ public class ForJoin200 : MonoBehaviour {
 				Ha1R = rh;
 				Da1R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -98,6 +110,8 @@ public class ForJoin200 : MonoBehaviour {
 				Ho2R = rh;
 				Do2R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do2R = Mathf.Infinity;
 			}
 			Mo2R = transform;
 		}
@@ -107,6 +121,8 @@ public class ForJoin200 : MonoBehaviour {
 				Hv1R = rh;
 				Dv1R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dv1R = Mathf.Infinity;
 			}
 			Mv1R = transform;
 		}
@@ -116,6 +132,8 @@ public class ForJoin200 : MonoBehaviour {
 				Hg1R = rh;
 				Dg1R = rh.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dg1R = Mathf.Infinity;
 			}
 			Mg1R = transform;
 		}
@@ -125,6 +143,8 @@ public class ForJoin200 : MonoBehaviour {
 				HuD = rh;
 				DuD = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}	
@@ -137,6 +157,8 @@ public class ForJoin200 : MonoBehaviour {
 				DoD = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -148,6 +170,8 @@ public class ForJoin200 : MonoBehaviour {
 				HeD = rh;
 				DeD = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -157,6 +181,8 @@ public class ForJoin200 : MonoBehaviour {
 				Ho2D = rh;
 				Do2D = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -166,6 +192,8 @@ public class ForJoin200 : MonoBehaviour {
 				Hn1D = rh;
 				Dn1D = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -175,6 +203,8 @@ public class ForJoin200 : MonoBehaviour {
 				HaD = rh;
 				DaD = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}	
@@ -184,6 +214,8 @@ public class ForJoin200 : MonoBehaviour {
 				He3D = rh;
 				De3D = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}	
@@ -193,6 +225,8 @@ public class ForJoin200 : MonoBehaviour {
 				Hl2D = rh;
 				Dl2D = rh.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}

@@ -75,8 +75,8 @@ public class ForJoin21 : MonoBehaviour
         if (transform.name == "o")   //R
         {
             RaycastHit hit;
-            // On a miss the previous hit and distance stay as they were, so a tile that has moved
-            // away keeps reporting its last neighbour until a new ray hits something.
+            // On a miss the previous hit stays as it was and the distance becomes infinite, so a
+            // tile that has moved away no longer reports its last neighbour as adjacent.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HoR = hit;
@@ -84,6 +84,10 @@ public class ForJoin21 : MonoBehaviour
                 // The drawn line is one unit long regardless of hit distance and only shows in the
                 // editor's Scene view.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DoR = Mathf.Infinity;
             }
             // The transform is recorded every frame even when the ray misses, so a set transform
             // does not mean the matching hit is current.
@@ -98,6 +102,10 @@ public class ForJoin21 : MonoBehaviour
                 Du1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Du1R = Mathf.Infinity;
+            }
             Mu1R = transform;
         }
         if (transform.name == "f")   //R
@@ -108,6 +116,10 @@ public class ForJoin21 : MonoBehaviour
                 HfR = hit;
                 DfR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DfR = Mathf.Infinity;
             }
             MfR = transform;
         }
@@ -120,6 +132,10 @@ public class ForJoin21 : MonoBehaviour
                 Do1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do1R = Mathf.Infinity;
+            }
             Mo1R = transform;
         }
         if (transform.name == "a2")   //R
@@ -130,6 +146,10 @@ public class ForJoin21 : MonoBehaviour
                 Ha2R = hit;
                 Da2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da2R = Mathf.Infinity;
             }
             Ma2R = transform;
         }
@@ -142,6 +162,10 @@ public class ForJoin21 : MonoBehaviour
                 Dn2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dn2R = Mathf.Infinity;
+            }
             Mn2R = transform;
         }
         if (transform.name == "a1")   //R
@@ -153,6 +177,10 @@ public class ForJoin21 : MonoBehaviour
                 Da1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             Ma1R = transform;
         }
         if (transform.name == "s3")   //R
@@ -163,6 +191,10 @@ public class ForJoin21 : MonoBehaviour
                 Hs3R = hit;
                 Ds3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Ds3R = Mathf.Infinity;
             }
             Ms3R = transform;
         }
@@ -180,6 +212,10 @@ public class ForJoin21 : MonoBehaviour
                 DoD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DoD = Mathf.Infinity;
+            }
             MoD = transform;
         }
         if (transform.name == "i")   //D
@@ -190,6 +226,10 @@ public class ForJoin21 : MonoBehaviour
                 HiD = hit;
                 DiD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = transform;
         }
@@ -202,6 +242,10 @@ public class ForJoin21 : MonoBehaviour
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = transform;
         }
         if (transform.name == "i1")   //D
@@ -212,6 +256,10 @@ public class ForJoin21 : MonoBehaviour
                 Hi1D = hit;
                 Di1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di1D = Mathf.Infinity;
             }
             Mi1D = transform;
         }

@@ -44,8 +44,8 @@ public class ForJoin22 : MonoBehaviour {
 	public static RaycastHit HuD;
 	public static RaycastHit Hi1D;
 	/// <summary>
-	/// A distance slot keeps its last value when a later ray misses; it is never reset to zero, so
-	/// a stale hit stays visible until a new one replaces it.
+	/// A distance slot becomes infinite when a later ray misses, so a stale hit no longer reads as
+	/// adjacent.
 	/// </summary>
 	public static float DoR;
 	public static float DkR;
@@ -92,8 +92,8 @@ public class ForJoin22 : MonoBehaviour {
 		{
 			RaycastHit hit;
 			// The hit is stored only when the ray strikes a collider, while the transform slot
-			// below is set either way, so M... can be current while H... and D... are left over
-			// from an earlier frame.
+			// below is set either way, so M... can be current while H... is left over from an
+			// earlier frame (D... is then infinite).
 			if (Physics.Raycast(v, Vector3.right, out hit))
 			{
 				HpR = hit;
@@ -101,6 +101,10 @@ public class ForJoin22 : MonoBehaviour {
 				// DrawRay shows only a one-unit segment in the Scene view; the physics ray itself
 				// has no length limit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DpR = Mathf.Infinity;
 			}
 			MpR = this.transform;
 		}
@@ -116,6 +120,10 @@ public class ForJoin22 : MonoBehaviour {
 				DpR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DpR = Mathf.Infinity;
+			}
 			MpR = this.transform;
 		}
 		
@@ -128,6 +136,10 @@ public class ForJoin22 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DpR = Mathf.Infinity;
 			}
 			MpR = this.transform;
 		}
@@ -142,6 +154,10 @@ public class ForJoin22 : MonoBehaviour {
 				DoR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DoR = Mathf.Infinity;
+			}
 			MoR = this.transform;
 		}
 		
@@ -154,6 +170,10 @@ public class ForJoin22 : MonoBehaviour {
 				HkR = hit;
 				DkR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DkR = Mathf.Infinity;
 			}
 			MkR = this.transform;
 		}
@@ -168,6 +188,10 @@ public class ForJoin22 : MonoBehaviour {
 				DaR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = this.transform;
 		}
 		
@@ -180,6 +204,10 @@ public class ForJoin22 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DpR = Mathf.Infinity;
 			}
 			MpR = this.transform;
 		}
@@ -194,6 +222,10 @@ public class ForJoin22 : MonoBehaviour {
 				Dv1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dv1R = Mathf.Infinity;
+			}
 			Mv1R = this.transform;
 		}
 		if (this.transform.name == "s1") 
@@ -205,6 +237,10 @@ public class ForJoin22 : MonoBehaviour {
 				Ds1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds1R = Mathf.Infinity;
+			}
 			Ms1R = this.transform;
 		}
 		if (this.transform.name == "r1") 
@@ -215,6 +251,10 @@ public class ForJoin22 : MonoBehaviour {
 				Hr1R = hit;
 				Dr1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = this.transform;
 		}
@@ -229,6 +269,10 @@ public class ForJoin22 : MonoBehaviour {
 				De3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				De3R = Mathf.Infinity;
+			}
 			Me3R = this.transform;
 		}
 		
@@ -241,6 +285,10 @@ public class ForJoin22 : MonoBehaviour {
 				Hl1R = hit;
 				Dl1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = this.transform;
 		}
@@ -257,6 +305,10 @@ public class ForJoin22 : MonoBehaviour {
 				DuR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			MuR = this.transform;
 		}
 		
@@ -272,6 +324,10 @@ public class ForJoin22 : MonoBehaviour {
 				DeD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DeD = Mathf.Infinity;
+			}
 			MeD = this.transform;
 		}
 		
@@ -284,6 +340,10 @@ public class ForJoin22 : MonoBehaviour {
 				HbD = hit;
 				DbD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DbD = Mathf.Infinity;
 			}
 			MbD = this.transform;
 		}
@@ -298,6 +358,10 @@ public class ForJoin22 : MonoBehaviour {
 				De1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De1D = Mathf.Infinity;
+			}
 			Me1D = this.transform;
 		}
 		
@@ -310,6 +374,10 @@ public class ForJoin22 : MonoBehaviour {
 				Hv2D = hit;
 				Dv2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dv2D = Mathf.Infinity;
 			}
 			Mv2D = this.transform;
 		}
@@ -326,6 +394,10 @@ public class ForJoin22 : MonoBehaviour {
 				DvD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DvD = Mathf.Infinity;
+			}
 			MvD = this.transform;
 		}
 		
@@ -339,6 +411,10 @@ public class ForJoin22 : MonoBehaviour {
 				DuD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DuD = Mathf.Infinity;
+			}
 			MuD = this.transform;
 		}
 
@@ -351,6 +427,10 @@ public class ForJoin22 : MonoBehaviour {
 				Hi1D = hit;
 				Di1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = this.transform;
 		}

@@ -38,14 +38,18 @@ public class ForJoin23 : MonoBehaviour
 		if (this.transform.name == "o") 
 		{
 			RaycastHit hit;
-			// On a miss the previous hit and distance stay in the statics unchanged, so readers
-			// may see a stale value from an earlier frame.
+			// On a miss the previous hit stays in the statics unchanged and the distance becomes
+			// infinite, so readers see no stale distance from an earlier frame.
 			if (Physics.Raycast(v, Vector3.right, out hit))
 				{
 				HoR = hit;
 				DoR = hit.distance;
 				// Only drawn on a hit, with length one unit, not the hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+				}
+				else
+				{
+				DoR = Mathf.Infinity;
 				}
 			// Set every frame even when nothing is hit, so the reference alone does not mean a
 			// neighbour exists.
@@ -60,6 +64,10 @@ public class ForJoin23 : MonoBehaviour
 					Di1R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
 				}
+				else
+				{
+					Di1R = Mathf.Infinity;
+				}
 			Mi1R = this.transform;
 		}
 		if (this.transform.name == "d") 
@@ -70,6 +78,10 @@ public class ForJoin23 : MonoBehaviour
 				HdR = hit;
 				DdR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+				}
+				else
+				{
+				DdR = Mathf.Infinity;
 				}
 			MdR = this.transform;
 		}
@@ -82,6 +94,10 @@ public class ForJoin23 : MonoBehaviour
 				Di2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				}
+				else
+				{
+				Di2R = Mathf.Infinity;
+				}
 			Mi2R = this.transform;
 		}
 		if (this.transform.name == "a2") 
@@ -93,6 +109,10 @@ public class ForJoin23 : MonoBehaviour
 			Da2R = hit.distance;
 			Debug.DrawRay (v, Vector3.right, Color.red);
 				}
+				else
+				{
+			Da2R = Mathf.Infinity;
+				}
 			Ma2R = this.transform;
 		}
 		if (this.transform.name == "a3") 
@@ -103,6 +123,10 @@ public class ForJoin23 : MonoBehaviour
 					Ha3R = hit;
 					Da3R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+				}
+				else
+				{
+					Da3R = Mathf.Infinity;
 				}
 			Ma3R = this.transform;
 		}
@@ -121,6 +145,10 @@ public class ForJoin23 : MonoBehaviour
 				DoD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				}
+				else
+				{
+				DoD = Mathf.Infinity;
+				}
 			MoD = this.transform;
 		}
 		if (this.transform.name == "r1") 
@@ -131,6 +159,10 @@ public class ForJoin23 : MonoBehaviour
 					Hr1D = hit;
 					Dr1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+				}
+				else
+				{
+					Dr1D = Mathf.Infinity;
 				}
 			Mr1D = this.transform;
 		}
@@ -143,6 +175,10 @@ public class ForJoin23 : MonoBehaviour
 					Dr2D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
 				}
+				else
+				{
+					Dr2D = Mathf.Infinity;
+				}
 			Mr2D = this.transform;
 		}
 		if (this.transform.name == "d1") 
@@ -153,6 +189,10 @@ public class ForJoin23 : MonoBehaviour
 				Hd1D = hit;
 				Dd1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+				}
+				else
+				{
+				Dd1D = Mathf.Infinity;
 				}
 			Md1D = this.transform;
 		}
@@ -165,6 +205,10 @@ public class ForJoin23 : MonoBehaviour
 					Dl1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
 				}
+				else
+				{
+					Dl1D = Mathf.Infinity;
+				}
 			Ml1D = this.transform;
 		}
 		if (this.transform.name == "a1") 
@@ -175,6 +219,10 @@ public class ForJoin23 : MonoBehaviour
 			Ha1D = hit;
 			Da1D = hit.distance;
 			Debug.DrawRay (v, Vector3.down, Color.red);
+				}
+				else
+				{
+			Da1D = Mathf.Infinity;
 				}
 			Ma1D = this.transform;
 		}

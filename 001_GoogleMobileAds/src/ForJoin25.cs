@@ -35,9 +35,9 @@ public class ForJoin25 : MonoBehaviour
     Vector3 v;
 
 	/// <summary>
-	/// Hit fields keep the last successful hit. When a raycast misses, the previous hit and
-	/// distance are left in place, so these values can describe a neighbour that is no longer
-	/// there.
+	/// Hit fields keep the last successful hit. When a raycast misses, the previous hit is left in
+	/// place, so it can describe a neighbour that is no longer there; its distance is then
+	/// infinite.
 	/// </summary>
 	public static RaycastHit HtR;
     public static RaycastHit HeR;
@@ -60,8 +60,8 @@ public class ForJoin25 : MonoBehaviour
     public static RaycastHit Hn1D;
 
     /// <summary>
-    /// Distances are in world units from the ray origin at z = -1. Until the first hit they stay at
-    /// the default of 0.
+    /// Distances are in world units from the ray origin at z = -1, and infinite after a miss. Until
+    /// the first cast they stay at the default of 0.
     /// </summary>
     public static float DtR;
     public static float DeR;
@@ -124,6 +124,10 @@ public class ForJoin25 : MonoBehaviour
                 // nothing about the distance that was measured.
                 Debug.DrawRay(v, Vector3.right, Color.red);
 	        }
+	        else
+	        {
+                DtR = Mathf.Infinity;
+	        }
 
 	        // The transform is published even when the raycast misses, so a non-null reference
 	        // does not mean a hit was recorded this frame.
@@ -140,6 +144,10 @@ public class ForJoin25 : MonoBehaviour
 	            DeR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 	        }
+	        else
+	        {
+	            DeR = Mathf.Infinity;
+	        }
 
 	        MeR = transform;
 	    }
@@ -153,6 +161,10 @@ public class ForJoin25 : MonoBehaviour
                 HmR = Hit;
 	            DmR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+	        }
+	        else
+	        {
+	            DmR = Mathf.Infinity;
 	        }
 
 	        MmR = transform;
@@ -168,6 +180,10 @@ public class ForJoin25 : MonoBehaviour
                 Dm2R = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dm2R = Mathf.Infinity;
+            }
 
             Mm2R = transform;
         }
@@ -181,6 +197,10 @@ public class ForJoin25 : MonoBehaviour
                 Ht1R = Hit;
                 Dt1R = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dt1R = Mathf.Infinity;
             }
 
             Mt1R = transform;
@@ -196,6 +216,10 @@ public class ForJoin25 : MonoBehaviour
 	            DnR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 	        }
+	        else
+	        {
+	            DnR = Mathf.Infinity;
+	        }
 
 	        MnR = transform;
 	    }
@@ -209,6 +233,10 @@ public class ForJoin25 : MonoBehaviour
                 Ha1R = Hit;
 	            Da1R = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+	        }
+	        else
+	        {
+	            Da1R = Mathf.Infinity;
 	        }
 
 	        Ma1R = transform;
@@ -224,6 +252,10 @@ public class ForJoin25 : MonoBehaviour
 	            DbR = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 	        }
+	        else
+	        {
+	            DbR = Mathf.Infinity;
+	        }
 
 	        MbR = transform;
 	    }
@@ -237,6 +269,10 @@ public class ForJoin25 : MonoBehaviour
                 Ha2R = Hit;
 	            Da2R = Hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+	        }
+	        else
+	        {
+	            Da2R = Mathf.Infinity;
 	        }
 
 	        Ma2R = transform;
@@ -254,6 +290,10 @@ public class ForJoin25 : MonoBehaviour
                 DrD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
 
             MrD = transform;
 	    }
@@ -267,6 +307,10 @@ public class ForJoin25 : MonoBehaviour
                 HpD = Hit;
 	            DpD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+	        }
+	        else
+	        {
+	            DpD = Mathf.Infinity;
 	        }
 
 	        MpD = transform;
@@ -282,6 +326,10 @@ public class ForJoin25 : MonoBehaviour
 	            DcD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+	            DcD = Mathf.Infinity;
+            }
 
 	        McD = transform;
 	    }
@@ -295,6 +343,10 @@ public class ForJoin25 : MonoBehaviour
                 HsD = Hit;
 	            DsD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+	        }
+	        else
+	        {
+	            DsD = Mathf.Infinity;
 	        }
 
 	        MsD = transform;
@@ -310,6 +362,10 @@ public class ForJoin25 : MonoBehaviour
 	            Do1D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 	        }
+	        else
+	        {
+	            Do1D = Mathf.Infinity;
+	        }
 
 	        Mo1D = transform;
 	    }
@@ -323,6 +379,10 @@ public class ForJoin25 : MonoBehaviour
                 He2D = Hit;
 	            De2D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+	        }
+	        else
+	        {
+	            De2D = Mathf.Infinity;
 	        }
 
 	        Me2D = transform;
@@ -338,6 +398,10 @@ public class ForJoin25 : MonoBehaviour
 	            Dt2D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 	        }
+	        else
+	        {
+	            Dt2D = Mathf.Infinity;
+	        }
 
 	        Mt2D = transform;
 	    }
@@ -351,6 +415,10 @@ public class ForJoin25 : MonoBehaviour
                 HuD = Hit;
 	            DuD = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+	        }
+	        else
+	        {
+	            DuD = Mathf.Infinity;
 	        }
 
 	        MuD = transform;
@@ -366,6 +434,10 @@ public class ForJoin25 : MonoBehaviour
 	            Du1D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 	        }
+	        else
+	        {
+	            Du1D = Mathf.Infinity;
+	        }
 
 	        Mu1D = transform;
         }
@@ -379,6 +451,10 @@ public class ForJoin25 : MonoBehaviour
                 Hn1D = Hit;
 	            Dn1D = Hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+	        }
+	        else
+	        {
+	            Dn1D = Mathf.Infinity;
 	        }
 
 	        Mn1D = transform;

@@ -10,8 +10,8 @@ public class ForJoin26 : MonoBehaviour
     public static Transform MmD, MiD, MrD, MeD, Mi2D;
     Vector3 v;
    /// <summary>
-   /// A hit and its distance are only written when the ray hits something, so after a miss they
-   /// keep the previous frame's values rather than clearing.
+   /// A hit is only written when the ray hits something, so after a miss it keeps the previous
+   /// frame's value rather than clearing; the distance becomes infinite.
    /// </summary>
    public static RaycastHit HaR, Hm2R, Ha2R, HrR, Hi1R, Ho2R, Ho3R, Hm3R, HhR, HbR, Hb1R, Ho5R;
     public static RaycastHit HmD, HiD, HrD, HeD, Hi2D;
@@ -48,6 +48,10 @@ public class ForJoin26 : MonoBehaviour
                 // show the real ray, which has no length limit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             // The transform is published even when nothing was hit, so readers can tell the tile
             // exists without a valid hit.
             MaR = transform;
@@ -61,6 +65,10 @@ public class ForJoin26 : MonoBehaviour
                 Dm2R = hm2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dm2R = Mathf.Infinity;
+            }
             Mm2R = transform;
         }
         if (gameObject.name == "a2")
@@ -71,6 +79,10 @@ public class ForJoin26 : MonoBehaviour
                 Ha2R = ha2;
                 Da2R = ha2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da2R = Mathf.Infinity;
             }
             Ma2R = transform;
         }
@@ -83,6 +95,10 @@ public class ForJoin26 : MonoBehaviour
                 DrR = hr.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DrR = Mathf.Infinity;
+            }
             MrR = transform;
         }
         if (gameObject.name == "i1")
@@ -93,6 +109,10 @@ public class ForJoin26 : MonoBehaviour
                 Hi1R = hi1;
                 Di1R = hi1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di1R = Mathf.Infinity;
             }
             Mi1R = transform;
         }
@@ -105,6 +125,10 @@ public class ForJoin26 : MonoBehaviour
                 Do2R = ho2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do2R = Mathf.Infinity;
+            }
             Mo2R = transform;
         }
         if (gameObject.name == "o3")
@@ -115,6 +139,10 @@ public class ForJoin26 : MonoBehaviour
                 Ho3R = ho3;
                 Do3R = ho3.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do3R = Mathf.Infinity;
             }
             Mo3R = transform;
         }
@@ -127,6 +155,10 @@ public class ForJoin26 : MonoBehaviour
                 Dm3R = hm3.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dm3R = Mathf.Infinity;
+            }
             Mm3R = transform;
         }
         if (gameObject.name == "h")
@@ -137,6 +169,10 @@ public class ForJoin26 : MonoBehaviour
                 HhR = hh;
                 DhR = hh.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DhR = Mathf.Infinity;
             }
             MhR = transform;
         }
@@ -149,6 +185,10 @@ public class ForJoin26 : MonoBehaviour
                 DbR = hb.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DbR = Mathf.Infinity;
+            }
             MbR = transform;
         }
         if (gameObject.name == "b1")
@@ -160,6 +200,10 @@ public class ForJoin26 : MonoBehaviour
                 Db1R = hb1.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Db1R = Mathf.Infinity;
+            }
             Mb1R = transform;
         }
         if (gameObject.name == "o5")
@@ -170,6 +214,10 @@ public class ForJoin26 : MonoBehaviour
                 Ho5R = ho5;
                 Do5R = ho5.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do5R = Mathf.Infinity;
             }
             Mo5R = transform;
         }
@@ -184,6 +232,10 @@ public class ForJoin26 : MonoBehaviour
                 DmD = hm.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DmD = Mathf.Infinity;
+            }
             MmD = transform;
         }
         if (gameObject.name == "i")
@@ -194,6 +246,10 @@ public class ForJoin26 : MonoBehaviour
                 HiD = hi;
                 DiD = hi.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = transform;
         }
@@ -208,6 +264,10 @@ public class ForJoin26 : MonoBehaviour
                 DrD = hr.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD = transform;
         }
         if (gameObject.name == "e")
@@ -219,6 +279,10 @@ public class ForJoin26 : MonoBehaviour
                 DeD = he.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (gameObject.name == "i2")
@@ -229,6 +293,10 @@ public class ForJoin26 : MonoBehaviour
                 Hi2D = hi2;
                 Di2D = hi2.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di2D = Mathf.Infinity;
             }
             Mi2D = transform;
         }

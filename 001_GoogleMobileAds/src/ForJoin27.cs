@@ -10,8 +10,9 @@ public class ForJoin27 : MonoBehaviour {
 	public static Transform MiR, McR, MvR, Mn2R, MkR, Md1R, Mt5R, MdD, MrD, Mo2D, Mn2D, MwD, Me1D, Mr2D, Mi3D, Ml1D, Ml3D, Mn6D;
 	private Vector3 v;
 	/// <summary>
-	/// Hit and distance fields other than HiR and DiR are only assigned when a ray hits, so after a
-	/// miss they keep the last hit rather than clearing. Readers cannot tell a fresh hit from a stale one.
+	/// HiR is cleared and every distance becomes infinite when a ray misses; the other hit fields
+	/// are only assigned when a ray hits, so after a miss they keep the last hit rather than
+	/// clearing.
 	/// </summary>
 	public static RaycastHit HiR, HcR, HvR, Hn2R, HkR, Hd1R, Ht5R, HdD, HrD, Ho2D, Hn2D, HwD, He1D, Hr2D, Hi3D, Hl1D, Hl3D, Hn6D;
 	public static float DiR, DcR, DvR, Dn2R, DkR, Dd1R, Dt5R, DdD, DrD, Do2D, Dn2D, DwD, De1D, Dr2D, Di3D, Dl1D, Dl3D, Dn6D;
@@ -52,6 +53,8 @@ public class ForJoin27 : MonoBehaviour {
 				HcR = hit;
 				DcR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DcR = Mathf.Infinity;
 			}
 			McR = transform;
 		}
@@ -61,6 +64,8 @@ public class ForJoin27 : MonoBehaviour {
 				HvR = hit;
 				DvR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DvR = Mathf.Infinity;
 			}
 			MvR = transform;
 		}
@@ -72,6 +77,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hn2R = hit;
 				Dn2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dn2R = Mathf.Infinity;
 			}
 			Mn2R = transform;
 		}
@@ -81,6 +88,8 @@ public class ForJoin27 : MonoBehaviour {
 				HkR = hit;
 				DkR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DkR = Mathf.Infinity;
 			}
 			MkR = transform;
 		}
@@ -90,6 +99,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hd1R = hit;
 				Dd1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dd1R = Mathf.Infinity;
 			}
 			Md1R = transform;
 		}
@@ -99,6 +110,8 @@ public class ForJoin27 : MonoBehaviour {
 				Ht5R = hit;
 				Dt5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dt5R = Mathf.Infinity;
 			}
 			Mt5R = transform;
 		}
@@ -110,6 +123,8 @@ public class ForJoin27 : MonoBehaviour {
 				HdD = hit;
 				DdD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DdD = Mathf.Infinity;
 			}
 			MdD = transform;
 		}
@@ -119,6 +134,8 @@ public class ForJoin27 : MonoBehaviour {
 				HrD = hit;
 				DrD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -128,6 +145,8 @@ public class ForJoin27 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}
@@ -137,6 +156,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hn2D = hit;
 				Dn2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn2D = Mathf.Infinity;
 			}
 			Mn2D = transform;
 		}
@@ -146,6 +167,8 @@ public class ForJoin27 : MonoBehaviour {
 				HwD = hit;
 				DwD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DwD = Mathf.Infinity;
 			}
 			MwD = transform;
 		}
@@ -155,6 +178,8 @@ public class ForJoin27 : MonoBehaviour {
 				He1D = hit;
 				De1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De1D = Mathf.Infinity;
 			}
 			Me1D = transform;
 		}
@@ -164,6 +189,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hr2D = hit;
 				Dr2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dr2D = Mathf.Infinity;
 			}
 			Mr2D = transform;
 		}
@@ -173,6 +200,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hi3D = hit;
 				Di3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di3D = Mathf.Infinity;
 			}
 			Mi3D = transform;
 		}
@@ -182,6 +211,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hl1D = hit;
 				Dl1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dl1D = Mathf.Infinity;
 			}
 			Ml1D = transform;
 		}
@@ -191,6 +222,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hl3D = hit;
 				Dl3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dl3D = Mathf.Infinity;
 			}
 			Ml3D = transform;
 		}
@@ -200,6 +233,8 @@ public class ForJoin27 : MonoBehaviour {
 				Hn6D = hit;
 				Dn6D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn6D = Mathf.Infinity;
 			}
 			Mn6D = transform;
 		}

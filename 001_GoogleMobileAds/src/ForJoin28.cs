@@ -28,8 +28,8 @@ public class ForJoin28 : MonoBehaviour {
     Vector3 v;
   
     /// <summary>
-    /// Hit results persist between frames: when a ray misses, the previous hit and distance stay as
-    /// they were, not cleared.
+    /// Hit results persist between frames: when a ray misses, the previous hit stays as it was, not
+    /// cleared, while the distance becomes infinite.
     /// </summary>
     public static RaycastHit HoR; 
     public static RaycastHit HiR;
@@ -96,6 +96,10 @@ public class ForJoin28 : MonoBehaviour {
                 // drawn to the hit point.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             // Set every frame even when the ray misses, so a non-null transform does not mean the
             // hit data is current.
             MoR = transform;
@@ -110,6 +114,10 @@ public class ForJoin28 : MonoBehaviour {
                 DiR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR = transform;
         }
                
@@ -121,6 +129,10 @@ public class ForJoin28 : MonoBehaviour {
                 HgR = hit;
                 DgR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DgR = Mathf.Infinity;
             }
             MgR = transform;
         }
@@ -134,6 +146,10 @@ public class ForJoin28 : MonoBehaviour {
                 HsR = hit;
                 DsR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DsR = Mathf.Infinity;
             }
             MsR = transform;
         }
@@ -149,6 +165,10 @@ public class ForJoin28 : MonoBehaviour {
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             MaR = transform;
         }
 
@@ -163,6 +183,10 @@ public class ForJoin28 : MonoBehaviour {
                 Do2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do2R = Mathf.Infinity;
+            }
             Mo2R = transform;
         }
 
@@ -175,6 +199,10 @@ public class ForJoin28 : MonoBehaviour {
                 Dd1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dd1R = Mathf.Infinity;
+            }
             Md1R = transform;
         }
 
@@ -186,6 +214,10 @@ public class ForJoin28 : MonoBehaviour {
                 Hc2R = hit;
                 Dc2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dc2R = Mathf.Infinity;
             }
             Mc2R = transform;
         }
@@ -200,6 +232,10 @@ public class ForJoin28 : MonoBehaviour {
                 DcD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
         }
 
@@ -211,6 +247,10 @@ public class ForJoin28 : MonoBehaviour {
                 HpD = hit;
                 DpD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                DpD = Mathf.Infinity;
             }
             MpD = transform;
         }
@@ -224,6 +264,10 @@ public class ForJoin28 : MonoBehaviour {
                 DaD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = transform;
         }
 
@@ -235,6 +279,10 @@ public class ForJoin28 : MonoBehaviour {
                 Ho1D = hit;
                 Do1D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                Do1D = Mathf.Infinity;
             }
             Mo1D = transform;
         }
@@ -248,6 +296,10 @@ public class ForJoin28 : MonoBehaviour {
                 Do2D = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Do2D = Mathf.Infinity;
+            }
             Mo2D = transform;
         }
         
@@ -259,6 +311,10 @@ public class ForJoin28 : MonoBehaviour {
                 HrD = hit;
                 DrD = hit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                DrD = Mathf.Infinity;
             }
             MrD = transform;
         }

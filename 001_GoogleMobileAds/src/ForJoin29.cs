@@ -34,8 +34,8 @@ public class ForJoin29 : MonoBehaviour {
 	Vector3 v; 
 	
 	/// <summary>
-	/// These static hits keep the last successful ray result. When a ray misses, the old hit and
-	/// distance are not cleared, so they can be stale.
+	/// These static hits keep the last successful ray result. When a ray misses, the old hit is not
+	/// cleared, so it can be stale; the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HuR ;
 	public static RaycastHit HaR ;
@@ -57,8 +57,8 @@ public class ForJoin29 : MonoBehaviour {
 	public static RaycastHit Hn2D ;
 	
 	/// <summary>
-	/// Each distance starts at 0 and stays 0 until that tile's ray hits something. A reading of 0
-	/// can therefore mean either "never hit" or "touching".
+	/// Each distance starts at 0 and stays 0 until that tile first casts; after that it is the hit
+	/// distance, or infinite when the ray hits nothing.
 	/// </summary>
 	public static float DuR = 0 ;
 	public static float DaR = 0 ;
@@ -126,6 +126,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			// The transform is recorded even when the ray misses, so a non-null slot only shows
 			// that the tile exists.
 			MuR = transform ;
@@ -145,6 +149,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				DaR = Mathf.Infinity;
+			}
 			MaR = transform ;
 		}
 		
@@ -160,6 +168,10 @@ public class ForJoin29 : MonoBehaviour {
 				Debug.DrawRay ( v , Vector3.right , Color.red );
 				
 				
+			}
+			else
+			{
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform ;
 		}
@@ -177,6 +189,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				DcR = Mathf.Infinity;
 			}
 			McR = transform ;
 		}
@@ -197,6 +213,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Da1R = Mathf.Infinity;
+			}
 			Ma1R = transform ;
 		}
 		
@@ -213,6 +233,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = transform ;
 		}
@@ -231,6 +255,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Du2R = Mathf.Infinity;
+			}
 			Mu2R = transform ;
 		}
 		
@@ -247,6 +275,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				Do2R = Mathf.Infinity;
 			}
 			Mo2R = transform ;
 		}
@@ -265,6 +297,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Ds4R = Mathf.Infinity;
+			}
 			Ms4R = transform ;
 		}
 		
@@ -281,6 +317,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform ;
 		}
@@ -299,6 +339,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Dr1R = Mathf.Infinity;
+			}
 			Mr1R = transform ;
 		}
 		
@@ -315,6 +359,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				Di5R = Mathf.Infinity;
 			}
 			Mi5R = transform ;
 		}
@@ -335,6 +383,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Dr2D = Mathf.Infinity;
+			}
 			Mr2D = transform ;
 		}
 		
@@ -351,6 +403,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform ;
 		}
@@ -369,6 +425,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				Do1D = Mathf.Infinity;
+			}
 			Mo1D = transform ;
 		}
 		
@@ -385,6 +445,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform ;
 		}
@@ -403,6 +467,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 			}
+			else
+			{
+				De2D = Mathf.Infinity;
+			}
 			Me2D = transform ;
 		}
 		
@@ -419,6 +487,10 @@ public class ForJoin29 : MonoBehaviour {
 				
 				
 				
+			}
+			else
+			{
+				Dn2D = Mathf.Infinity;
 			}
 			Mn2D = transform ;
 		}

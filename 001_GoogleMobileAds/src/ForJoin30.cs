@@ -26,8 +26,8 @@ public class ForJoin30 : MonoBehaviour
 
 
     /// <summary>
-    /// Hit and distance keep their last successful value when a ray misses, so they may describe an
-    /// earlier frame.
+    /// A hit keeps its last successful value when a ray misses, so it may describe an earlier
+    /// frame; the distance becomes infinite.
     /// </summary>
     public static RaycastHit HhR;
     public static RaycastHit HiR;
@@ -81,6 +81,10 @@ public class ForJoin30 : MonoBehaviour
                 DhR = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DhR = Mathf.Infinity;
+            }
             MhR = this.transform;
         }
         if (this.transform.name == "i")
@@ -92,6 +96,10 @@ public class ForJoin30 : MonoBehaviour
                 DiR = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR = this.transform;
         }
         if (this.transform.name == "t")
@@ -102,6 +110,10 @@ public class ForJoin30 : MonoBehaviour
                 HtR = HR;
                 DtR = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             MtR = this.transform;
         }
@@ -116,6 +128,10 @@ public class ForJoin30 : MonoBehaviour
                 Da1R = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             Ma1R = this.transform;
         }
         if (this.transform.name == "a3")
@@ -127,6 +143,10 @@ public class ForJoin30 : MonoBehaviour
                 Da3R = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da3R = Mathf.Infinity;
+            }
             Ma3R = this.transform;
         }
         if (this.transform.name == "r2")
@@ -137,6 +157,10 @@ public class ForJoin30 : MonoBehaviour
                 Hr2R = HR;
                 Dr2R = HR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr2R = Mathf.Infinity;
             }
             Mr2R = this.transform;
         }
@@ -150,6 +174,10 @@ public class ForJoin30 : MonoBehaviour
                 DlD = HD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DlD = Mathf.Infinity;
+            }
             MlD = this.transform;
         }
         if (this.transform.name == "r")
@@ -160,6 +188,10 @@ public class ForJoin30 : MonoBehaviour
                 HrD = HD;
                 DrD = HD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DrD = Mathf.Infinity;
             }
             MrD = this.transform;
         }
@@ -172,6 +204,10 @@ public class ForJoin30 : MonoBehaviour
                 Da1D = HD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Da1D = Mathf.Infinity;
+            }
             Ma1D = this.transform;
         }
         if (this.transform.name == "l1")
@@ -182,6 +218,10 @@ public class ForJoin30 : MonoBehaviour
                 Hl1D = HD;
                 Dl1D = HD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dl1D = Mathf.Infinity;
             }
             Ml1D = this.transform;
         }

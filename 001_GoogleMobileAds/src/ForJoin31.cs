@@ -31,14 +31,18 @@ public class ForJoin31 : MonoBehaviour
         {RaycastHit hit;
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
-                // Hit and distance change only on a hit; on a miss they keep the last frame's
-                // values, so readers may see a stale hit rather than an empty one.
+                // The hit changes only on a hit; on a miss it keeps the last frame's value and the
+                // distance becomes infinite.
                 HuR = hit;
                 DuR= hit.distance;
                 // Drawn with a length of one unit, not the hit distance, and only when something
                 // was hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                DuR= Mathf.Infinity;
             }
             // The transform is stored even on a miss, so a non-null transform does not mean the
             // hit fields are current.
@@ -52,6 +56,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                DdR= Mathf.Infinity;
+            }
             MdR = this.transform;
         }
        else if (this.transform.name == "n")
@@ -61,6 +69,10 @@ public class ForJoin31 : MonoBehaviour
                 DnR= hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                DnR= Mathf.Infinity;
             }
             MnR = this.transform;
         }
@@ -72,6 +84,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                DrR= Mathf.Infinity;
+            }
             MrR = this.transform;
         }
         else if (this.transform.name == "n2")
@@ -81,6 +97,10 @@ public class ForJoin31 : MonoBehaviour
                 Dn2R= hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                Dn2R= Mathf.Infinity;
             }
             Mn2R = this.transform;
         }
@@ -92,6 +112,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                Du3R= Mathf.Infinity;
+            }
             Mu3R = this.transform;
         }
         else if (this.transform.name == "u2")
@@ -101,6 +125,10 @@ public class ForJoin31 : MonoBehaviour
                 Du2R= hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                Du2R= Mathf.Infinity;
             }
             Mu2R = this.transform;
         }
@@ -115,6 +143,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                DaD= Mathf.Infinity;
+            }
             MaD = this.transform;
         }
         else if (this.transform.name == "r")
@@ -124,6 +156,10 @@ public class ForJoin31 : MonoBehaviour
                 DrD= hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                DrD= Mathf.Infinity;
             }
             MrD = this.transform;
         }
@@ -135,6 +171,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                DpD= Mathf.Infinity;
+            }
             MpD = this.transform;
         }
         else if (this.transform.name == "e1")
@@ -145,6 +185,10 @@ public class ForJoin31 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                De1D= Mathf.Infinity;
+            }
             Me1D = this.transform;
         }
         else if (this.transform.name == "u2")
@@ -154,6 +198,10 @@ public class ForJoin31 : MonoBehaviour
                 Du2D= hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                Du2D= Mathf.Infinity;
             }
             Mu2D = this.transform;
         }

@@ -53,8 +53,12 @@ public class ForJoin32 : MonoBehaviour
 				Debug.DrawRay(v,Vector3.right,Color.red);
 
 			}
-			// Set even when the ray hits nothing, so the hit and distance above can be older than
-			// this transform's current position.
+			else
+			{
+				DeR=Mathf.Infinity;
+			}
+			// Set even when the ray hits nothing, so the hit above can be older than this
+			// transform's current position.
 			MeR=transform;
 		}
 
@@ -69,6 +73,10 @@ public class ForJoin32 : MonoBehaviour
 				Debug.DrawRay(v,Vector3.right,Color.red);
 
 			}
+			else
+			{
+				DrR=Mathf.Infinity;
+			}
 			MrR=transform;
 		}
 
@@ -82,6 +90,10 @@ public class ForJoin32 : MonoBehaviour
 				DpR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 
+			}
+			else
+			{
+				DpR=Mathf.Infinity;
 			}
 			MpR=transform;
 		}
@@ -98,6 +110,10 @@ public class ForJoin32 : MonoBehaviour
 				Debug.DrawRay(v,Vector3.down,Color.red);
 
 			}
+			else
+			{
+				DoD=Mathf.Infinity;
+			}
 			MoD=transform;
 		}
 		
@@ -111,6 +127,10 @@ public class ForJoin32 : MonoBehaviour
 				Da1D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 
+			}
+			else
+			{
+				Da1D=Mathf.Infinity;
 			}
 			Ma1D=transform;
 		}

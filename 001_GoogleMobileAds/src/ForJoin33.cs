@@ -25,8 +25,8 @@ public static Transform Mn2D;
 public static Transform Ms2D;
 private  Vector3 v;
 /// <summary>
-/// These keep the last successful hit. If a ray later hits nothing, the old hit and distance stay
-/// as they were.
+/// These keep the last successful hit. If a ray later hits nothing, the old hit stays as it was and
+/// the distance becomes infinite.
 /// </summary>
 public static RaycastHit HaR;
 public static RaycastHit HrR;
@@ -42,7 +42,8 @@ public static RaycastHit He1D;
 public static RaycastHit Hn2D;
 public static RaycastHit Hs2D;
 /// <summary>
-/// Zero means no hit has been recorded yet. It cannot be told apart from a hit at distance zero.
+/// Zero means the tile has not cast yet, and infinity that its last ray hit nothing. Zero cannot be
+/// told apart from a hit at distance zero.
 /// </summary>
 public static float DaR = 0;
 public static float DrR = 0;
@@ -85,6 +86,10 @@ void Update () {
         // away the hit is.
         Debug.DrawRay(v, Vector3.right, Color.red);
     }
+    else
+    {
+            DaR = Mathf.Infinity;
+    }
     // The transform is stored even when the ray misses, so a non-null transform does not prove the
     // paired hit is current.
     MaR = this.transform;
@@ -97,6 +102,10 @@ void Update () {
             DrR = hit.distance;
         Debug.DrawRay(v ,Vector3.right, Color.red);
     }
+    else
+    {
+            DrR = Mathf.Infinity;
+    }
     MrR = this.transform;
     }
     if(this.transform.name == "i")
@@ -106,6 +115,10 @@ void Update () {
             HiR = hit;
             DiR = hit.distance;
         Debug.DrawRay(v ,Vector3.right, Color.red);
+    }
+    else
+    {
+            DiR = Mathf.Infinity;
     }
     MiR = this.transform;
     }
@@ -117,6 +130,10 @@ void Update () {
             DuR = hit.distance;
         Debug.DrawRay(v ,Vector3.right, Color.red);
     }
+    else
+    {
+            DuR = Mathf.Infinity;
+    }
     MuR = this.transform;
     }
     if(this.transform.name == "e")
@@ -127,6 +144,10 @@ void Update () {
             DeR = hit.distance;
         Debug.DrawRay(v ,Vector3.right, Color.red);
     }
+    else
+    {
+            DeR = Mathf.Infinity;
+    }
     MeR = this.transform;
     }
     if(this.transform.name == "n3")
@@ -136,6 +157,10 @@ void Update () {
             Hn3R = hit;
             Dn3R = hit.distance;
         Debug.DrawRay(v ,Vector3.right, Color.red);
+    }
+    else
+    {
+            Dn3R = Mathf.Infinity;
     }
     Mn3R = this.transform;
     }
@@ -148,6 +173,10 @@ void Update () {
             DaD = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
     }
+    else
+    {
+            DaD = Mathf.Infinity;
+    }
     MaD = this.transform;
     }
     if(this.transform.name == "f")
@@ -157,6 +186,10 @@ void Update () {
             HfD = hit;
             DfD = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
+    }
+    else
+    {
+            DfD = Mathf.Infinity;
     }
     MfD = this.transform;
     }
@@ -168,6 +201,10 @@ void Update () {
             Dr1D = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
     }
+    else
+    {
+            Dr1D = Mathf.Infinity;
+    }
     Mr1D = this.transform;
     }
     if(this.transform.name == "n")
@@ -177,6 +214,10 @@ void Update () {
             HnD = hit;
             DnD = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
+    }
+    else
+    {
+            DnD = Mathf.Infinity;
     }
     MnD = this.transform;
     }
@@ -188,6 +229,10 @@ void Update () {
             Dn2D = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
     }
+    else
+    {
+            Dn2D = Mathf.Infinity;
+    }
     Mn2D = this.transform;
     }
     if(this.transform.name == "s2")
@@ -198,6 +243,10 @@ void Update () {
             Ds2D = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
     }
+    else
+    {
+            Ds2D = Mathf.Infinity;
+    }
     Ms2D = this.transform;
     }
     if(this.transform.name == "e1")
@@ -207,6 +256,10 @@ void Update () {
             He1D = hit;
             De1D = hit.distance;
         Debug.DrawRay(v ,Vector3.down, Color.red);
+    }
+    else
+    {
+            De1D = Mathf.Infinity;
     }
     Me1D = this.transform;
     }

@@ -76,8 +76,8 @@ public class ForJoin34 : MonoBehaviour {
 		{
 
 			RaycastHit HR;
-			// A miss leaves HrR and DrR holding the last frame's hit, so a stale distance survives
-			// until something is hit again; only MrR is refreshed every frame.
+			// A miss leaves HrR holding the last frame's hit and sets DrR to infinity, so no stale
+			// distance survives; MrR is refreshed every frame.
 			if(Physics.Raycast(v,Vector3.right, out HR))
 			{
 				HrR = HR;
@@ -85,6 +85,10 @@ public class ForJoin34 : MonoBehaviour {
 				// Drawn with unit length, so the debug line shows direction only, not the hit
 				// distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -98,6 +102,10 @@ public class ForJoin34 : MonoBehaviour {
 				DmR = HR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DmR = Mathf.Infinity;
+			}
 			MmR = transform;
 		}	
 		if(transform.name == "i")
@@ -109,6 +117,10 @@ public class ForJoin34 : MonoBehaviour {
 				HiR = HR;
 				DiR = HR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -122,6 +134,10 @@ public class ForJoin34 : MonoBehaviour {
 				Dn1R = H.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
+			}
 			Mn1R = transform;
 		}
 		if(transform.name == "r1")
@@ -133,6 +149,10 @@ public class ForJoin34 : MonoBehaviour {
 				Hr1R = H;
 				Dr1R = H.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}	
@@ -146,6 +166,10 @@ public class ForJoin34 : MonoBehaviour {
 				DeR = H.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DeR = Mathf.Infinity;
+			}
 			MeR = transform;
 		}
 		if(transform.name == "n2")
@@ -157,6 +181,10 @@ public class ForJoin34 : MonoBehaviour {
 				Hn2R = H;
 				Dn2R = H.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dn2R = Mathf.Infinity;
 			}
 			Mn2R = transform;
 		}
@@ -171,6 +199,10 @@ public class ForJoin34 : MonoBehaviour {
 				Dm2D = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Dm2D = Mathf.Infinity;
+			}
 			Mm2D = transform;
 		}
 		if(transform.name == "l")
@@ -183,6 +215,10 @@ public class ForJoin34 : MonoBehaviour {
 				DlD = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DlD = Mathf.Infinity;
+			}
 			MlD = transform;
 		}	
 		if(transform.name == "p1")
@@ -194,6 +230,10 @@ public class ForJoin34 : MonoBehaviour {
 				Hp1D = HD;
 				Dp1D = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Dp1D = Mathf.Infinity;
 			}
 
 			Mp1D = transform;
@@ -208,6 +248,10 @@ public class ForJoin34 : MonoBehaviour {
 				Db1D = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Db1D = Mathf.Infinity;
+			}
 			Mb1D = transform;
 		}
 		if(transform.name == "l1")
@@ -220,6 +264,10 @@ public class ForJoin34 : MonoBehaviour {
 				Dl1D = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Dl1D = Mathf.Infinity;
+			}
 			Ml1D = transform;
 		}
 		if(transform.name == "i1")
@@ -231,6 +279,10 @@ public class ForJoin34 : MonoBehaviour {
 				Hi1D = HD;
 				Di1D = HD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}

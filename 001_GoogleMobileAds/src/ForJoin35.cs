@@ -80,9 +80,9 @@ public class ForJoin35 : MonoBehaviour
         if (transform.name == "l1")
         {
             RaycastHit hit;
-            // On a miss the hit and distance fields keep their last values, so a piece whose
-            // neighbour moved away still reports the old spacing. Only the transform field is
-            // refreshed.
+            // On a miss the hit field keeps its last value and the distance becomes infinite, so a
+            // piece whose neighbour moved away no longer reports the old spacing. The transform
+            // field is refreshed every frame.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 Hl1R = hit;
@@ -92,6 +92,10 @@ public class ForJoin35 : MonoBehaviour
                 // Draws a ray of length one unit in the Scene view only, and only when something
                 // was hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dl1R = Mathf.Infinity;
             }
 
             // Set every frame even without a hit, so other logic can reach the piece once its
@@ -108,6 +112,10 @@ public class ForJoin35 : MonoBehaviour
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
 
             MmR = transform;
         }
@@ -120,6 +128,10 @@ public class ForJoin35 : MonoBehaviour
                 Hn1R = hit;
                 Dn1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn1R = Mathf.Infinity;
             }
 
             Mn1R = transform;
@@ -134,6 +146,10 @@ public class ForJoin35 : MonoBehaviour
                 DjR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DjR = Mathf.Infinity;
+            }
 
             MjR = transform;
         }
@@ -146,6 +162,10 @@ public class ForJoin35 : MonoBehaviour
                 HzR = hit;
                 DzR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DzR = Mathf.Infinity;
             }
 
             MzR = transform;
@@ -160,6 +180,10 @@ public class ForJoin35 : MonoBehaviour
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
 
             MtR = transform;
         }
@@ -173,6 +197,10 @@ public class ForJoin35 : MonoBehaviour
                 Do1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do1R = Mathf.Infinity;
+            }
 
             Mo1R = transform;
         }
@@ -185,6 +213,10 @@ public class ForJoin35 : MonoBehaviour
                 HwR = hit;
                 DwR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DwR = Mathf.Infinity;
             }
 
             MwR = transform;
@@ -201,6 +233,10 @@ public class ForJoin35 : MonoBehaviour
                 DhD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DhD = Mathf.Infinity;
+            }
 
             MhD = transform;
         }
@@ -213,6 +249,10 @@ public class ForJoin35 : MonoBehaviour
                 HgD = hit;
                 DgD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DgD = Mathf.Infinity;
             }
 
             MgD = transform;
@@ -227,6 +267,10 @@ public class ForJoin35 : MonoBehaviour
                 Dh1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dh1D = Mathf.Infinity;
+            }
 
             Mh1D = transform;
         }
@@ -239,6 +283,10 @@ public class ForJoin35 : MonoBehaviour
                 Hh3D = hit;
                 Dh3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dh3D = Mathf.Infinity;
             }
 
             Mh3D = transform;

@@ -33,7 +33,7 @@ public class ForJoin36 : MonoBehaviour {
     public static RaycastHit HmD;
 
     /// <summary>
-    /// Hit distances stay 0 until the first hit.
+    /// Hit distances stay 0 until the tile first casts, and become infinite on a miss.
     /// </summary>
     public static float DhR;
     public static float DsR;
@@ -62,8 +62,8 @@ public class ForJoin36 : MonoBehaviour {
 
         if (transform.name == "h") {
             RaycastHit raycastHitHR;
-            // On a miss the previous hit and distance are left in place, so a value can persist
-            // from an earlier frame after the neighbour has moved away.
+            // On a miss the previous hit is left in place and the distance becomes infinite, so no
+            // distance persists from an earlier frame after the neighbour has moved away.
             bool isHitHR = Physics.Raycast(v, Vector3.right, out raycastHitHR);
             if(isHitHR == true) {
               HhR = raycastHitHR;
@@ -73,6 +73,8 @@ public class ForJoin36 : MonoBehaviour {
               // DrawRay with a unit direction draws only one unit in the Scene view, whatever the
               // hit distance.
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              DhR = Mathf.Infinity;
             }
              // The tile is recorded even when nothing is hit, so a non-null slot does not mean a
              // neighbour was found.
@@ -86,6 +88,8 @@ public class ForJoin36 : MonoBehaviour {
               HsR = raycastHitSR;
               DsR = raycastHitSR.distance;
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              DsR = Mathf.Infinity;
             }
             MsR = transform;
         }
@@ -97,6 +101,8 @@ public class ForJoin36 : MonoBehaviour {
               HiR = raycastHitIR;
               DiR = raycastHitIR.distance;
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              DiR = Mathf.Infinity;
             }
             MiR = transform;
         }
@@ -108,6 +114,8 @@ public class ForJoin36 : MonoBehaviour {
               HgR = raycastHitGR;
               DgR = raycastHitGR.distance;
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              DgR = Mathf.Infinity;
             }
             MgR = transform;
         }
@@ -119,6 +127,8 @@ public class ForJoin36 : MonoBehaviour {
               Ho1R = raycastHitO1R;
               Do1R = raycastHitO1R.distance;
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              Do1R = Mathf.Infinity;
             }
             Mo1R = transform;
         }
@@ -130,6 +140,8 @@ public class ForJoin36 : MonoBehaviour {
               Hs2R = raycastHitS2R;
               Ds2R = raycastHitS2R.distance;
               Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+              Ds2R = Mathf.Infinity;
             }
             Ms2R = transform;
         }
@@ -143,6 +155,8 @@ public class ForJoin36 : MonoBehaviour {
                 Ha3D = raycastHitA3D;
                 Da3D = raycastHitA3D.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Da3D = Mathf.Infinity;
             }
             Ma3D = transform;
         }
@@ -154,6 +168,8 @@ public class ForJoin36 : MonoBehaviour {
                 Hh1D = raycastHitH1D;
                 Dh1D = raycastHitH1D.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Dh1D = Mathf.Infinity;
             }
             Mh1D = transform;
         }
@@ -165,6 +181,8 @@ public class ForJoin36 : MonoBehaviour {
                 HnD = raycastHitND;
                 DnD = raycastHitND.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                DnD = Mathf.Infinity;
             }
             MnD = transform;
         }
@@ -176,6 +194,8 @@ public class ForJoin36 : MonoBehaviour {
                 HmD = raycastHitMD;
                 DmD = raycastHitMD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                DmD = Mathf.Infinity;
             }
             MmD = transform;
         }

@@ -28,8 +28,8 @@ public class ForJoin37 : MonoBehaviour {
 	public static Transform Mr1D;
 	private Vector3 v;
 	/// <summary>
-	/// Hit and distance keep their last values when a ray misses, so a stale hit can remain after
-	/// tiles are pulled apart.
+	/// A hit keeps its last value when a ray misses, while its distance becomes infinite, so tiles
+	/// pulled apart no longer read as adjacent.
 	/// </summary>
 	public static RaycastHit Ho2R;
 	public static RaycastHit HoR;
@@ -93,6 +93,8 @@ public class ForJoin37 : MonoBehaviour {
 				// cast.
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				Do2R = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray misses, so a set Transform does not mean
 			// the matching hit is current.
@@ -107,6 +109,8 @@ public class ForJoin37 : MonoBehaviour {
 				DoR = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -119,6 +123,8 @@ public class ForJoin37 : MonoBehaviour {
 				Da1R = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -131,6 +137,8 @@ public class ForJoin37 : MonoBehaviour {
 				Dn1R = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = transform;
 		}
@@ -143,6 +151,8 @@ public class ForJoin37 : MonoBehaviour {
 				DsR = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			MsR = transform;
 		}
@@ -155,6 +165,8 @@ public class ForJoin37 : MonoBehaviour {
 				DuR = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform;
 		}
@@ -167,6 +179,8 @@ public class ForJoin37 : MonoBehaviour {
 				DiR = hitRon.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -179,6 +193,8 @@ public class ForJoin37 : MonoBehaviour {
 				DaD = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -191,6 +207,8 @@ public class ForJoin37 : MonoBehaviour {
 				Da3D = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -203,6 +221,8 @@ public class ForJoin37 : MonoBehaviour {
 				DtD = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -215,6 +235,8 @@ public class ForJoin37 : MonoBehaviour {
 				De3D = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}
@@ -227,6 +249,8 @@ public class ForJoin37 : MonoBehaviour {
 				DeD = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -239,6 +263,8 @@ public class ForJoin37 : MonoBehaviour {
 				Da2D = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				Da2D = Mathf.Infinity;
 			}
 			Ma2D = transform;
 		}
@@ -251,6 +277,8 @@ public class ForJoin37 : MonoBehaviour {
 				Dr1D = hitRon.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}

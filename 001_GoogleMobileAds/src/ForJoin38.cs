@@ -9,8 +9,8 @@ public class ForJoin38 : MonoBehaviour
     /// </summary>
     public static Transform MeR, MmR, MaR, McR, Mm2R, Me3R, Ms2R, Mh2R, Me5R, Mm3D, Me5D, Mp1D, MrD, MnD, Mt1D, MwD;
     /// <summary>
-    /// A hit and its distance are stored only when the ray hits something; on a miss the previous
-    /// frame's values stay in place.
+    /// A hit is stored only when the ray hits something; on a miss the previous frame's hit stays
+    /// in place and the distance becomes infinite.
     /// </summary>
     public static RaycastHit HeR, HmR, HaR, HcR, Hm2R, He3R, Hs2R, Hh2R, He5R, Hm3D, He5D, Hp1D, HrD, HnD, Ht1D, HwD;
     public static float DeR, DmR, DaR, DcR, Dm2R, De3R, Ds2R, Dh2R, De5R, Dm3D, De5D, Dp1D, DrD, DnD, Dt1D, DwD;
@@ -45,6 +45,10 @@ public class ForJoin38 : MonoBehaviour
                 // Draws only a one-unit segment in the Scene view, whatever the hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             // Set every frame, even on a miss, so it is not a sign that the stored hit is current.
             MeR = this.transform;
         }
@@ -57,6 +61,10 @@ public class ForJoin38 : MonoBehaviour
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = this.transform;
         }
         if (this.transform.name == "a")
@@ -67,6 +75,10 @@ public class ForJoin38 : MonoBehaviour
                 HaR = hit;
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             MaR = this.transform;
         }
@@ -79,6 +91,10 @@ public class ForJoin38 : MonoBehaviour
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DcR = Mathf.Infinity;
+            }
             McR = this.transform;
         }
         if (this.transform.name == "m2")
@@ -89,6 +105,10 @@ public class ForJoin38 : MonoBehaviour
                 Hm2R = hit;
                 Dm2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dm2R = Mathf.Infinity;
             }
             Mm2R = this.transform;
         }
@@ -101,6 +121,10 @@ public class ForJoin38 : MonoBehaviour
                 De3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De3R = Mathf.Infinity;
+            }
             Me3R = this.transform;
         }
         if (this.transform.name == "s2")
@@ -111,6 +135,10 @@ public class ForJoin38 : MonoBehaviour
                 Hs2R = hit;
                 Ds2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Ds2R = Mathf.Infinity;
             }
             Ms2R = this.transform;
         }
@@ -123,6 +151,10 @@ public class ForJoin38 : MonoBehaviour
                 Dh2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dh2R = Mathf.Infinity;
+            }
             Mh2R = this.transform;
         }
         if (this.transform.name == "e5")
@@ -133,6 +165,10 @@ public class ForJoin38 : MonoBehaviour
                 He5R = hit;
                 De5R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De5R = Mathf.Infinity;
             }
             Me5R = this.transform;
         }
@@ -145,6 +181,10 @@ public class ForJoin38 : MonoBehaviour
                 Hm3D = hit;
                 Dm3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dm3D = Mathf.Infinity;
             }
             Mm3D = this.transform;
         }
@@ -159,6 +199,10 @@ public class ForJoin38 : MonoBehaviour
                 De5D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De5D = Mathf.Infinity;
+            }
             Me5D = this.transform;
         }
         if (this.transform.name == "p1")
@@ -169,6 +213,10 @@ public class ForJoin38 : MonoBehaviour
                 Hp1D = hit;
                 Dp1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dp1D = Mathf.Infinity;
             }
             Mp1D = this.transform;
         }
@@ -181,6 +229,10 @@ public class ForJoin38 : MonoBehaviour
                 DrD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
             MrD = this.transform;
         }
         if (this.transform.name == "n")
@@ -191,6 +243,10 @@ public class ForJoin38 : MonoBehaviour
                 HnD = hit;
                 DnD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DnD = Mathf.Infinity;
             }
             MnD = this.transform;
         }
@@ -203,6 +259,10 @@ public class ForJoin38 : MonoBehaviour
                 Dt1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dt1D = Mathf.Infinity;
+            }
             Mt1D = this.transform;
         }
         if (this.transform.name == "w")
@@ -213,6 +273,10 @@ public class ForJoin38 : MonoBehaviour
                 HwD = hit;
                 DwD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DwD = Mathf.Infinity;
             }
             MwD = this.transform;
         }

@@ -50,8 +50,8 @@ public class ForJoin39 : MonoBehaviour
         {
             RaycastHit hit;
             // No maximum distance is given, so the cast reaches any collider to the right. If
-            // nothing is hit, HoR and DoR keep the value from the last frame that hit, or their
-            // defaults if none has. The same holds in every branch below.
+            // nothing is hit, HoR keeps the value from the last frame that hit, or its default if
+            // none has, and DoR becomes infinite. The same holds in every branch below.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
 
@@ -61,6 +61,10 @@ public class ForJoin39 : MonoBehaviour
 
                 // This draws only a unit-length line in the Scene view, not the full hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DoR = Mathf.Infinity;
             }
             // The transform is stored even when the cast misses, so readers cannot use this slot
             // to tell whether the hit data is fresh.
@@ -78,6 +82,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DfR = Mathf.Infinity;
+            }
             MfR = this.transform;
         }
         if (transform.name == "a")
@@ -91,6 +99,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             MaR = this.transform;
         }
@@ -106,6 +118,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             MeR = this.transform;
         }
         if (transform.name == "i1")
@@ -119,6 +135,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di1R = Mathf.Infinity;
             }
             Mi1R = this.transform;
         }
@@ -134,6 +154,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dl1R = Mathf.Infinity;
+            }
             Ml1R = this.transform;
         }
         if (transform.name == "a3")
@@ -147,6 +171,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da3R = Mathf.Infinity;
             }
             Ma3R = this.transform;
         }
@@ -162,6 +190,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dp1R = Mathf.Infinity;
+            }
             Mp1R = this.transform;
         }
         if (transform.name == "a4")
@@ -175,6 +207,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da4R = Mathf.Infinity;
             }
             Ma4R = this.transform;
         }
@@ -191,6 +227,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DhD = Mathf.Infinity;
+            }
             MhD = this.transform;
         }
         if (transform.name == "t")
@@ -204,6 +244,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DtD = Mathf.Infinity;
             }
             MtD = this.transform;
         }
@@ -219,6 +263,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dl2D = Mathf.Infinity;
+            }
             Ml2D = this.transform;
         }
         if (transform.name == "w")
@@ -233,6 +281,10 @@ public class ForJoin39 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DwD = Mathf.Infinity;
+            }
             MwD = this.transform;
         }
         if (transform.name == "o1")
@@ -246,6 +298,10 @@ public class ForJoin39 : MonoBehaviour
 
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do1D = Mathf.Infinity;
             }
             Mo1D = this.transform;
         }

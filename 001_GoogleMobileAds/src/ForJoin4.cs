@@ -39,8 +39,8 @@ public class ForJoin4 : MonoBehaviour
         if (transform.name.Equals ("p"))
         {
             RaycastHit hit;
-            // On a miss the previous hit and distance stay in the static fields, so readers may
-            // see stale values from an earlier frame.
+            // On a miss the previous hit stays in the static fields and the distance becomes
+            // infinite, so readers see no stale distance from an earlier frame.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HpR = hit;
@@ -49,6 +49,10 @@ public class ForJoin4 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
                
                 
+            }
+            else
+            {
+                DpR = Mathf.Infinity;
             }
 
             
@@ -70,6 +74,10 @@ public class ForJoin4 : MonoBehaviour
 
 
             }
+            else
+            {
+                Di1R = Mathf.Infinity;
+            }
 
             
             Mi1R = transform;
@@ -89,6 +97,10 @@ public class ForJoin4 : MonoBehaviour
 
 
             }
+            else
+            {
+                Dc2R = Mathf.Infinity;
+            }
 
             Mc2R = transform;
             
@@ -107,6 +119,10 @@ public class ForJoin4 : MonoBehaviour
 
 
             }
+            else
+            {
+                Dr2R = Mathf.Infinity;
+            }
 
             Mr2R = transform;
            
@@ -124,6 +140,10 @@ public class ForJoin4 : MonoBehaviour
 
 
 
+            }
+            else
+            {
+                Da1R = Mathf.Infinity;
             }
 
             
@@ -144,6 +164,10 @@ public class ForJoin4 : MonoBehaviour
 
 
             }
+            else
+            {
+                Dc4R = Mathf.Infinity;
+            }
 
             Mc4R= transform;
 
@@ -162,6 +186,10 @@ public class ForJoin4 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                DrD = Mathf.Infinity;
+            }
 
            
             MrD = transform;
@@ -178,6 +206,10 @@ public class ForJoin4 : MonoBehaviour
                 Dp1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
                
+            }
+            else
+            {
+                Dp1D = Mathf.Infinity;
             }
 
             
@@ -196,6 +228,10 @@ public class ForJoin4 : MonoBehaviour
                
                 
             }
+            else
+            {
+                Dc3D = Mathf.Infinity;
+            }
 
            
             Mc3D = transform;
@@ -213,6 +249,10 @@ public class ForJoin4 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
                
                 
+            }
+            else
+            {
+                Dr3D = Mathf.Infinity;
             }
 
             Mr3D = transform;

@@ -11,8 +11,8 @@ public class ForJoin40 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// Each hit other than Hr1R keeps its last value when a later raycast misses, so a stale hit
-	/// can remain after tiles separate.
+	/// Each hit other than Hr1R keeps its last value when a later raycast misses, while every
+	/// distance becomes infinite, so separated tiles no longer read as adjacent.
 	/// </summary>
 	public static RaycastHit Hr1R, Ho1R, Hm1R, HlR, Ha3R, Hm2R, He2R, Ho1D, HsD, Ho4D, Hm3D, HaD, Hr1D, Hb2D;
 	
@@ -63,6 +63,8 @@ public class ForJoin40 : MonoBehaviour {
 				Do1R = hit.distance;
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -76,6 +78,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
 
+			} else {
+				Dm1R = Mathf.Infinity;
 			}
 			Mm1R = transform;
 		}
@@ -89,6 +93,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform;
 		}
@@ -101,6 +107,8 @@ public class ForJoin40 : MonoBehaviour {
 				Da3R = hit.distance;
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da3R = Mathf.Infinity;
 			}
 			Ma3R = transform;
 		}
@@ -114,6 +122,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				Dm2R = Mathf.Infinity;
 			}
 			Mm2R = transform;
 		}
@@ -127,6 +137,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, Vector3.right, Color.red);
 				
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -142,6 +154,8 @@ public class ForJoin40 : MonoBehaviour {
 				Do1D = hit.distance;
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		}
@@ -155,6 +169,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 				
+			} else {
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -167,6 +183,8 @@ public class ForJoin40 : MonoBehaviour {
 				Do4D = hit.distance;
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Do4D = Mathf.Infinity;
 			}
 			Mo4D = transform;
 		}
@@ -180,6 +198,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 				
+			} else {
+				Dm3D = Mathf.Infinity;
 			}
 			Mm3D = transform;
 		}
@@ -192,6 +212,8 @@ public class ForJoin40 : MonoBehaviour {
 				DaD = hit.distance;
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -205,6 +227,8 @@ public class ForJoin40 : MonoBehaviour {
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 				
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -217,6 +241,8 @@ public class ForJoin40 : MonoBehaviour {
 				Db2D = hit.distance;
 					
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			} else {
+				Db2D = Mathf.Infinity;
 			}
 			Mb2D = transform;
 		}

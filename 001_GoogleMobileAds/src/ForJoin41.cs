@@ -14,8 +14,8 @@ public class ForJoin41 : MonoBehaviour
 	public static Transform MsD, MfD, MvD, Me2D, Mi1D, Mp3D;
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance are written only when the ray strikes a collider; on a miss they keep
-	/// the previous frame's values.
+	/// A hit is written only when the ray strikes a collider; on a miss it keeps the previous
+	/// frame's value and the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HjR, Ha1R, Hp1R, HiR, Ho1R, Hl2R;
 	public static RaycastHit HsD, HfD, HvD, He2D, Hi1D, Hp3D;
@@ -51,6 +51,10 @@ public class ForJoin41 : MonoBehaviour
 				// length.
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DjR = Mathf.Infinity;
+			}
 			// Set even on a miss, so a non-null transform does not mean a hit was recorded.
 			MjR = transform;
 		}
@@ -63,6 +67,10 @@ public class ForJoin41 : MonoBehaviour
 				Da1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Da1R = Mathf.Infinity;
+			}
 			Ma1R = transform;
 		}
 		if (transform.name == "p1") 
@@ -73,6 +81,10 @@ public class ForJoin41 : MonoBehaviour
 				Hp1R = hit;
 				Dp1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dp1R = Mathf.Infinity;
 			}
 			Mp1R = transform;
 		}
@@ -85,6 +97,10 @@ public class ForJoin41 : MonoBehaviour
 				DiR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DiR = Mathf.Infinity;
+			}
 			MiR = transform;
 		}
 		if (transform.name == "o1") 
@@ -95,6 +111,10 @@ public class ForJoin41 : MonoBehaviour
 				Ho1R = hit;
 				Do1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -107,6 +127,10 @@ public class ForJoin41 : MonoBehaviour
 				Dl2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl2R = Mathf.Infinity;
+			}
 			Ml2R = transform;
 		}
 
@@ -117,6 +141,8 @@ public class ForJoin41 : MonoBehaviour
 				HsD = hit;
 				DsD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -129,6 +155,10 @@ public class ForJoin41 : MonoBehaviour
 				DfD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DfD = Mathf.Infinity;
+			}
 			MfD = transform;
 		}
 		if (transform.name == "v") 
@@ -139,6 +169,10 @@ public class ForJoin41 : MonoBehaviour
 				HvD = hit;
 				DvD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DvD = Mathf.Infinity;
 			}
 			MvD = transform;
 		}
@@ -151,6 +185,10 @@ public class ForJoin41 : MonoBehaviour
 				De2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				De2D = Mathf.Infinity;
+			}
 			Me2D = transform;
 		}
 		if (transform.name == "i1") 
@@ -161,6 +199,10 @@ public class ForJoin41 : MonoBehaviour
 				Hi1D = hit;
 				Di1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}
@@ -173,6 +215,10 @@ public class ForJoin41 : MonoBehaviour
 				Dp3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 				print (Hp3D.collider.name);
+			}
+			else
+			{
+				Dp3D = Mathf.Infinity;
 			}
 			Mp3D = transform;
 		}

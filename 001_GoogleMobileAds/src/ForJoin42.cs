@@ -45,8 +45,8 @@ public class ForJoin42 : MonoBehaviour
         {
             
             RaycastHit hit1;
-            // The hit and distance fields are only written when the ray hits, so after a miss they
-            // keep the previous frame's values rather than resetting.
+            // The hit field is only written when the ray hits, so after a miss it keeps the
+            // previous frame's value, while the distance becomes infinite.
             if (Physics.Raycast(v, Vector3.right, out hit1))
             {
                 HrR = hit1;
@@ -54,6 +54,10 @@ public class ForJoin42 : MonoBehaviour
                 // The debug line is drawn one unit long as a direction marker, not to the hit
                 // distance, and only after a hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DrR = Mathf.Infinity;
             }
 
             // The transform is stored even when the ray misses, so a non-null transform does not
@@ -71,6 +75,10 @@ public class ForJoin42 : MonoBehaviour
                 DcR = hit2.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DcR = Mathf.Infinity;
+            }
 
             McR = transform;
 
@@ -84,6 +92,10 @@ public class ForJoin42 : MonoBehaviour
                 Hn1R = hit3;
                 Dn1R = hit3.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dn1R = Mathf.Infinity;
             }
 
             Mn1R = transform;
@@ -100,6 +112,10 @@ public class ForJoin42 : MonoBehaviour
                 Di2R = hit4.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di2R = Mathf.Infinity;
+            }
 
             Mi2R = transform;
 
@@ -113,6 +129,10 @@ public class ForJoin42 : MonoBehaviour
                 Hu1R = hit5;
                 Du1R = hit5.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Du1R = Mathf.Infinity;
             }
 
             Mu1R = transform;
@@ -128,6 +148,10 @@ public class ForJoin42 : MonoBehaviour
                 Di3R = hit6.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di3R = Mathf.Infinity;
+            }
 
             Mi3R = transform;
 
@@ -141,6 +165,10 @@ public class ForJoin42 : MonoBehaviour
                 Ha2R = hit7;
                 Da2R = hit7.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Da2R = Mathf.Infinity;
             }
 
             Ma2R = transform;
@@ -156,6 +184,10 @@ public class ForJoin42 : MonoBehaviour
                 DaD = hit8.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
 
             MaD = transform;
 
@@ -169,6 +201,10 @@ public class ForJoin42 : MonoBehaviour
                 Ht1D = hit10;
                 Dt1D = hit10.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dt1D = Mathf.Infinity;
             }
 
             Mt1D = transform;
@@ -184,6 +220,10 @@ public class ForJoin42 : MonoBehaviour
                 Do1D = hit11.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do1D = Mathf.Infinity;
+            }
 
             Mo1D = transform;
 
@@ -197,6 +237,10 @@ public class ForJoin42 : MonoBehaviour
                 HoD = hit12;
                 DoD = hit12.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DoD = Mathf.Infinity;
             }
 
             MoD = transform;
@@ -212,6 +256,10 @@ public class ForJoin42 : MonoBehaviour
                 Dl3D = hit13.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dl3D = Mathf.Infinity;
+            }
 
             Ml3D = transform;
 
@@ -225,6 +273,10 @@ public class ForJoin42 : MonoBehaviour
                 Ht4D = hit14;
                 Dt4D = hit14.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dt4D = Mathf.Infinity;
             }
 
             Mt4D = transform;
@@ -241,6 +293,10 @@ public class ForJoin42 : MonoBehaviour
                 Hi3D = hit15;
                 Di3D = hit15.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di3D = Mathf.Infinity;
             }
 
             Mi3D = transform;

@@ -57,14 +57,16 @@ public class ForJoin43 : MonoBehaviour {
 
 		if (name == "e") {
 			RaycastHit resE;
-			// On a miss the hit and distance statics keep the previous frame's values, so they can
-			// be stale after a tile moves away.
+			// On a miss the hit static keeps the previous frame's value and the distance becomes
+			// infinite, so a tile that moved away no longer reads as adjacent.
 			if (Physics.Raycast (v, Vector3.right, out resE)) {
 				HeR = resE;
 				DeR = resE.distance;
 				// DrawRay uses a unit-length direction, so the red line is 1 unit long and does
 				// not show the hit distance.
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			// Set every frame even on a miss, so a non-null transform does not mean a hit.
 			MeR = transform;
@@ -76,6 +78,8 @@ public class ForJoin43 : MonoBehaviour {
 				HoR = resO;
 				DoR = resO.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			} else {
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		} 
@@ -86,6 +90,8 @@ public class ForJoin43 : MonoBehaviour {
 				He2R = resE2;
 				De2R = resE2.distance;
 				Debug.DrawRay (v, Vector3.right,Color.red);
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		} 
@@ -97,6 +103,8 @@ public class ForJoin43 : MonoBehaviour {
 				HaD = resA;
 				DaD = resA.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);
+			}else{
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		} 
@@ -107,6 +115,8 @@ public class ForJoin43 : MonoBehaviour {
 				Ho1D = resO1;
 				Do1D = resO1.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			} else {
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D = transform;
 		} 
@@ -117,6 +127,8 @@ public class ForJoin43 : MonoBehaviour {
 				Ht2D = reDt2;
 				Dt2D = reDt2.distance;
 				Debug.DrawRay (v,Vector3.down,Color.red);
+			} else {
+				Dt2D = Mathf.Infinity;
 			}
 			Mt2D = transform;
 		} 
@@ -127,6 +139,8 @@ public class ForJoin43 : MonoBehaviour {
 				HnD = resN;
 				DnD = resN.distance;
 				Debug.DrawRay (v,Vector3.down,Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}
@@ -137,6 +151,8 @@ public class ForJoin43 : MonoBehaviour {
 				Hm1D = resM1;
 				Dm1D = resM1.distance;
 				Debug.DrawRay (v,Vector3.down,Color.red);
+			} else {
+				Dm1D = Mathf.Infinity;
 			}
 			Mm1D = transform;
 		}
@@ -147,6 +163,8 @@ public class ForJoin43 : MonoBehaviour {
 				He6D = resE6;
 				De6D = resE6.distance;
 				Debug.DrawRay (v,Vector3.down,Color.red);
+			} else {
+				De6D = Mathf.Infinity;
 			}
 			Me6D = transform;
 		}
@@ -157,6 +175,8 @@ public class ForJoin43 : MonoBehaviour {
 				Ha2D = resA2;
 				Da2D = resA2.distance;
 				Debug.DrawRay (v,Vector3.down,Color.red);
+			} else {
+				Da2D = Mathf.Infinity;
 			}
 			Ma2D = transform;
 		}

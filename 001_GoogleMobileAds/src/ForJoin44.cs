@@ -59,13 +59,17 @@ public class ForJoin44 : MonoBehaviour {
         if(this.transform.name == "q")
         {
             RaycastHit hitqR;
-            // On a miss the hit and distance statics keep their last values, so a tile that moved
-            // away can still report a stale neighbour.
+            // On a miss the hit static keeps its last value and the distance becomes infinite, so a
+            // tile that moved away no longer reports a stale neighbour.
             if (Physics.Raycast(v, Vector3.right, out hitqR))
             {
                 HqR = hitqR;
                 DqR = hitqR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DqR = Mathf.Infinity;
             }
             // Set even when the ray misses, so this transform alone does not show that a hit was
             // found.
@@ -81,6 +85,10 @@ public class ForJoin44 : MonoBehaviour {
                 DaR = hitaR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
             MaR = this.transform;
         }
         if (this.transform.name == "b")
@@ -92,6 +100,10 @@ public class ForJoin44 : MonoBehaviour {
                 DbR = hitbR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DbR = Mathf.Infinity;
+            }
             MbR = this.transform;
         }
         if (this.transform.name == "t")
@@ -102,6 +114,10 @@ public class ForJoin44 : MonoBehaviour {
                 HtR = hittR;
                 DtR = hittR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             MtR = this.transform;
         }
@@ -116,6 +132,10 @@ public class ForJoin44 : MonoBehaviour {
                 Da1R = hita1R.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             Ma1R = this.transform;
         }
         if (this.transform.name == "d1")
@@ -127,6 +147,10 @@ public class ForJoin44 : MonoBehaviour {
                 Dd1R = hitd1R.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dd1R = Mathf.Infinity;
+            }
             Md1R = this.transform;
         }
         if (this.transform.name == "v")
@@ -137,6 +161,10 @@ public class ForJoin44 : MonoBehaviour {
                 HvR = hitvR;
                 DvR = hitvR.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DvR = Mathf.Infinity;
             }
             MvR = this.transform;
         }
@@ -150,6 +178,10 @@ public class ForJoin44 : MonoBehaviour {
                 DlD = hitlD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DlD = Mathf.Infinity;
+            }
             MlD = this.transform;
         }
         if (this.transform.name == "i")
@@ -160,6 +192,10 @@ public class ForJoin44 : MonoBehaviour {
                 HiD = hitiD;
                 DiD = hitiD.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DiD = Mathf.Infinity;
             }
             MiD = this.transform;
         }
@@ -172,6 +208,10 @@ public class ForJoin44 : MonoBehaviour {
                 Ha1D = hita1D;
                 Da1D = hita1D.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da1D = Mathf.Infinity;
             }
             Ma1D = this.transform;
         }

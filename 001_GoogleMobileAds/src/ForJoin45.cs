@@ -63,14 +63,18 @@ public class ForJoin45 : MonoBehaviour {
 		if(transform.name == "a")
 		{
 			RaycastHit h;
-			// On a miss the fields keep the last hit and distance, so a tile that has moved away
-			// can still report its old neighbour.
+			// On a miss the fields keep the last hit and the distance becomes infinite, so a tile
+			// that has moved away no longer reports its old neighbour.
 			if(Physics.Raycast(v,Vector3.right,out h))
 			{
 				HaR = h;
 				DaR=h.distance;
 				// The drawn ray is one unit long, while the cast itself has no length limit.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DaR=Mathf.Infinity;
 			}
 			// The transform is published every frame even when the ray misses, so readers cannot
 			// use it to tell whether a hit happened.
@@ -86,6 +90,10 @@ public class ForJoin45 : MonoBehaviour {
 				DkR=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DkR=Mathf.Infinity;
+			}
 			MkR=transform;
 
 		}
@@ -97,6 +105,10 @@ public class ForJoin45 : MonoBehaviour {
 				HeR = h;
 				DeR=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DeR=Mathf.Infinity;
 			}
 			MeR=transform;
 			
@@ -110,6 +122,10 @@ public class ForJoin45 : MonoBehaviour {
 				Da1R=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Da1R=Mathf.Infinity;
+			}
 			Ma1R=transform;
 
 		}
@@ -121,6 +137,10 @@ public class ForJoin45 : MonoBehaviour {
 				HpR = h;
 				DpR=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DpR=Mathf.Infinity;
 			}
 			MpR=transform;
 
@@ -134,6 +154,10 @@ public class ForJoin45 : MonoBehaviour {
 				Dm1R=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dm1R=Mathf.Infinity;
+			}
 			Mm1R=transform;
 
 		}
@@ -146,6 +170,10 @@ public class ForJoin45 : MonoBehaviour {
 				Dm3R=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Dm3R=Mathf.Infinity;
+			}
 			Mm3R=transform;
 
 		}
@@ -157,6 +185,10 @@ public class ForJoin45 : MonoBehaviour {
 				HbR = h;
 				DbR=h.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DbR=Mathf.Infinity;
 			}
 			MbR=transform;
 
@@ -172,6 +204,10 @@ public class ForJoin45 : MonoBehaviour {
 				DiD=h.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DiD=Mathf.Infinity;
+			}
 			MiD=transform;
 
 		}
@@ -183,6 +219,10 @@ public class ForJoin45 : MonoBehaviour {
 				HoD = h;
 				DoD=h.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				DoD=Mathf.Infinity;
 			}
 			MoD=transform;
 
@@ -196,6 +236,10 @@ public class ForJoin45 : MonoBehaviour {
 				De1D=h.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				De1D=Mathf.Infinity;
+			}
 			Me1D=transform;
 
 		}
@@ -207,6 +251,10 @@ public class ForJoin45 : MonoBehaviour {
 				Hm2D = h;
 				Dm2D=h.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				Dm2D=Mathf.Infinity;
 			}
 			Mm2D=transform;
 

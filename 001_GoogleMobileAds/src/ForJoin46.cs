@@ -56,14 +56,16 @@ public class ForJoin46  : MonoBehaviour{
 
 		if (transform.name == "a1") {
 			RaycastHit hit;
-			// A miss leaves Ha1R and Da1R at the previous frame's values, not zero, so readers can
-			// see stale hits; the transform below is still set every frame.
+			// A miss leaves Ha1R at the previous frame's value and sets Da1R to infinity, so
+			// readers see no stale join; the transform below is still set every frame.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				Ha1R = hit;
 				Da1R = hit.distance;
 				// The debug ray is drawn one unit long, not to the hit, so it only shows
 				// direction.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -73,6 +75,8 @@ public class ForJoin46  : MonoBehaviour{
 				HmR = hit;
 				DmR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DmR = Mathf.Infinity;
 			}
 			MmR = transform;
 		}
@@ -82,6 +86,8 @@ public class ForJoin46  : MonoBehaviour{
 				Hh1R = hit;
 				Dh1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dh1R = Mathf.Infinity;
 			}
 			Mh1R = transform;
 		}
@@ -92,6 +98,8 @@ public class ForJoin46  : MonoBehaviour{
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -101,6 +109,8 @@ public class ForJoin46  : MonoBehaviour{
 				HtD = hit;
 				DtD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 		}
@@ -112,6 +122,8 @@ public class ForJoin46  : MonoBehaviour{
 				Ha1D = hit;
 				Da1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 		}
@@ -121,6 +133,8 @@ public class ForJoin46  : MonoBehaviour{
 				HfD = hit;
 				DfD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DfD = Mathf.Infinity;
 			}
 			MfD = transform;
 		}
@@ -130,6 +144,8 @@ public class ForJoin46  : MonoBehaviour{
 				Ht1D = hit;
 				Dt1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			Mt1D = transform;
 		}
@@ -139,6 +155,8 @@ public class ForJoin46  : MonoBehaviour{
 				Ht2D = hit;
 				Dt2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt2D = Mathf.Infinity;
 			}
 			Mt2D = transform;
 		}
@@ -148,6 +166,8 @@ public class ForJoin46  : MonoBehaviour{
 				Ha5D = hit;
 				Da5D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da5D = Mathf.Infinity;
 			}
 			Ma5D = transform;
 		}

@@ -74,8 +74,8 @@ public class ForJoin47 : MonoBehaviour {
 		//MR
 		if (transform.name == "p"){
 			RaycastHit hitR;
-			// On a miss the hit and distance fields keep their previous values; only the transform
-			// field below is refreshed.
+			// On a miss the hit field keeps its previous value and the distance becomes infinite;
+			// the transform field below is refreshed every frame.
 			if (Physics.Raycast (v, Vector3.right, out hitR))
 			{
 				HpR = hitR;
@@ -83,6 +83,10 @@ public class ForJoin47 : MonoBehaviour {
 				// Drawn only on a hit, with length 1 rather than the hit distance; it shows in the
 				// Scene view only.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DpR = Mathf.Infinity;
 			}
 			// Set every frame even when nothing was hit, so a non-null transform does not mean the
 			// hit fields are current.
@@ -97,6 +101,10 @@ public class ForJoin47 : MonoBehaviour {
 				Do1R = hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Do1R = Mathf.Infinity;
+			}
 			Mo1R = transform;
 		}
 		
@@ -107,6 +115,10 @@ public class ForJoin47 : MonoBehaviour {
 				Hn1R = hitR;
 				Dn1R = hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dn1R = Mathf.Infinity;
 			}
 			Mn1R = transform;
 		}
@@ -121,6 +133,10 @@ public class ForJoin47 : MonoBehaviour {
 				Da4R = hitR.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Da4R = Mathf.Infinity;
+			}
 			Ma4R = transform;
 		}
 		
@@ -133,6 +149,8 @@ public class ForJoin47 : MonoBehaviour {
 				HlD = hitD;
 				DlD = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -143,6 +161,8 @@ public class ForJoin47 : MonoBehaviour {
 				HrD = hitD;
 				DrD = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -153,6 +173,8 @@ public class ForJoin47 : MonoBehaviour {
 				HnD = hitD;
 				DnD = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}
@@ -163,6 +185,8 @@ public class ForJoin47 : MonoBehaviour {
 				HiD = hitD;
 				DiD = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -173,6 +197,8 @@ public class ForJoin47 : MonoBehaviour {
 				Ha3D = hitD;
 				Da3D = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -183,6 +209,8 @@ public class ForJoin47 : MonoBehaviour {
 				Ha4D = hitD;
 				Da4D = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Da4D = Mathf.Infinity;
 			}
 			Ma4D = transform;
 		}
@@ -193,6 +221,8 @@ public class ForJoin47 : MonoBehaviour {
 				HhD = hitD;
 				DhD = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -203,6 +233,8 @@ public class ForJoin47 : MonoBehaviour {
 				Hp1D = hitD;
 				Dp1D = hitD.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Dp1D = Mathf.Infinity;
 			}
 			Mp1D = transform;
 		}

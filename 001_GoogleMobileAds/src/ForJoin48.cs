@@ -11,8 +11,8 @@ public class ForJoin48 : MonoBehaviour {
 	public static Transform Mc1D, MoD, MuD, Ma3D, MiD, Mz1D, Ma6D, Mh1D, Mu1D;
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance are only written when the ray hits something; on a miss both keep the
-	/// last frame's values, so a tile that moved away still reads as joined.
+	/// A hit is only written when the ray hits something; on a miss it keeps the last frame's value
+	/// and the distance becomes infinite, so a tile that moved away no longer reads as joined.
 	/// </summary>
 	public static RaycastHit Hl5R, HvR, Ha1R, Hc2R, Hc3R, Ha4R, Hn4R, Hs1R, Hi2R;
 	public static RaycastHit Hc1D, HoD, HuD, Ha3D, HiD, Hz1D, Ha6D, Hh1D, Hu1D;
@@ -48,6 +48,8 @@ public class ForJoin48 : MonoBehaviour {
 				Dl5R = Hit.distance;
 				// DrawRay shows only one unit of the ray and only in the Scene view.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dl5R = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray misses, so a set M field does not mean a
 			// neighbour exists.
@@ -59,6 +61,8 @@ public class ForJoin48 : MonoBehaviour {
 				HvR = Hit;
 				DvR = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DvR = Mathf.Infinity;
 			}
 			MvR = transform;
 		}
@@ -68,6 +72,8 @@ public class ForJoin48 : MonoBehaviour {
 				Ha1R = Hit;
 				Da1R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -77,6 +83,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hc2R = Hit;
 				Dc2R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dc2R = Mathf.Infinity;
 			}
 			Mc2R = transform;
 		}
@@ -86,6 +94,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hc3R = Hit;
 				Dc3R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dc3R = Mathf.Infinity;
 			}
 			Mc3R = transform;
 		}
@@ -95,6 +105,8 @@ public class ForJoin48 : MonoBehaviour {
 				Ha4R = Hit;
 				Da4R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Da4R = Mathf.Infinity;
 			}
 			Ma4R = transform;
 		}
@@ -104,6 +116,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hn4R = Hit;
 				Dn4R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dn4R = Mathf.Infinity;
 			}
 			Mn4R = transform;
 		}
@@ -113,6 +127,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hs1R = Hit;
 				Ds1R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -122,6 +138,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hi2R = Hit;
 				Di2R = Hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Di2R = Mathf.Infinity;
 			}
 			Mi2R = transform;
 		}
@@ -132,6 +150,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hc1D = Hit;
 				Dc1D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dc1D = Mathf.Infinity;
 			}
 			Mc1D = transform;
 		}
@@ -141,6 +161,8 @@ public class ForJoin48 : MonoBehaviour {
 				HoD = Hit;
 				DoD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -151,6 +173,8 @@ public class ForJoin48 : MonoBehaviour {
 				HuD = Hit;
 				DuD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -160,6 +184,8 @@ public class ForJoin48 : MonoBehaviour {
 				Ha3D = Hit;
 				Da3D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -169,6 +195,8 @@ public class ForJoin48 : MonoBehaviour {
 				HiD = Hit;
 				DiD = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -178,6 +206,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hz1D = Hit;
 				Dz1D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dz1D = Mathf.Infinity;
 			}
 			Mz1D = transform;
 		}
@@ -187,6 +217,8 @@ public class ForJoin48 : MonoBehaviour {
 				Ha6D = Hit;
 				Da6D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Da6D = Mathf.Infinity;
 			}
 			Ma6D = transform;
 		}
@@ -196,6 +228,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hh1D = Hit;
 				Dh1D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dh1D = Mathf.Infinity;
 			}
 			Mh1D = transform;
 		}
@@ -205,6 +239,8 @@ public class ForJoin48 : MonoBehaviour {
 				Hu1D = Hit;
 				Du1D = Hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}

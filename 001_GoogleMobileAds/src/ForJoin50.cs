@@ -59,12 +59,14 @@ public class ForJoin50 : MonoBehaviour {
 			// Physics.Raycast has no length limit here, so the hit can be any collider to the
 			// right, however far away.
 			if (Physics.Raycast(v, Vector3.right, out Ha)) {
-				// On a miss the hit and distance fields are left alone, so they keep the last
-				// frame's hit and stale values stay readable.
+				// On a miss the hit field is left alone, so it keeps the last frame's hit, while
+				// the distance becomes infinite.
 				HaR = Ha;
 				DaR = Ha.distance;
 				// DrawRay draws one unit long, not out to the hit, and only in the editor view.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			// The tile is published every frame, hit or miss.
 			MaR = transform;
@@ -75,6 +77,8 @@ public class ForJoin50 : MonoBehaviour {
 				HiR = Hi;
 				DiR = Hi.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -84,6 +88,8 @@ public class ForJoin50 : MonoBehaviour {
 				Hh1R = Hh1;
 				Dh1R = Hh1.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dh1R = Mathf.Infinity;
 			}
 			Mh1R = transform;
 		}
@@ -96,6 +102,8 @@ public class ForJoin50 : MonoBehaviour {
 				HaD = Ha;
 				DaD = Ha.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -105,6 +113,8 @@ public class ForJoin50 : MonoBehaviour {
 				HeD = He;
 				DeD = He.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -114,6 +124,8 @@ public class ForJoin50 : MonoBehaviour {
 				HkD = Hk;
 				DkD = Hk.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DkD = Mathf.Infinity;
 			}
 			MkD = transform;
 		}
@@ -123,6 +135,8 @@ public class ForJoin50 : MonoBehaviour {
 				HnD = Hn;
 				DnD = Hn.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}
@@ -132,6 +146,8 @@ public class ForJoin50 : MonoBehaviour {
 				HhD = Hh;
 				DhD = Hh.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform;
 		}
@@ -141,6 +157,8 @@ public class ForJoin50 : MonoBehaviour {
 				Ht1D = Ht1;
 				Dt1D = Ht1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			Mt1D = transform;
 		}
@@ -150,6 +168,8 @@ public class ForJoin50 : MonoBehaviour {
 				Hr1D = Hr1;
 				Dr1D = Hr1.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}

@@ -84,9 +84,8 @@ public class ForJoin51 : MonoBehaviour {
 		//-----------------------u-------------------------
 		if (transform.name == "u") {
 			RaycastHit hit;
-			// On a miss the hit and distance slots keep their values from the last frame that hit,
-			// while the transform slot below is still refreshed, so readers cannot tell a fresh
-			// hit from an old one by these fields alone.
+			// On a miss the hit slot keeps its value from the last frame that hit and the distance
+			// becomes infinite, while the transform slot below is still refreshed.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HuR = hit;
 				// Distance is measured from the origin, for example a tile at x = 2 whose right
@@ -95,6 +94,8 @@ public class ForJoin51 : MonoBehaviour {
 				// The debug ray is drawn one unit long whatever the hit distance, and only when
 				// something was hit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform; 
 		}
@@ -105,6 +106,8 @@ public class ForJoin51 : MonoBehaviour {
 				HdR = hit;
 				DdR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DdR = Mathf.Infinity;
 			}
 			MdR = transform; 
 		}
@@ -115,6 +118,8 @@ public class ForJoin51 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform; 
 		}
@@ -125,6 +130,8 @@ public class ForJoin51 : MonoBehaviour {
 				Hs1R = hit;
 				Ds1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform; 
 		}
@@ -135,6 +142,8 @@ public class ForJoin51 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform; 
 		}
@@ -145,6 +154,8 @@ public class ForJoin51 : MonoBehaviour {
 				HyR = hit;
 				DyR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DyR = Mathf.Infinity;
 			}
 			MyR = transform; 
 		}
@@ -155,6 +166,8 @@ public class ForJoin51 : MonoBehaviour {
 				Hi3R = hit;
 				Di3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform; 
 		}
@@ -167,6 +180,8 @@ public class ForJoin51 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform; 
 		}
@@ -178,6 +193,8 @@ public class ForJoin51 : MonoBehaviour {
 				Ht1D = hit;
 				Dt1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt1D = Mathf.Infinity;
 			}
 			Mt1D = transform; 
 		}
@@ -188,6 +205,8 @@ public class ForJoin51 : MonoBehaviour {
 				HsD = hit;
 				DsD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform; 
 		}
@@ -198,6 +217,8 @@ public class ForJoin51 : MonoBehaviour {
 				Hi1D = hit;
 				Di1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform; 
 		}
@@ -208,6 +229,8 @@ public class ForJoin51 : MonoBehaviour {
 				HcD = hit;
 				DcD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DcD = Mathf.Infinity;
 			}
 			McD = transform; 
 		}
@@ -218,6 +241,8 @@ public class ForJoin51 : MonoBehaviour {
 				HrD = hit;
 				DrD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform; 
 		}
@@ -228,6 +253,8 @@ public class ForJoin51 : MonoBehaviour {
 				Hu1D = hit;
 				Du1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform; 
 		}
@@ -238,6 +265,8 @@ public class ForJoin51 : MonoBehaviour {
 				HhD = hit;
 				DhD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			MhD = transform; 
 		}

@@ -64,15 +64,16 @@ public static float Dn1D;
 		}
 		if(transform.name == "u1"){
 			RaycastHit hit;
-			// On a miss the hit and distance slots keep the last frame's values; only the
-			// transform slot is refreshed each frame, so readers cannot tell a stale hit from a
-			// fresh one.
+			// On a miss the hit slot keeps the last frame's value and the distance becomes
+			// infinite; the transform slot is refreshed each frame.
 			if (Physics.Raycast(v, Vector3.right, out hit)){
 				Hu1R = hit;
 				Du1R = hit.distance;
 				// The drawn line is one unit long and only marks direction; the raycast itself has
 				// no length limit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Du1R = Mathf.Infinity;
 			}
 			Mu1R = transform;
 		}
@@ -82,6 +83,8 @@ public static float Dn1D;
 				HmR = hit;
 				DmR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DmR = Mathf.Infinity;
 			}
 			MmR = transform;
 		}
@@ -91,6 +94,8 @@ public static float Dn1D;
 				HcR = hit;
 				DcR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DcR = Mathf.Infinity;
 			}
 			McR = transform;
 		}
@@ -100,6 +105,8 @@ public static float Dn1D;
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 		}
@@ -109,6 +116,8 @@ public static float Dn1D;
 				Hl1R = hit;
 				Dl1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dl1R = Mathf.Infinity;
 			}
 			Ml1R = transform;
 		}
@@ -118,6 +127,8 @@ public static float Dn1D;
 				HwR = hit;
 				DwR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DwR = Mathf.Infinity;
 			}
 			MwR = transform;
 		}
@@ -129,6 +140,8 @@ public static float Dn1D;
 				Hu1D = hit;
 				Du1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}
@@ -138,6 +151,8 @@ public static float Dn1D;
 				Hb1D = hit;
 				Db1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Db1D = Mathf.Infinity;
 			}
 			Mb1D = transform;
 		}
@@ -147,6 +162,8 @@ public static float Dn1D;
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -156,6 +173,8 @@ public static float Dn1D;
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -165,6 +184,8 @@ public static float Dn1D;
 				Hs1D = hit;
 				Ds1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Ds1D = Mathf.Infinity;
 			}
 			Ms1D = transform;
 		}
@@ -174,6 +195,8 @@ public static float Dn1D;
 				Hl2D = hit;
 				Dl2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}

@@ -9,8 +9,8 @@ public class ForJoin53 : MonoBehaviour
     public static Transform MpR, Me1R, Mr2R, McR, MiR, Mi2R, MaR, Ma1R, Mo1R, Me1D, Mr3D, Mn1D, Mm1D, Mi2D, Mr4D, Me5D, Ms1D;
     Vector3 v;
     /// <summary>
-    /// A hit is stored only when the ray strikes a collider; on a miss the previous frame's hit and
-    /// distance stay in place, so readers may see stale values rather than a cleared one.
+    /// A hit is stored only when the ray strikes a collider; on a miss the previous frame's hit
+    /// stays in place and the distance becomes infinite, so readers see no stale distance.
     /// </summary>
     public static RaycastHit HpR, He1R, Hr2R, HcR, HiR, Hi2R, HaR, Ha1R, Ho1R, He1D, Hr3D, Hn1D, Hm1D, Hi2D, Hr4D, He5D, Hs1D;
 
@@ -43,6 +43,10 @@ public class ForJoin53 : MonoBehaviour
                 // Scene view for that frame.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DpR = Mathf.Infinity;
+            }
             // The transform is recorded every frame even when the ray misses, so a non-null
             // transform does not mean the matching hit is valid.
             MpR = transform;
@@ -58,6 +62,10 @@ public class ForJoin53 : MonoBehaviour
                 De1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De1R = Mathf.Infinity;
+            }
             Me1R = transform;
         }
         if (transform.name == "r2")
@@ -68,6 +76,10 @@ public class ForJoin53 : MonoBehaviour
                 Hr2R = hit;
                 Dr2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dr2R = Mathf.Infinity;
             }
             Mr2R = transform;
         }
@@ -80,6 +92,10 @@ public class ForJoin53 : MonoBehaviour
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DcR = Mathf.Infinity;
+            }
             McR = transform;
         }
         if (transform.name == "i")
@@ -91,6 +107,10 @@ public class ForJoin53 : MonoBehaviour
                 DiR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR = transform;
         }
         if (transform.name == "a")
@@ -101,6 +121,10 @@ public class ForJoin53 : MonoBehaviour
                 HaR = hit;
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             MaR = transform;
         }
@@ -114,6 +138,10 @@ public class ForJoin53 : MonoBehaviour
                 Da1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da1R = Mathf.Infinity;
+            }
             Ma1R = transform;
         }
         // "i2" also casts both right and down, like "e1".
@@ -126,6 +154,10 @@ public class ForJoin53 : MonoBehaviour
                 Di2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Di2R = Mathf.Infinity;
+            }
             Mi2R = transform;
         }
         if (transform.name == "o1")
@@ -136,6 +168,10 @@ public class ForJoin53 : MonoBehaviour
                 Ho1R = hit;
                 Do1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do1R = Mathf.Infinity;
             }
             Mo1R = transform;
         }
@@ -151,6 +187,10 @@ public class ForJoin53 : MonoBehaviour
                 De1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De1D = Mathf.Infinity;
+            }
             Me1D = transform;
         }
         if (transform.name == "r3")
@@ -161,6 +201,10 @@ public class ForJoin53 : MonoBehaviour
                 Hr3D = hit;
                 Dr3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dr3D = Mathf.Infinity;
             }
             Mr3D = transform;
         }
@@ -173,6 +217,10 @@ public class ForJoin53 : MonoBehaviour
                 Dn1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn1D = Mathf.Infinity;
+            }
             Mn1D = transform;
         }
         if (transform.name == "m1")
@@ -183,6 +231,10 @@ public class ForJoin53 : MonoBehaviour
                 Hm1D = hit;
                 Dm1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dm1D = Mathf.Infinity;
             }
             Mm1D = transform;
         }
@@ -195,6 +247,10 @@ public class ForJoin53 : MonoBehaviour
                 Di2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Di2D = Mathf.Infinity;
+            }
             Mi2D = transform;
         }
         if (transform.name == "r4")
@@ -205,6 +261,10 @@ public class ForJoin53 : MonoBehaviour
                 Hr4D = hit;
                 Dr4D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dr4D = Mathf.Infinity;
             }
             Mr4D = transform;
         }
@@ -217,6 +277,10 @@ public class ForJoin53 : MonoBehaviour
                 De5D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De5D = Mathf.Infinity;
+            }
             Me5D = transform;
         }
         if (transform.name == "s1")
@@ -227,6 +291,10 @@ public class ForJoin53 : MonoBehaviour
                 Hs1D = hit;
                 Ds1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Ds1D = Mathf.Infinity;
             }
             Ms1D = transform;
         }

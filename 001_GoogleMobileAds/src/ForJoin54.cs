@@ -8,8 +8,8 @@ public class ForJoin54 : MonoBehaviour {
 	public static Transform MhR, MiR, Mt2R, Ma1R, Mc2R, MoD, MfD, Mi1D, MuD, MaD, Mr1D, Ma1D;
 	private Vector3 v;
 	/// <summary>
-	/// Hits and distances keep their last successful values: when a ray hits nothing, the previous
-	/// frame's result stays in place.
+	/// Hits keep their last successful values: when a ray hits nothing, the previous frame's hit
+	/// stays in place, while the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HhR, HiR, Ht2R, Ha1R, Hc2R;
 	public static RaycastHit HoD, HfD, Hi1D, HuD, HaD, Hr1D, Ha1D;
@@ -37,6 +37,8 @@ public class ForJoin54 : MonoBehaviour {
 				HhR = hit0;
 				DhR = hit0.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DhR = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray misses, so a non-null slot does not imply
 			// a valid hit.
@@ -48,6 +50,8 @@ public class ForJoin54 : MonoBehaviour {
 				HiR = hit1;
 				DiR = hit1.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -57,6 +61,8 @@ public class ForJoin54 : MonoBehaviour {
 				Ht2R = hit2;
 				Dt2R = hit2.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dt2R = Mathf.Infinity;
 			}
 			Mt2R = transform;
 		}
@@ -68,6 +74,8 @@ public class ForJoin54 : MonoBehaviour {
 				Ha1R = hit3;
 				Da1R = hit3.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -77,6 +85,8 @@ public class ForJoin54 : MonoBehaviour {
 				Hc2R = hit4;
 				Dc2R = hit4.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc2R = Mathf.Infinity;
 			}
 			Mc2R = transform;
 		}
@@ -87,6 +97,8 @@ public class ForJoin54 : MonoBehaviour {
 				HoD = hit5;
 				DoD = hit5.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -96,6 +108,8 @@ public class ForJoin54 : MonoBehaviour {
 				HfD = hit6;
 				DfD = hit6.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DfD = Mathf.Infinity;
 			}
 			MfD = transform;
 		}
@@ -105,6 +119,8 @@ public class ForJoin54 : MonoBehaviour {
 				Hi1D = hit7;
 				Di1D = hit7.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di1D = Mathf.Infinity;
 			}
 			Mi1D = transform;
 		}
@@ -114,6 +130,8 @@ public class ForJoin54 : MonoBehaviour {
 				HuD = hit8;
 				DuD = hit8.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -123,6 +141,8 @@ public class ForJoin54 : MonoBehaviour {
 				HaD = hit9;
 				DaD = hit9.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -132,6 +152,8 @@ public class ForJoin54 : MonoBehaviour {
 				Hr1D = hit10;
 				Dr1D = hit10.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -141,6 +163,8 @@ public class ForJoin54 : MonoBehaviour {
 				Ha1D = hit11;
 				Da1D = hit11.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 		}

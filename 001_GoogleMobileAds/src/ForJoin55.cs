@@ -42,8 +42,8 @@ public class ForJoin55 : MonoBehaviour {
 	public static RaycastHit HtD;
 
 	/// <summary>
-	/// Distances keep their last value when a ray hits nothing, so a tile moved into empty space
-	/// still reports its old distance.
+	/// Distances become infinite when a ray hits nothing, so a tile moved into empty space no
+	/// longer reports its old distance.
 	/// </summary>
 	public static float DnR;
 	public static float DsR;
@@ -86,6 +86,8 @@ public class ForJoin55 : MonoBehaviour {
 				DnR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			
 			
@@ -101,6 +103,8 @@ public class ForJoin55 : MonoBehaviour {
 				DsR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			
 			
@@ -114,6 +118,8 @@ public class ForJoin55 : MonoBehaviour {
 				Ds1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R =this.transform;
 		}
@@ -124,6 +130,8 @@ public class ForJoin55 : MonoBehaviour {
 				Do1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			
 			
@@ -137,6 +145,8 @@ public class ForJoin55 : MonoBehaviour {
 				Da2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			
 			
@@ -150,6 +160,8 @@ public class ForJoin55 : MonoBehaviour {
 				De1R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				De1R = Mathf.Infinity;
 			}
 			
 			
@@ -163,6 +175,8 @@ public class ForJoin55 : MonoBehaviour {
 				DuR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				DuR = Mathf.Infinity;
 			}
 			
 			
@@ -176,6 +190,8 @@ public class ForJoin55 : MonoBehaviour {
 				Do2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				Do2R = Mathf.Infinity;
 			}
 			
 			
@@ -189,6 +205,8 @@ public class ForJoin55 : MonoBehaviour {
 				De2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 				
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			
 			
@@ -207,6 +225,8 @@ public class ForJoin55 : MonoBehaviour {
 				DaD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			
 			
@@ -220,6 +240,8 @@ public class ForJoin55 : MonoBehaviour {
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
+			} else {
+				DoD = Mathf.Infinity;
 			}
 			
 			
@@ -233,6 +255,8 @@ public class ForJoin55 : MonoBehaviour {
 				DhD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
+			} else {
+				DhD = Mathf.Infinity;
 			}
 			
 			
@@ -246,6 +270,8 @@ public class ForJoin55 : MonoBehaviour {
 				DtD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 				
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			
 			

@@ -51,13 +51,13 @@ public class ForJoin56 : MonoBehaviour {
 		// RIGHT
 		if (transform.name=="u" ) {
 			RaycastHit hit;
-			// On a miss the hit and distance statics keep their last values, so a stale hit can
-			// outlive a tile moving away.
+			// On a miss the hit static keeps its last value and the distance becomes infinite, so a
+			// tile moving away no longer reads as adjacent.
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				HuR=hit;
 				DuR=hit.distance;
 				// Drawn only on a hit, one unit long, not out to the hit distance.
-				Debug.DrawRay(v,Vector3.right,Color.red);}
+				Debug.DrawRay(v,Vector3.right,Color.red);} else {DuR=Mathf.Infinity;}
 			// The transform is stored whether or not the ray hit, so other code can find the
 			// caster even when the hit data is stale.
 			MuR=transform;}
@@ -67,7 +67,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				HcR=hit;
 				DcR=hit.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);	}
+				Debug.DrawRay(v,Vector3.right,Color.red);	} else { DcR=Mathf.Infinity; }
 			McR=transform;}
 		
 		if (transform.name=="e1") {
@@ -75,7 +75,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				He1R=hit;
 				De1R=hit.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);	}
+				Debug.DrawRay(v,Vector3.right,Color.red);	} else { De1R=Mathf.Infinity; }
 			Me1R=transform;}
 		
 		if (transform.name=="e2") {
@@ -83,7 +83,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				He2R=hit;
 				De2R=hit.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);	}
+				Debug.DrawRay(v,Vector3.right,Color.red);	} else { De2R=Mathf.Infinity; }
 			Me2R=transform;}
 		
 		if (transform.name=="h") {
@@ -91,14 +91,14 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				HhR=hit;
 				DhR=hit.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);		}
+				Debug.DrawRay(v,Vector3.right,Color.red);		} else { DhR=Mathf.Infinity; }
 			MhR=transform;}
 		if (transform.name=="e4") {
 			RaycastHit hit;
 			if (Physics.Raycast(v,Vector3.right,out hit)) {
 				He4R=hit;
 				De4R=hit.distance;
-				Debug.DrawRay(v,Vector3.right,Color.red);		}
+				Debug.DrawRay(v,Vector3.right,Color.red);		} else { De4R=Mathf.Infinity; }
 			Me4R=transform;}
 		// DOWN
 		if (transform.name=="u") {
@@ -106,7 +106,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.down,out hit)) {
 				HuD=hit;
 				DuD=hit.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);	}
+				Debug.DrawRay(v,Vector3.down,Color.red);	} else { DuD=Mathf.Infinity; }
 			MuD=transform;}
 		
 		if (transform.name=="r1") {
@@ -114,7 +114,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.down,out hit)) {
 				Hr1D=hit;
 				Dr1D=hit.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);	}
+				Debug.DrawRay(v,Vector3.down,Color.red);	} else { Dr1D=Mathf.Infinity; }
 			Mr1D=transform;}
 		
 		if (transform.name=="i1") {
@@ -122,7 +122,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.down,out hit)) {
 				Hi1D=hit;
 				Di1D=hit.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);	}
+				Debug.DrawRay(v,Vector3.down,Color.red);	} else { Di1D=Mathf.Infinity; }
 			Mi1D=transform;}
 		
 		if (transform.name=="a") {
@@ -130,7 +130,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.down,out hit)) {
 				HaD=hit;
 				DaD=hit.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);	}
+				Debug.DrawRay(v,Vector3.down,Color.red);	} else { DaD=Mathf.Infinity; }
 			MaD=transform;}
 		
 		if (transform.name=="u1") {
@@ -138,7 +138,7 @@ public class ForJoin56 : MonoBehaviour {
 			if (Physics.Raycast(v,Vector3.down,out hit)) {
 				Hu1D=hit;
 				Du1D=hit.distance;
-				Debug.DrawRay(v,Vector3.down,Color.red);	}
+				Debug.DrawRay(v,Vector3.down,Color.red);	} else { Du1D=Mathf.Infinity; }
 			Mu1D=transform;}
 	}
 }

@@ -92,8 +92,9 @@ public class ForJoin57 : MonoBehaviour {
 		// down slot; "r1" and "u1" do this.
 		if (name == "a") {
 			RaycastHit hit;
-			// When the ray hits nothing, the hit and distance fields keep their values from the
-			// last frame that did hit, so a stale distance can remain after a tile is moved away.
+			// When the ray hits nothing, the hit field keeps its value from the last frame that did
+			// hit and the distance becomes infinite, so no stale distance remains after a tile is
+			// moved away.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 					HaR = hit;
 					// RaycastHit.distance is measured from v, not from the tile's centre. With v
@@ -102,6 +103,8 @@ public class ForJoin57 : MonoBehaviour {
 					// The drawn line is only one unit long and appears only in the editor's Scene
 					// view; the physics ray itself has no length limit.
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					DaR = Mathf.Infinity;
 			}
 			// Assigned whether or not the ray hit, so this only shows that a tile named "a" has
 			// run Update at least once.
@@ -115,6 +118,8 @@ public class ForJoin57 : MonoBehaviour {
 					HnR = hit;
 					DnR = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					DnR = Mathf.Infinity;
 			}
 			MnR = this.transform;
 		}
@@ -127,6 +132,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hr1R = hit;
 					Dr1R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					Dr1R = Mathf.Infinity;
 			}
 			Mr1R = this.transform;
 		}
@@ -139,6 +146,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hu1R = hit;
 					Du1R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					Du1R = Mathf.Infinity;
 			}
 			Mu1R = this.transform;
 		}
@@ -151,6 +160,8 @@ public class ForJoin57 : MonoBehaviour {
 					Ha4R = hit;
 					Da4R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					Da4R = Mathf.Infinity;
 			}
 			Ma4R = this.transform;
 		}
@@ -163,6 +174,8 @@ public class ForJoin57 : MonoBehaviour {
 					He4R = hit;
 					De4R = hit.distance;
 					Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+					De4R = Mathf.Infinity;
 			}
 			Me4R = this.transform;
 		}
@@ -179,6 +192,8 @@ public class ForJoin57 : MonoBehaviour {
 					HlD = hit;
 					DlD = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					DlD = Mathf.Infinity;
 			}
 			MlD = this.transform;
 		}
@@ -191,6 +206,8 @@ public class ForJoin57 : MonoBehaviour {
 					HkD = hit;
 					DkD = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					DkD = Mathf.Infinity;
 			}
 			MkD = this.transform;
 		}
@@ -204,6 +221,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hh2D = hit;
 					Dh2D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Dh2D = Mathf.Infinity;
 			}
 			Mh2D = this.transform;
 		}
@@ -217,6 +236,8 @@ public class ForJoin57 : MonoBehaviour {
 					Ho1D = hit;
 					Do1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Do1D = Mathf.Infinity;
 			}
 			Mo1D = this.transform;
 		}
@@ -229,6 +250,8 @@ public class ForJoin57 : MonoBehaviour {
 					HbD = hit;
 					DbD = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					DbD = Mathf.Infinity;
 			}
 			MbD = this.transform;
 		}
@@ -243,6 +266,8 @@ public class ForJoin57 : MonoBehaviour {
 					HrD = hit;
 					DrD = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					DrD = Mathf.Infinity;
 			}
 			MrD = this.transform;
 		}
@@ -256,6 +281,8 @@ public class ForJoin57 : MonoBehaviour {
 					Ht5D = hit;
 					Dt5D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Dt5D = Mathf.Infinity;
 			}
 			Mt5D = this.transform;
 		}
@@ -269,6 +296,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hh4D = hit;
 					Dh4D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Dh4D = Mathf.Infinity;
 			}
 			Mh4D = this.transform;
 		}
@@ -283,6 +312,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hr1D = hit;
 					Dr1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Dr1D = Mathf.Infinity;
 			}
 			Mr1D = this.transform;
 		}
@@ -295,6 +326,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hd1D = hit;
 					Dd1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Dd1D = Mathf.Infinity;
 			}
 			Md1D = this.transform;
 		}
@@ -308,6 +341,8 @@ public class ForJoin57 : MonoBehaviour {
 					Hu1D = hit;
 					Du1D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Du1D = Mathf.Infinity;
 			}
 			Mu1D = this.transform;
 		}
@@ -321,6 +356,8 @@ public class ForJoin57 : MonoBehaviour {
 					Ho2D = hit;
 					Do2D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					Do2D = Mathf.Infinity;
 			}
 			Mo2D = this.transform;
 		}
@@ -334,6 +371,8 @@ public class ForJoin57 : MonoBehaviour {
 					He5D = hit;
 					De5D = hit.distance;
 					Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+					De5D = Mathf.Infinity;
 			}
 			Me5D = this.transform;
 		}

@@ -43,13 +43,15 @@ public class ForJoin58 : MonoBehaviour {
 					// A ray that starts inside a collider does not report that collider, so a tile
 					// does not hit its own box. With no length given, the ray runs without limit.
 					if (Physics.Raycast (v, Vector3.right, out hit)) {
-			// On a miss, the hit and distance keep their last values while the transform is still
-			// stored below. Readers can therefore see a stale neighbour.
+			// On a miss, the hit keeps its last value and the distance becomes infinite, while the
+			// transform is still stored below.
 			HoR = hit;
 						DoR=hit.distance;
 						// This draws only a one-unit stub, not the hit distance, and shows only in
 						// the editor.
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						DoR=Mathf.Infinity;
 					}
 			MoR = transform;        
 			}
@@ -59,6 +61,8 @@ public class ForJoin58 : MonoBehaviour {
 			HeR = hit;
 						DeR=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						DeR=Mathf.Infinity;
 					}
 			MeR = transform;        
 				}
@@ -69,6 +73,8 @@ public class ForJoin58 : MonoBehaviour {
 			HaR = hit;
 						DaR=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						DaR=Mathf.Infinity;
 					}
 			MaR = transform;        
 				}
@@ -79,6 +85,8 @@ public class ForJoin58 : MonoBehaviour {
 			HpR = hit;
 						DpR=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						DpR=Mathf.Infinity;
 					}
 			MpR = transform;        
 				}
@@ -89,6 +97,8 @@ public class ForJoin58 : MonoBehaviour {
 			He1R = hit;
 						De1R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						De1R=Mathf.Infinity;
 					}
 			Me1R = transform;        
 				}
@@ -99,6 +109,8 @@ public class ForJoin58 : MonoBehaviour {
 			Hp2R = hit;
 						Dp2R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						Dp2R=Mathf.Infinity;
 					}
 			Mp2R = transform;        
 				}
@@ -109,6 +121,8 @@ public class ForJoin58 : MonoBehaviour {
 			Ht1R = hit;
 						Dt1R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						Dt1R=Mathf.Infinity;
 					}
 			Mt1R = transform;        
 				}
@@ -118,6 +132,8 @@ public class ForJoin58 : MonoBehaviour {
 			Ho2R = hit;
 						Do2R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						Do2R=Mathf.Infinity;
 					}
 			Mo2R = transform;        
 				}
@@ -128,6 +144,8 @@ public class ForJoin58 : MonoBehaviour {
 			Hr3R = hit;
 						Dr3R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						Dr3R=Mathf.Infinity;
 					}
 			Mr3R = transform;        
 				}
@@ -138,6 +156,8 @@ public class ForJoin58 : MonoBehaviour {
 			Ho3R = hit;
 						Do3R=hit.distance;
 						Debug.DrawRay (v, Vector3.right, Color.red);
+					} else {
+						Do3R=Mathf.Infinity;
 					}
 			Mo3R = transform;        
 				}
@@ -150,6 +170,8 @@ public class ForJoin58 : MonoBehaviour {
 			HaD = hit;
 						DaD=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						DaD=Mathf.Infinity;
 					}
 			MaD = transform;        
 				}
@@ -159,6 +181,8 @@ public class ForJoin58 : MonoBehaviour {
 			Ha1D = hit;
 						Da1D=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						Da1D=Mathf.Infinity;
 					}
 			Ma1D = transform;        
 				}
@@ -168,6 +192,8 @@ public class ForJoin58 : MonoBehaviour {
 			Ht4D = hit;
 						Dt4D=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						Dt4D=Mathf.Infinity;
 					}
 			Mt4D = transform;        
 				}
@@ -177,6 +203,8 @@ public class ForJoin58 : MonoBehaviour {
 			HoD = hit;
 						DoD=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						DoD=Mathf.Infinity;
 					}
 			MoD = transform;        
 				}
@@ -186,6 +214,8 @@ public class ForJoin58 : MonoBehaviour {
 			HjD = hit;
 						DjD=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						DjD=Mathf.Infinity;
 					}
 			MjD = transform;        
 				}
@@ -195,6 +225,8 @@ public class ForJoin58 : MonoBehaviour {
 			HuD = hit;
 						DuD=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						DuD=Mathf.Infinity;
 					}
 			MuD = transform;        
 				}
@@ -204,6 +236,8 @@ public class ForJoin58 : MonoBehaviour {
 			Hi1D = hit;
 						Di1D=hit.distance;
 						Debug.DrawRay (v, Vector3.down, Color.red);
+					} else {
+						Di1D=Mathf.Infinity;
 					}
 			Mi1D = transform;        
 				}

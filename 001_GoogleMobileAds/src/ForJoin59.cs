@@ -65,8 +65,8 @@ public class ForJoin59 : MonoBehaviour
         if (transform.name == "u")
         {
             RaycastHit hit;
-            // A miss leaves HuR and DuR holding the last hit, so the stored values can be stale;
-            // only MuR is refreshed every frame.
+            // A miss leaves HuR holding the last hit and sets DuR to infinity; MuR is refreshed
+            // every frame.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HuR = hit;
@@ -74,6 +74,10 @@ public class ForJoin59 : MonoBehaviour
                 // The drawn ray is one unit long regardless of hit.distance, so it only shows
                 // direction.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DuR = Mathf.Infinity;
             }
             MuR = transform;
         }
@@ -89,6 +93,10 @@ public class ForJoin59 : MonoBehaviour
                 DeR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
 
             MeR = transform;
 
@@ -103,6 +111,10 @@ public class ForJoin59 : MonoBehaviour
                 DlR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DlR = Mathf.Infinity;
+            }
             MlR = transform;
         }
 
@@ -114,6 +126,10 @@ public class ForJoin59 : MonoBehaviour
                 Ho1R = hit;
                 Do1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do1R = Mathf.Infinity;
             }
             Mo1R = transform;
         }
@@ -128,6 +144,10 @@ public class ForJoin59 : MonoBehaviour
                 DcD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
 
         }
@@ -139,6 +159,10 @@ public class ForJoin59 : MonoBehaviour
                 HeD = hit;
                 DeD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DeD = Mathf.Infinity;
             }
             MeD = transform;
 
@@ -153,6 +177,10 @@ public class ForJoin59 : MonoBehaviour
                 DdD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DdD = Mathf.Infinity;
+            }
             MdD = transform;
 
         }
@@ -165,6 +193,10 @@ public class ForJoin59 : MonoBehaviour
                 DiD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
         if (transform.name == "a")
@@ -176,6 +208,10 @@ public class ForJoin59 : MonoBehaviour
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                DaD = Mathf.Infinity;
             }
             MaD = transform;
         }

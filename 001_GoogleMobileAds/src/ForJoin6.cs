@@ -9,7 +9,8 @@ public class ForJoin6 : MonoBehaviour
 
 	/// <summary>
 	/// All fields are static and shared by every tile. Each letter name owns one slot per
-	/// direction: M is the casting tile, H the last hit, and D that hit's distance.
+	/// direction: M is the casting tile, H the last hit, and D this frame's hit distance (infinite
+	/// on a miss).
 	/// </summary>
 	public static Transform MaR;
 	public static Transform Ma1R;
@@ -89,15 +90,17 @@ public class ForJoin6 : MonoBehaviour
 		/////////////////////////// Raycast Right
 		if (transform.name == "a") { // "a"
 			RaycastHit hit;
-			// On a miss the hit and distance fields keep their values from the last frame that did
-			// hit, so a tile that moved away can still read as joined. Only the M field is
-			// refreshed every frame.
+			// On a miss the hit field keeps its value from the last frame that did hit and the
+			// distance becomes infinite, so a tile that moved away no longer reads as joined. The M
+			// field is refreshed every frame.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HaR = hit;
 				DaR = hit.distance;
 				// The drawn ray is one unit long, not the hit distance, and it is drawn only on a
 				// hit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			// Set even when the cast misses, so this only proves the tile exists, not that
 			// anything was hit.
@@ -112,6 +115,8 @@ public class ForJoin6 : MonoBehaviour
 				Ha1R = hit;
 				Da1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -122,6 +127,8 @@ public class ForJoin6 : MonoBehaviour
 				Hr1R = hit;
 				Dr1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -132,6 +139,8 @@ public class ForJoin6 : MonoBehaviour
 				HoR = hit;
 				DoR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -142,6 +151,8 @@ public class ForJoin6 : MonoBehaviour
 				Hs1R = hit;
 				Ds1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds1R = Mathf.Infinity;
 			}
 			Ms1R = transform;
 		}
@@ -152,6 +163,8 @@ public class ForJoin6 : MonoBehaviour
 				Hu2R = hit;
 				Du2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Du2R = Mathf.Infinity;
 			}
 			Mu2R = transform;
 		}
@@ -162,6 +175,8 @@ public class ForJoin6 : MonoBehaviour
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DpR = Mathf.Infinity;
 			}
 			MpR = transform;
 		}
@@ -172,6 +187,8 @@ public class ForJoin6 : MonoBehaviour
 				Hu4R = hit;
 				Du4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Du4R = Mathf.Infinity;
 			}
 			Mu4R = transform;
 		}
@@ -182,6 +199,8 @@ public class ForJoin6 : MonoBehaviour
 				Hu6R = hit;
 				Du6R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Du6R = Mathf.Infinity;
 			}
 			Mu6R = transform;
 		}
@@ -193,6 +212,8 @@ public class ForJoin6 : MonoBehaviour
 				HrD = hit;
 				DrD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -203,6 +224,8 @@ public class ForJoin6 : MonoBehaviour
 				He1D = hit;
 				De1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De1D = Mathf.Infinity;
 			}
 			Me1D = transform;
 		}
@@ -213,6 +236,8 @@ public class ForJoin6 : MonoBehaviour
 				Hr1D = hit;
 				Dr1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -223,6 +248,8 @@ public class ForJoin6 : MonoBehaviour
 				Hp1D = hit;
 				Dp1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dp1D = Mathf.Infinity;
 			}
 			Mp1D = transform;
 		}
@@ -233,6 +260,8 @@ public class ForJoin6 : MonoBehaviour
 				HpD = hit;
 				DpD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DpD = Mathf.Infinity;
 			}
 			MpD = transform;
 		}
@@ -243,6 +272,8 @@ public class ForJoin6 : MonoBehaviour
 				Hu5D = hit;
 				Du5D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Du5D = Mathf.Infinity;
 			}
 			Mu5D = transform;
 		}
@@ -253,6 +284,8 @@ public class ForJoin6 : MonoBehaviour
 				Ht2D = hit;
 				Dt2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dt2D = Mathf.Infinity;
 			}
 			Mt2D = transform;
 		}

@@ -12,8 +12,8 @@ public class ForJoin61 : MonoBehaviour {
 	
 	Vector3 v;
 	/// <summary>
-	/// A hit and its distance are written only when the ray hits something, so after a miss they
-	/// keep the last hit's values rather than being cleared.
+	/// A hit is written only when the ray hits something, so after a miss it keeps the last hit's
+	/// value rather than being cleared; the distance becomes infinite.
 	/// </summary>
 	public static RaycastHit HtR, HnR, Hi2R, Ho2R, Hi3R, HpR;
 	public static RaycastHit Hc5R, He4R, Hm3R, Hl4R, Ht3R;
@@ -49,6 +49,10 @@ public class ForJoin61 : MonoBehaviour {
 				// DrawRay shows only a one-unit line in the Scene view, not the ray's full reach.
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DtR = Mathf.Infinity;
+			}
 			MtR = transform;
 		}
 		
@@ -60,6 +64,10 @@ public class ForJoin61 : MonoBehaviour {
 				HnR = hit;
 				DnR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -73,6 +81,10 @@ public class ForJoin61 : MonoBehaviour {
 				Di2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Di2R = Mathf.Infinity;
+			}
 			Mi2R = transform;
 		}
 		
@@ -84,6 +96,10 @@ public class ForJoin61 : MonoBehaviour {
 				Ho2R = hit;
 				Do2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Do2R = Mathf.Infinity;
 			}
 			Mo2R = transform;
 		}
@@ -97,6 +113,10 @@ public class ForJoin61 : MonoBehaviour {
 				Di3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Di3R = Mathf.Infinity;
+			}
 			Mi3R = transform;
 		}
 		
@@ -108,6 +128,10 @@ public class ForJoin61 : MonoBehaviour {
 				HpR = hit;
 				DpR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DpR = Mathf.Infinity;
 			}
 			MpR = transform;
 		}
@@ -121,6 +145,10 @@ public class ForJoin61 : MonoBehaviour {
 				Dc5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dc5R = Mathf.Infinity;
+			}
 			Mc5R = transform;
 		}
 		
@@ -132,6 +160,10 @@ public class ForJoin61 : MonoBehaviour {
 				He4R = hit;
 				De4R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				De4R = Mathf.Infinity;
 			}
 			Me4R = transform;
 		}
@@ -145,6 +177,10 @@ public class ForJoin61 : MonoBehaviour {
 				Dm3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dm3R = Mathf.Infinity;
+			}
 			Mm3R = transform;
 		}
 		
@@ -157,6 +193,10 @@ public class ForJoin61 : MonoBehaviour {
 				Dl4R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dl4R = Mathf.Infinity;
+			}
 			Ml4R = transform;
 		}
 
@@ -168,6 +208,10 @@ public class ForJoin61 : MonoBehaviour {
 				Ht3R = hit;
 				Dt3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dt3R = Mathf.Infinity;
 			}
 			Mt3R = transform;
 		}
@@ -183,6 +227,10 @@ public class ForJoin61 : MonoBehaviour {
 				Dc3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dc3D = Mathf.Infinity;
+			}
 			Mc3D = transform;
 		}
 		
@@ -194,6 +242,10 @@ public class ForJoin61 : MonoBehaviour {
 				Hl2D = hit;
 				Dl2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}
@@ -207,6 +259,10 @@ public class ForJoin61 : MonoBehaviour {
 				Da5D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da5D = Mathf.Infinity;
+			}
 			Ma5D = transform;
 		}
 		
@@ -218,6 +274,10 @@ public class ForJoin61 : MonoBehaviour {
 				HcD = hit;
 				DcD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -231,6 +291,10 @@ public class ForJoin61 : MonoBehaviour {
 				DlD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DlD = Mathf.Infinity;
+			}
 			MlD = transform;
 		}
 		
@@ -242,6 +306,10 @@ public class ForJoin61 : MonoBehaviour {
 				Hc4D = hit;
 				Dc4D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dc4D = Mathf.Infinity;
 			}
 			Mc4D = transform;
 		}

@@ -68,8 +68,7 @@ public class ForJoin63 : MonoBehaviour
 		if (transform.name == "a")
 		{
 			RaycastHit hit;
-			// On a miss, HaR and DaR keep the previous hit, so a reader can't tell a fresh hit
-			// from an old one by these slots alone.
+			// On a miss, HaR keeps the previous hit and DaR becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out hit))
 			{
                 HaR = hit;
@@ -77,6 +76,10 @@ public class ForJoin63 : MonoBehaviour
                 // The drawn ray is one unit long, not the hit distance; the cast itself has no
                 // length limit.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+                DaR = Mathf.Infinity;
 			}
             // The piece is recorded every frame, hit or not.
             MaR = transform;
@@ -90,6 +93,10 @@ public class ForJoin63 : MonoBehaviour
                 Da2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+                Da2R = Mathf.Infinity;
+			}
             Ma2R = transform;
 		}
 		if (transform.name == "r2")
@@ -100,6 +107,10 @@ public class ForJoin63 : MonoBehaviour
                 Hr2R = hit;
                 Dr2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+                Dr2R = Mathf.Infinity;
 			}
             Mr2R = transform;
 		}
@@ -113,6 +124,10 @@ public class ForJoin63 : MonoBehaviour
                 De3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+                De3R = Mathf.Infinity;
+			}
             Me3R = transform;
 		}
 		if (transform.name == "e4")
@@ -123,6 +138,10 @@ public class ForJoin63 : MonoBehaviour
                 He4R = hit;
                 De4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+                De4R = Mathf.Infinity;
 			}
             Me4R = transform;
 		}
@@ -135,6 +154,10 @@ public class ForJoin63 : MonoBehaviour
                 De3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+                De3D = Mathf.Infinity;
+			}
             Me3D = transform;
 		}
 		if (transform.name == "e5")
@@ -145,6 +168,10 @@ public class ForJoin63 : MonoBehaviour
                 He5D = hit;
                 De5D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+                De5D = Mathf.Infinity;
 			}
             Me5D = transform;
 		}
@@ -157,6 +184,10 @@ public class ForJoin63 : MonoBehaviour
                 DhD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+                DhD = Mathf.Infinity;
+			}
             MhD = transform;
 		}
 		if (transform.name == "a2")
@@ -167,6 +198,10 @@ public class ForJoin63 : MonoBehaviour
                 Ha2D = hit;
                 Da2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+                Da2D = Mathf.Infinity;
 			}
             Ma2D = transform;
 		}
@@ -179,6 +214,10 @@ public class ForJoin63 : MonoBehaviour
                 Dl2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+                Dl2D = Mathf.Infinity;
+			}
             Ml2D = transform;
 		}
 		if (transform.name == "r3")
@@ -189,6 +228,10 @@ public class ForJoin63 : MonoBehaviour
                 Hr3D = hit;
                 Dr3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+                Dr3D = Mathf.Infinity;
 			}
             Mr3D = transform;
 		}

@@ -13,8 +13,7 @@ public class ForJoin64 : MonoBehaviour
     public static RaycastHit He2R, HiR, HkR;
     public static RaycastHit He2D, HsD, He3D, HiD, Hl3D;
     /// <summary>
-    /// Distances only update on a hit; after a miss they keep the last value, so a stale distance
-    /// may remain.
+    /// Distances become infinite after a miss, so no stale distance remains.
     /// </summary>
     public static float De2R, DiR, DkR;
     public static float De2D, DsD, De3D, DiD, Dl3D;
@@ -44,6 +43,10 @@ public class ForJoin64 : MonoBehaviour
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             // The transform is stored even when nothing was hit, so a set transform does not mean
             // a neighbour exists.
             Me2R = transform;
@@ -57,6 +60,10 @@ public class ForJoin64 : MonoBehaviour
                 DiR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR = transform;
         }
         if (transform.name == "k")
@@ -67,6 +74,10 @@ public class ForJoin64 : MonoBehaviour
                 HkR = hit;
                 DkR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DkR = Mathf.Infinity;
             }
             MkR = transform;
         }
@@ -79,6 +90,10 @@ public class ForJoin64 : MonoBehaviour
                 De2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De2D = Mathf.Infinity;
+            }
             Me2D = transform;
         }
         if (transform.name == "s")
@@ -89,6 +104,10 @@ public class ForJoin64 : MonoBehaviour
                 HsD = hit;
                 DsD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DsD = Mathf.Infinity;
             }
             MsD = transform;
         }
@@ -101,6 +120,10 @@ public class ForJoin64 : MonoBehaviour
                 De3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De3D = Mathf.Infinity;
+            }
             Me3D = transform;
         }
         if (transform.name == "i")
@@ -112,6 +135,10 @@ public class ForJoin64 : MonoBehaviour
                 DiD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
         if (transform.name == "l3")
@@ -122,6 +149,10 @@ public class ForJoin64 : MonoBehaviour
                 Hl3D = hit;
                 Dl3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dl3D = Mathf.Infinity;
             }
             Ml3D = transform;
         }

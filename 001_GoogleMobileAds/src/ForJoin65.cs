@@ -50,14 +50,16 @@ public class ForJoin65 : MonoBehaviour {
 		}
 		if(transform.name == "o"){
 			RaycastHit hit;
-			// The hit and distance fields keep their last values when a ray misses, so stale data
-			// can remain after a neighbouring tile moves away.
+			// The hit fields keep their last values when a ray misses, while the distance fields
+			// become infinite, so a neighbouring tile that moved away no longer reads as adjacent.
 			if(Physics.Raycast(v, Vector3.right, out hit)){
 				HoR = hit;
 				DoR = hit.distance;
 				// DrawRay draws only a unit-length line in the Scene view and is drawn only when
 				// something was hit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -67,6 +69,8 @@ public class ForJoin65 : MonoBehaviour {
 				HrR = hit;
 				DrR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -76,6 +80,8 @@ public class ForJoin65 : MonoBehaviour {
 				HfR = hit;
 				DfR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DfR = Mathf.Infinity;
 			}
 			MfR = transform;
 		}
@@ -87,6 +93,8 @@ public class ForJoin65 : MonoBehaviour {
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -96,6 +104,8 @@ public class ForJoin65 : MonoBehaviour {
 				HeD = hit;
 				DeD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -105,6 +115,8 @@ public class ForJoin65 : MonoBehaviour {
 				Hi2D = hit;
 				Di2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -114,6 +126,8 @@ public class ForJoin65 : MonoBehaviour {
 				HaD = hit;
 				DaD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -123,6 +137,8 @@ public class ForJoin65 : MonoBehaviour {
 				Ha3D = hit;
 				Da3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -133,6 +149,8 @@ public class ForJoin65 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -142,6 +160,8 @@ public class ForJoin65 : MonoBehaviour {
 				He2D = hit;
 				De2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De2D = Mathf.Infinity;
 			}
 			Me2D = transform;
 		}

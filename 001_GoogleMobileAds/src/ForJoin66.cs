@@ -82,9 +82,9 @@ public class ForJoin66 : MonoBehaviour
         if (transform.name == "m")
         {
             RaycastHit hit;
-            // When the ray hits nothing, the stored hit and distance keep their previous values,
-            // so a tile that moves out of line still reports its last neighbour; only the
-            // transform slot below is refreshed every frame.
+            // When the ray hits nothing, the stored hit keeps its previous value and the distance
+            // becomes infinite, so a tile that moves out of line no longer reports its last
+            // neighbour; the transform slot below is refreshed every frame.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HmR = hit;
@@ -92,6 +92,10 @@ public class ForJoin66 : MonoBehaviour
                 DmR = hit.distance;
                 // The drawn line is one unit long in the editor only, not the real hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DmR = Mathf.Infinity;
             }
             // The transform is recorded even on a miss, so a non-null slot means only that a tile
             // of this name ran Update, not that it hit anything.
@@ -107,6 +111,10 @@ public class ForJoin66 : MonoBehaviour
                 DeR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DeR = Mathf.Infinity;
+            }
             MeR = transform;
 
         }
@@ -119,6 +127,10 @@ public class ForJoin66 : MonoBehaviour
 
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De2R = Mathf.Infinity;
             }
             Me2R = transform;
 
@@ -133,6 +145,10 @@ public class ForJoin66 : MonoBehaviour
                 DiR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DiR = Mathf.Infinity;
+            }
             MiR = transform;
 
         }
@@ -145,6 +161,10 @@ public class ForJoin66 : MonoBehaviour
 
                 Do3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do3R = Mathf.Infinity;
             }
             Mo3R = transform;
 
@@ -163,6 +183,10 @@ public class ForJoin66 : MonoBehaviour
                 DuD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DuD = Mathf.Infinity;
+            }
             MuD = transform;
         }
         if (transform.name == "o")
@@ -174,6 +198,10 @@ public class ForJoin66 : MonoBehaviour
 
                 DoD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DoD = Mathf.Infinity;
             }
             MoD = transform;
 
@@ -188,6 +216,10 @@ public class ForJoin66 : MonoBehaviour
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = transform;
 
         }
@@ -200,6 +232,10 @@ public class ForJoin66 : MonoBehaviour
 
                 DnD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DnD = Mathf.Infinity;
             }
             MnD = transform;
 
@@ -216,6 +252,10 @@ public class ForJoin66 : MonoBehaviour
                 Do3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do3D = Mathf.Infinity;
+            }
             Mo3D = transform;
 
         }
@@ -229,6 +269,10 @@ public class ForJoin66 : MonoBehaviour
                 DdD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DdD = Mathf.Infinity;
+            }
             MdD = transform;
 
         }
@@ -241,6 +285,10 @@ public class ForJoin66 : MonoBehaviour
 
                 Du2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Du2D = Mathf.Infinity;
             }
             Mu2D = transform;
 

@@ -24,8 +24,8 @@ public class ForJoin69 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// The H and D fields are written only on a hit. After a miss they keep the last hit and
-	/// distance, so a stale value can look like a neighbour.
+	/// The H fields are written only on a hit. After a miss they keep the last hit, while the D
+	/// fields become infinite, so a stale hit does not look like a neighbour.
 	/// </summary>
 	public static RaycastHit HyR;
 	public static RaycastHit HmR;
@@ -73,6 +73,8 @@ public class ForJoin69 : MonoBehaviour {
                 // The drawn ray is one unit long whatever the hit distance. It appears in the
                 // Scene view only.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+                DyR = Mathf.Infinity;
             }
             ForJoin69.MyR = this.transform;
         }
@@ -83,6 +85,8 @@ public class ForJoin69 : MonoBehaviour {
                 HmR = hit;
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+                DmR = Mathf.Infinity;
             }
             ForJoin69.MmR = this.transform;
         }
@@ -93,6 +97,8 @@ public class ForJoin69 : MonoBehaviour {
                 Hs2R = hit;
                 Ds2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            } else {
+                Ds2R = Mathf.Infinity;
             }
             ForJoin69.Ms2R = this.transform;
         }
@@ -103,6 +109,8 @@ public class ForJoin69 : MonoBehaviour {
                 HyD = hit;
                 DyD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                DyD = Mathf.Infinity;
             }
             ForJoin69.MyD = this.transform;
         }
@@ -113,6 +121,8 @@ public class ForJoin69 : MonoBehaviour {
                 HeD = hit;
                 DeD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                DeD = Mathf.Infinity;
             }
             ForJoin69.MeD = this.transform;
         }
@@ -123,6 +133,8 @@ public class ForJoin69 : MonoBehaviour {
                 Ho2D = hit;
                 Do2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Do2D = Mathf.Infinity;
             }
             ForJoin69.Mo2D = this.transform;
         }
@@ -133,6 +145,8 @@ public class ForJoin69 : MonoBehaviour {
                 Ht2D = hit;
                 Dt2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Dt2D = Mathf.Infinity;
             }
             ForJoin69.Mt2D = this.transform;
         }
@@ -143,6 +157,8 @@ public class ForJoin69 : MonoBehaviour {
                 Hc1D = hit;
                 Dc1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Dc1D = Mathf.Infinity;
             }
             ForJoin69.Mc1D = this.transform;
         }
@@ -153,6 +169,8 @@ public class ForJoin69 : MonoBehaviour {
                 Hd2D = hit;
                 Dd2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            } else {
+                Dd2D = Mathf.Infinity;
             }
             ForJoin69.Md2D = this.transform;
         }

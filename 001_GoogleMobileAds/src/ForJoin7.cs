@@ -90,8 +90,8 @@ public class ForJoin7 : MonoBehaviour
 		}
 		if (transform.name == "m") {
 			RaycastHit hit;
-			// With no length given the ray is unlimited. On a miss HmR and DmR are not cleared and
-			// keep the last hit, so a tile moved away from its neighbour still reports the old
+			// With no length given the ray is unlimited. On a miss HmR keeps the last hit and DmR
+			// becomes infinite, so a tile moved away from its neighbour no longer reports the old
 			// distance.
 			if (Physics.Raycast (v, Vector3.right, out hit)) {
 				HmR = hit;
@@ -99,6 +99,8 @@ public class ForJoin7 : MonoBehaviour
 				// The drawn segment is one unit long and is visible only in the Scene view, so it
 				// does not show the true hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DmR = Mathf.Infinity;
 			}
 			// Written every frame even when the ray misses, so a non-null transform slot does not
 			// mean a hit was recorded.
@@ -110,6 +112,8 @@ public class ForJoin7 : MonoBehaviour
 				HeR = hit;
 				DeR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -119,6 +123,8 @@ public class ForJoin7 : MonoBehaviour
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -130,6 +136,8 @@ public class ForJoin7 : MonoBehaviour
 				Hr1R = hit;
 				Dr1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			Mr1R = transform;
 		}
@@ -139,6 +147,8 @@ public class ForJoin7 : MonoBehaviour
 				HnR = hit;
 				DnR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 		}
@@ -148,6 +158,8 @@ public class ForJoin7 : MonoBehaviour
 				Hc7R = hit;
 				Dc7R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc7R = Mathf.Infinity;
 			}
 			Mc7R = transform;
 		}
@@ -157,6 +169,8 @@ public class ForJoin7 : MonoBehaviour
 				Hi3R = hit;
 				Di3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform;
 		}
@@ -166,6 +180,8 @@ public class ForJoin7 : MonoBehaviour
 				Ht1R = hit;
 				Dt1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dt1R = Mathf.Infinity;
 			}
 			Mt1R = transform;
 		}
@@ -175,6 +191,8 @@ public class ForJoin7 : MonoBehaviour
 				Ha9R = hit;
 				Da9R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da9R = Mathf.Infinity;
 			}
 			Ma9R = transform;
 		}
@@ -184,6 +202,8 @@ public class ForJoin7 : MonoBehaviour
 				Hc5R = hit;
 				Dc5R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dc5R = Mathf.Infinity;
 			}
 			Mc5R = transform;
 		}
@@ -195,6 +215,8 @@ public class ForJoin7 : MonoBehaviour
 				Hr1D = hit;
 				Dr1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -204,6 +226,8 @@ public class ForJoin7 : MonoBehaviour
 				HsD = hit;
 				DsD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -213,6 +237,8 @@ public class ForJoin7 : MonoBehaviour
 				Hn1D = hit;
 				Dn1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dn1D = Mathf.Infinity;
 			}
 			Mn1D = transform;
 		}
@@ -222,6 +248,8 @@ public class ForJoin7 : MonoBehaviour
 				Hc2D = hit;
 				Dc2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc2D = Mathf.Infinity;
 			}
 			Mc2D = transform;
 		}
@@ -231,6 +259,8 @@ public class ForJoin7 : MonoBehaviour
 				Hi3D = hit;
 				Di3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Di3D = Mathf.Infinity;
 			}
 			Mi3D = transform;
 		}
@@ -240,6 +270,8 @@ public class ForJoin7 : MonoBehaviour
 				Hf1D = hit;
 				Df1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Df1D = Mathf.Infinity;
 			}
 			Mf1D = transform;
 		}
@@ -249,6 +281,8 @@ public class ForJoin7 : MonoBehaviour
 				HlD = hit;
 				DlD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -258,6 +292,8 @@ public class ForJoin7 : MonoBehaviour
 				Hr2D = hit;
 				Dr2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr2D = Mathf.Infinity;
 			}
 			Mr2D = transform;
 		}
@@ -267,6 +303,8 @@ public class ForJoin7 : MonoBehaviour
 				Hu1D = hit;
 				Du1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Du1D = Mathf.Infinity;
 			}
 			Mu1D = transform;
 		}

@@ -31,13 +31,17 @@ void Start () {
         }
         if (transform.name == "e")
         { RaycastHit outHit;
-            // When the ray hits nothing, the previous hit and distance stay in place, so a stale
-            // value remains after the neighbour moves away.
+            // When the ray hits nothing, the previous hit stays in place and the distance becomes
+            // infinite, so no stale distance remains after the neighbour moves away.
             if (Physics.Raycast(v, Vector3.right, out outHit))
             {
                 HeR=outHit;
                 DeR = outHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DeR = Mathf.Infinity;
             }
             // The transform is published every frame whether or not the ray hit, so a non-null
             // transform does not mean a valid hit.
@@ -52,6 +56,10 @@ void Start () {
                 DoR = outHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             MoR = transform;
         }
         if (transform.name == "e3")
@@ -62,6 +70,10 @@ void Start () {
                 He3R=outHit;
                 De3R = outHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De3R = Mathf.Infinity;
             }
             Me3R = transform;
         }
@@ -74,6 +86,10 @@ void Start () {
                 Dr3R = outHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dr3R = Mathf.Infinity;
+            }
             Mr3R = transform;
         }
         if (transform.name == "u2")
@@ -84,6 +100,10 @@ void Start () {
                 Hu2R=outHit;
                 Du2R = outHit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Du2R = Mathf.Infinity;
             }
             Mu2R = transform;
         }
@@ -101,6 +121,10 @@ void Start () {
                 DeD = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (transform.name == "e7")
@@ -111,6 +135,10 @@ void Start () {
                 He7D=outHit;
                 De7D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                De7D = Mathf.Infinity;
             }
             Me7D = transform;
         }
@@ -123,6 +151,10 @@ void Start () {
                 Dt5D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Dt5D = Mathf.Infinity;
+            }
             Mt5D = transform;
         }
         if (transform.name == "e3")
@@ -133,6 +165,10 @@ void Start () {
                 He3D=outHit;
                 De3D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                De3D = Mathf.Infinity;
             }
             Me3D = transform;
         }
@@ -145,6 +181,10 @@ void Start () {
                 Dr3D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Dr3D = Mathf.Infinity;
+            }
             Mr3D = transform;
         }
         if (transform.name == "c3")
@@ -156,6 +196,10 @@ void Start () {
                 Dc3D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
             }
+            else
+            {
+                Dc3D = Mathf.Infinity;
+            }
             Mc3D = transform;
         }
         if (transform.name == "r2")
@@ -166,6 +210,10 @@ void Start () {
                 Hr2D=outHit;
                 Dr2D = outHit.distance;
                 Debug.DrawRay(v, -Vector3.up, Color.red);
+            }
+            else
+            {
+                Dr2D = Mathf.Infinity;
             }
             Mr2D = transform;
         }

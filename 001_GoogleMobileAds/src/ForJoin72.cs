@@ -75,8 +75,8 @@ public class ForJoin72 : MonoBehaviour {
 
 		if(this.transform.name == "e"){
 			RaycastHit hit;
-			// The hit and distance keep last frame's values when the ray misses, so a stale
-			// neighbour can still read as present after tiles separate.
+			// The hit keeps last frame's value when the ray misses, while the distance becomes
+			// infinite, so a neighbour no longer reads as present after tiles separate.
 			if(Physics.Raycast(v,Vector3.right,out hit)){
 				HeR = hit;
 				DeR = hit.distance;
@@ -84,6 +84,8 @@ public class ForJoin72 : MonoBehaviour {
 				// DrawRay uses the unit direction, so the drawn line is one unit long whatever the
 				// hit distance.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DeR = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray misses, so a non-null transform does not
 			// by itself mean a hit.
@@ -97,6 +99,8 @@ public class ForJoin72 : MonoBehaviour {
 				DiR = hit.distance;
 
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DiR = Mathf.Infinity;
 			}
 			MiR=this.transform;
 		}
@@ -108,6 +112,8 @@ public class ForJoin72 : MonoBehaviour {
 				De2R = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				De2R = Mathf.Infinity;
 			}
 			Me2R=this.transform;
 		}
@@ -119,6 +125,8 @@ public class ForJoin72 : MonoBehaviour {
 				DtR = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				DtR = Mathf.Infinity;
 			}
 			MtR=this.transform;
 		}
@@ -130,6 +138,8 @@ public class ForJoin72 : MonoBehaviour {
 				De3R = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				De3R = Mathf.Infinity;
 			}
 			Me3R=this.transform;
 		}
@@ -141,6 +151,8 @@ public class ForJoin72 : MonoBehaviour {
 				Da2R = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R=this.transform;
 		}
@@ -152,6 +164,8 @@ public class ForJoin72 : MonoBehaviour {
 				Dr6R = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}else{
+				Dr6R = Mathf.Infinity;
 			}
 			Mr6R=this.transform;
 		}
@@ -165,6 +179,8 @@ public class ForJoin72 : MonoBehaviour {
 				DeD = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DeD = Mathf.Infinity;
 			}
 			MeD=this.transform;
 		}
@@ -176,6 +192,8 @@ public class ForJoin72 : MonoBehaviour {
 				De2D = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				De2D = Mathf.Infinity;
 			}
 			Me2D=this.transform;
 		}
@@ -187,6 +205,8 @@ public class ForJoin72 : MonoBehaviour {
 				Di2D = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D=this.transform;
 		}
@@ -198,6 +218,8 @@ public class ForJoin72 : MonoBehaviour {
 				Dl2D = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D=this.transform;
 		}
@@ -209,6 +231,8 @@ public class ForJoin72 : MonoBehaviour {
 				DnD = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				DnD = Mathf.Infinity;
 			}
 			MnD=this.transform;
 		}
@@ -220,6 +244,8 @@ public class ForJoin72 : MonoBehaviour {
 				Do2D = hit.distance;
 				
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}else{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D=this.transform;
 		}

@@ -29,13 +29,15 @@ public class ForJoin73 : MonoBehaviour {
 
 		if (markerName == "r") {
 			RaycastHit hitR;
-			// On a miss the hit and distance statics keep their last values, so readers may see
-			// stale data; only the marker transform is refreshed every frame.
+			// On a miss the hit static keeps its last value and the distance becomes infinite; the
+			// marker transform is refreshed every frame.
 			if (Physics.Raycast(v, Vector3.right, out hitR)) {
 				HrR = hitR;
 				DrR = hitR.distance;
 				// The drawn ray is one unit long, not the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -45,6 +47,8 @@ public class ForJoin73 : MonoBehaviour {
 				Hd2R = hitD2;
 				Dd2R = hitD2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Dd2R = Mathf.Infinity;
 			}
 			Md2R = transform;
 		}
@@ -54,6 +58,8 @@ public class ForJoin73 : MonoBehaviour {
 				HgR = hitGRight;
 				DgR = hitGRight.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DgR = Mathf.Infinity;
 			}
 			MgR = transform;
 		}
@@ -63,6 +69,8 @@ public class ForJoin73 : MonoBehaviour {
 				Hi3R = hitI3;
 				Di3R = hitI3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform;
 		}
@@ -72,6 +80,8 @@ public class ForJoin73 : MonoBehaviour {
 				HwR = hitWRight;
 				DwR = hitWRight.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DwR = Mathf.Infinity;
 			}
 			MwR = transform;
 		}
@@ -81,6 +91,8 @@ public class ForJoin73 : MonoBehaviour {
 				HeD = hitE;
 				DeD = hitE.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -92,6 +104,8 @@ public class ForJoin73 : MonoBehaviour {
 				HwD = hitWDown;
 				DwD = hitWDown.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DwD = Mathf.Infinity;
 			}
 			MwD = transform;
 		}
@@ -101,6 +115,8 @@ public class ForJoin73 : MonoBehaviour {
 				HgD = hitGDown;
 				DgD = hitGDown.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DgD = Mathf.Infinity;
 			}
 			MgD = transform;
 		}
@@ -110,6 +126,8 @@ public class ForJoin73 : MonoBehaviour {
 				HlD = hitL;
 				DlD = hitL.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -119,6 +137,8 @@ public class ForJoin73 : MonoBehaviour {
 				Hi2D = hitI2;
 				Di2D = hitI2.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}
@@ -128,6 +148,8 @@ public class ForJoin73 : MonoBehaviour {
 				HnD = hitN;
 				DnD = hitN.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+				DnD = Mathf.Infinity;
 			}
 			MnD = transform;
 		}

@@ -97,13 +97,17 @@ public class ForJoin74 : MonoBehaviour
 			// hit.
 			if (Physics.Raycast(v,Vector3.right,out hit))
 			{
-				// If nothing is hit, the hit and distance keep their values from the last frame
-				// that did hit. They are never reset.
+				// If nothing is hit, the hit keeps its value from the last frame that did hit and
+				// the distance becomes infinite.
 				HrR = hit;
 				DrR = hit.distance;
 				// This draw is only a 1-unit marker for the Scene view. It does not show the
 				// length to the hit.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			
 			// The transform is recorded every frame, even when the ray misses.
@@ -119,6 +123,10 @@ public class ForJoin74 : MonoBehaviour
 				DsR = hit2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DsR = Mathf.Infinity;
+			}
 			
 			MsR = transform;
 		}
@@ -131,6 +139,10 @@ public class ForJoin74 : MonoBehaviour
 				Hc2R = hit3;
 				Dc2R = hit3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dc2R = Mathf.Infinity;
 			}
 			
 			Mc2R = transform;
@@ -145,6 +157,10 @@ public class ForJoin74 : MonoBehaviour
 				Di2R = hit4.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Di2R = Mathf.Infinity;
+			}
 			
 			Mi2R = transform;
 		}
@@ -158,6 +174,10 @@ public class ForJoin74 : MonoBehaviour
 				Dr3R = hit5.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dr3R = Mathf.Infinity;
+			}
 			Mr3R = transform;
 		}
 
@@ -169,6 +189,10 @@ public class ForJoin74 : MonoBehaviour
 				Hp2R = hit6;
 				Dp2R = hit6.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dp2R = Mathf.Infinity;
 			}
 			Mp2R = transform;
 		}
@@ -182,6 +206,10 @@ public class ForJoin74 : MonoBehaviour
 				DuR = hit7.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DuR = Mathf.Infinity;
+			}
 			MuR = transform;
 		}
 
@@ -193,6 +221,10 @@ public class ForJoin74 : MonoBehaviour
 				Ht5R = hit8;
 				Dt5R = hit8.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Dt5R = Mathf.Infinity;
 			}
 			Mt5R = transform;
 		}
@@ -206,19 +238,26 @@ public class ForJoin74 : MonoBehaviour
 				Ds4R = hit9.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Ds4R = Mathf.Infinity;
+			}
 			Ms4R = transform;
 		}
 
 		RaycastHit hitD;
 		if (name == "i")
 		{
-			// The downward rays work like the rightward ones and have the same rules for misses
-			// and stale values.
+			// The downward rays work like the rightward ones and have the same rules for misses.
 			if (Physics.Raycast(v,Vector3.down,out hitD))
 			{
 				HiD = hitD;
 				DiD = hitD.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DiD = Mathf.Infinity;
 			}
 			
 			MiD = transform;
@@ -233,6 +272,10 @@ public class ForJoin74 : MonoBehaviour
 				DmD = hitD2.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DmD = Mathf.Infinity;
+			}
 			
 			MmD = transform;
 		}
@@ -245,6 +288,10 @@ public class ForJoin74 : MonoBehaviour
 				Ht3D = hitD3;
 				Dt3D = hitD3.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dt3D = Mathf.Infinity;
 			}
 			
 			Mt3D = transform;
@@ -261,6 +308,10 @@ public class ForJoin74 : MonoBehaviour
 				Dr3D = hitD4.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dr3D = Mathf.Infinity;
+			}
 			
 			Mr3D = transform;
 		}
@@ -273,6 +324,10 @@ public class ForJoin74 : MonoBehaviour
 				HhD = hitD5;
 				DhD = hitD5.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DhD = Mathf.Infinity;
 			}
 			
 			MhD = transform;
@@ -287,6 +342,10 @@ public class ForJoin74 : MonoBehaviour
 				DoD = hitD6.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DoD = Mathf.Infinity;
+			}
 			
 			MoD = transform;
 		}
@@ -300,6 +359,10 @@ public class ForJoin74 : MonoBehaviour
 				Dt2D = hitD7.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dt2D = Mathf.Infinity;
+			}
 			
 			Mt2D = transform;
 		}
@@ -312,6 +375,10 @@ public class ForJoin74 : MonoBehaviour
 				Ho2D = hitD8;
 				Do2D = hitD8.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Do2D = Mathf.Infinity;
 			}
 			
 			Mo2D = transform;

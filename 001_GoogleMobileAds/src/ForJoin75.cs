@@ -36,7 +36,7 @@ public class ForJoin75 : MonoBehaviour {
 	public static RaycastHit HuD;
 	
 	/// <summary>
-	/// Distances default to 0 until the first hit, so 0 cannot be told apart from never having hit.
+	/// Distances default to 0 until the tile first casts, and become infinite on a miss.
 	/// </summary>
 	public static float DlR;
 	public static float DcR;
@@ -66,14 +66,18 @@ public class ForJoin75 : MonoBehaviour {
 		if (transform.name == "l")
 		{
 			RaycastHit hit;
-			// A miss leaves the hit and distance fields untouched, so they keep the previous
-			// frame's values rather than being cleared.
+			// A miss leaves the hit field untouched, so it keeps the previous frame's value, while
+			// the distance becomes infinite.
 			if(Physics.Raycast(v,Vector3.right, out hit))
 			{
 				HlR = hit;
 				DlR = hit.distance;
 				// The drawn ray has length 1 and only shows direction, not how far the hit is.
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				DlR = Mathf.Infinity;
 			}
 			// The transform is stored every frame even when the ray misses, so a non-null
 			// transform field does not mean a hit was recorded.
@@ -89,6 +93,10 @@ public class ForJoin75 : MonoBehaviour {
 				DcR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DcR = Mathf.Infinity;
+			}
 			McR = transform;
 		}
 		
@@ -100,6 +108,10 @@ public class ForJoin75 : MonoBehaviour {
 				Hc2R = hit;
 				Dc2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dc2R = Mathf.Infinity;
 			}
 			Mc2R = transform;
 		}
@@ -113,6 +125,10 @@ public class ForJoin75 : MonoBehaviour {
 				De3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				De3R = Mathf.Infinity;
+			}
 			Me3R = transform;
 		}
 
@@ -124,6 +140,10 @@ public class ForJoin75 : MonoBehaviour {
 				Hc3R = hit;
 				Dc3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Dc3R = Mathf.Infinity;
 			}
 			Mc3R = transform;
 		}
@@ -137,6 +157,10 @@ public class ForJoin75 : MonoBehaviour {
 				Db2R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				Db2R = Mathf.Infinity;
+			}
 			Mb2R = transform;
 		}
 
@@ -149,6 +173,10 @@ public class ForJoin75 : MonoBehaviour {
 				DsR = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 			}
+			else
+			{
+				DsR = Mathf.Infinity;
+			}
 			MsR = transform;
 		}
 		if (transform.name == "i3")
@@ -159,6 +187,10 @@ public class ForJoin75 : MonoBehaviour {
 				Hi3R = hit;
 				Di3R = hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
+			}
+			else
+			{
+				Di3R = Mathf.Infinity;
 			}
 			Mi3R = transform;
 		}
@@ -174,6 +206,10 @@ public class ForJoin75 : MonoBehaviour {
 				Dg2D = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				Dg2D = Mathf.Infinity;
+			}
 			Mg2D = transform;
 		}
 		
@@ -185,6 +221,10 @@ public class ForJoin75 : MonoBehaviour {
 				HoD = hit;
 				DoD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				DoD = Mathf.Infinity;
 			}
 			MoD = transform;
 		}
@@ -198,6 +238,10 @@ public class ForJoin75 : MonoBehaviour {
 				DnD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 			}
+			else
+			{
+				DnD = Mathf.Infinity;
+			}
 			MnD = transform;
 		}
 		
@@ -209,6 +253,10 @@ public class ForJoin75 : MonoBehaviour {
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
+			}
+			else
+			{
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}

@@ -23,8 +23,8 @@ using UnityEngine;
 	private Vector3 v;
 		
 	/// <summary>
-	/// A hit and its distance change only when a ray hits; on a miss they keep the last frame's
-	/// values, and before any hit they hold defaults with distance zero.
+	/// A hit changes only when a ray hits; on a miss it keeps the last frame's value and the
+	/// distance becomes infinite, and before the first cast they hold defaults with distance zero.
 	/// </summary>
 	public static RaycastHit HkR;
 	public static RaycastHit HtR;
@@ -76,6 +76,8 @@ using UnityEngine;
 					// The debug ray is drawn one unit long whatever the hit distance, so it shows
 					// direction only.
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					DkR = Mathf.Infinity;
 			}
 			// The transform is published even on a miss, so a set transform does not mean a hit is
 			// stored.
@@ -89,6 +91,8 @@ using UnityEngine;
 					HtR = hit;
 					DtR = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 		}
@@ -100,6 +104,8 @@ using UnityEngine;
 					HoR = hit;
 					DoR = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -112,6 +118,8 @@ using UnityEngine;
 					Hk2R = hit;
 					Dk2R = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					Dk2R = Mathf.Infinity;
 			}
 			Mk2R = transform;
 		}
@@ -123,6 +131,8 @@ using UnityEngine;
 					Hr3R = hit;
 					Dr3R = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					Dr3R = Mathf.Infinity;
 			}
 			Mr3R = transform;
 		}
@@ -134,6 +144,8 @@ using UnityEngine;
 					Hk3R = hit;
 					Dk3R = hit.distance;
 					Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+					Dk3R = Mathf.Infinity;
 			}
 			Mk3R = transform;
 		}
@@ -148,6 +160,8 @@ using UnityEngine;
 					HaD = hit;
 					DaD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -159,6 +173,8 @@ using UnityEngine;
 					HdD = hit;
 					DdD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DdD = Mathf.Infinity;
 			}
 			MdD = transform;
 		}
@@ -170,6 +186,8 @@ using UnityEngine;
 					Ha2D = hit;
 					Da2D = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					Da2D = Mathf.Infinity;
 			}
 			Ma2D = transform;
 		}
@@ -181,6 +199,8 @@ using UnityEngine;
 					HcD = hit;
 					DcD = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					DcD = Mathf.Infinity;
 			}
 			McD = transform;
 		}
@@ -192,6 +212,8 @@ using UnityEngine;
 					He3D = hit;
 					De3D = hit.distance;
 					Debug.DrawRay(v, Vector3.down, Color.red);
+			} else {
+					De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}

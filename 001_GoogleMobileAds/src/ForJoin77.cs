@@ -26,8 +26,8 @@ public class ForJoin77 : MonoBehaviour {
 	Vector3 v;
 
 	/// <summary>
-	/// Raycast hit and distance slots are only overwritten when the ray hits something. After a
-	/// miss they keep the last hit, so a distance can be stale.
+	/// Raycast hit slots are only overwritten when the ray hits something. After a miss they keep
+	/// the last hit, while the distance slots become infinite.
 	/// </summary>
 	public static RaycastHit HiR;
 	public static RaycastHit Ha2R;
@@ -82,6 +82,8 @@ public class ForJoin77 : MonoBehaviour {
 				// the real ray length.
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				DiR=Mathf.Infinity;
 			}
 			
 			// The tile reference is stored every frame, even when the ray misses.
@@ -95,6 +97,8 @@ public class ForJoin77 : MonoBehaviour {
 				Da2R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				Da2R=Mathf.Infinity;
 			}
 			
 			Ma2R=transform;
@@ -107,6 +111,8 @@ public class ForJoin77 : MonoBehaviour {
 				Dn2R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				Dn2R=Mathf.Infinity;
 			}
 			
 			Mn2R=transform;
@@ -119,6 +125,8 @@ public class ForJoin77 : MonoBehaviour {
 				DdR=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				DdR=Mathf.Infinity;
 			}
 			
 			MdR=transform;
@@ -131,6 +139,8 @@ public class ForJoin77 : MonoBehaviour {
 				Do3R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				Do3R=Mathf.Infinity;
 			}
 			
 			Mo3R=transform;
@@ -143,6 +153,8 @@ public class ForJoin77 : MonoBehaviour {
 				Da3R=hit.distance;
 				Debug.DrawRay(v,Vector3.right,Color.red);
 				
+			}else{
+				Da3R=Mathf.Infinity;
 			}
 			
 			Ma3R=transform;
@@ -156,6 +168,8 @@ public class ForJoin77 : MonoBehaviour {
 				DuD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				DuD=Mathf.Infinity;
 			}
 			
 			MuD=transform;
@@ -169,6 +183,8 @@ public class ForJoin77 : MonoBehaviour {
 				Di2D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				Di2D=Mathf.Infinity;
 			}
 			
 			Mi2D=transform;
@@ -182,6 +198,8 @@ public class ForJoin77 : MonoBehaviour {
 				Do3D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				Do3D=Mathf.Infinity;
 			}
 			
 			Mo3D=transform;
@@ -194,6 +212,8 @@ public class ForJoin77 : MonoBehaviour {
 				Do3D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				Do3D=Mathf.Infinity;
 			}
 			
 			Mo3D=transform;
@@ -206,6 +226,8 @@ public class ForJoin77 : MonoBehaviour {
 				DiD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				DiD=Mathf.Infinity;
 			}
 			
 			MiD=transform;
@@ -218,6 +240,8 @@ public class ForJoin77 : MonoBehaviour {
 				DeD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				DeD=Mathf.Infinity;
 			}
 			
 			MeD=transform;
@@ -230,6 +254,8 @@ public class ForJoin77 : MonoBehaviour {
 				DgD=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				DgD=Mathf.Infinity;
 			}
 			
 			MgD=transform;
@@ -242,6 +268,8 @@ public class ForJoin77 : MonoBehaviour {
 				Du2D=hit.distance;
 				Debug.DrawRay(v,Vector3.down,Color.red);
 				
+			}else{
+				Du2D=Mathf.Infinity;
 			}
 			
 			Mu2D=transform;

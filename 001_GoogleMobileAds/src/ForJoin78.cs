@@ -33,8 +33,8 @@ public class ForJoin78 : MonoBehaviour {
 		//横向y
 		if (transform.name == "l") {//向图形右侧打射线
 			RaycastHit hit;
-			// On a miss the H and D fields keep the previous frame's hit and distance. Readers
-			// cannot tell a stale hit from a fresh one.
+			// On a miss the H field keeps the previous frame's hit and the D field becomes
+			// infinite.
 			if(Physics.Raycast(v, Vector3.right, out hit))
 			{
 				HlR=hit;
@@ -42,6 +42,10 @@ public class ForJoin78 : MonoBehaviour {
 				// DrawRay with a unit direction shows only a one-unit segment in the Scene view,
 				// not the full cast.
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
+			}
+			else
+			{
+				DlR = Mathf.Infinity;
 			}
 			// The transform is stored even when the ray misses, so M being set does not mean H is
 			// valid.
@@ -55,6 +59,10 @@ public class ForJoin78 : MonoBehaviour {
 				Di3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Di3R = Mathf.Infinity;
+			}
 			Mi3R = transform;
 		}
 		if (transform.name == "a3") {//向右侧打射线
@@ -64,6 +72,10 @@ public class ForJoin78 : MonoBehaviour {
 				Ha3R=hit;
 				Da3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
+			}
+			else
+			{
+				Da3R = Mathf.Infinity;
 			}
 			Ma3R = transform;
 		}
@@ -75,6 +87,10 @@ public class ForJoin78 : MonoBehaviour {
 				Di5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Di5R = Mathf.Infinity;
+			}
 			Mi5R = transform;
 		}
 		if (transform.name == "o3") {//向右侧打射线
@@ -85,6 +101,10 @@ public class ForJoin78 : MonoBehaviour {
 				Do3R = hit.distance;
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Do3R = Mathf.Infinity;
+			}
 			Mo3R = transform;
 		}
 		if (transform.name == "a5") {//向右侧打射线
@@ -94,6 +114,10 @@ public class ForJoin78 : MonoBehaviour {
 				Ha5R=hit;
 				Da5R = hit.distance;
 				Debug.DrawRay(v, Vector3.right,Color.red);//射线绘制出来
+			}
+			else
+			{
+				Da5R = Mathf.Infinity;
 			}
 			Ma5R = transform;
 		}
@@ -106,6 +130,10 @@ public class ForJoin78 : MonoBehaviour {
 				DeD = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
 			}
+			else
+			{
+				DeD = Mathf.Infinity;
+			}
 			MeD = transform;
 		}
 		if (transform.name == "i") {//向下打射线
@@ -115,6 +143,10 @@ public class ForJoin78 : MonoBehaviour {
 				HiD=hit;
 				DiD = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
+			}
+			else
+			{
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -126,6 +158,10 @@ public class ForJoin78 : MonoBehaviour {
 				De1D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
 			}
+			else
+			{
+				De1D = Mathf.Infinity;
+			}
 			Me1D = transform;
 		}
 		if (transform.name == "t2") {//向下打射线
@@ -136,6 +172,10 @@ public class ForJoin78 : MonoBehaviour {
 				Dt2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Dt2D = Mathf.Infinity;
+			}
 			Mt2D = transform;
 		}
 		if (transform.name == "s") {//向下打射线
@@ -145,6 +185,10 @@ public class ForJoin78 : MonoBehaviour {
 				HsD=hit;
 				DsD = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
+			}
+			else
+			{
+				DsD = Mathf.Infinity;
 			}
 			MsD = transform;
 		}
@@ -158,6 +202,10 @@ public class ForJoin78 : MonoBehaviour {
 				Di3D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Di3D = Mathf.Infinity;
+			}
 			Mi3D = transform;
 		}
 		if (transform.name == "m") {//向下打射线
@@ -167,6 +215,10 @@ public class ForJoin78 : MonoBehaviour {
 				HmD=hit;
 				DmD = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
+			}
+			else
+			{
+				DmD = Mathf.Infinity;
 			}
 			MmD = transform;
 		}
@@ -178,6 +230,10 @@ public class ForJoin78 : MonoBehaviour {
 				Dh2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
 			}
+			else
+			{
+				Dh2D = Mathf.Infinity;
+			}
 			Mh2D = transform;
 		}
 		if (transform.name == "i2") {//向下打射线
@@ -187,6 +243,10 @@ public class ForJoin78 : MonoBehaviour {
 				Hi2D=hit;
 				Di2D = hit.distance;
 				Debug.DrawRay(v, Vector3.down,Color.red);//射线绘制出来
+			}
+			else
+			{
+				Di2D = Mathf.Infinity;
 			}
 			Mi2D = transform;
 		}

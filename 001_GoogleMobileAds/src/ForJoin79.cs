@@ -32,8 +32,8 @@ public class ForJoin79 : MonoBehaviour
 	private Vector3 v;
 
 	/// <summary>
-	/// Hit and distance are written only when the ray hits, so after a miss they keep the last
-	/// hit's values, and the transform field is set regardless.
+	/// A hit is written only when the ray hits, so after a miss it keeps the last hit's value while
+	/// the distance becomes infinite, and the transform field is set regardless.
 	/// </summary>
 	public static RaycastHit HrR;
 	public static RaycastHit HiR;
@@ -54,8 +54,8 @@ public class ForJoin79 : MonoBehaviour
 	public static RaycastHit He4D;
 
 	/// <summary>
-	/// Distance from the tile's origin at z = -1 to the first collider hit; no hit means no update
-	/// rather than zero.
+	/// Distance from the tile's origin at z = -1 to the first collider hit; infinite when the ray
+	/// hits nothing.
 	/// </summary>
 	public static float DrR;
 	public static float DiR;
@@ -105,6 +105,8 @@ public class ForJoin79 : MonoBehaviour
 				DrR = ifr.distance;
 				// The drawn line is one unit long and shows only direction, not the hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			MrR = transform;
 		}
@@ -114,6 +116,8 @@ public class ForJoin79 : MonoBehaviour
 				HiR = ifr;
 				DiR = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			MiR = transform;
 		}
@@ -123,6 +127,8 @@ public class ForJoin79 : MonoBehaviour
 				Hr4R = ifr;
 				Dr4R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr4R = Mathf.Infinity;
 			}
 			Mr4R = transform;
 		}
@@ -132,6 +138,8 @@ public class ForJoin79 : MonoBehaviour
 				He2R = ifr;
 				De2R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De2R = Mathf.Infinity;
 			}
 			Me2R = transform;
 		}
@@ -141,6 +149,8 @@ public class ForJoin79 : MonoBehaviour
 				HhR = ifr;
 				DhR = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DhR = Mathf.Infinity;
 			}
 			MhR = transform;
 		}
@@ -150,6 +160,8 @@ public class ForJoin79 : MonoBehaviour
 				Hi4R = ifr;
 				Di4R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di4R = Mathf.Infinity;
 			}
 			Mi4R = transform;
 		}
@@ -159,6 +171,8 @@ public class ForJoin79 : MonoBehaviour
 				Hk3R = ifr;
 				Dk3R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dk3R = Mathf.Infinity;
 			}
 			Mk3R = transform;
 		}
@@ -168,6 +182,8 @@ public class ForJoin79 : MonoBehaviour
 				He5R = ifr;
 				De5R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				De5R = Mathf.Infinity;
 			}
 			Me5R = transform;
 		}
@@ -177,16 +193,21 @@ public class ForJoin79 : MonoBehaviour
 				Hn2R = ifr;
 				Dn2R = ifr.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dn2R = Mathf.Infinity;
 			}
 			Mn2R = transform;
 		}
-		// Down rays follow the same rule as right rays: only hits update hit and distance.
+		// Down rays follow the same rule as right rays: only hits update the hit, and a miss sets
+		// the distance to infinity.
 		if (transform.name == "r") {
 			RaycastHit ifr;
 			if (Physics.Raycast (v, Vector3.down, out ifr)) {
 				HrD = ifr;
 				DrD = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -196,6 +217,8 @@ public class ForJoin79 : MonoBehaviour
 				Hs2D = ifr;
 				Ds2D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Ds2D = Mathf.Infinity;
 			}
 			Ms2D = transform;
 		}
@@ -205,6 +228,8 @@ public class ForJoin79 : MonoBehaviour
 				Ha2D = ifr;
 				Da2D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da2D = Mathf.Infinity;
 			}
 			Ma2D = transform;
 		}
@@ -214,6 +239,8 @@ public class ForJoin79 : MonoBehaviour
 				He2D = ifr;
 				De2D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De2D = Mathf.Infinity;
 			}
 			Me2D = transform;
 		}
@@ -223,6 +250,8 @@ public class ForJoin79 : MonoBehaviour
 				Hl3D = ifr;
 				Dl3D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dl3D = Mathf.Infinity;
 			}
 			Ml3D = transform;
 		}
@@ -232,6 +261,8 @@ public class ForJoin79 : MonoBehaviour
 				Ha5D = ifr;
 				Da5D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Da5D = Mathf.Infinity;
 			}
 			Ma5D = transform;
 		}
@@ -241,6 +272,8 @@ public class ForJoin79 : MonoBehaviour
 				Hc2D = ifr;
 				Dc2D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dc2D = Mathf.Infinity;
 			}
 			Mc2D = transform;
 		}
@@ -250,6 +283,8 @@ public class ForJoin79 : MonoBehaviour
 				He4D = ifr;
 				De4D = ifr.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De4D = Mathf.Infinity;
 			}
 			Me4D = transform;
 		}

@@ -40,8 +40,8 @@ public class ForJoin8 : MonoBehaviour {
 		}if(transform.name == "l1"){
 
 			RaycastHit hit0;
-			// On a miss the H and D fields keep the values from the last hit, so a stale distance
-			// stays until something is hit again.
+			// On a miss the H fields keep the value from the last hit and the D fields become
+			// infinite, so no stale distance stays.
 			if(Physics.Raycast(v,Vector3.right, out hit0)){
 				
 				Hl1R = hit0;
@@ -50,6 +50,8 @@ public class ForJoin8 : MonoBehaviour {
 				// Drawn only on a hit, with unit length, so the line shows direction, not the
 				// distance to the hit.
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				Dl1R = Mathf.Infinity;
 			}
 			// The M fields are set every frame even without a hit, so they only tell which tile is
 			// in play.
@@ -65,6 +67,8 @@ public class ForJoin8 : MonoBehaviour {
 				DnR = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				DnR = Mathf.Infinity;
 			}
 			MnR = transform;
 			
@@ -78,6 +82,8 @@ public class ForJoin8 : MonoBehaviour {
 				DlR = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				DlR = Mathf.Infinity;
 			}
 			MlR = transform;
 			
@@ -91,6 +97,8 @@ public class ForJoin8 : MonoBehaviour {
 				DoR = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 			
@@ -103,6 +111,8 @@ public class ForJoin8 : MonoBehaviour {
 				Hd1R = hit0;
 				Dd1R = hit0.distance;
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				Dd1R = Mathf.Infinity;
 			}
 			Md1R = transform;
 			
@@ -115,6 +125,8 @@ public class ForJoin8 : MonoBehaviour {
 				HuR = hit0;
 				DuR = hit0.distance;
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				DuR = Mathf.Infinity;
 			}
 			MuR = transform;
 			
@@ -126,6 +138,8 @@ public class ForJoin8 : MonoBehaviour {
 				Dn4R = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.right, Color.red);
+			}else{
+				Dn4R = Mathf.Infinity;
 			}
 			Mn4R = transform;
 			
@@ -141,6 +155,8 @@ public class ForJoin8 : MonoBehaviour {
 				De1D = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				De1D = Mathf.Infinity;
 			}
 			Me1D = transform;
 			
@@ -154,6 +170,8 @@ public class ForJoin8 : MonoBehaviour {
 				De3D = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 			
@@ -167,6 +185,8 @@ public class ForJoin8 : MonoBehaviour {
 				DvD = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				DvD = Mathf.Infinity;
 			}
 			MvD = transform;
 			
@@ -180,6 +200,8 @@ public class ForJoin8 : MonoBehaviour {
 				DtD = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				DtD = Mathf.Infinity;
 			}
 			MtD = transform;
 			
@@ -193,6 +215,8 @@ public class ForJoin8 : MonoBehaviour {
 				DaD = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 			
@@ -206,6 +230,8 @@ public class ForJoin8 : MonoBehaviour {
 				Da1D = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				Da1D = Mathf.Infinity;
 			}
 			Ma1D = transform;
 			
@@ -219,6 +245,8 @@ public class ForJoin8 : MonoBehaviour {
 				Da3D = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 			
@@ -232,6 +260,8 @@ public class ForJoin8 : MonoBehaviour {
 				Di4D = hit0.distance;
 				
 				Debug.DrawRay (v,Vector3.down, Color.red);
+			}else{
+				Di4D = Mathf.Infinity;
 			}
 			Mi4D = transform;
 		} 

@@ -34,13 +34,17 @@ public class ForJoin80 : MonoBehaviour {
 		if (this.transform.name == "i")
 		{			
 			RaycastHit hit;			
-			// On a miss the static hit and distance keep their last values, so a join check can
-			// see a stale hit.
+			// On a miss the static hit keeps its last value and the distance becomes infinite, so a
+			// join check sees no stale hit.
 			if(Physics.Raycast(v, Vector3.right, out hit))
 			{
 				HiR= hit;
 				DiR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DiR = Mathf.Infinity;
 			}			
 			MiR=this.transform;
 
@@ -54,6 +58,10 @@ public class ForJoin80 : MonoBehaviour {
 				DfR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DfR = Mathf.Infinity;
+			}
 			MfR=this.transform;
 		}
 		if (this.transform.name == "o")
@@ -64,6 +72,10 @@ public class ForJoin80 : MonoBehaviour {
 				HoR= hit;
 				DoR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DoR = Mathf.Infinity;
 			}
 			MoR=this.transform;
 		}
@@ -76,6 +88,10 @@ public class ForJoin80 : MonoBehaviour {
 				DgD = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				DgD = Mathf.Infinity;
+			}
 			MgD=this.transform;
 		}
 		if (this.transform.name == "p")
@@ -87,6 +103,10 @@ public class ForJoin80 : MonoBehaviour {
 				DpD = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				DpD = Mathf.Infinity;
+			}
 			MpD=this.transform;
 		}
 		if (this.transform.name == "o1")
@@ -97,6 +117,10 @@ public class ForJoin80 : MonoBehaviour {
 				Ho1D= hit;
 				Do1D = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			}
+			else
+			{
+				Do1D = Mathf.Infinity;
 			}
 			Mo1D=this.transform;
 		}		

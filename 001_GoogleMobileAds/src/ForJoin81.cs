@@ -131,8 +131,8 @@ public class ForJoin81 : MonoBehaviour
 
             {
 
-                // On a miss the hit and distance keep the last values written, so a tile that
-                // moved away can still read as adjacent until something else is hit.
+                // On a miss the hit keeps the last value written and the distance becomes infinite,
+                // so a tile that moved away no longer reads as adjacent.
                 HtR = hit;
 
                 // Distance is measured from the z = -1 origin, so it spans the gap plus any depth
@@ -142,6 +142,10 @@ public class ForJoin81 : MonoBehaviour
                 // Draws only a unit-length segment, not the full ray, and only while the ray hits.
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
 
             // Written every frame whether or not the ray hit, so this never reads null once the
@@ -167,6 +171,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                Dt1R = Mathf.Infinity;
+            }
 
             Mt1R = transform;
 
@@ -188,6 +196,10 @@ public class ForJoin81 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                DhR = Mathf.Infinity;
             }
 
             MhR = transform;
@@ -211,6 +223,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                Dn1R = Mathf.Infinity;
+            }
 
             Mn1R = transform;
 
@@ -233,6 +249,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                De3R = Mathf.Infinity;
+            }
 
             Me3R = transform;
 
@@ -254,6 +274,10 @@ public class ForJoin81 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                Du1R = Mathf.Infinity;
             }
 
             Mu1R = transform;
@@ -278,6 +302,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                Dt2D = Mathf.Infinity;
+            }
 
             Mt2D = transform;
 
@@ -299,6 +327,10 @@ public class ForJoin81 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                Dk1D = Mathf.Infinity;
             }
 
             Mk1D = transform;
@@ -322,6 +354,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                DuD = Mathf.Infinity;
+            }
 
             MuD = transform;
 
@@ -344,6 +380,10 @@ public class ForJoin81 : MonoBehaviour
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
             }
+            else
+            {
+                Dc1D = Mathf.Infinity;
+            }
 
             Mc1D = transform;
 
@@ -365,6 +405,10 @@ public class ForJoin81 : MonoBehaviour
 
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
+            }
+            else
+            {
+                DdD = Mathf.Infinity;
             }
 
             MdD = transform;

@@ -55,14 +55,15 @@ public class ForJoin82 : MonoBehaviour {
 
 		if (transform.name == "s") {
 			RaycastHit hit;
-			// On a miss the previous hit and distance are kept, so readers may see stale values
-			// from an earlier frame.
+			// On a miss the previous hit is kept and the distance becomes infinite.
 			if (Physics.Raycast(v, Vector3.right, out hit)) {
 				HsR = hit;
 				DsR = hit.distance;
 				// DrawRay draws only a unit-length segment in the editor view, not the hit
 				// distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			// The transform is recorded even when the ray hits nothing, so a set transform does
 			// not imply a current hit.
@@ -75,6 +76,8 @@ public class ForJoin82 : MonoBehaviour {
 				Ha2R = hit;
 				Da2R = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				Da2R = Mathf.Infinity;
 			}
 			Ma2R = transform;
 		}
@@ -85,6 +88,8 @@ public class ForJoin82 : MonoBehaviour {
 				HyR = hit;
 				DyR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DyR = Mathf.Infinity;
 			}
 			MyR = transform;
 		}
@@ -95,6 +100,8 @@ public class ForJoin82 : MonoBehaviour {
 				HwR = hit;
 				DwR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DwR = Mathf.Infinity;
 			}
 			MwR = transform;
 		}
@@ -107,6 +114,8 @@ public class ForJoin82 : MonoBehaviour {
 				HsR = hit;
 				DsR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DsR = Mathf.Infinity;
 			}
 			MsR = transform;
 		}
@@ -117,6 +126,8 @@ public class ForJoin82 : MonoBehaviour {
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			MaR = transform;
 		}
@@ -127,6 +138,8 @@ public class ForJoin82 : MonoBehaviour {
 				HeR = hit;
 				DeR = hit.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			} else {
+				DeR = Mathf.Infinity;
 			}
 			MeR = transform;
 		}
@@ -139,6 +152,8 @@ public class ForJoin82 : MonoBehaviour {
 				Hl2D = hit;
 				Dl2D = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				Dl2D = Mathf.Infinity;
 			}
 			Ml2D = transform;
 		}
@@ -149,6 +164,8 @@ public class ForJoin82 : MonoBehaviour {
 				HbD = hit;
 				DbD = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				DbD = Mathf.Infinity;
 			}
 			MbD = transform;
 		}
@@ -159,6 +176,8 @@ public class ForJoin82 : MonoBehaviour {
 				Ha3D = hit;
 				Da3D = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				Da3D = Mathf.Infinity;
 			}
 			Ma3D = transform;
 		}
@@ -169,6 +188,8 @@ public class ForJoin82 : MonoBehaviour {
 				Hb1D = hit;
 				Db1D = hit.distance;
 				Debug.DrawRay(v, -Vector3.up, Color.red);
+			} else {
+				Db1D = Mathf.Infinity;
 			}
 			Mb1D = transform;
 		}

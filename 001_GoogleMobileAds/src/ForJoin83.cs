@@ -57,8 +57,8 @@ public class ForJoin83 : MonoBehaviour {
 		if (transform.name == "u") 
 		{
 			RaycastHit hit;
-			// On a miss, the Hit and distance fields keep the previous frame's values rather than
-			// resetting. Only the Transform field is refreshed every frame.
+			// On a miss, the Hit field keeps the previous frame's value and the distance becomes
+			// infinite. The Transform field is refreshed every frame.
 			if (Physics.Raycast (v, Vector3.right,out hit)) 
 			{
 				HuR = hit;
@@ -66,6 +66,10 @@ public class ForJoin83 : MonoBehaviour {
 				// DrawRay draws only a unit-length segment in the scene view. It does not show the
 				// actual hit distance.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DuR = Mathf.Infinity;
 			}
 			MuR = this.transform;
 		}
@@ -78,6 +82,10 @@ public class ForJoin83 : MonoBehaviour {
 				DtR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DtR = Mathf.Infinity;
+			}
 			MtR = this.transform;
 		}
 		if (transform.name == "o") 
@@ -88,6 +96,10 @@ public class ForJoin83 : MonoBehaviour {
 				HoR = hit;
 				DoR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DoR = Mathf.Infinity;
 			}
 			MoR = this.transform;
 		}
@@ -100,6 +112,10 @@ public class ForJoin83 : MonoBehaviour {
 				Do1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Do1R = Mathf.Infinity;
+			}
 			Mo1R = this.transform;
 		}
 		if (transform.name == "a") 
@@ -110,6 +126,10 @@ public class ForJoin83 : MonoBehaviour {
 				HaR = hit;
 				DaR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DaR = Mathf.Infinity;
 			}
 			MaR = this.transform;
 		}
@@ -122,6 +142,10 @@ public class ForJoin83 : MonoBehaviour {
 				Dh2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dh2R = Mathf.Infinity;
+			}
 			Mh2R = this.transform;
 		}
 		if (transform.name == "b1") 
@@ -132,6 +156,10 @@ public class ForJoin83 : MonoBehaviour {
 				Hb1R = hit;
 				Db1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Db1R = Mathf.Infinity;
 			}
 			Mb1R = this.transform;
 		}
@@ -148,6 +176,10 @@ public class ForJoin83 : MonoBehaviour {
 				DeD = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				DeD = Mathf.Infinity;
+			}
 			MeD = this.transform;
 		}
 		if (transform.name == "e2") 
@@ -159,6 +191,10 @@ public class ForJoin83 : MonoBehaviour {
 				De2D = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
 			}
+			else
+			{
+				De2D = Mathf.Infinity;
+			}
 			Me2D = this.transform;
 		}
 		if (transform.name == "w") 
@@ -169,6 +205,10 @@ public class ForJoin83 : MonoBehaviour {
 				HwD = hit;
 				DwD = hit.distance;
 				Debug.DrawRay (v, -Vector3.up, Color.red);
+			}
+			else
+			{
+				DwD = Mathf.Infinity;
 			}
 			MwD = this.transform;
 		}

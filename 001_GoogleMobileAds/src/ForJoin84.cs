@@ -75,8 +75,8 @@ public class ForJoin84 : MonoBehaviour
 		}
 		if (base.transform.name == "a1")
 		{
-			// A miss leaves the hit and distance fields holding the last hit from an earlier
-			// frame, while the transform field below is still set every frame.
+			// A miss leaves the hit field holding the last hit from an earlier frame and sets the
+			// distance to infinity, while the transform field below is still set every frame.
 			if (Physics.Raycast(v, Vector3.right, out var hitInfo))
 			{
 				Ha1R = hitInfo;
@@ -84,6 +84,10 @@ public class ForJoin84 : MonoBehaviour
 				// DrawRay uses a unit direction, so the drawn line is one unit long, not the hit
 				// distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = base.transform;
 		}
@@ -97,6 +101,10 @@ public class ForJoin84 : MonoBehaviour
 				DdR = hitInfo2.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DdR = Mathf.Infinity;
+			}
 			MdR = base.transform;
 		}
 		if (base.transform.name == "h")
@@ -106,6 +114,10 @@ public class ForJoin84 : MonoBehaviour
 				HhR = hitInfo3;
 				DhR = hitInfo3.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DhR = Mathf.Infinity;
 			}
 			MhR = base.transform;
 		}
@@ -117,6 +129,10 @@ public class ForJoin84 : MonoBehaviour
 				Dy1R = hitInfo4.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dy1R = Mathf.Infinity;
+			}
 			My1R = base.transform;
 		}
 		if (base.transform.name == "a")
@@ -126,6 +142,10 @@ public class ForJoin84 : MonoBehaviour
 				HaD = hitInfo5;
 				DaD = hitInfo5.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DaD = Mathf.Infinity;
 			}
 			MaD = base.transform;
 		}
@@ -137,6 +157,10 @@ public class ForJoin84 : MonoBehaviour
 				DtD = hitInfo6.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DtD = Mathf.Infinity;
+			}
 			MtD = base.transform;
 		}
 		if (base.transform.name == "h")
@@ -147,6 +171,10 @@ public class ForJoin84 : MonoBehaviour
 				DhD = hitInfo7.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DhD = Mathf.Infinity;
+			}
 			MhD = base.transform;
 		}
 		if (base.transform.name == "r1")
@@ -156,6 +184,10 @@ public class ForJoin84 : MonoBehaviour
 				Hr1D = hitInfo8;
 				Dr1D = hitInfo8.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = base.transform;
 		}

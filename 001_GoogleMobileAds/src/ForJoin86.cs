@@ -78,15 +78,16 @@ public class ForJoin86 : MonoBehaviour {
 
 		if(this.transform.name=="o1"){
 			RaycastHit ray;
-			// On a miss the hit and distance slots keep the previous frame's values; only the
-			// transform slot below is refreshed. Readers cannot tell a stale distance from a
-			// current one.
+			// On a miss the hit slot keeps the previous frame's value and the distance becomes
+			// infinite; the transform slot below is refreshed every frame.
 			if(Physics.Raycast(v, Vector3.right, out ray)){
 				Ho1R=ray;
 				Do1R=ray.distance;
 				// DrawRay uses a unit direction, so the drawn line is one unit long regardless of
 				// the hit distance.
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Do1R=Mathf.Infinity;
 			}
 			// Set every frame, hit or not, so the slot is non-null once this tile has run Update
 			// at least once.
@@ -98,6 +99,8 @@ public class ForJoin86 : MonoBehaviour {
 				HkR=ray;
 				DkR=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DkR=Mathf.Infinity;
 			}
 			MkR=this.transform;
 		}
@@ -107,6 +110,8 @@ public class ForJoin86 : MonoBehaviour {
 				He1R=ray;
 				De1R=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				De1R=Mathf.Infinity;
 			}
 			Me1R=this.transform;
 		}
@@ -116,6 +121,8 @@ public class ForJoin86 : MonoBehaviour {
 				HcR=ray;
 				DcR=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DcR=Mathf.Infinity;
 			}
 			McR=this.transform;
 		}
@@ -125,6 +132,8 @@ public class ForJoin86 : MonoBehaviour {
 				HiR=ray;
 				DiR=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DiR=Mathf.Infinity;
 			}
 			MiR=this.transform;
 		}
@@ -134,6 +143,8 @@ public class ForJoin86 : MonoBehaviour {
 				HtR=ray;
 				DtR=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				DtR=Mathf.Infinity;
 			}
 			MtR=this.transform;
 		}
@@ -143,6 +154,8 @@ public class ForJoin86 : MonoBehaviour {
 				Hi1R=ray;
 				Di1R=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Di1R=Mathf.Infinity;
 			}
 			Mi1R=this.transform;
 		}
@@ -152,6 +165,8 @@ public class ForJoin86 : MonoBehaviour {
 				Hw1R=ray;
 				Dw1R=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Dw1R=Mathf.Infinity;
 			}
 			Mw1R=this.transform;
 		}
@@ -161,6 +176,8 @@ public class ForJoin86 : MonoBehaviour {
 				Ha1R=ray;
 				Da1R=ray.distance;
 				Debug.DrawRay(v, Vector3.right, Color.red);
+			}else{
+				Da1R=Mathf.Infinity;
 			}
 			Ma1R=this.transform;
 		}
@@ -175,6 +192,8 @@ public class ForJoin86 : MonoBehaviour {
 				HoD=ray;
 				DoD=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DoD=Mathf.Infinity;
 			}
 			MoD=this.transform;
 		}
@@ -184,6 +203,8 @@ public class ForJoin86 : MonoBehaviour {
 				Ho2D=ray;
 				Do2D=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Do2D=Mathf.Infinity;
 			}
 			Mo2D=this.transform;
 		}
@@ -193,6 +214,8 @@ public class ForJoin86 : MonoBehaviour {
 				HfD=ray;
 				DfD=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				DfD=Mathf.Infinity;
 			}
 			MfD=this.transform;
 		}
@@ -202,6 +225,8 @@ public class ForJoin86 : MonoBehaviour {
 				He1D=ray;
 				De1D=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De1D=Mathf.Infinity;
 			}
 			Me1D=this.transform;
 		}
@@ -211,6 +236,8 @@ public class ForJoin86 : MonoBehaviour {
 				Hc1D=ray;
 				Dc1D=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				Dc1D=Mathf.Infinity;
 			}
 			Mc1D=this.transform;
 		}
@@ -220,6 +247,8 @@ public class ForJoin86 : MonoBehaviour {
 				He2D=ray;
 				De2D=ray.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red);
+			}else{
+				De2D=Mathf.Infinity;
 			}
 			Me2D=this.transform;
 		}

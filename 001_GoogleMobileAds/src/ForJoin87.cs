@@ -20,8 +20,8 @@ public class ForJoin87 : MonoBehaviour
     Vector3 v;//定義機器人可被判定的物件的位置
 
     /// <summary>
-    /// A hit and its distance are kept from the last frame that hit something; a frame with no hit
-    /// leaves the old values in place.
+    /// A hit is kept from the last frame that hit something; a frame with no hit leaves the old hit
+    /// in place and sets the distance to infinity.
     /// </summary>
     public static RaycastHit Hp1R;//射線的碰撞點
     public static RaycastHit HyR;//射線的碰撞點
@@ -86,6 +86,10 @@ public class ForJoin87 : MonoBehaviour
                 // length of the hit.
                 Debug.DrawRay(v, Vector3.right, Color.red);//射線本體 
             }
+            else
+            {
+                Dp1R = Mathf.Infinity;
+            }
             Mp1R = this.transform;
         }
 
@@ -98,6 +102,10 @@ public class ForJoin87 : MonoBehaviour
                 HyR = hit;//判定射線碰撞點
                 DyR = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.right, Color.red);//射線本體 
+            }
+            else
+            {
+                DyR = Mathf.Infinity;
             }
             MyR = this.transform;
         }
@@ -114,6 +122,10 @@ public class ForJoin87 : MonoBehaviour
                 Da5R = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.right, Color.red);//射線本體 
             }
+            else
+            {
+                Da5R = Mathf.Infinity;
+            }
             Ma5R = this.transform;
         }
 
@@ -126,6 +138,10 @@ public class ForJoin87 : MonoBehaviour
                 Ht1R = hit;//判定射線碰撞點
                 Dt1R = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.right, Color.red);//射線本體 
+            }
+            else
+            {
+                Dt1R = Mathf.Infinity;
             }
             Mt1R = this.transform;
         }
@@ -141,6 +157,10 @@ public class ForJoin87 : MonoBehaviour
                 DaD = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.down, Color.red);//射線本體 
             }
+            else
+            {
+                DaD = Mathf.Infinity;
+            }
             MaD = this.transform;
         }
 
@@ -154,6 +174,10 @@ public class ForJoin87 : MonoBehaviour
                 Dr3D = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.down, Color.red);//射線本體 
             }
+            else
+            {
+                Dr3D = Mathf.Infinity;
+            }
             Mr3D = this.transform;
         }
         if (this.transform.name == "b")//射線在障礙物2上時
@@ -165,6 +189,10 @@ public class ForJoin87 : MonoBehaviour
                 HbD = hit;//判定射線碰撞點
                 DbD = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.down, Color.red);//射線本體 
+            }
+            else
+            {
+                DbD = Mathf.Infinity;
             }
             MbD = this.transform;
         }
@@ -178,6 +206,10 @@ public class ForJoin87 : MonoBehaviour
                 Da5D = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.down, Color.red);//射線本體 
             }
+            else
+            {
+                Da5D = Mathf.Infinity;
+            }
             Ma5D = this.transform;
         }
         if (this.transform.name == "g")//射線在障礙物5上時
@@ -189,6 +221,10 @@ public class ForJoin87 : MonoBehaviour
                 HgD = hit;//判定射線碰撞點
                 DgD = hit.distance;//判定射線碰撞距離
                 Debug.DrawRay(v, Vector3.down, Color.red);//射線本體 
+            }
+            else
+            {
+                DgD = Mathf.Infinity;
             }
             MgD = this.transform;
         }

@@ -9,8 +9,8 @@ public class ForJoin88 : MonoBehaviour
     public static Transform MuR, Mt2R, Me2R, Me3R, MlR, Mo1R, Ma3R, MeD, Me1D, MnD, Ma4D, Mo2D, Ma5D;
     Vector3 v;
     /// <summary>
-    /// A hit and distance keep their last values when a later ray misses, so a stale hit can
-    /// outlive the tile that was joined.
+    /// A hit keeps its last value when a later ray misses, while its distance becomes infinite, so
+    /// a stale hit no longer reads as joined.
     /// </summary>
     public static RaycastHit HuR, Ht2R, He2R, He3R, HlR, Ho1R, Ha3R, HeD, He1D, HnD, Ha4D, Ho2D, Ha5D;
     /// <summary>
@@ -51,6 +51,10 @@ public class ForJoin88 : MonoBehaviour
                 // Draws a unit-length debug line only, not the full ray that was cast.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             // The transform is stored even when the ray misses, so a non-null transform does not
             // mean a hit was recorded.
             MuR = transform;
@@ -64,6 +68,10 @@ public class ForJoin88 : MonoBehaviour
                 Dt2R = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dt2R = Mathf.Infinity;
+            }
             Mt2R = transform;
         }
         if (transform.name == "e2")
@@ -74,6 +82,10 @@ public class ForJoin88 : MonoBehaviour
                 He2R = Chk;
                 De2R = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De2R = Mathf.Infinity;
             }
             Me2R = transform;
         }
@@ -86,6 +98,10 @@ public class ForJoin88 : MonoBehaviour
                 De3R = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De3R = Mathf.Infinity;
+            }
             Me3R = transform;
         }
         if (transform.name == "o1")
@@ -96,6 +112,10 @@ public class ForJoin88 : MonoBehaviour
                 Ho1R = Chk;
                 Do1R = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Do1R = Mathf.Infinity;
             }
             Mo1R = transform;
         }
@@ -108,6 +128,10 @@ public class ForJoin88 : MonoBehaviour
                 Da3R = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da3R = Mathf.Infinity;
+            }
             Ma3R = transform;
         }
         if (transform.name == "l")
@@ -118,6 +142,10 @@ public class ForJoin88 : MonoBehaviour
                 HlR = Chk;
                 DlR = Chk.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DlR = Mathf.Infinity;
             }
             MlR = transform;
         }
@@ -130,6 +158,10 @@ public class ForJoin88 : MonoBehaviour
                 DeD = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
         if (transform.name == "e1")
@@ -140,6 +172,10 @@ public class ForJoin88 : MonoBehaviour
                 He1D = Chk;
                 De1D = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                De1D = Mathf.Infinity;
             }
             Me1D = transform;
         }
@@ -152,6 +188,10 @@ public class ForJoin88 : MonoBehaviour
                 DnD = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
         if (transform.name == "a4")
@@ -162,6 +202,10 @@ public class ForJoin88 : MonoBehaviour
                 Ha4D = Chk;
                 Da4D = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da4D = Mathf.Infinity;
             }
             Ma4D = transform;
         }
@@ -174,6 +218,10 @@ public class ForJoin88 : MonoBehaviour
                 Do2D = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Do2D = Mathf.Infinity;
+            }
             Mo2D = transform;
         }
         if (transform.name == "a5")
@@ -184,6 +232,10 @@ public class ForJoin88 : MonoBehaviour
                 Ha5D = Chk;
                 Da5D = Chk.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da5D = Mathf.Infinity;
             }
             Ma5D = transform;
         }

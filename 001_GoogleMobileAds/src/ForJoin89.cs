@@ -65,8 +65,8 @@ public class ForJoin89 : MonoBehaviour
         if (transform.name == "r")
         {
             RaycastHit hit;
-            // The hit and distance change only when the ray hits something; on a miss they keep
-            // the last frame's values, and the Transform below is updated anyway.
+            // The hit changes only when the ray hits something; on a miss it keeps the last frame's
+            // value and the distance becomes infinite, and the Transform below is updated anyway.
             if (Physics.Raycast(v, Vector3.right, out hit))
             {
                 HrR = hit;
@@ -74,6 +74,10 @@ public class ForJoin89 : MonoBehaviour
                 // The drawn line is one unit long and shows direction only, not the actual hit
                 // distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DrR = Mathf.Infinity;
             }
             MrR = transform;
         }
@@ -86,6 +90,10 @@ public class ForJoin89 : MonoBehaviour
                 HpR = hit;
                 DpR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DpR = Mathf.Infinity;
             }
             MpR = transform;
         }
@@ -101,6 +109,10 @@ public class ForJoin89 : MonoBehaviour
                 DmR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = transform;
         }
 
@@ -114,6 +126,10 @@ public class ForJoin89 : MonoBehaviour
                 Dc1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dc1D = Mathf.Infinity;
+            }
             Mc1D = transform;
         }
 
@@ -126,6 +142,10 @@ public class ForJoin89 : MonoBehaviour
                 Dr1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dr1D = Mathf.Infinity;
+            }
             Mr1D = transform;
         }
         if (transform.name == "a")
@@ -136,6 +156,10 @@ public class ForJoin89 : MonoBehaviour
                 HaD = hit;
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DaD = Mathf.Infinity;
             }
             MaD = transform;
         }
@@ -148,6 +172,10 @@ public class ForJoin89 : MonoBehaviour
                 Du1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Du1D = Mathf.Infinity;
+            }
             Mu1D = transform;
         }
         if (transform.name == "e")
@@ -158,6 +186,10 @@ public class ForJoin89 : MonoBehaviour
                 HeD = hit;
                 DeD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DeD = Mathf.Infinity;
             }
             MeD = transform;
         }
@@ -170,6 +202,10 @@ public class ForJoin89 : MonoBehaviour
                 DmD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DmD = Mathf.Infinity;
+            }
             MmD = transform;
         }
         if (transform.name == "a2")
@@ -180,6 +216,10 @@ public class ForJoin89 : MonoBehaviour
                 Ha2D = hit;
                 Da2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da2D = Mathf.Infinity;
             }
             Ma2D = transform;
         }

@@ -27,8 +27,8 @@ public class ForJoin9 : MonoBehaviour
     public static Transform McD;
     Vector3 v;
     /// <summary>
-    /// These keep the last hit only; when a ray misses, the previous frame's hit and distance stay
-    /// in place and are never cleared.
+    /// These keep the last hit only; when a ray misses, the previous frame's hit stays in place and
+    /// is never cleared, while the distance becomes infinite.
     /// </summary>
     public static RaycastHit HpR;
     public static RaycastHit HtR;
@@ -100,6 +100,10 @@ public class ForJoin9 : MonoBehaviour
                 // rather than the hit distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DpR = Mathf.Infinity;
+            }
             // The transform is published whether or not the ray hit, so a non-null value only
             // proves the tile has run Update once.
             MpR = transform;
@@ -113,6 +117,10 @@ public class ForJoin9 : MonoBehaviour
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
             MtR = transform;
         }
         if (transform.name == "s1")
@@ -123,6 +131,10 @@ public class ForJoin9 : MonoBehaviour
                 Hs1R = hit;
                 Ds1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Ds1R = Mathf.Infinity;
             }
             Ms1R = transform;
         }
@@ -135,6 +147,10 @@ public class ForJoin9 : MonoBehaviour
                 DuR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DuR = Mathf.Infinity;
+            }
             MuR = transform;
         }
         if (transform.name == "a")
@@ -145,6 +161,10 @@ public class ForJoin9 : MonoBehaviour
                 HaR = hit;
                 DaR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DaR = Mathf.Infinity;
             }
             MaR = transform;
         }
@@ -157,6 +177,10 @@ public class ForJoin9 : MonoBehaviour
                 Ds3R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Ds3R = Mathf.Infinity;
+            }
             Ms3R = transform;
         }
         if (transform.name == "g1")
@@ -167,6 +191,10 @@ public class ForJoin9 : MonoBehaviour
                 Hg1R = hit;
                 Dg1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dg1R = Mathf.Infinity;
             }
             Mg1R = transform;
         }
@@ -179,6 +207,10 @@ public class ForJoin9 : MonoBehaviour
                 Dc2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dc2R = Mathf.Infinity;
+            }
             Mc2R = transform;
         }
         if (transform.name == "t2")
@@ -189,6 +221,10 @@ public class ForJoin9 : MonoBehaviour
                 Ht2R = hit;
                 Dt2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Dt2R = Mathf.Infinity;
             }
             Mt2R = transform;
         }
@@ -203,6 +239,10 @@ public class ForJoin9 : MonoBehaviour
                 DnD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
         if (transform.name == "l")
@@ -213,6 +253,10 @@ public class ForJoin9 : MonoBehaviour
                 HlD = hit;
                 DlD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD = transform;
         }
@@ -225,6 +269,10 @@ public class ForJoin9 : MonoBehaviour
                 DcD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DcD = Mathf.Infinity;
+            }
             McD = transform;
         }
         if (transform.name == "r3")
@@ -235,6 +283,10 @@ public class ForJoin9 : MonoBehaviour
                 Hr3D = hit;
                 Dr3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dr3D = Mathf.Infinity;
             }
             Mr3D = transform;
         }
@@ -247,6 +299,10 @@ public class ForJoin9 : MonoBehaviour
                 Dc1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dc1D = Mathf.Infinity;
+            }
             Mc1D = transform;
         }
         if (transform.name == "t1")
@@ -257,6 +313,10 @@ public class ForJoin9 : MonoBehaviour
                 Ht1D = hit;
                 Dt1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dt1D = Mathf.Infinity;
             }
             Mt1D = transform;
         }

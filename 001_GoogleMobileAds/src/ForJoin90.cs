@@ -76,6 +76,10 @@ public class ForJoin90 : MonoBehaviour
                 DnR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DnR = Mathf.Infinity;
+            }
             MnR = transform;
         }
         if (transform.name == "g")
@@ -86,6 +90,10 @@ public class ForJoin90 : MonoBehaviour
                 HgR = hit;
                 DgR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DgR = Mathf.Infinity;
             }
             MgR = transform;
         }
@@ -98,6 +106,10 @@ public class ForJoin90 : MonoBehaviour
                 Dl1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Dl1R = Mathf.Infinity;
+            }
             Ml1R = transform;
         }
         if (transform.name == "i1")
@@ -108,6 +120,10 @@ public class ForJoin90 : MonoBehaviour
                 Hi1R = hit;
                 Di1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di1R = Mathf.Infinity;
             }
             Mi1R = transform;
         }
@@ -120,6 +136,10 @@ public class ForJoin90 : MonoBehaviour
                 DcR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DcR = Mathf.Infinity;
+            }
             McR = transform;
         }
         if (transform.name == "e2")
@@ -131,6 +151,10 @@ public class ForJoin90 : MonoBehaviour
                 De2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                De2R = Mathf.Infinity;
+            }
             Me2R = transform;
         }
         if (transform.name == "a")
@@ -141,6 +165,10 @@ public class ForJoin90 : MonoBehaviour
                 HaD = hit;
                 DaD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DaD = Mathf.Infinity;
             }
             MaD = transform;
         }
@@ -155,6 +183,10 @@ public class ForJoin90 : MonoBehaviour
                 De1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                De1D = Mathf.Infinity;
+            }
             Me1D = transform;
         }
         if (transform.name == "p")
@@ -165,6 +197,10 @@ public class ForJoin90 : MonoBehaviour
                 HpD = hit;
                 DpD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DpD = Mathf.Infinity;
             }
             MpD = transform;
         }
@@ -177,6 +213,10 @@ public class ForJoin90 : MonoBehaviour
                 Da2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Da2D = Mathf.Infinity;
+            }
             Ma2D = transform;
         }
         if (transform.name == "w")
@@ -187,6 +227,10 @@ public class ForJoin90 : MonoBehaviour
                 HwD = hit;
                 DwD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DwD = Mathf.Infinity;
             }
             MwD = transform;
         }
@@ -199,6 +243,10 @@ public class ForJoin90 : MonoBehaviour
                 DiD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DiD = Mathf.Infinity;
+            }
             MiD = transform;
         }
         if (transform.name == "u")
@@ -209,6 +257,10 @@ public class ForJoin90 : MonoBehaviour
                 HuD = hit;
                 DuD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DuD = Mathf.Infinity;
             }
             MuD = transform;
         }
@@ -221,6 +273,10 @@ public class ForJoin90 : MonoBehaviour
                 Dk1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Dk1D = Mathf.Infinity;
+            }
             Mk1D = transform;
         }
         if (transform.name == "n2")
@@ -231,6 +287,10 @@ public class ForJoin90 : MonoBehaviour
                 Hn2D = hit;
                 Dn2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dn2D = Mathf.Infinity;
             }
             Mn2D = transform;
         }

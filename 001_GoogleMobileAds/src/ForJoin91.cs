@@ -38,7 +38,7 @@ public class ForJoin91 : MonoBehaviour {
 		
 	/// <summary>
 	/// Distances are world units from the ray origin at z = -1, not from the piece's own z; they
-	/// too are kept on a miss.
+	/// become infinite on a miss.
 	/// </summary>
 	public static float DaR;
 	public static float DiR;
@@ -81,6 +81,8 @@ public class ForJoin91 : MonoBehaviour {
 				HaR = h;
 				DaR = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				DaR = Mathf.Infinity;
 			}
 			
 			// The transform is published even when the ray misses, so it does not prove a
@@ -96,6 +98,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hr1R = h;
 				Dr1R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				Dr1R = Mathf.Infinity;
 			}
 			
 			Mr1R = transform;
@@ -109,6 +113,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hr2R = h;
 				Dr2R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				Dr2R = Mathf.Infinity;
 			}
 			
 			Mr2R = transform;
@@ -122,6 +128,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hn1R = h;
 				Dn1R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				Dn1R = Mathf.Infinity;
 			}
 			
 			Mn1R = transform;
@@ -135,6 +143,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hl1R = h;
 				Dl1R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				Dl1R = Mathf.Infinity;
 			}
 			
 			Ml1R = transform;
@@ -148,6 +158,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hl3R = h;
 				Dl3R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				Dl3R = Mathf.Infinity;
 			}
 			
 			Ml3R = transform;
@@ -161,6 +173,8 @@ public class ForJoin91 : MonoBehaviour {
 				HiR = h;
 				DiR = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);										
+			} else {
+				DiR = Mathf.Infinity;
 			}
 			
 			MiR = transform;
@@ -175,6 +189,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hr1D = h;
 				Dr1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 							
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 
 			Mr1D = transform;
@@ -187,6 +203,8 @@ public class ForJoin91 : MonoBehaviour {
 				HaD = h;
 				DaD = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			} else {
+				DaD = Mathf.Infinity;
 			}
 
 			MaD = transform;
@@ -201,6 +219,8 @@ public class ForJoin91 : MonoBehaviour {
 				HaD = h;
 				DaD = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			
 			MaD = transform;
@@ -213,6 +233,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hr1D = h;
 				Dr1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 							
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			
 			Mr1D = transform;
@@ -225,6 +247,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hh1D = h;
 				Dh1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 							
+			} else {
+				Dh1D = Mathf.Infinity;
 			}
 			
 			Mh1D = transform;
@@ -237,6 +261,8 @@ public class ForJoin91 : MonoBehaviour {
 				HtD = h;
 				DtD = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			} else {
+				DtD = Mathf.Infinity;
 			}
 			
 			MtD = transform;
@@ -249,6 +275,8 @@ public class ForJoin91 : MonoBehaviour {
 				Hi1D = h;
 				Di1D = h.distance;
 				Debug.DrawRay(v, Vector3.down, Color.red); 
+			} else {
+				Di1D = Mathf.Infinity;
 			}
 			
 			Mi1D = transform;

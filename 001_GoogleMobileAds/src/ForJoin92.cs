@@ -83,6 +83,10 @@ public class ForJoin92 : MonoBehaviour
             // This draws only a one-unit line for the editor view, not the full length of the ray.
             Debug.DrawRay(v, Vector3.right, Color.red);//绘制的射线 两点v和向量right
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             // The transform is stored every frame, even when the ray hit nothing.
             MmR = this.transform;
         }
@@ -93,6 +97,10 @@ public class ForJoin92 : MonoBehaviour
                 HiR = hit;
                 DiR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);//绘制的射线 两点v和向量right
+            }
+            else
+            {
+                DiR = Mathf.Infinity;
             }
             MiR = this.transform;
         }
@@ -105,6 +113,10 @@ public class ForJoin92 : MonoBehaviour
                 DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);//绘制的射线 两点v和向量right
             }
+            else
+            {
+                DtR = Mathf.Infinity;
+            }
             MtR = this.transform;
         }
         if (name == "d")
@@ -114,6 +126,10 @@ public class ForJoin92 : MonoBehaviour
                 HdR = hit;
                 DdR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);//绘制的射线 两点v和向量right
+            }
+            else
+            {
+                DdR = Mathf.Infinity;
             }
             MdR = this.transform;
         }
@@ -125,6 +141,10 @@ public class ForJoin92 : MonoBehaviour
                 Dw1R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);//绘制的射线 两点v和向量right
             }
+            else
+            {
+                Dw1R = Mathf.Infinity;
+            }
             Mw1R = this.transform;
         }
         if (name == "l")
@@ -134,6 +154,10 @@ public class ForJoin92 : MonoBehaviour
                 HlD = hit;
                 DlD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
+            }
+            else
+            {
+                DlD = Mathf.Infinity;
             }
             MlD = this.transform;
         }
@@ -145,6 +169,10 @@ public class ForJoin92 : MonoBehaviour
                 DvD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
             }
+            else
+            {
+                DvD = Mathf.Infinity;
+            }
             MvD = this.transform;
         }
         if (name == "c")
@@ -154,6 +182,10 @@ public class ForJoin92 : MonoBehaviour
                 HcD = hit;
                 DcD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
+            }
+            else
+            {
+                DcD = Mathf.Infinity;
             }
             McD = this.transform;
         }
@@ -165,6 +197,10 @@ public class ForJoin92 : MonoBehaviour
                 DtD = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
             }
+            else
+            {
+                DtD = Mathf.Infinity;
+            }
             MtD = this.transform;
         }
         if (name == "e3")
@@ -174,6 +210,10 @@ public class ForJoin92 : MonoBehaviour
                 He3D = hit;
                 De3D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
+            }
+            else
+            {
+                De3D = Mathf.Infinity;
             }
             Me3D = this.transform;
         }
@@ -185,6 +225,10 @@ public class ForJoin92 : MonoBehaviour
                 Da1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
             }
+            else
+            {
+                Da1D = Mathf.Infinity;
+            }
             Ma1D = this.transform;
         }
         if (name == "m2")
@@ -194,6 +238,10 @@ public class ForJoin92 : MonoBehaviour
                 Hm2D = hit;
                 Dm2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);//绘制的射线 两点v和向量down
+            }
+            else
+            {
+                Dm2D = Mathf.Infinity;
             }
             Mm2D = this.transform;
         } 

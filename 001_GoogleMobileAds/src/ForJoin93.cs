@@ -38,8 +38,7 @@ public class ForJoin93 : MonoBehaviour
     public static RaycastHit Hi1D;
 
     /// <summary>
-    /// Distances keep their last value when a ray misses; a stale number remains until the next
-    /// hit.
+    /// Distances become infinite when a ray misses, so no stale number remains.
     /// </summary>
     public static float DoR;
     public static float DrR;
@@ -89,6 +88,10 @@ public class ForJoin93 : MonoBehaviour
                 // distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DoR = Mathf.Infinity;
+            }
             MoR = transform;
         }
         if (transform.name == "r")
@@ -100,6 +103,10 @@ public class ForJoin93 : MonoBehaviour
                 HrR = hit;
                 DrR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DrR = Mathf.Infinity;
             }
             MrR = transform;
         }
@@ -113,6 +120,10 @@ public class ForJoin93 : MonoBehaviour
                 Do2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do2R = Mathf.Infinity;
+            }
             Mo2R = transform;
         }
         if (transform.name == "o4")
@@ -125,6 +136,10 @@ public class ForJoin93 : MonoBehaviour
                 Do4R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Do4R = Mathf.Infinity;
+            }
             Mo4R = transform;
         }
         if (transform.name == "k")
@@ -135,6 +150,10 @@ public class ForJoin93 : MonoBehaviour
                 HkR = hit;
                 DkR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                DkR = Mathf.Infinity;
             }
             MkR = transform;
         }
@@ -148,6 +167,10 @@ public class ForJoin93 : MonoBehaviour
                 Da5R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                Da5R = Mathf.Infinity;
+            }
             Ma5R = transform;
         }
         if (transform.name == "a1")
@@ -158,6 +181,10 @@ public class ForJoin93 : MonoBehaviour
                 Ha1D = hit;
                 Da1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da1D = Mathf.Infinity;
             }
 
             Ma1D = transform;
@@ -171,6 +198,10 @@ public class ForJoin93 : MonoBehaviour
                 Da2D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Da2D = Mathf.Infinity;
+            }
             Ma2D = transform;
         }
         if (transform.name == "b1")
@@ -181,6 +212,10 @@ public class ForJoin93 : MonoBehaviour
                 Hb1D = hit;
                 Db1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Db1D = Mathf.Infinity;
             }
             Mb1D = transform;
         }
@@ -194,6 +229,10 @@ public class ForJoin93 : MonoBehaviour
                 Da5D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                Da5D = Mathf.Infinity;
+            }
             Ma5D = transform;
 
         }
@@ -205,6 +244,10 @@ public class ForJoin93 : MonoBehaviour
                 Hi1D = hit;
                 Di1D = hit.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Di1D = Mathf.Infinity;
             }
             Mi1D = transform;
         }

@@ -20,7 +20,7 @@ public class ForJoin94 : MonoBehaviour {
 	Vector3 v;
 	/// <summary>
 	/// Each hit keeps the collider struck; the matching distance below copies its distance from the
-	/// ray origin.
+	/// ray origin, and becomes infinite on a miss.
 	/// </summary>
 	public static RaycastHit Ho3R;
 	public static RaycastHit HrR;
@@ -65,14 +65,16 @@ public class ForJoin94 : MonoBehaviour {
 		// Tiles named "r" and "v" run both the rightward and downward checks in one frame.
 		if (transform.name == "r") {
 			RaycastHit h;
-			// On a miss the hit and distance keep their last values, so a stale hit from an
-			// earlier frame can remain after a tile moves away.
+			// On a miss the hit keeps its last value and the distance becomes infinite, so a tile
+			// that moves away no longer reads as adjacent.
 			if (Physics.Raycast(v, Vector3.right, out h)) {
 				HrR = h;
 				DrR = h.distance;
 				// Drawn one unit long for the editor view only; the raycast itself has no length
 				// limit.
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DrR = Mathf.Infinity;
 			}
 			// The transform is recorded even when nothing is hit, so this slot shows which tile
 			// cast, not whether it hit.
@@ -84,6 +86,8 @@ public class ForJoin94 : MonoBehaviour {
 				HhR = h;
 				DhR = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DhR = Mathf.Infinity;
 			}
 			MhR = transform;
 		}
@@ -93,6 +97,8 @@ public class ForJoin94 : MonoBehaviour {
 				HvR = h;
 				DvR = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DvR = Mathf.Infinity;
 			}
 			MvR = transform;
 		}
@@ -102,6 +108,8 @@ public class ForJoin94 : MonoBehaviour {
 				Hs3R = h;
 				Ds3R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Ds3R = Mathf.Infinity;
 			}
 			Ms3R = transform;
 		}
@@ -111,6 +119,8 @@ public class ForJoin94 : MonoBehaviour {
 				Ho3R = h;
 				Do3R = h.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do3R = Mathf.Infinity;
 			}
 			Mo3R = transform;
 		}
@@ -121,6 +131,8 @@ public class ForJoin94 : MonoBehaviour {
 				HrD = h;
 				DrD = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DrD = Mathf.Infinity;
 			}
 			MrD = transform;
 		}
@@ -130,6 +142,8 @@ public class ForJoin94 : MonoBehaviour {
 				Hw1D = h;
 				Dw1D = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dw1D = Mathf.Infinity;
 			}
 			Mw1D = transform;
 		}
@@ -139,6 +153,8 @@ public class ForJoin94 : MonoBehaviour {
 				HeD = h;
 				DeD = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DeD = Mathf.Infinity;
 			}
 			MeD = transform;
 		}
@@ -148,6 +164,8 @@ public class ForJoin94 : MonoBehaviour {
 				HuD = h;
 				DuD = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DuD = Mathf.Infinity;
 			}
 			MuD = transform;
 		}
@@ -157,6 +175,8 @@ public class ForJoin94 : MonoBehaviour {
 				HlD = h;
 				DlD = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DlD = Mathf.Infinity;
 			}
 			MlD = transform;
 		}
@@ -166,6 +186,8 @@ public class ForJoin94 : MonoBehaviour {
 				HvD = h;
 				DvD = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DvD = Mathf.Infinity;
 			}
 			MvD = transform;
 		}
@@ -175,6 +197,8 @@ public class ForJoin94 : MonoBehaviour {
 				Ho2D = h;
 				Do2D = h.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = transform;
 		}

@@ -60,14 +60,18 @@ v = new Vector3(this.transform.position.x, this.transform.position.y, -1);
 if (transform.name == "d")
 {
 RaycastHit hit;
-// On a miss the hit and distance fields keep the values from the last frame that hit, so readers
-// may see stale data.
+// On a miss the hit fields keep the values from the last frame that hit and the distance fields
+// become infinite.
 if (Physics.Raycast(v, Vector3.right, out hit))
 {
 HdR=hit;
 DdR=hit.distance;
 // The debug ray is drawn one unit long, not to the hit point.
 Debug.DrawRay(v, Vector3.right, Color.red);
+}
+else
+{
+DdR=Mathf.Infinity;
 }
 // The transform is published every frame whether or not the ray hit.
 MdR=transform;
@@ -81,6 +85,10 @@ Ho1R=hit;
 Do1R=hit.distance;
 Debug.DrawRay(v, Vector3.right, Color.red);
 }
+else
+{
+Do1R=Mathf.Infinity;
+}
 Mo1R=transform;
 }
 if (transform.name == "r3")
@@ -91,6 +99,10 @@ if (Physics.Raycast(v, Vector3.right, out hit))
 Hr3R=hit;
 Dr3R=hit.distance;
 Debug.DrawRay(v, Vector3.right, Color.red);
+}
+else
+{
+Dr3R=Mathf.Infinity;
 }
 Mr3R=transform;
 }
@@ -103,6 +115,10 @@ Ha2R=hit;
 Da2R=hit.distance;
 Debug.DrawRay(v, Vector3.right, Color.red);
 }
+else
+{
+Da2R=Mathf.Infinity;
+}
 Ma2R=transform;
 }
 if (transform.name == "l")
@@ -113,6 +129,10 @@ if (Physics.Raycast(v, Vector3.right, out hit))
 HlR=hit;
 DlR=hit.distance;
 Debug.DrawRay(v, Vector3.right, Color.red);
+}
+else
+{
+DlR=Mathf.Infinity;
 }
 MlR=transform;
 }
@@ -125,6 +145,10 @@ HtD=hit;
 DtD=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
 }
+else
+{
+DtD=Mathf.Infinity;
+}
 MtD=transform;
 }
 if (transform.name == "r1")
@@ -135,6 +159,10 @@ if (Physics.Raycast(v, Vector3.down, out hit))
 Hr1D=hit;
 Dr1D=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
+}
+else
+{
+Dr1D=Mathf.Infinity;
 }
 Mr1D=transform;
 }
@@ -147,6 +175,10 @@ Hd1D=hit;
 Dd1D=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
 }
+else
+{
+Dd1D=Mathf.Infinity;
+}
 Md1D=transform;
 }
 if (transform.name == "t1")
@@ -157,6 +189,10 @@ if (Physics.Raycast(v, Vector3.down, out hit))
 Ht1D=hit;
 Dt1D=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
+}
+else
+{
+Dt1D=Mathf.Infinity;
 }
 Mt1D=transform;
 }
@@ -169,6 +205,10 @@ Hr2D=hit;
 Dr2D=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
 }
+else
+{
+Dr2D=Mathf.Infinity;
+}
 Mr2D=transform;
 }
 if (transform.name == "o")
@@ -179,6 +219,10 @@ if (Physics.Raycast(v, Vector3.down, out hit))
 HoD=hit;
 DoD=hit.distance;
 Debug.DrawRay(v, Vector3.down, Color.red);
+}
+else
+{
+DoD=Mathf.Infinity;
 }
 MoD=transform;
 }

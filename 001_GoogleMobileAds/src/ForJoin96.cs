@@ -9,8 +9,9 @@ public class ForJoin96 : MonoBehaviour {
 	private Vector3 v;
 
 	/// <summary>
-	/// Static, so the last writer wins and any other script can read them; a hit and its distance
-	/// are only refreshed when the ray hits, so after a miss they keep the previous frame's values.
+	/// Static, so the last writer wins and any other script can read them; a hit is only refreshed
+	/// when the ray hits, so after a miss it keeps the previous frame's value, while its distance
+	/// becomes infinite.
 	/// </summary>
 	public static RaycastHit Ho2R,Ha2R,Ha1R,HnR,HoR,HlD,Hv1D,Hn1D,Hr1D,HaD;
 
@@ -42,6 +43,8 @@ public class ForJoin96 : MonoBehaviour {
 				HnR = h;
 				DnR=h.distance;
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			} else {
+				DnR=Mathf.Infinity;
 			}
 			// Set every frame even when nothing was hit.
 			MnR=transform;
@@ -56,6 +59,8 @@ public class ForJoin96 : MonoBehaviour {
 				DoR=h.distance;
 				
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			} else {
+				DoR=Mathf.Infinity;
 			}
 			MoR=transform;
 		}
@@ -67,6 +72,8 @@ public class ForJoin96 : MonoBehaviour {
 				Da1R=h.distance;
 				
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			} else {
+				Da1R=Mathf.Infinity;
 			}
 			Ma1R=transform;
 		}
@@ -78,6 +85,8 @@ public class ForJoin96 : MonoBehaviour {
 				Da2R=h.distance;
 				
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			} else {
+				Da2R=Mathf.Infinity;
 			}
 			Ma2R=transform;
 		}
@@ -89,6 +98,8 @@ public class ForJoin96 : MonoBehaviour {
 				Do2R=h.distance;
 				
 				Debug.DrawRay(v,Vector3.right, Color.red);
+			} else {
+				Do2R=Mathf.Infinity;
 			}
 			Mo2R=transform;
 		}
@@ -101,6 +112,8 @@ public class ForJoin96 : MonoBehaviour {
 				HlD = h;
 				DlD=h.distance;
 				Debug.DrawRay(v,Vector3.down, Color.red);
+			} else {
+				DlD=Mathf.Infinity;
 			}
 			MlD=transform;
 		}
@@ -114,6 +127,8 @@ public class ForJoin96 : MonoBehaviour {
 				Dv1D=h.distance;
 				
 				Debug.DrawRay(v,Vector3.down, Color.red);
+			} else {
+				Dv1D=Mathf.Infinity;
 			}
 			Mv1D=transform;
 		}
@@ -125,6 +140,8 @@ public class ForJoin96 : MonoBehaviour {
 				Dn1D=h.distance;
 				
 				Debug.DrawRay(v,Vector3.down, Color.red);
+			} else {
+				Dn1D=Mathf.Infinity;
 			}
 			Mn1D=transform;
 		}
@@ -136,6 +153,8 @@ public class ForJoin96 : MonoBehaviour {
 				Dr1D=h.distance;
 				
 				Debug.DrawRay(v,Vector3.down, Color.red);
+			} else {
+				Dr1D=Mathf.Infinity;
 			}
 			Mr1D=transform;
 		}
@@ -147,6 +166,8 @@ public class ForJoin96 : MonoBehaviour {
 				DaD=h.distance;
 				
 				Debug.DrawRay(v,Vector3.down, Color.red);
+			} else {
+				DaD=Mathf.Infinity;
 			}
 			MaD=transform;
 		}

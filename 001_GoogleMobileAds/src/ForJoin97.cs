@@ -33,14 +33,18 @@ public class ForJoin97 : MonoBehaviour
         if(transform.name == "l")
         {
             RaycastHit hitlr;
-            // On a miss the H and D fields keep the previous frame's values, so a distance can
-            // stay stale after a neighbour moves away.
+            // On a miss the H fields keep the previous frame's values and the D fields become
+            // infinite, so no distance stays stale after a neighbour moves away.
             if (Physics.Raycast(v,Vector3.right,out hitlr))
             {
                 HlR = hitlr;
                 DlR = hitlr.distance;
                 // The drawn line has length 1 and marks direction only, not the hit distance.
                 Debug.DrawRay(v,Vector3.right, Color.red);
+            }
+            else
+            {
+                DlR = Mathf.Infinity;
             }
             // The transform is published even when the ray misses, so a non-null transform does
             // not mean the hit fields are current.
@@ -56,6 +60,10 @@ public class ForJoin97 : MonoBehaviour
                 DmR = hitmr.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DmR = Mathf.Infinity;
+            }
             MmR = transform;
         }
 
@@ -68,6 +76,10 @@ public class ForJoin97 : MonoBehaviour
                 DnR = hitnr.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
+            else
+            {
+                DnR = Mathf.Infinity;
+            }
             MnR = transform;
         }
         if (transform.name == "e2")
@@ -78,6 +90,10 @@ public class ForJoin97 : MonoBehaviour
                 He2R = hite2r;
                 De2R = hite2r.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
+            }
+            else
+            {
+                De2R = Mathf.Infinity;
             }
             Me2R = transform;
         }
@@ -91,6 +107,10 @@ public class ForJoin97 : MonoBehaviour
                 DoD = hitod.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DoD = Mathf.Infinity;
+            }
             MoD = transform;
         }
 
@@ -102,6 +122,10 @@ public class ForJoin97 : MonoBehaviour
                 HmD = hitmd;
                 DmD = hitmd.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                DmD = Mathf.Infinity;
             }
             MmD = transform;
         }
@@ -115,6 +139,10 @@ public class ForJoin97 : MonoBehaviour
                 DnD = hitnd.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DnD = Mathf.Infinity;
+            }
             MnD = transform;
         }
 
@@ -127,6 +155,10 @@ public class ForJoin97 : MonoBehaviour
                 DsD = hitsd.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
             }
+            else
+            {
+                DsD = Mathf.Infinity;
+            }
             MsD = transform;
         }
         if (transform.name == "a2")
@@ -137,6 +169,10 @@ public class ForJoin97 : MonoBehaviour
                 Ha2D = hita2d;
                 Da2D = hita2d.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Da2D = Mathf.Infinity;
             }
             Ma2D = transform;
         }
@@ -150,6 +186,10 @@ public class ForJoin97 : MonoBehaviour
                 Hm1D = hitm1d;
                 Dm1D = hitm1d.distance;
                 Debug.DrawRay(v, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dm1D = Mathf.Infinity;
             }
             Mm1D = transform;
         }

@@ -16,8 +16,7 @@ public static Transform MaR, MtR, MsR, Mt2R, Mm1R, Mt3R, Mp1D, Mt1D, Mo2D, Ma2D,
     Vector3 v;
 public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D, HmD;
     /// <summary>
-    /// Distances keep their last hit value when a ray later misses, since they are written only
-    /// inside the hit branch.
+    /// Distances are written in the hit branch and set to infinity on a miss.
     /// </summary>
     public static float DaR, DtR, DsR, Dt2R, Dm1R, Dt3R, Dp1D, Dt1D, Do2D, Da2D, DmD;
 
@@ -52,8 +51,12 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 // distance.
                 Debug.DrawRay(v, Vector3.right, Color.red);
             }
-            // The transform is stored even on a miss, so a set transform slot does not mean its
-            // hit and distance are current.
+            else
+            {
+                DaR = Mathf.Infinity;
+            }
+            // The transform is stored even on a miss, so a set transform slot does not mean its hit
+            // is current.
             MaR = transform;
         }
         if (transform.name == "t")
@@ -63,6 +66,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
             { HtR = hit; DtR = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                DtR = Mathf.Infinity;
             }
             MtR = transform;
         }
@@ -74,6 +81,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
             }
+            else
+            {
+                DsR = Mathf.Infinity;
+            }
             MsR = transform;
         }
         if (transform.name == "t2")
@@ -83,6 +94,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
             {Ht2R = hit; Dt2R = hit.distance;
                 Debug.DrawRay(v, Vector3.right, Color.red);
 
+            }
+            else
+            {
+                Dt2R = Mathf.Infinity;
             }
             Mt2R = transform;
         }
@@ -96,6 +111,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 
 
             }
+            else
+            {
+                Dm1R = Mathf.Infinity;
+            }
             Mm1R = transform;
         }
 
@@ -107,6 +126,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 Debug.DrawRay(v, Vector3.right, Color.red);
               
 
+            }
+            else
+            {
+                Dt3R = Mathf.Infinity;
             }
             Mt3R = transform;
         }
@@ -122,6 +145,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
             
 
             }
+            else
+            {
+                Dp1D = Mathf.Infinity;
+            }
             Mp1D = transform;
         }
   
@@ -133,6 +160,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 Debug.DrawRay(v, Vector3.down, Color.red);
 
 
+            }
+            else
+            {
+                Dt1D = Mathf.Infinity;
             }
             Mt1D = transform;
         }
@@ -146,6 +177,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                
 
             }
+            else
+            {
+                Do2D = Mathf.Infinity;
+            }
             Mo2D = transform;
         }
 
@@ -158,6 +193,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 
 
             }
+            else
+            {
+                Da2D = Mathf.Infinity;
+            }
             Ma2D = transform;
         }
 
@@ -169,6 +208,10 @@ public static RaycastHit HaR, HtR, HsR, Ht2R, Hm1R, Ht3R, Hp1D, Ht1D, Ho2D, Ha2D
                 Debug.DrawRay(v, Vector3.down, Color.red);
                 
 
+            }
+            else
+            {
+                DmD = Mathf.Infinity;
             }
             MmD = transform;
         }

@@ -11,8 +11,9 @@ public class ForJoin99 : MonoBehaviour {
 	private Vector3 v;
 
 	/// <summary>
-	/// A hit or distance keeps its last value when a later ray misses, since the fields are only
-	/// written on a hit; before any hit they hold default values (distance 0).
+	/// A hit keeps its last value when a later ray misses, since the fields are only written on a
+	/// hit, while its distance becomes infinite; before the first cast they hold default values
+	/// (distance 0).
 	/// </summary>
 	public static RaycastHit HoR, Ho5R, HcR, Hd3R, Hr2R, Hr5R, Hi1R, Ha1R, HtR, Ho1R, HwR;
 	public static RaycastHit HiD, HkD, HaD, Hh1D, Hd4D, Hr1D, He3D;
@@ -44,9 +45,11 @@ public class ForJoin99 : MonoBehaviour {
 				Hi1R = hit;
 				Di1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Di1R = Mathf.Infinity;
 			}
-			// The transform is recorded every frame even when the ray misses, so a set M field
-			// does not mean the matching H and D fields are current.
+			// The transform is recorded every frame even when the ray misses, so a set M field does
+			// not mean the matching H field is current.
 			Mi1R = transform;
 		}
 		if (transform.name == ("a1")) {
@@ -55,6 +58,8 @@ public class ForJoin99 : MonoBehaviour {
 				Ha1R = hit;
 				Da1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Da1R = Mathf.Infinity;
 			}
 			Ma1R = transform;
 		}
@@ -64,6 +69,8 @@ public class ForJoin99 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DtR = Mathf.Infinity;
 			}
 			MtR = transform;
 		}
@@ -73,6 +80,8 @@ public class ForJoin99 : MonoBehaviour {
 				Ho1R = hit;
 				Do1R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do1R = Mathf.Infinity;
 			}
 			Mo1R = transform;
 		}
@@ -82,6 +91,8 @@ public class ForJoin99 : MonoBehaviour {
 				HoR = hit;
 				DoR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DoR = Mathf.Infinity;
 			}
 			MoR = transform;
 		}
@@ -91,6 +102,8 @@ public class ForJoin99 : MonoBehaviour {
 				Ho5R = hit;
 				Do5R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Do5R = Mathf.Infinity;
 			}
 			Mo5R = transform;
 		}
@@ -100,6 +113,8 @@ public class ForJoin99 : MonoBehaviour {
 				HwR = hit;
 				DwR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DwR = Mathf.Infinity;
 			}
 			MwR = transform;
 		}
@@ -109,6 +124,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hd3R = hit;
 				Dd3R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dd3R = Mathf.Infinity;
 			}
 			Md3R = transform;
 		}
@@ -118,6 +135,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hr2R = hit;
 				Dr2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr2R = Mathf.Infinity;
 			}
 			Mr2R = transform;
 		}
@@ -127,6 +146,8 @@ public class ForJoin99 : MonoBehaviour {
 				HcR = hit;
 				DcR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				DcR = Mathf.Infinity;
 			}
 			McR = transform;
 		}
@@ -136,6 +157,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hr5R = hit;
 				Dr5R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			} else {
+				Dr5R = Mathf.Infinity;
 			}
 			Mr5R = transform;
 		}
@@ -149,6 +172,8 @@ public class ForJoin99 : MonoBehaviour {
 				HiD = hit;
 				DiD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DiD = Mathf.Infinity;
 			}
 			MiD = transform;
 		}
@@ -158,6 +183,8 @@ public class ForJoin99 : MonoBehaviour {
 				HkD = hit;
 				DkD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DkD = Mathf.Infinity;
 			}
 			MkD = transform;
 		}
@@ -167,6 +194,8 @@ public class ForJoin99 : MonoBehaviour {
 				HaD = hit;
 				DaD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				DaD = Mathf.Infinity;
 			}
 			MaD = transform;
 		}
@@ -176,6 +205,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hh1D = hit;
 				Dh1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dh1D = Mathf.Infinity;
 			}
 			Mh1D = transform;
 		}
@@ -185,6 +216,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hd4D = hit;
 				Dd4D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dd4D = Mathf.Infinity;
 			}
 			Md4D = transform;
 		}
@@ -194,6 +227,8 @@ public class ForJoin99 : MonoBehaviour {
 				Hr1D = hit;
 				Dr1D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				Dr1D = Mathf.Infinity;
 			}
 			Mr1D = transform;
 		}
@@ -203,6 +238,8 @@ public class ForJoin99 : MonoBehaviour {
 				He3D = hit;
 				De3D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			} else {
+				De3D = Mathf.Infinity;
 			}
 			Me3D = transform;
 		}

@@ -66,9 +66,8 @@ public class ForJoin67 : MonoBehaviour
 
        
 
-        // Each block below overwrites its hit and distance only when the ray hits. On a miss the
-        // previous frame's values stay in place, so readers cannot tell a stale hit from a current
-        // one.
+        // Each block below overwrites its hit only when the ray hits. On a miss the previous
+        // frame's hit stays in place and the distance becomes infinite.
         if (name == "w")
         {
             RaycastHit Ww;
@@ -81,6 +80,10 @@ public class ForJoin67 : MonoBehaviour
                 // The debug line is drawn one unit long regardless of the hit distance and only
                 // shows in the Scene view.
                 Debug.DrawRay(V, Vector3.right, Color.red);
+            }
+            else
+            {
+                DwR = Mathf.Infinity;
             }
             // The casting transform is published every frame, even when the ray missed.
             MwR = transform;
@@ -95,6 +98,10 @@ public class ForJoin67 : MonoBehaviour
                 Dr2R = R2r.distance;
                 Debug.DrawRay(V, Vector3.right, Color.red);
             }
+            else
+            {
+                Dr2R = Mathf.Infinity;
+            }
             Mr2R = transform;
         }
 
@@ -106,6 +113,10 @@ public class ForJoin67 : MonoBehaviour
                 Hi2R = I2r;
                 Di2R = I2r.distance;
                 Debug.DrawRay(V, Vector3.right, Color.red);
+            }
+            else
+            {
+                Di2R = Mathf.Infinity;
             }
             Mi2R = transform;
         }
@@ -121,6 +132,10 @@ public class ForJoin67 : MonoBehaviour
                 Do6R = O6r.distance;
                 Debug.DrawRay(V, Vector3.right, Color.red);
             }
+            else
+            {
+                Do6R = Mathf.Infinity;
+            }
             Mo6R = transform;
         }
 
@@ -133,6 +148,10 @@ public class ForJoin67 : MonoBehaviour
                 He4D = E4d;
                 De4D = E4d.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
+            }
+            else
+            {
+                De4D = Mathf.Infinity;
             }
             Me4D = transform;
         }
@@ -147,6 +166,10 @@ public class ForJoin67 : MonoBehaviour
                 DeD = E.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
             }
+            else
+            {
+                DeD = Mathf.Infinity;
+            }
             MeD = transform;
         }
 
@@ -160,6 +183,10 @@ public class ForJoin67 : MonoBehaviour
                 Dn2D = N2d.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
             }
+            else
+            {
+                Dn2D = Mathf.Infinity;
+            }
             Mn2D = transform;
         }
 
@@ -171,6 +198,10 @@ public class ForJoin67 : MonoBehaviour
                 Ho3D = O3d;
                 Do3D = O3d.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do3D = Mathf.Infinity;
             }
             Mo3D = transform;
         }
@@ -184,6 +215,10 @@ public class ForJoin67 : MonoBehaviour
                 DtD = Td.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
             }
+            else
+            {
+                DtD = Mathf.Infinity;
+            }
             MtD = transform;
         }
 
@@ -195,6 +230,10 @@ public class ForJoin67 : MonoBehaviour
                 Ho6D = O6d;
                 Do6D = O6d.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
+            }
+            else
+            {
+                Do6D = Mathf.Infinity;
             }
             Mo6D = transform;
         }
@@ -208,6 +247,10 @@ public class ForJoin67 : MonoBehaviour
                 DvD = Vd.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
             }
+            else
+            {
+                DvD = Mathf.Infinity;
+            }
             MvD = transform;
         }
         if (name == "m2")
@@ -218,6 +261,10 @@ public class ForJoin67 : MonoBehaviour
                 Hm2D = M2d;
                 Dm2D = M2d.distance;
                 Debug.DrawRay(V, Vector3.down, Color.red);
+            }
+            else
+            {
+                Dm2D = Mathf.Infinity;
             }
             Mm2D = transform;
         }

@@ -31,9 +31,9 @@ public class ForJoin71 : MonoBehaviour {
 	public static Transform Mi4D;
 	Vector3 v;
 	/// <summary>
-	/// These keep the last successful hit. When a later raycast misses, the old hit and distance
-	/// stay in place rather than being cleared, so a stale neighbour can still be read after a tile
-	/// moves away.
+	/// These keep the last successful hit. When a later raycast misses, the old hit stays in place
+	/// rather than being cleared, while the distance becomes infinite, so a tile that moves away no
+	/// longer reads as adjacent.
 	/// </summary>
 	public static RaycastHit HbR;
 	public static RaycastHit HmR;
@@ -109,6 +109,10 @@ public class ForJoin71 : MonoBehaviour {
 				// reached.
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DbR = Mathf.Infinity;
+			}
 			// Set even when nothing is hit, so a non-null transform shows the tile exists and does
 			// not show that it has a neighbour.
 			MbR = this.transform;
@@ -122,6 +126,10 @@ public class ForJoin71 : MonoBehaviour {
 				DmR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				DmR = Mathf.Infinity;
+			}
 			MmR = this.transform;
 		}
 		if(this.transform.name == "t")
@@ -132,6 +140,10 @@ public class ForJoin71 : MonoBehaviour {
 				HtR = hit;
 				DtR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DtR = Mathf.Infinity;
 			}
 			MtR = this.transform;
 		}
@@ -145,6 +157,10 @@ public class ForJoin71 : MonoBehaviour {
 				Dp2R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Dp2R = Mathf.Infinity;
+			}
 			Mp2R = this.transform;
 		}
 		if(this.transform.name == "r")
@@ -155,6 +171,10 @@ public class ForJoin71 : MonoBehaviour {
 				HrR = hit;
 				DrR = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				DrR = Mathf.Infinity;
 			}
 			MrR = this.transform;
 		}
@@ -168,6 +188,10 @@ public class ForJoin71 : MonoBehaviour {
 				Da4R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
 			}
+			else
+			{
+				Da4R = Mathf.Infinity;
+			}
 			Ma4R = this.transform;
 		}
 		if(this.transform.name == "i9")
@@ -178,6 +202,10 @@ public class ForJoin71 : MonoBehaviour {
 				Hi9R = hit;
 				Di9R = hit.distance;
 				Debug.DrawRay (v, Vector3.right, Color.red);
+			}
+			else
+			{
+				Di9R = Mathf.Infinity;
 			}
 			Mi9R = this.transform;
 		}
@@ -190,6 +218,10 @@ public class ForJoin71 : MonoBehaviour {
 				DxD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DxD = Mathf.Infinity;
+			}
 			MxD = this.transform;
 		}
 		if(this.transform.name == "a")
@@ -200,6 +232,10 @@ public class ForJoin71 : MonoBehaviour {
 				HaD = hit;
 				DaD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DaD = Mathf.Infinity;
 			}
 			MaD = this.transform;
 		}
@@ -212,6 +248,10 @@ public class ForJoin71 : MonoBehaviour {
 				DiD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DiD = Mathf.Infinity;
+			}
 			MiD = this.transform;
 		}
 		if(this.transform.name == "o2")
@@ -222,6 +262,10 @@ public class ForJoin71 : MonoBehaviour {
 				Ho2D = hit;
 				Do2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Do2D = Mathf.Infinity;
 			}
 			Mo2D = this.transform;
 		}
@@ -234,6 +278,10 @@ public class ForJoin71 : MonoBehaviour {
 				Dd2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Dd2D = Mathf.Infinity;
+			}
 			Md2D = this.transform;
 		}
 		if(this.transform.name == "i6")
@@ -244,6 +292,10 @@ public class ForJoin71 : MonoBehaviour {
 				Hi6D = hit;
 				Di6D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Di6D = Mathf.Infinity;
 			}
 			Mi6D = this.transform;
 		}
@@ -256,6 +308,10 @@ public class ForJoin71 : MonoBehaviour {
 				Di4D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Di4D = Mathf.Infinity;
+			}
 			Mi4D = this.transform;
 		}
 		if(this.transform.name == "t2")
@@ -266,6 +322,10 @@ public class ForJoin71 : MonoBehaviour {
 				Ht2D = hit;
 				Dt2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dt2D = Mathf.Infinity;
 			}
 			Mt2D = this.transform;
 		}
@@ -278,6 +338,10 @@ public class ForJoin71 : MonoBehaviour {
 				DnD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				DnD = Mathf.Infinity;
+			}
 			MnD = this.transform;
 		}
 		if(this.transform.name == "n2")
@@ -288,6 +352,10 @@ public class ForJoin71 : MonoBehaviour {
 				Hn2D = hit;
 				Dn2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				Dn2D = Mathf.Infinity;
 			}
 			Mn2D = this.transform;
 		}
@@ -300,6 +368,10 @@ public class ForJoin71 : MonoBehaviour {
 				Da2D = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
 			}
+			else
+			{
+				Da2D = Mathf.Infinity;
+			}
 			Ma2D = this.transform;
 		}
 		if(this.transform.name == "u")
@@ -310,6 +382,10 @@ public class ForJoin71 : MonoBehaviour {
 				HuD = hit;
 				DuD = hit.distance;
 				Debug.DrawRay (v, Vector3.down, Color.red);
+			}
+			else
+			{
+				DuD = Mathf.Infinity;
 			}
 			MuD = this.transform;
 		}
