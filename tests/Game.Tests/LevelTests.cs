@@ -221,6 +221,25 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ATileWhoseRayPassedItsPartnerAndNowHitsNothingDoesNotJoin()
+	{
+		Play(1);
+		Drag(2.55f, -4, 7.85f, -4);
+		Drag(-3, 5, 2, -4);
+		host.Pinch(true);
+		host.Pinch(true);
+		Drag(3, 0, -3, 0);
+		Assert.Equal(new Vector3(-5, 0, 0), At("GameObject"));
+		// One quick move: "a" passes just left of "r", then ends past the right border.
+		Vector3 e2 = Camera.main.WorldToScreenPoint(new Vector3(-3.49f, -4, 0));
+		host.Drag(e2.x, e2.y, Screen.width - 0.01f, e2.y, 2);
+		host.Frames(6);
+		Assert.Equal(new Vector3(6, -4, -1), At("a"));
+		Assert.True(MyTouch1.ear);
+		Assert.Equal("P_r", GameObject.Find("r").transform.parent.name);
+	}
+
+	[Fact]
 	public void ZoomStaysWithin8And15AndTheBoardPanIsClampedByZoom()
 	{
 		Play(1);
