@@ -182,13 +182,14 @@ public class MyTouch1 : MonoBehaviour {
 							
 							Ray ray = Camera.main.ScreenPointToRay(t1.position);
 							RaycastHit hit;
+							g = null;
 							if  (Physics.Raycast(ray, out hit)) {
 								g = hit.collider.gameObject;
 								
-								// Hits on these named objects do not start a drag. Because g keeps
-								// its value between frames, every later phase check and the
-								// mouse-up path rely on g and t still holding the last grabbed
-								// object.
+								// Hits on these named objects do not start a drag. g keeps its
+								// value between frames, so every later phase check and the
+								// mouse-up path act on the object grabbed here, and skip a touch
+								// or click that hit nothing (g is null).
 								if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 									t = g.transform.parent;
 									i=j=-1;
@@ -216,7 +217,7 @@ public class MyTouch1 : MonoBehaviour {
 						}
 						
 						
-						if (t1.phase == TouchPhase.Moved) {
+						if (g != null && t1.phase == TouchPhase.Moved) {
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading")
 									t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -229,7 +230,7 @@ public class MyTouch1 : MonoBehaviour {
 								ObjMove(t);
 						}
 						
-						if(t1.phase == TouchPhase.Stationary) {
+						if(g != null && t1.phase == TouchPhase.Stationary) {
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading")
 									t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -242,7 +243,7 @@ public class MyTouch1 : MonoBehaviour {
 								ObjMove(t);
 						}
 						
-						if(t1.phase == TouchPhase.Ended) {
+						if(g != null && t1.phase == TouchPhase.Ended) {
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading")
 									t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -265,6 +266,7 @@ public class MyTouch1 : MonoBehaviour {
 						print("mouse down");
 						Ray ray =  Camera.main.ScreenPointToRay (Input.mousePosition);
 						RaycastHit hit;
+						g = null;
 						if(Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							
@@ -288,7 +290,7 @@ public class MyTouch1 : MonoBehaviour {
 							}
 						}
 					} 
-					if(Input.GetMouseButtonUp(0)) {
+					if(Input.GetMouseButtonUp(0) && g != null) {
 						print("mouse up");
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							isdown = false;

@@ -167,6 +167,7 @@ public class MyTouch10 : MonoBehaviour
 				if (touch0.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (touch0.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 						
@@ -199,7 +200,7 @@ public class MyTouch10 : MonoBehaviour
 				}
 				// Moved and Stationary both call ObjMove, so the piece keeps following the finger
 				// even while it is held still.
-				if (touch0.phase == TouchPhase.Moved) {
+				if (g != null && touch0.phase == TouchPhase.Moved) {
 					if (g.gameObject.name != "Plane" && g.gameObject.name != "L" && g.gameObject.name != "B" && g.gameObject.name != "U" && g.gameObject.name != "R" && g.gameObject.name != "levels" && g.gameObject.name != "next" && g.gameObject.name != "replay" && g.gameObject.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -213,7 +214,7 @@ public class MyTouch10 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if (touch0.phase == TouchPhase.Stationary) {
+				if (g != null && touch0.phase == TouchPhase.Stationary) {
 					if (g.gameObject.name != "Plane" && g.gameObject.name != "L" && g.gameObject.name != "B" && g.gameObject.name != "U" && g.gameObject.name != "R" && g.gameObject.name != "levels" && g.gameObject.name != "next" && g.gameObject.name != "replay" && g.gameObject.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -229,7 +230,7 @@ public class MyTouch10 : MonoBehaviour
 				}
 
 
-				if (touch0.phase == TouchPhase.Ended) {
+				if (g != null && touch0.phase == TouchPhase.Ended) {
 					if (g.gameObject.name != "Plane" && g.gameObject.name != "L" && g.gameObject.name != "B" && g.gameObject.name != "U" && g.gameObject.name != "R" && g.gameObject.name != "levels" && g.gameObject.name != "next" && g.gameObject.name != "replay" && g.gameObject.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

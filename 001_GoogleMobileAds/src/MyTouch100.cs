@@ -252,6 +252,7 @@ public class MyTouch100 : MonoBehaviour {
 			
 			RaycastHit rayHit;
 			
+			g = null;
 			if(Physics.Raycast(ray, out rayHit)) {
 				
 				g = rayHit.collider.gameObject;
@@ -297,10 +298,10 @@ public class MyTouch100 : MonoBehaviour {
 		
 		//:::::::::::::::::::Touch Moved ::::::::::::::::	
 		
-		if(touch.phase == TouchPhase.Moved){
+		if(g != null && touch.phase == TouchPhase.Moved){
 			
-			// These phase branches reuse g and t from the Began branch, so they rely on a Began
-			// hit earlier in the same touch.
+			// These phase branches reuse g and t from the Began branch, and do nothing unless a
+			// Began hit earlier in the same touch set g.
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{
 				if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question"||t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading")
@@ -322,7 +323,7 @@ public class MyTouch100 : MonoBehaviour {
 		
 		//:::::::::::::::::::Touch Stationary ::::::::::::::::	
 		
-		if(touch.phase == TouchPhase.Stationary){
+		if(g != null && touch.phase == TouchPhase.Stationary){
 			
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{
@@ -345,7 +346,7 @@ public class MyTouch100 : MonoBehaviour {
 		
 		//::::::::::::::::::::::::::::::Touch Ended ::::::::::::::::::::::::
 			
-		if(touch.phase == TouchPhase.Ended) {
+		if(g != null && touch.phase == TouchPhase.Ended) {
 			
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{	

@@ -206,6 +206,7 @@ public class MyTouch101 : MonoBehaviour
 					if (touch.phase == TouchPhase.Began) {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							 g = hit.collider.gameObject;
 							
@@ -237,7 +238,7 @@ public class MyTouch101 : MonoBehaviour
 							}
 						}
 					}
-					if (touch.phase == TouchPhase.Moved) {
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"  && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -259,7 +260,7 @@ public class MyTouch101 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"  && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -281,7 +282,7 @@ public class MyTouch101 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"  && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{

@@ -167,6 +167,7 @@ public class MyTouch102 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {									
 										Ray ray = Camera.main.ScreenPointToRay (touch.position);
 										RaycastHit hit;
+										g = null;
 										if (Physics.Raycast (ray, out hit)) {
 												g = hit.collider.gameObject;
 												// Border pieces, the board plane and menu buttons
@@ -196,9 +197,9 @@ public class MyTouch102 : MonoBehaviour {
 								}
 								}
 								// The Moved, Stationary and Ended branches reuse the g and t
-								// values set at Began. When no touch has hit a collider yet, g is
-								// still null in these branches.
-								if (touch.phase == TouchPhase.Moved) {					
+								// values set at Began. When the touch did not begin on a
+								// collider, g is null and these branches do nothing.
+								if (g != null && touch.phase == TouchPhase.Moved) {					
 										if((g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play")){
 										if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 											t.position=new Vector3(t.position.x,t.position.y,t.position.z);
@@ -212,7 +213,7 @@ public class MyTouch102 : MonoBehaviour {
 											ObjMove(t);
 										}
 								}
-								if (touch.phase == TouchPhase.Stationary) {						
+								if (g != null && touch.phase == TouchPhase.Stationary) {						
 										if((g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play")){
 										if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 											t.position=new Vector3(t.position.x,t.position.y,t.position.z);
@@ -225,7 +226,7 @@ public class MyTouch102 : MonoBehaviour {
 									if(g.name =="Plane"){
 											ObjMove(t);
 										}}
-								if (touch.phase == TouchPhase.Ended) {
+								if (g != null && touch.phase == TouchPhase.Ended) {
 										
 										if((g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play")){
 										if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading" ) {

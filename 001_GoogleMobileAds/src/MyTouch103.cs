@@ -158,6 +158,7 @@ public class MyTouch103 : MonoBehaviour
 					{						
 						Ray ray = Camera.main.ScreenPointToRay(touc.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast(ray, out hit))
 						{							
 							g = hit.collider.gameObject;
@@ -194,7 +195,7 @@ public class MyTouch103 : MonoBehaviour
 						
 						}
 					}
-					if(touc.phase == TouchPhase.Moved)
+					if(g != null && touc.phase == TouchPhase.Moved)
 					{
 						if(g.name!="Plane" && g.name!="L"
 						   && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!= "play"){
@@ -219,7 +220,7 @@ public class MyTouch103 : MonoBehaviour
 					}				
 								
 						
-					if(touc.phase == TouchPhase.Stationary)
+					if(g != null && touc.phase == TouchPhase.Stationary)
 					{
 						if(g.name!="Plane" && g.name!="L"
 						   && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!= "play"){
@@ -242,7 +243,7 @@ public class MyTouch103 : MonoBehaviour
 					}				
 
 
-					if(touc.phase == TouchPhase.Ended)
+					if(g != null && touc.phase == TouchPhase.Ended)
 					{	
 
 							if(g.name!="Plane" && g.name!="L"

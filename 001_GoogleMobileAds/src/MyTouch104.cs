@@ -122,6 +122,7 @@ public class MyTouch104 : MonoBehaviour {
 					RaycastHit hit;
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				
+					g = null;
 					if (Physics.Raycast(ray, out hit)) {
 						g = hit.collider.gameObject;
 						// Edge and menu colliders start no drag. Any other hit selects its parent
@@ -150,10 +151,10 @@ public class MyTouch104 : MonoBehaviour {
 					}
 				}
 					
-				if (touch.phase == TouchPhase.Moved)
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{
-				// g and t are the values captured on the last Began. A Moved phase with no earlier
-				// Began in this scene would dereference null.
+				// g and t are the values captured on the last Began; g is null when it hit
+				// nothing, and the phases below then do nothing.
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
 				if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -169,7 +170,7 @@ public class MyTouch104 : MonoBehaviour {
 				}
 				
 				}
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -186,7 +187,7 @@ public class MyTouch104 : MonoBehaviour {
 				}
 					
 				}
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{

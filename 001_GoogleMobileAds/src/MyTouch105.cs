@@ -138,6 +138,7 @@ public class MyTouch105 : MonoBehaviour
                 {
                     Ray r = Camera.main.ScreenPointToRay(c.position);
                     RaycastHit hit;
+                    g = null;
                     if (Physics.Raycast(r, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -169,7 +170,7 @@ public class MyTouch105 : MonoBehaviour
                         }
                     }
                 }
-                if (c.phase == TouchPhase.Moved)
+                if (g != null && c.phase == TouchPhase.Moved)
                 {
                     // Moved and Stationary use the same routine. A held finger keeps the tile
                     // following the touch and keeps recording its path.
@@ -188,7 +189,7 @@ public class MyTouch105 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (c.phase == TouchPhase.Stationary)
+                if (g != null && c.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -205,7 +206,7 @@ public class MyTouch105 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (c.phase == TouchPhase.Ended)
+                if (g != null && c.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

@@ -156,6 +156,7 @@ public class MyTouch106 : MonoBehaviour
 				{
 					Ray ray = Camera.main.ScreenPointToRay(oneFinger.position);
 					RaycastHit hit;
+					g=null;
 					if (Physics.Raycast(ray,out hit ))
 					{
 						g=hit.collider.gameObject;
@@ -190,7 +191,7 @@ public class MyTouch106 : MonoBehaviour
 				
 				// Moved and Stationary are handled the same way. This keeps the tile under the
 				// finger and keeps JoiningFlag up to date even when the finger pauses.
-				if (oneFinger.phase == TouchPhase.Moved)
+				if (g != null && oneFinger.phase == TouchPhase.Moved)
 				{
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B"&& g.name!="U"&& g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -210,7 +211,7 @@ public class MyTouch106 : MonoBehaviour
 					}
 				}
 				
-				if (oneFinger.phase == TouchPhase.Stationary)
+				if (g != null && oneFinger.phase == TouchPhase.Stationary)
 				{
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B"&& g.name!="U"&& g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -230,7 +231,7 @@ public class MyTouch106 : MonoBehaviour
 					}
 				}
 				
-				if (oneFinger.phase == TouchPhase.Ended)
+				if (g != null && oneFinger.phase == TouchPhase.Ended)
 				{
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B"&& g.name!="U"&& g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

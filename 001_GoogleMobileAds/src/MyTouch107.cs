@@ -137,6 +137,7 @@ public class MyTouch107 : MonoBehaviour
 				{//on touch start
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g=null;
 					if(Physics.Raycast(ray, out hit)) 
 					{//ray casting
 						g=hit.collider.gameObject;
@@ -170,7 +171,7 @@ public class MyTouch107 : MonoBehaviour
 				}
 				// g and t still refer to what the Began phase hit. Moved, Stationary and Ended
 				// therefore act on that object even when the finger slides onto another.
-				if (touch.phase == TouchPhase.Moved) {//drag
+				if (g != null && touch.phase == TouchPhase.Moved) {//drag
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
 						if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -188,7 +189,7 @@ public class MyTouch107 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Stationary) {//on hold
+				if (g != null && touch.phase == TouchPhase.Stationary) {//on hold
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
 						if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -207,7 +208,7 @@ public class MyTouch107 : MonoBehaviour
 					}
 				}
 		
-				if (touch.phase == TouchPhase.Ended) {//touch end
+				if (g != null && touch.phase == TouchPhase.Ended) {//touch end
 					if(g.name!="Plane"&& g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
 						if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")

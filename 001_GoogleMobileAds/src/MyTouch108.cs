@@ -123,6 +123,7 @@ public class MyTouch108 : MonoBehaviour {
 					if (touch.phase == TouchPhase.Began) {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							// Board edges, the plane and menu buttons are never lifted. For an
@@ -154,8 +155,8 @@ public class MyTouch108 : MonoBehaviour {
 					}
 			
 					// Moved, Stationary and Ended all reuse g and t from the Began frame. If the
-					// touch started on nothing, g may be unset or stale.
-					if (touch.phase == TouchPhase.Moved) {
+					// touch started on nothing, g is null and they do nothing.
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name == "ref" || t.name == "loading") {
@@ -172,7 +173,7 @@ public class MyTouch108 : MonoBehaviour {
 
 					}
 			
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"  && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -186,7 +187,7 @@ public class MyTouch108 : MonoBehaviour {
 						}
 					}
 			
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

@@ -131,6 +131,7 @@ public class MyTouch11 : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);// to get Ray from the touch position
 				
 				RaycastHit hit ;
+				g = null;
 				if (Physics.Raycast (ray,out hit ))//is set to return the RaycastHit data via out hit parameter 
 				{			
 					g = hit.collider.gameObject;
@@ -161,9 +162,9 @@ public class MyTouch11 : MonoBehaviour
 					}
 				}
 			}
-			// Moved, Stationary and Ended reuse g and t from the Began frame. They assume a Began
-			// hit has already set them.
-			if(touch.phase == TouchPhase.Moved)
+			// Moved, Stationary and Ended reuse g and t from the Began frame. They skip a touch
+			// whose Began hit nothing (g is null).
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{ 
 				if (g.name != "Plane" && g.name != "L"  && g.name!= "B"  && g.name!= "U"  && g.name!= "R"  && g.name!= "levels"  && g.name!= "next"  && g.name!= "replay"  && g.name!= "play" )
 				{
@@ -180,7 +181,7 @@ public class MyTouch11 : MonoBehaviour
 				if (g.name == "Plane")
 					ObjMove(t);
 			}
-			if(touch.phase == TouchPhase.Stationary)
+			if(g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if (g.name != "Plane" && g.name != "L"  && g.name!= "B"  && g.name!= "U"  && g.name!= "R"  && g.name!= "levels"  && g.name!= "next"  && g.name!= "replay"  && g.name!= "play" )
 				{
@@ -197,7 +198,7 @@ public class MyTouch11 : MonoBehaviour
 				if (g.name == "Plane")
 					ObjMove(t);
 			}
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{
 				if ( g.name != "Plane"  && g.name != "L"  && g.name!= "B"  && g.name!= "U"  && g.name!= "R"  && g.name!= "levels"  && g.name!= "next"  && g.name!= "replay"  && g.name!= "play" )
 				{

@@ -141,6 +141,7 @@ public class MyTouch110 : MonoBehaviour {
 			if (touch.phase==TouchPhase.Began) {			
 				Ray ray=Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g=null;
 				if (Physics.Raycast(ray,out hit)) {					
 					g=hit.collider.gameObject;
 					// Board edges and menu buttons never start a drag. "Plane" pans its parent
@@ -167,7 +168,7 @@ public class MyTouch110 : MonoBehaviour {
 					}
 				}
 			}
-			if (touch.phase==TouchPhase.Moved) {			
+			if (g!=null && touch.phase==TouchPhase.Moved) {			
 				// Moved and Stationary use the same filters as Began, because g and t still refer
 				// to the object hit when the touch began.
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" 
@@ -185,7 +186,7 @@ public class MyTouch110 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if (touch.phase==TouchPhase.Stationary) {			
+			if (g!=null && touch.phase==TouchPhase.Stationary) {			
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" 
 				    && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" 
@@ -201,7 +202,7 @@ public class MyTouch110 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if (touch.phase==TouchPhase.Ended) {			
+			if (g!=null && touch.phase==TouchPhase.Ended) {			
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" 
 				    && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" 

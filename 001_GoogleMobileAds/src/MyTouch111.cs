@@ -147,6 +147,7 @@ public class MyTouch111 : MonoBehaviour {
 				{
 					Ray theRay = Camera.main.ScreenPointToRay(touch.position);   //Raycast to find which object is touched
 					RaycastHit hit;
+					g = null;
 					if(Physics.Raycast (theRay, out hit))				//Returns true if touch is detected, name of touched object stored in hit.collider
 					{
 						g = hit.collider.gameObject;
@@ -180,7 +181,7 @@ public class MyTouch111 : MonoBehaviour {
 					}
 				}
 
-				if(touch.phase == TouchPhase.Moved)
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -200,7 +201,7 @@ public class MyTouch111 : MonoBehaviour {
 					}
 				}
 
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -221,7 +222,7 @@ public class MyTouch111 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

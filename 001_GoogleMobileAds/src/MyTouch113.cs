@@ -181,6 +181,7 @@ public class MyTouch113 : MonoBehaviour
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g=null;
 				if(Physics.Raycast(ray,out hit))
 				{
 					g=hit.collider.gameObject;
@@ -211,7 +212,7 @@ public class MyTouch113 : MonoBehaviour
 					}
 				}
 			}
-			if (touch.phase==TouchPhase.Moved)
+			if (g!=null && touch.phase==TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -231,7 +232,7 @@ public class MyTouch113 : MonoBehaviour
 				}
 			}
 			
-			if (touch.phase==TouchPhase.Stationary)
+			if (g!=null && touch.phase==TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -251,7 +252,7 @@ public class MyTouch113 : MonoBehaviour
 				}
 			}
 			
-			if (touch.phase==TouchPhase.Ended)
+			if (g!=null && touch.phase==TouchPhase.Ended)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{

@@ -183,6 +183,7 @@ public class MyTouch114 : MonoBehaviour {
 				{
 										Ray r=Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hit;
+							g=null;
 							if(Physics.Raycast(r,out hit)) {
 								g=hit.collider.gameObject;
 										// Border objects and menu buttons are never dragged. UI
@@ -217,7 +218,7 @@ public class MyTouch114 : MonoBehaviour {
 								
 								}
 							}
-					if(touch.phase==TouchPhase.Moved)
+					if(g!=null && touch.phase==TouchPhase.Moved)
 					{
 										if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 										{
@@ -241,7 +242,7 @@ public class MyTouch114 : MonoBehaviour {
 									}
 					
 				
-				if(touch.phase==TouchPhase.Stationary)
+				if(g!=null && touch.phase==TouchPhase.Stationary)
 					{	
 										if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 										{
@@ -265,7 +266,7 @@ public class MyTouch114 : MonoBehaviour {
 									}
 				
 			
-				if(touch.phase==TouchPhase.Ended)			
+				if(g!=null && touch.phase==TouchPhase.Ended)			
 					{			
 								if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 										{

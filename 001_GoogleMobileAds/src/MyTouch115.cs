@@ -167,6 +167,7 @@ public class MyTouch115 : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit rh ;
 					
+					g = null;
 					if(Physics.Raycast(ray , out rh)){
 						
 						g = rh.collider.gameObject;
@@ -201,10 +202,10 @@ public class MyTouch115 : MonoBehaviour {
 					}		
 				}
 				
-				if(touch.phase == TouchPhase.Moved){
+				if(g != null && touch.phase == TouchPhase.Moved){
 					
-					// Moved and Stationary reuse g and t from Began. If no raycast has ever hit, g
-					// is null, so this check assumes a Began hit happened first.
+					// Moved and Stationary reuse g and t from Began. If the Began raycast hit
+					// nothing, g is null and this check skips the touch.
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" 
 					   && g.name != "next" && g.name != "replay" && g.name != "play"){
 
@@ -222,7 +223,7 @@ public class MyTouch115 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Stationary){
+				if(g != null && touch.phase == TouchPhase.Stationary){
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" 
 					   && g.name != "next" && g.name != "replay" && g.name != "play"){
 						
@@ -240,7 +241,7 @@ public class MyTouch115 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Ended){
+				if(g != null && touch.phase == TouchPhase.Ended){
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" 
 					   && g.name != "next" && g.name != "replay" && g.name != "play" ){
 						if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){

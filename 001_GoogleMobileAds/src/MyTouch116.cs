@@ -172,6 +172,7 @@ public class MyTouch116 : MonoBehaviour
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);//get ray from touch posion
 				RaycastHit hit; //Hit point in 3D.
+				g=null;
 				if (Physics.Raycast (ray, out hit))//check whether the ray hits any one ya not
 				{
 					g=hit.collider.gameObject;//set gameObj to the obj that is touched.
@@ -204,9 +205,9 @@ public class MyTouch116 : MonoBehaviour
 				}
 			}		
 			
-			// Moved and Stationary reuse g and t from Began, so a drag that starts outside one
-			// raycast hit relies on whatever the last touch left there.
-			if(touch.phase==TouchPhase.Moved)	//Touch_Moved
+			// Moved and Stationary reuse g and t from Began, so a drag that starts where the
+			// raycast hits nothing (g null) is skipped.
+			if(g!=null && touch.phase==TouchPhase.Moved)	//Touch_Moved
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -227,7 +228,7 @@ public class MyTouch116 : MonoBehaviour
 				}				
 			}
 			
-			if(touch.phase==TouchPhase.Stationary)	//Touch_Stationary
+			if(g!=null && touch.phase==TouchPhase.Stationary)	//Touch_Stationary
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -247,7 +248,7 @@ public class MyTouch116 : MonoBehaviour
 				}
 			}
 			
-			if(touch.phase==TouchPhase.Ended)	//touch_ended
+			if(g!=null && touch.phase==TouchPhase.Ended)	//touch_ended
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{

@@ -127,6 +127,7 @@ public class MyTouch117 : MonoBehaviour
 					
 							Ray ray = Camera.main.ScreenPointToRay (t1.position);
 							RaycastHit hit;
+							g = null;
 							if (Physics.Raycast (ray, out hit)) {
 									g = hit.collider.gameObject;
 									// Taps on the border pieces and menu buttons are ignored. For
@@ -154,8 +155,8 @@ public class MyTouch117 : MonoBehaviour
 					}
 			
 					// The Moved, Stationary and Ended branches reuse the g and t picked at Began.
-					// If no Began hit set g, g is null here.
-					if (t1.phase == TouchPhase.Moved) {
+					// If the Began hit nothing, g is null and they do nothing.
+					if (g != null && t1.phase == TouchPhase.Moved) {
 			
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"|| t.name == "Hint" || t.name == "ref" ||t.name == "loading") {
@@ -170,7 +171,7 @@ public class MyTouch117 : MonoBehaviour
 						}
 					}
 			
-					if (t1.phase == TouchPhase.Stationary) {
+					if (g != null && t1.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"|| t.name == "Hint" || t.name == "ref" ||t.name == "loading") {
 										t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -183,7 +184,7 @@ public class MyTouch117 : MonoBehaviour
 										ObjMove (t);
 						}
 					}
-					if (t1.phase == TouchPhase.Ended) {
+					if (g != null && t1.phase == TouchPhase.Ended) {
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {			
 									if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"|| t.name == "Hint" || t.name == "ref" ||t.name == "loading") {
 											t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

@@ -198,6 +198,7 @@ public class MyTouch118 : MonoBehaviour
          			{
     					Ray ray = Camera.main.ScreenPointToRay(touch.position);
    						RaycastHit hit;
+       					g = null;
        					if(Physics.Raycast(ray, out hit))
         				{
 							g = hit.collider.gameObject;
@@ -229,9 +230,9 @@ public class MyTouch118 : MonoBehaviour
         				}
 					}
    
-           		// Moved and Stationary reuse g and t from Began, so a drag must have started with
-           		// a hit; otherwise g may be null or stale.
-           		if (touch.phase == TouchPhase.Moved)
+           		// Moved and Stationary reuse g and t from Began, so they act only on a drag that
+           		// started with a hit; otherwise g is null.
+           		if (g != null && touch.phase == TouchPhase.Moved)
            		{
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 							{
@@ -250,7 +251,7 @@ public class MyTouch118 : MonoBehaviour
 								ObjMove(t);
 							}
         			}
-           		if (touch.phase == TouchPhase.Stationary)
+           		if (g != null && touch.phase == TouchPhase.Stationary)
            		{
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 							{
@@ -269,7 +270,7 @@ public class MyTouch118 : MonoBehaviour
 								ObjMove(t);
 							}
         			}
-        		if (touch.phase == TouchPhase.Ended)
+        		if (g != null && touch.phase == TouchPhase.Ended)
            		{
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 							{

@@ -193,6 +193,7 @@ public class MyTouch119 : MonoBehaviour
 				if (theTouch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (theTouch.position); 
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) { 
 						
 						g = hit.collider.gameObject;
@@ -222,7 +223,7 @@ public class MyTouch119 : MonoBehaviour
 				}
 
 
-				if (theTouch.phase == TouchPhase.Moved) {
+				if (g != null && theTouch.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -239,7 +240,7 @@ public class MyTouch119 : MonoBehaviour
 				}
 
 
-				if (theTouch.phase == TouchPhase.Stationary) {
+				if (g != null && theTouch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -256,7 +257,7 @@ public class MyTouch119 : MonoBehaviour
 				}
 
 
-				if (theTouch.phase == TouchPhase.Ended) {
+				if (g != null && theTouch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

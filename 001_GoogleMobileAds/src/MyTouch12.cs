@@ -209,6 +209,7 @@ public class MyTouch12 : MonoBehaviour
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							// Board borders, buttons and the plane itself are not draggable tiles.
@@ -245,6 +246,7 @@ public class MyTouch12 : MonoBehaviour
 
 				case TouchPhase.Moved:
 					{
+						if (g == null) break;
 						// Moved and Stationary share this handling so a held finger keeps the
 						// piece under it.
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
@@ -268,6 +270,7 @@ public class MyTouch12 : MonoBehaviour
 
 				case TouchPhase.Stationary:
 					{
+						if (g == null) break;
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
 							g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" ||
@@ -289,6 +292,7 @@ public class MyTouch12 : MonoBehaviour
 				case TouchPhase.Ended:
 
 					{
+						if (g == null) break;
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
 							g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" ||

@@ -181,6 +181,7 @@ public class MyTouch120: MonoBehaviour
 								//to get the object hit by ray cast
 								Ray ray = Camera.main.ScreenPointToRay (touch.position);
 								RaycastHit hit;
+								g = null;
 								if (Physics.Raycast (ray, out hit)) {
 
 			
@@ -215,7 +216,7 @@ public class MyTouch120: MonoBehaviour
 
 						//When the touch is move
 						//We have to use the condition as End call is not being made for Plane object
-						if (touch.phase == TouchPhase.Moved) {
+						if (g != null && touch.phase == TouchPhase.Moved) {
 								if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play")) {	
 										if ((t.name == "Pause") || (t.name == "LevelComplete") || (t.name == "Camera") || (t.name == "Question") || (t.name == "Coins") || (t.name == "Hint") || (t.name == "ref") || (t.name == "loading")) {
 												t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -230,7 +231,7 @@ public class MyTouch120: MonoBehaviour
 						}
 
 						//When the pointer remains stationary
-						if (touch.phase == TouchPhase.Stationary) {
+						if (g != null && touch.phase == TouchPhase.Stationary) {
 								if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play")) {      
 										if ((t.name == "Pause") || (t.name == "LevelComplete") || (t.name == "Camera") || (t.name == "Question") || (t.name == "Coins") || (t.name == "Hint") || (t.name == "ref") || (t.name == "loading")) {
 												t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -245,7 +246,7 @@ public class MyTouch120: MonoBehaviour
 						}
 
 						//When the touch ends
-						if (touch.phase == TouchPhase.Ended) {
+						if (g != null && touch.phase == TouchPhase.Ended) {
 								if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play")) {
 										if ((t.name == "Pause") || (t.name == "LevelComplete") || (t.name == "Camera") || (t.name == "Question") || (t.name == "Coins") || (t.name == "Hint") || (t.name == "ref") || (t.name == "loading")) {
 												t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

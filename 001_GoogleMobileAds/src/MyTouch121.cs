@@ -172,6 +172,7 @@ public class MyTouch121 : MonoBehaviour
 					Ray ray = Camera.main.ScreenPointToRay ((Vector3)touch.position);
 					RaycastHit hit;
 				
+					g = null;
 					if (Physics.Raycast (ray, out hit))
 					{
 						g = hit.collider.gameObject;
@@ -204,8 +205,8 @@ public class MyTouch121 : MonoBehaviour
 					}
 				}
 				// Moved and Stationary use g and t from the Began hit. If that touch hit nothing,
-				// g is stale or null.
-				if (touch.phase == TouchPhase.Moved)
+				// g is null and they do nothing.
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -224,7 +225,7 @@ public class MyTouch121 : MonoBehaviour
 						ObjMove (t);
 					}
 				}//   touch moved
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -243,7 +244,7 @@ public class MyTouch121 : MonoBehaviour
 						ObjMove (t);
 					}
 				}//  touch stationary
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{

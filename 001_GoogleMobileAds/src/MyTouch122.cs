@@ -159,6 +159,7 @@ public class MyTouch122 : MonoBehaviour {
 				Ray ray = Camera.main.ScreenPointToRay(touch.position); 
 				
 				RaycastHit hit; // Store information about the hit
+				g=null;
 				if (Physics.Raycast(ray, out hit)) {
 					g=hit.collider.gameObject;
 					// Hits on the board edges and menu buttons never start a drag, but g still
@@ -187,7 +188,7 @@ public class MyTouch122 : MonoBehaviour {
 			
 			
 			// Check for the second touch event - Drag
-			if (touch.phase == TouchPhase.Moved) {
+			if (g != null && touch.phase == TouchPhase.Moved) {
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!= "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
 					if(t.name=="Pause" || t.name=="LevelComplete"||t.name=="Camera" ||t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name =="ref"|| t.name=="loading") {
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);		
@@ -203,7 +204,7 @@ public class MyTouch122 : MonoBehaviour {
 			
 			
 			// Check for the third touch event - Stationary
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!= "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
 					if(t.name=="Pause" || t.name=="LevelComplete"||t.name=="Camera" ||t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name =="ref"|| t.name=="loading") {
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);		
@@ -219,7 +220,7 @@ public class MyTouch122 : MonoBehaviour {
 			
 			
 			// Check for the fourth touch event Ended
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!= "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name =="ref" || t.name=="loading") {
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);

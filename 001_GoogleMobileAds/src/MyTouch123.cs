@@ -199,6 +199,7 @@ public class MyTouch123 : MonoBehaviour {
 							RaycastHit hit;
 									
 
+							g = null;
 							if(Physics.Raycast(r,out hit))
 							{	
 								
@@ -245,7 +246,7 @@ public class MyTouch123 : MonoBehaviour {
 				}
 				
 				
-						if (aTouch.phase == TouchPhase.Moved) 								
+						if (g != null && aTouch.phase == TouchPhase.Moved) 								
 						{							
 								if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 								{
@@ -274,7 +275,7 @@ public class MyTouch123 : MonoBehaviour {
 				
 				
 
-						if (aTouch.phase == TouchPhase.Stationary) {
+						if (g != null && aTouch.phase == TouchPhase.Stationary) {
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 							{
 								if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -297,7 +298,7 @@ public class MyTouch123 : MonoBehaviour {
 
 						}
 
-						if (aTouch.phase == TouchPhase.Ended) {
+						if (g != null && aTouch.phase == TouchPhase.Ended) {
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 							{
 								if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")

@@ -252,6 +252,7 @@ public class MyTouch124 : MonoBehaviour
 		{
 			Ray ray = Camera.main.ScreenPointToRay(touch2.position);
 			RaycastHit hitInfo;
+			g = null;
 			if (Physics.Raycast(ray, out hitInfo))
 			{
 				g = hitInfo.collider.gameObject;
@@ -282,7 +283,7 @@ public class MyTouch124 : MonoBehaviour
 				}
 			}
 		}
-		if (touch2.phase == TouchPhase.Moved)
+		if (g != null && touch2.phase == TouchPhase.Moved)
 		{
 			if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{
@@ -301,7 +302,7 @@ public class MyTouch124 : MonoBehaviour
 				ObjMove(t);
 			}
 		}
-		if (touch2.phase == TouchPhase.Stationary)
+		if (g != null && touch2.phase == TouchPhase.Stationary)
 		{
 			if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{
@@ -321,7 +322,7 @@ public class MyTouch124 : MonoBehaviour
 			}
 		}
 		// Every touch end arms the delayed Join, even when nothing was dragged.
-		if (touch2.phase == TouchPhase.Ended)
+		if (g != null && touch2.phase == TouchPhase.Ended)
 		{
 			if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 			{

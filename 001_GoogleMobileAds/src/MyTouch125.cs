@@ -180,6 +180,7 @@ public class MyTouch125 : MonoBehaviour {
 									
 						RaycastHit hit;
 
+						g = null;
 						if (Physics.Raycast (ray, out hit))
 						{
 							g = hit.collider.gameObject;
@@ -228,7 +229,7 @@ public class MyTouch125 : MonoBehaviour {
 									
 					}
 								
-					if (touch.phase == TouchPhase.Moved)
+					if (g != null && touch.phase == TouchPhase.Moved)
 					{									
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"
 								&& g.name != "R" && g.name != "levels" && g.name != "next"
@@ -256,7 +257,7 @@ public class MyTouch125 : MonoBehaviour {
 						}
 					}
 								
-					if (touch.phase == TouchPhase.Stationary)
+					if (g != null && touch.phase == TouchPhase.Stationary)
 					{
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"
 								&& g.name != "R" && g.name != "levels" && g.name != "next"
@@ -283,7 +284,7 @@ public class MyTouch125 : MonoBehaviour {
 						}
 					}
 					
-					if (touch.phase == TouchPhase.Ended)
+					if (g != null && touch.phase == TouchPhase.Ended)
 					{
 
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"

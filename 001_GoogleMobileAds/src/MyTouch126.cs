@@ -158,6 +158,7 @@ public class MyTouch126 : MonoBehaviour
                     RaycastHit hit;
 
 
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -196,10 +197,10 @@ public class MyTouch126 : MonoBehaviour
                 }
                 // Moved and Stationary are handled the same way, so a finger held still keeps the
                 // tile following it.
-                if (touch.phase == TouchPhase.Moved)
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
-                    // g and t come from the last Began hit. If that touch hit nothing, they still
-                    // hold an earlier target, or null on the first touch.
+                    // g and t come from the Began hit. If that touch hit nothing, g is null and
+                    // the later phases do nothing.
                     if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                     {
                         if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -217,7 +218,7 @@ public class MyTouch126 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                     {
@@ -236,7 +237,7 @@ public class MyTouch126 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                     {

@@ -217,7 +217,7 @@ public class MyTouch127 : MonoBehaviour {
 		}else{
 			
 			// Later phases reuse g and t from the Began hit, so a touch whose Began missed every
-			// collider leaves g from an earlier touch or null.
+			// collider leaves g null, and they skip it.
 			if (mov && work && k == 1) {
 				var touch1 = Input.GetTouch(0);
 				
@@ -232,6 +232,7 @@ public class MyTouch127 : MonoBehaviour {
 					
 					// RaycastHit is a struct, rather than a class, which is why we do not set it equal to null
 					
+					g=null;
 					if (Physics.Raycast (ray1, out hit1)) {
 						
 						// if the ray hit something:
@@ -270,7 +271,7 @@ public class MyTouch127 : MonoBehaviour {
 					}
 				}
 				
-				if (touch1.phase == TouchPhase.Moved) {
+				if (g != null && touch1.phase == TouchPhase.Moved) {
 					
 					
 					
@@ -294,7 +295,7 @@ public class MyTouch127 : MonoBehaviour {
 					
 				}
 				
-				if (touch1.phase == TouchPhase.Stationary) {
+				if (g != null && touch1.phase == TouchPhase.Stationary) {
 					
 					
 					
@@ -319,7 +320,7 @@ public class MyTouch127 : MonoBehaviour {
 				}
 				
 				
-				if (touch1.phase == TouchPhase.Ended) {
+				if (g != null && touch1.phase == TouchPhase.Ended) {
 					
 					
 					

@@ -166,6 +166,7 @@ public class MyTouch128 : MonoBehaviour {
 			Ray ray = Camera.main.ScreenPointToRay(touch.position);
 			RaycastHit hit;
 				
+				g=null;
 				if (Physics.Raycast(ray, out hit))
 				{	
 					g=hit.collider.gameObject;
@@ -199,9 +200,9 @@ public class MyTouch128 : MonoBehaviour {
 				}
 		}
 		
-		// g and t come from the Began phase. If that raycast hit nothing, or this is the first
-		// touch, they still hold the previous target or are unset.
-		if (touch.phase == TouchPhase.Moved)
+		// g and t come from the Began phase. If that raycast hit nothing, g is null and these
+		// phases do nothing.
+		if (g != null && touch.phase == TouchPhase.Moved)
 		{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"  && g.name!="next" && g.name!="replay" && g.name!="play")
 							if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -220,7 +221,7 @@ public class MyTouch128 : MonoBehaviour {
 
 		}
 
-		if (touch.phase == TouchPhase.Stationary)
+		if (g != null && touch.phase == TouchPhase.Stationary)
 		{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"  && g.name!="next" && g.name!="replay" && g.name!="play")
 							if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -239,7 +240,7 @@ public class MyTouch128 : MonoBehaviour {
 
 		}
 		
-		if (touch.phase == TouchPhase.Ended)
+		if (g != null && touch.phase == TouchPhase.Ended)
 		{								
 			if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"  && g.name!="next" && g.name!="replay" && g.name!="play")
 										if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")

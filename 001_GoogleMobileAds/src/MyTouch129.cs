@@ -199,6 +199,7 @@ public class MyTouch129 : MonoBehaviour {
 					{
 						Ray ray = Camera.main.ScreenPointToRay(new Vector2(t0.position.x,t0.position.y));							
 						RaycastHit hit;
+						g = null;
 						if(Physics.Raycast(ray,out hit))
 						{							
 							g = hit.collider.gameObject;
@@ -236,7 +237,7 @@ public class MyTouch129 : MonoBehaviour {
 							
 					// Moved and Stationary both run the drag code, so the position keeps following
 					// the finger even when the camera changes.
-					if(t0.phase == TouchPhase.Moved)
+					if(g != null && t0.phase == TouchPhase.Moved)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -256,7 +257,7 @@ public class MyTouch129 : MonoBehaviour {
 						}						
 					}
 							
-					if (t0.phase == TouchPhase.Stationary)
+					if (g != null && t0.phase == TouchPhase.Stationary)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -276,7 +277,7 @@ public class MyTouch129 : MonoBehaviour {
 						}							
 					}
 							
-					if (t0.phase == TouchPhase.Ended)
+					if (g != null && t0.phase == TouchPhase.Ended)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{

@@ -211,6 +211,7 @@ public class MyTouch13 : MonoBehaviour {
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g = null;
 				if(Physics.Raycast(ray, out hit))
 				{
 					
@@ -254,7 +255,7 @@ public class MyTouch13 : MonoBehaviour {
 				}
 			}			
 			
-			if(touch.phase == TouchPhase.Moved)
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{
 
 				{
@@ -281,7 +282,7 @@ public class MyTouch13 : MonoBehaviour {
 					}
 				}
 			}
-		if(touch.phase == TouchPhase.Stationary)
+		if(g != null && touch.phase == TouchPhase.Stationary)
 		{
 			if(g.name != "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name != "replay" && g.name != "play")
 			{
@@ -305,7 +306,7 @@ public class MyTouch13 : MonoBehaviour {
 				ObjMove(t);
 			}
 		}
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{
 
 				{

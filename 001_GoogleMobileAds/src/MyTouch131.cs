@@ -127,6 +127,7 @@ public class MyTouch131 : MonoBehaviour{
     {
 	 Ray ray = Camera.main.ScreenPointToRay(touch.position);
      RaycastHit hit;
+     g=null;
      if(Physics.Raycast(ray, out hit))
 	 {
 	 g=hit.collider.gameObject;
@@ -155,7 +156,7 @@ public class MyTouch131 : MonoBehaviour{
 	
 	
 	
-	if(touch.phase == TouchPhase.Moved)
+	if(g != null && touch.phase == TouchPhase.Moved)
     {
 	 if(g.name!="Plane"&& g.name!="L"&& g.name!="B"&& g.name!="U"&& g.name!="R"&& g.name!="levels"&& g.name!="next"&& g.name!="replay" && g.name!="play")
 	 { 
@@ -176,7 +177,7 @@ public class MyTouch131 : MonoBehaviour{
 	}
 	
 	
-	if(touch.phase == TouchPhase.Stationary)
+	if(g != null && touch.phase == TouchPhase.Stationary)
     {
 	 if(g.name!="Plane" && g.name!="L"&& g.name!="B"&& g.name!="U"&& g.name!="R"&& g.name!="levels"&& g.name!="next"&& g.name!="replay" && g.name!="play")
 	 { 
@@ -196,7 +197,7 @@ public class MyTouch131 : MonoBehaviour{
 	}
 	
 	
-	if(touch.phase == TouchPhase.Ended)
+	if(g != null && touch.phase == TouchPhase.Ended)
     {
 	 if(g.name!="Plane" && g.name!="L"&& g.name!="B"&& g.name!="U"&& g.name!="R"&& g.name!="levels"&& g.name!="next"&& g.name!="replay" && g.name!="play")
 	 { 

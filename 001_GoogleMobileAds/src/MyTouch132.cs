@@ -147,6 +147,7 @@ public class MyTouch132 : MonoBehaviour
 						Ray ray = Camera.main.ScreenPointToRay(firstTouch.position);
 						RaycastHit hit;
 						
+						g = null;
 						if(Physics.Raycast(ray, out hit))
 						{
 							g = hit.collider.gameObject;
@@ -188,10 +189,10 @@ public class MyTouch132 : MonoBehaviour
 				}
 				// The Moved and Stationary phases both call ObjMove. A held finger therefore keeps
 				// updating the tile and its alignment flags.
-				if (firstTouch.phase == TouchPhase.Moved)
+				if (g != null && firstTouch.phase == TouchPhase.Moved)
 				{
 					// These phases reuse g and t from the Began phase. Those values come from the
-					// last ray that hit something.
+					// Began ray; g is null if it hit nothing, and the phases then do nothing.
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") 
 					{
 						{
@@ -210,7 +211,7 @@ public class MyTouch132 : MonoBehaviour
 					if (g.name == "Plane")
 						ObjMove(t);
 				}
-				if (firstTouch.phase == TouchPhase.Stationary)
+				if (g != null && firstTouch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") 
 					{
@@ -230,7 +231,7 @@ public class MyTouch132 : MonoBehaviour
 					if (g.name == "Plane")
 						ObjMove(t);
 				}
-				if(firstTouch.phase == TouchPhase.Ended)
+				if(g != null && firstTouch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") 
 					{

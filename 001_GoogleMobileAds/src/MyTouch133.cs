@@ -187,6 +187,7 @@ public class MyTouch133 : MonoBehaviour
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
 				Ray ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast (ray, out hit)) {
 					g = hit.collider.gameObject;
 					// Border colliders, the plane and menu buttons are never dragged. A tile is
@@ -217,9 +218,9 @@ public class MyTouch133 : MonoBehaviour
 				}			 
 
 			}
-			// These phase branches rely on g and t from an earlier Began touch. Without one, g is
-			// null.
-			if (Input.GetTouch (0).phase == TouchPhase.Moved) {
+			// These phase branches rely on g and t from the Began of this touch. If it hit
+			// nothing, g is null and they do nothing.
+			if (g != null && Input.GetTouch (0).phase == TouchPhase.Moved) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -233,7 +234,7 @@ public class MyTouch133 : MonoBehaviour
 					
 				}
 			}						   
-			if (Input.GetTouch (0).phase == TouchPhase.Stationary) {
+			if (g != null && Input.GetTouch (0).phase == TouchPhase.Stationary) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -247,7 +248,7 @@ public class MyTouch133 : MonoBehaviour
 				}
 				
 			}
-			if (Input.GetTouch (0).phase == TouchPhase.Ended) {
+			if (g != null && Input.GetTouch (0).phase == TouchPhase.Ended) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

@@ -200,6 +200,7 @@ public class MyTouch134 : MonoBehaviour {
 				{
 					Ray ray =  Camera.main.ScreenPointToRay ((Vector3)myTouch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) 
 					{
 						g = hit.collider.gameObject;
@@ -237,9 +238,9 @@ public class MyTouch134 : MonoBehaviour {
 				}
 				
 				
-				// The Moved, Stationary and Ended branches use g and t from the last Began. If the
-				// first touch missed every collider, g may be null or stale.
-				if( myTouch.phase == TouchPhase.Moved)
+				// The Moved, Stationary and Ended branches use g and t from the last Began. If
+				// that touch missed every collider, g is null and they do nothing.
+				if( g != null && myTouch.phase == TouchPhase.Moved)
 				{
 					if (g.name != "Plane" && g.name!="L" && g.name!="B" 
 					    && g.name!="U" && g.name!="R" && g.name!="levels"
@@ -261,7 +262,7 @@ public class MyTouch134 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if( myTouch.phase == TouchPhase.Stationary)
+				if( g != null && myTouch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name!="L" && g.name!="B"
 					    && g.name!="U" && g.name!="R" && g.name!="levels"
@@ -284,7 +285,7 @@ public class MyTouch134 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if( myTouch.phase == TouchPhase.Ended)
+				if( g != null && myTouch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name!="L" && g.name!="B" 
 					    && g.name!="U" && g.name!="R" && g.name!="levels"

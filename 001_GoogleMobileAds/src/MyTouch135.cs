@@ -158,6 +158,7 @@ public class MyTouch135 : MonoBehaviour
 				{
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						
@@ -197,7 +198,7 @@ public class MyTouch135 : MonoBehaviour
 					}
 					
 				}
-				if (touch.phase == TouchPhase.Moved)
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{	
 					if((g.name !="Plane")&&(g.name !="L")&&(g.name !="B")&&(g.name !="U")&&(g.name !="R")&&(g.name !="levels")&&(g.name !="next")&&(g.name !="replay")&&(g.name !="play"))
 					{ 
@@ -218,7 +219,7 @@ public class MyTouch135 : MonoBehaviour
 				
 					
 				}
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{	
 					if((g.name !="Plane")&&(g.name !="L")&&(g.name !="B")&&(g.name !="U")&&(g.name !="R")&&(g.name !="levels")&&(g.name !="next")&&(g.name !="replay")&&(g.name !="play"))
 					{ 
@@ -237,7 +238,7 @@ public class MyTouch135 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{	
 					if((g.name !="Plane")&&(g.name !="L")&&(g.name !="B")&&(g.name !="U")&&(g.name !="R")&&(g.name !="levels")&&(g.name !="next")&&(g.name !="replay")&&(g.name !="play"))
 					{ 

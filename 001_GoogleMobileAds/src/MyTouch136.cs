@@ -193,6 +193,7 @@ public class MyTouch136 : MonoBehaviour {
 				{
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						g = hit.collider.gameObject;
@@ -231,7 +232,7 @@ public class MyTouch136 : MonoBehaviour {
 				}
 				// Moved and Stationary are handled the same way, so a held finger keeps the tile
 				// at the offset position.
-				if(touch.phase == TouchPhase.Moved)
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
 					if((g.name != "Plane")&&(g.name != "L")&&(g.name != "B")&&(g.name != "U")&&(g.name != "R")&&(g.name != "levels")&&(g.name != "next")&&(g.name != "replay")&&(g.name != "play"))
 					{
@@ -253,7 +254,7 @@ public class MyTouch136 : MonoBehaviour {
 					}
 					
 				}
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if((g.name != "Plane")&&(g.name != "L")&&(g.name != "B")&&(g.name != "U")&&(g.name != "R")&&(g.name != "levels")&&(g.name != "next")&&(g.name != "replay")&&(g.name != "play"))
 					{
@@ -274,7 +275,7 @@ public class MyTouch136 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if((g.name != "Plane")&&(g.name != "L")&&(g.name != "B")&&(g.name != "U")&&(g.name != "R")&&(g.name != "levels")&&(g.name != "next")&&(g.name != "replay")&&(g.name != "play"))
 					{

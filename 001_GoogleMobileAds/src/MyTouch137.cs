@@ -153,6 +153,7 @@ public class MyTouch137 : MonoBehaviour {
 				{
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g=null;
 					if(Physics.Raycast(ray,out hit))
 					{
 						g=hit.collider.gameObject;
@@ -187,7 +188,7 @@ public class MyTouch137 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase== TouchPhase.Moved)
+				if(g!=null && touch.phase== TouchPhase.Moved)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -204,7 +205,7 @@ public class MyTouch137 : MonoBehaviour {
 						ObjMove(t);
 				}
 				
-				if(touch.phase==TouchPhase.Stationary)
+				if(g!=null && touch.phase==TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -220,7 +221,7 @@ public class MyTouch137 : MonoBehaviour {
 						ObjMove(t);
 				}
 			
-				if(touch.phase==TouchPhase.Ended)
+				if(g!=null && touch.phase==TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

@@ -151,12 +151,13 @@ public class MyTouch138 : MonoBehaviour
 					if (touch.phase == TouchPhase.Began) {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 
 							g = hit.collider.gameObject;
 							// g and t are set only on Began; the later phases reuse them, so a
-							// touch whose Began missed every collider leaves them from the
-							// previous touch or null.
+							// touch whose Began missed every collider leaves g null and is
+							// skipped.
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 								t=g.transform.parent;
                                 i = j = -1;
@@ -180,7 +181,7 @@ public class MyTouch138 : MonoBehaviour
 							}
 						}
 					}
-					if (touch.phase == TouchPhase.Moved) {
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera"
 								|| t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -194,7 +195,7 @@ public class MyTouch138 : MonoBehaviour
 							ObjMove(t);
 						}
 					}
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera"
 								|| t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -208,7 +209,7 @@ public class MyTouch138 : MonoBehaviour
 							ObjMove(t);
 						}
 					}
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera"
 								|| t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

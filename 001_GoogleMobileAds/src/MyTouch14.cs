@@ -192,6 +192,7 @@ public class MyTouch14 : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				
+				g=null;
 				if(Physics.Raycast (ray, out hit))
 				{		
 					g=hit.collider.gameObject;
@@ -221,9 +222,9 @@ public class MyTouch14 : MonoBehaviour
 				}
 			}
 			
-			// g and t come from the last Began that hit something. A Moved, Stationary or Ended
-			// phase with no earlier hit would read g while it is still null.
-			if (touch.phase == TouchPhase.Moved)
+			// g and t come from the Began of this touch. A Moved, Stationary or Ended phase of
+			// a touch that hit nothing finds g null and does nothing.
+			if (g != null && touch.phase == TouchPhase.Moved)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -240,7 +241,7 @@ public class MyTouch14 : MonoBehaviour
 					ObjMove(t); }
    			}
 			
-			if (touch.phase == TouchPhase.Stationary)
+			if (g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -256,7 +257,7 @@ public class MyTouch14 : MonoBehaviour
 				if(g.name == "Plane"){ 
 					ObjMove(t); }
 			}
-			if (touch.phase == TouchPhase.Ended)
+			if (g != null && touch.phase == TouchPhase.Ended)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{

@@ -153,6 +153,7 @@ public class MyTouch140 : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay(mytouch.position);
 				RaycastHit hit;
 				
+				g = null;
 				if(Physics.Raycast (ray, out hit))
 				{  
 					g = hit.collider.gameObject;
@@ -189,7 +190,7 @@ public class MyTouch140 : MonoBehaviour
 				
 			} 
 			
-			if(mytouch.phase == TouchPhase.Moved)
+			if(g != null && mytouch.phase == TouchPhase.Moved)
 			{
 				if(g.name!= "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name!="levels" && g.name !="next" && g.name !="replay" && g.name !="play")
 				{
@@ -211,7 +212,7 @@ public class MyTouch140 : MonoBehaviour
 				}
 			}
 			
-			if(mytouch.phase == TouchPhase.Stationary)
+			if(g != null && mytouch.phase == TouchPhase.Stationary)
 			{
 				if(g.name!= "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name!="levels" && g.name !="next" && g.name !="replay" && g.name !="play")
 				{
@@ -232,7 +233,7 @@ public class MyTouch140 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(mytouch.phase == TouchPhase.Ended)
+			if(g != null && mytouch.phase == TouchPhase.Ended)
 			{
 				if(g.name!= "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name!="levels" && g.name !="next" && g.name !="replay" && g.name !="play")
 				{

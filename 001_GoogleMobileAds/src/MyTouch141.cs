@@ -135,6 +135,7 @@ public class MyTouch141 : MonoBehaviour {
 				
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit Hit;
+				g=null;
 				if(Physics.Raycast(ray,out Hit))
 				{
 					g=Hit.collider.gameObject;
@@ -171,8 +172,8 @@ public class MyTouch141 : MonoBehaviour {
 				
 			}
 			// Moved and Stationary both call ObjMove, because g and t come from the Began branch;
-			// a touch that did not begin on a collider leaves them stale or null.
-			if(touch.phase == TouchPhase.Moved) { //object move
+			// a touch that did not begin on a collider leaves g null and is skipped.
+			if(g != null && touch.phase == TouchPhase.Moved) { //object move
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 				    && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
@@ -191,7 +192,7 @@ public class MyTouch141 : MonoBehaviour {
 				
 				
 			}
-			if(touch.phase == TouchPhase.Stationary) { //object Rest
+			if(g != null && touch.phase == TouchPhase.Stationary) { //object Rest
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 				    && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
@@ -207,7 +208,7 @@ public class MyTouch141 : MonoBehaviour {
 					ObjMove(t);
 				}	
 			}
-			if(touch.phase == TouchPhase.Ended) { //object end moving
+			if(g != null && touch.phase == TouchPhase.Ended) { //object end moving
 				if ( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 				    && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
 				{if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera"

@@ -168,6 +168,7 @@ public class MyTouch142 : MonoBehaviour
 				if (touch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
+                g = null;
                 if (Physics.Raycast(ray, out hit))
                 {
                     g = hit.collider.gameObject;
@@ -207,7 +208,7 @@ public class MyTouch142 : MonoBehaviour
 				}
 
             //	Touch Moved
-            if (touch.phase == TouchPhase.Moved)
+            if (g != null && touch.phase == TouchPhase.Moved)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -229,7 +230,7 @@ public class MyTouch142 : MonoBehaviour
                 }
             }
             //	Touch Stayed
-            if (touch.phase == TouchPhase.Stationary)
+            if (g != null && touch.phase == TouchPhase.Stationary)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -251,7 +252,7 @@ public class MyTouch142 : MonoBehaviour
                 }
             }
             //	Touch Ended
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {

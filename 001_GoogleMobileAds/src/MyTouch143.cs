@@ -136,6 +136,7 @@ public class MyTouch143 : MonoBehaviour {
 					
 					Ray r = Camera.main.ScreenPointToRay(tt.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(r, out hit))
 					{ 
 						g = hit.collider.gameObject;
@@ -170,7 +171,7 @@ public class MyTouch143 : MonoBehaviour {
 					
 				}
 				// change in touch
-				if (tt.phase == TouchPhase.Moved)
+				if (g != null && tt.phase == TouchPhase.Moved)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -189,7 +190,7 @@ public class MyTouch143 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if (tt.phase == TouchPhase.Stationary)
+				if (g != null && tt.phase == TouchPhase.Stationary)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -209,7 +210,7 @@ public class MyTouch143 : MonoBehaviour {
 					}
 				}
 				// finger removed
-				if(tt.phase == TouchPhase.Ended)
+				if(g != null && tt.phase == TouchPhase.Ended)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{

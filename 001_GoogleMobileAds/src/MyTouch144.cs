@@ -160,6 +160,7 @@ public class MyTouch144 : MonoBehaviour
 					if (touch.phase == TouchPhase.Began) {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							// Colliders named Plane, L, B, U, R and the menu buttons are not
@@ -195,9 +196,8 @@ public class MyTouch144 : MonoBehaviour
 
 
 					// The Moved, Stationary and Ended branches use g and t from the last Began
-					// hit. If the first touch in the scene missed every collider, g is still
-					// unassigned here.
-					if (touch.phase == TouchPhase.Moved) {
+					// hit. If the touch missed every collider, g is null and they do nothing.
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -214,7 +214,7 @@ public class MyTouch144 : MonoBehaviour
 					}
 
 
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -233,7 +233,7 @@ public class MyTouch144 : MonoBehaviour
 
 
 
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

@@ -171,6 +171,7 @@ public class MyTouch146 : MonoBehaviour
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit ;
+				g=null;
 				if (Physics.Raycast (ray, out hit))
 				{
 					g=hit.collider.gameObject;
@@ -207,7 +208,7 @@ public class MyTouch146 : MonoBehaviour
 						
 					}
 				}
-			if (touch.phase == TouchPhase.Moved) 
+			if (g != null && touch.phase == TouchPhase.Moved) 
 			{
 					if(g.name!="Plane" &&  g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -226,7 +227,7 @@ public class MyTouch146 : MonoBehaviour
 							ObjMove(t);
 						}
 			}
-			if (touch.phase == TouchPhase.Stationary) 
+			if (g != null && touch.phase == TouchPhase.Stationary) 
 			{
 					if(g.name!="Plane" &&  g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -245,7 +246,7 @@ public class MyTouch146 : MonoBehaviour
 							ObjMove(t);
 						}
 			}
-			if (touch.phase == TouchPhase.Ended) 
+			if (g != null && touch.phase == TouchPhase.Ended) 
 			{
 				
 				if(g.name!="Plane" &&  g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")

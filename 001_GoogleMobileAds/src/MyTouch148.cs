@@ -186,6 +186,7 @@ public class MyTouch148 : MonoBehaviour {
 			{
 				Ray ray=Camera.main.ScreenPointToRay(touch.position);	
 				RaycastHit hit;
+					g=null;
 					if(Physics.Raycast(ray,out hit)) 
 					{
 						g=hit.collider.gameObject;
@@ -219,10 +220,10 @@ public class MyTouch148 : MonoBehaviour {
 			}	
 				
 		
-			else if(touch.phase==TouchPhase.Moved)
+			else if(g!=null && touch.phase==TouchPhase.Moved)
 			{
-				// g and t come from the Began phase. Later phases assume a Began hit has already
-				// set them.
+				// g and t come from the Began phase. Later phases do nothing unless a Began hit
+				// has set g.
 				if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 				{
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -241,7 +242,7 @@ public class MyTouch148 : MonoBehaviour {
 				}
 			}
 		
-			else if(touch.phase==TouchPhase.Stationary)
+			else if(g!=null && touch.phase==TouchPhase.Stationary)
 			{			
 				if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 				{
@@ -261,7 +262,7 @@ public class MyTouch148 : MonoBehaviour {
 				}
 			}
 		
-			else if(touch.phase==TouchPhase.Ended)
+			else if(g!=null && touch.phase==TouchPhase.Ended)
 			{
 				if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 				{

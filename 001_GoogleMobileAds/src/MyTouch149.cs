@@ -184,6 +184,7 @@ public class MyTouch149 : MonoBehaviour {
 				Ray ray = Camera.main.ScreenPointToRay (t1.position);
 				RaycastHit hit1;
 				
+				g = null;
 				if (Physics.Raycast (ray, out hit1)) {
 					g = hit1.collider.gameObject;
 					
@@ -227,11 +228,11 @@ public class MyTouch149 : MonoBehaviour {
 				}
 				
 			}
-			if (t1.phase == TouchPhase.Moved) {
+			if (g != null && t1.phase == TouchPhase.Moved) {
 				
 				// The Moved, Stationary and Ended branches reuse g and t from Began. A touch that
-				// began over nothing or over the plain UI never sets them, so the same name checks
-				// are repeated here.
+				// began over nothing is skipped (g is null), and one that began over the plain UI
+				// sets no t, so the same name checks are repeated here.
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref"|| t.name=="loading") {
 						;
@@ -250,7 +251,7 @@ public class MyTouch149 : MonoBehaviour {
 				}
 				
 			}
-			if (t1.phase == TouchPhase.Stationary) {
+			if (g != null && t1.phase == TouchPhase.Stationary) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref"|| t.name=="loading") {
 						;
@@ -270,7 +271,7 @@ public class MyTouch149 : MonoBehaviour {
 				
 			}
 			
-			if (t1.phase == TouchPhase.Ended) {
+			if (g != null && t1.phase == TouchPhase.Ended) {
 
 
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {

@@ -171,6 +171,7 @@ public class MyTouch15 : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
 				
+				g = null;
 				if (Physics.Raycast (ray, out hit))     
 				{
 					g = hit.collider.gameObject;
@@ -213,9 +214,9 @@ public class MyTouch15 : MonoBehaviour
 				
 			}
 			
-			// The Moved and Stationary phases read g and t from the Began phase, so they depend on
-			// a Began hit earlier in the same touch.
-			if (touch.phase == TouchPhase.Moved) {
+			// The Moved and Stationary phases read g and t from the Began phase, and do nothing
+			// unless that Began hit a collider.
+			if (g != null && touch.phase == TouchPhase.Moved) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
 					g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					
@@ -234,7 +235,7 @@ public class MyTouch15 : MonoBehaviour
 
 			}
 			
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
 					g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
@@ -251,7 +252,7 @@ public class MyTouch15 : MonoBehaviour
 				}
 			}
 			
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&
 					g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {

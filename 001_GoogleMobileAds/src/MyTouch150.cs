@@ -152,6 +152,7 @@ public class MyTouch150 : MonoBehaviour{
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
 
+				g = null;
 				if (Physics.Raycast (ray, out hit)) {
 					
 					g = hit.collider.gameObject;
@@ -195,10 +196,10 @@ public class MyTouch150 : MonoBehaviour{
 			}
 			
 
-			if (touch.phase == TouchPhase.Moved) {
+			if (g != null && touch.phase == TouchPhase.Moved) {
 			
 				// Moved, Stationary and Ended reuse g and t from Began; a touch whose Began hit
-				// nothing leaves g unset or stale.
+				// nothing leaves g null and is skipped.
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 					
@@ -223,7 +224,7 @@ public class MyTouch150 : MonoBehaviour{
 
 			}
 
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 			
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
@@ -248,7 +249,7 @@ public class MyTouch150 : MonoBehaviour{
 				}
 			
 			}
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				
 		
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {

@@ -209,6 +209,7 @@ public class MyTouch151 : MonoBehaviour{
 			{
 				Ray theRay = Camera.main.ScreenPointToRay(myTouch.position);
 				RaycastHit hit;
+				g=null;
 				if(Physics.Raycast(theRay,out hit))
 				{
 					g=hit.collider.gameObject;
@@ -240,10 +241,10 @@ public class MyTouch151 : MonoBehaviour{
 					}
 				}
 			}
-			if(myTouch.phase == TouchPhase.Moved)
+			if(g != null && myTouch.phase == TouchPhase.Moved)
 			{
 				// g and t come from the Began phase. A gesture whose Began missed every collider
-				// leaves g null on the first touch, or stale on later ones.
+				// leaves g null, and these phases skip it.
 				if(g.name != "Plane"){
 					if(g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
 					if(t.name == "Pause"  || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){
@@ -258,7 +259,7 @@ public class MyTouch151 : MonoBehaviour{
 					ObjMove (t);
 				}
 			}
-			if(myTouch.phase == TouchPhase.Stationary)
+			if(g != null && myTouch.phase == TouchPhase.Stationary)
 			{
 				if(g.name != "Plane"){
 					if(g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
@@ -274,7 +275,7 @@ public class MyTouch151 : MonoBehaviour{
 					ObjMove (t);
 				}
 			}
-			if(myTouch.phase == TouchPhase.Ended)
+			if(g != null && myTouch.phase == TouchPhase.Ended)
 			{
 				if(g.name != "Plane"){
 					if(g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){

@@ -170,6 +170,7 @@ public class MyTouch153 : MonoBehaviour {
 			{
 				Ray ray = Camera.main.ScreenPointToRay(myTouch.position);
 				RaycastHit hit;
+				g = null;
 				if(Physics.Raycast(ray,out hit))
 				{
 
@@ -206,7 +207,7 @@ public class MyTouch153 : MonoBehaviour {
 			}
 			// Moved and Stationary both call ObjMove. The tile therefore keeps following the
 			// finger even on frames where the finger has not moved.
-			if(myTouch.phase == TouchPhase.Moved)
+			if(g != null && myTouch.phase == TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -225,7 +226,7 @@ public class MyTouch153 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if(myTouch.phase == TouchPhase.Stationary)
+			if(g != null && myTouch.phase == TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -244,7 +245,7 @@ public class MyTouch153 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if(myTouch.phase == TouchPhase.Ended)
+			if(g != null && myTouch.phase == TouchPhase.Ended)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{

@@ -165,6 +165,7 @@ public class MyTouch154 : MonoBehaviour
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							// Board background, edge objects and menu buttons are not draggable
@@ -188,9 +189,9 @@ public class MyTouch154 : MonoBehaviour
 								ObjBegan (t);		
 							}
 						}
-					} else if (touch.phase == TouchPhase.Moved) {
+					} else if (g != null && touch.phase == TouchPhase.Moved) {
 						// Moved and Stationary reuse g and t from the Began touch, so a touch that
-						// began on nothing leaves g unset or from an earlier touch.
+						// began on nothing leaves g null and is skipped.
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -202,7 +203,7 @@ public class MyTouch154 : MonoBehaviour
 						if (g.name == "Plane") {
 							ObjMove (t);		
 						}
-					} else if (touch.phase == TouchPhase.Stationary) {
+					} else if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -214,7 +215,7 @@ public class MyTouch154 : MonoBehaviour
 						if (g.name == "Plane") {
 							ObjMove (t);		
 						}
-					} else if (touch.phase == TouchPhase.Ended) {
+					} else if (g != null && touch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

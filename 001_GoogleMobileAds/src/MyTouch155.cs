@@ -212,6 +212,7 @@ public class MyTouch155 : MonoBehaviour
 								if (touch.phase == TouchPhase.Began) {
 										Ray ray = Camera.main.ScreenPointToRay (touch.position);
 										RaycastHit h;
+										g=null;
 										if (Physics.Raycast(ray,out h))
 										{		g=h.collider.gameObject;
 
@@ -246,8 +247,8 @@ public class MyTouch155 : MonoBehaviour
 								}
 
 								// Moved, Stationary and Ended all rely on g and t from the Began
-								// branch of this or an earlier touch.
-								if (touch.phase == TouchPhase.Moved) {
+								// branch of this touch, and skip it if that Began hit nothing.
+								if (g != null && touch.phase == TouchPhase.Moved) {
 										if(g.name!="Plane" && g.name!="L" &&  g.name!="B" &&  g.name!="U" &&  g.name!="R" &&  g.name!="levels" &&  g.name!="next" &&  g.name!="replay" &&  g.name!="play")
 										{
 											if(t.name == "Pause"||t.name == "LevelComplete"||t.name == "Camera" || t.name == "Question"||t.name == "Coins"||t.name == "Hint" || t.name == "ref"||t.name == "loading"){
@@ -267,7 +268,7 @@ public class MyTouch155 : MonoBehaviour
 				
 								}
 				
-								if (touch.phase == TouchPhase.Stationary) {
+								if (g != null && touch.phase == TouchPhase.Stationary) {
 										if(g.name!="Plane" && g.name!="L" &&  g.name!="B" &&  g.name!="U" &&  g.name!="R" &&  g.name!="levels" &&  g.name!="next" &&  g.name!="replay" &&  g.name!="play")
 										{
 											if(t.name == "Pause"||t.name == "LevelComplete"||t.name == "Camera" || t.name == "Question"||t.name == "Coins"||t.name == "Hint" || t.name == "ref"||t.name == "loading"){
@@ -288,7 +289,7 @@ public class MyTouch155 : MonoBehaviour
 										
 								}
 				
-								if (touch.phase == TouchPhase.Ended) {
+								if (g != null && touch.phase == TouchPhase.Ended) {
 										if(g.name!="Plane" && g.name!="L" &&  g.name!="B" &&  g.name!="U" &&  g.name!="R" &&  g.name!="levels" &&  g.name!="next" &&  g.name!="replay" &&  g.name!="play")
 										{
 												

@@ -131,6 +131,7 @@ public class MyTouch156 : MonoBehaviour {
 				if (t1.phase == TouchPhase.Began) {
 					Ray r=Camera.main.ScreenPointToRay(t1.position);
 					RaycastHit hit;
+					g=null;
 					if(Physics.Raycast(r,out hit)){
 						g=hit.collider.gameObject;
 						// The board plane, the side buttons L/B/U/R and the menu buttons are not
@@ -157,9 +158,8 @@ public class MyTouch156 : MonoBehaviour {
 					}
 				}
 				// The Moved, Stationary and Ended branches reuse g and t from Began. A touch whose
-				// Began missed every collider leaves them holding the previous hit, or null if
-				// nothing was ever hit.
-				if (t1.phase == TouchPhase.Moved) {
+				// Began missed every collider leaves g null, and they skip it.
+				if (g != null && t1.phase == TouchPhase.Moved) {
 				if(g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play"){
 				if(t.name =="Pause" || t.name=="LevelComplete" || t.name=="Camera"  || t.name=="Question" || t.name =="Coins" || t.name =="Hint" || t.name =="ref" || t.name =="loading"){
 						t.position=new Vector3(t.position.x, t.position.y, t.position.z);
@@ -174,7 +174,7 @@ public class MyTouch156 : MonoBehaviour {
 				}
 					
 				}
-				if (t1.phase == TouchPhase.Stationary) {
+				if (g != null && t1.phase == TouchPhase.Stationary) {
 				if(g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play"){
 				if(t.name =="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name =="Coins" || t.name =="Hint" || t.name =="ref" || t.name =="loading"){
 						t.position=new Vector3(t.position.x, t.position.y, t.position.z);
@@ -189,7 +189,7 @@ public class MyTouch156 : MonoBehaviour {
 				}
 					
 				}
-				if (t1.phase == TouchPhase.Ended) {
+				if (g != null && t1.phase == TouchPhase.Ended) {
 				if(g.name !="Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name !="play"){
 					if(t.name =="Pause" || t.name=="LevelComplete"  || t.name=="Camera" || t.name=="Question" || t.name =="Coins" || t.name =="Hint" || t.name =="ref" || t.name =="loading"){
 						t.position=new Vector3(t.position.x, t.position.y, t.position.z);

@@ -175,6 +175,7 @@ if(soldavik_demo.incr_coin)
 				RaycastHit rayhit;
 		
 
+				g = null;
 				if (Physics.Raycast (ray, out rayhit))
 					{
 					g = rayhit.collider.gameObject;
@@ -211,9 +212,9 @@ if(soldavik_demo.incr_coin)
 			}
 
 		
-			if (touch.phase == TouchPhase.Moved) {
-				// The later phases reuse the g and t chosen in Began. If no hit occurred on the
-				// very first touch, g is still null here.
+			if (g != null && touch.phase == TouchPhase.Moved) {
+				// The later phases reuse the g and t chosen in Began. If that Began hit
+				// nothing, g is null and they do nothing.
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name !="levels"&& g.name != "next" && g.name != "replay" && g.name != "play") 
 				{
 					if(t.name =="Pause" || t.name =="LevelComplete" || t.name =="Camera" || t.name =="Question" || t.name =="Coins" || t.name =="Hint" || t.name =="ref" || t.name =="loading")
@@ -229,7 +230,7 @@ if(soldavik_demo.incr_coin)
 					}
 
 			}
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name !="levels"&& g.name != "next" && g.name != "replay" && g.name != "play") 
 
 				{
@@ -247,7 +248,7 @@ if(soldavik_demo.incr_coin)
 				}
 				
 			}
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name !="levels" && g.name != "next" && g.name != "replay" && g.name != "play") 
 
 				{

@@ -179,6 +179,7 @@ void Update () {
 			        RaycastHit hit;
 			      
 					
+			        g=null;
 			        if (Physics.Raycast (ray, out hit))
 			        {
 				
@@ -212,9 +213,9 @@ void Update () {
 					 }
 					  
 					}
-					// Moved and Stationary reuse g and t from Began, so they assume the Began
-					// phase hit a collider in this same gesture.
-					if(t1.phase==TouchPhase.Moved)
+					// Moved and Stationary reuse g and t from Began, so they act only when
+					// the Began phase hit a collider in this same gesture.
+					if(g!=null && t1.phase==TouchPhase.Moved)
 					{
 
 					if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
@@ -234,7 +235,7 @@ void Update () {
 					}
 
 
-					if(t1.phase==TouchPhase.Stationary)
+					if(g!=null && t1.phase==TouchPhase.Stationary)
 					{
 					
 					if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
@@ -252,7 +253,7 @@ void Update () {
 						if(g.name=="Plane")
 						ObjMove(t);
 					}
-					 if(t1.phase==TouchPhase.Ended)
+					 if(g!=null && t1.phase==TouchPhase.Ended)
 					{
 					if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 						{

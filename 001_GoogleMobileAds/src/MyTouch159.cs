@@ -177,6 +177,7 @@ if(mum==false && exc==false && dei==false && imm==false && pyr==false && ant==fa
             {
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);//Sending a ray & checking the cliked object
                 RaycastHit hit;
+                g=null;
                 if (Physics.Raycast(ray, out hit))
                 {
 				   g=hit.collider.gameObject;
@@ -210,9 +211,9 @@ if(mum==false && exc==false && dei==false && imm==false && pyr==false && ant==fa
                 }
 	
             }
-            // g and t come from the Began phase; a drag that began on nothing hit keeps whatever g
-            // and t were set before, or none on the first touch.
-            if (touch.phase == TouchPhase.Moved||touch.phase == TouchPhase.Stationary)
+            // g and t come from the Began phase; a drag that began on nothing leaves g null and is
+            // skipped.
+            if (g != null && (touch.phase == TouchPhase.Moved||touch.phase == TouchPhase.Stationary))
             {
 				
                  if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R" &&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
@@ -233,7 +234,7 @@ if(mum==false && exc==false && dei==false && imm==false && pyr==false && ant==fa
 					ObjMove(t);
 				}
             }
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
             {
 				
 				 if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"

@@ -197,6 +197,7 @@ public class MyTouch16 : MonoBehaviour
                     case TouchPhase.Began:
                         Ray r = Camera.main.ScreenPointToRay(touch.position);
                         RaycastHit h;
+                        g = null;
                         if (Physics.Raycast(r, out h))
                         {
 							
@@ -247,6 +248,7 @@ public class MyTouch16 : MonoBehaviour
                         break;
 
                     case TouchPhase.Moved:
+                        if (g == null) break;
                         if (g.name != "Plane"
 						    && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 						    && g.name != "levels"  
@@ -276,6 +278,7 @@ public class MyTouch16 : MonoBehaviour
                         break;
 
                     case TouchPhase.Stationary:
+                        if (g == null) break;
                         if (g.name != "Plane"
 						    && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 						    && g.name != "levels"  
@@ -304,6 +307,7 @@ public class MyTouch16 : MonoBehaviour
                         break;
 
                     case TouchPhase.Ended:
+                        if (g == null) break;
                         if (g.name != "Plane"
 						    && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 						    && g.name != "levels"  

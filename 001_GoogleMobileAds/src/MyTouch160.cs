@@ -155,6 +155,7 @@ public class MyTouch160: MonoBehaviour
 					{
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit ht;
+						g = null;
 						if(Physics.Raycast(ray,out ht))
 						{
 							g = ht.collider.gameObject;
@@ -195,7 +196,7 @@ public class MyTouch160: MonoBehaviour
 						}
 					}
 
-					if (touch.phase == TouchPhase.Moved) 
+					if (g != null && touch.phase == TouchPhase.Moved) 
 					{
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"
 						    && g.name != "R" && g.name != "levels") 
@@ -221,7 +222,7 @@ public class MyTouch160: MonoBehaviour
 						}
 					}
 
-					if (touch.phase == TouchPhase.Stationary) 
+					if (g != null && touch.phase == TouchPhase.Stationary) 
 					{
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"
 						    && g.name != "R" && g.name != "levels") 
@@ -247,7 +248,7 @@ public class MyTouch160: MonoBehaviour
 						}
 					}
 
-					if (touch.phase == TouchPhase.Ended) 
+					if (g != null && touch.phase == TouchPhase.Ended) 
 					{
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U"
 						    && g.name != "R" && g.name != "levels") 

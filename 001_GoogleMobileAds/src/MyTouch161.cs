@@ -187,6 +187,7 @@ public class MyTouch161 : MonoBehaviour
 				Ray r=Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
 				
+				g=null;
 				if (Physics.Raycast(r,out hit))
 				{
 					g=hit.collider.gameObject;
@@ -221,8 +222,8 @@ public class MyTouch161 : MonoBehaviour
 			}
 			
 			// g and t come from the Began branch; a touch that began on empty space leaves g null,
-			// or stale from an earlier touch, in these later phases.
-			if (touch.phase==TouchPhase.Moved)
+			// and these later phases skip it.
+			if (g!=null && touch.phase==TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 				{
@@ -239,7 +240,7 @@ public class MyTouch161 : MonoBehaviour
 					ObjMove(t);
 			}
 			
-			if (touch.phase==TouchPhase.Stationary)
+			if (g!=null && touch.phase==TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 				{
@@ -256,7 +257,7 @@ public class MyTouch161 : MonoBehaviour
 					ObjMove(t);
 			}
 			
-			if (touch.phase==TouchPhase.Ended)
+			if (g!=null && touch.phase==TouchPhase.Ended)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 				{

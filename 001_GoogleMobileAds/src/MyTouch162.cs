@@ -181,6 +181,7 @@ private Transform level;
  	
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);  
 			RaycastHit hit;
+					g=null;
 					if (Physics.Raycast(ray, out hit))   
 					{
 						 g=hit.collider.gameObject;	
@@ -211,10 +212,10 @@ private Transform level;
 					}
 		
 		}
- 		if(touch.phase == TouchPhase.Moved)
+ 		if(g != null && touch.phase == TouchPhase.Moved)
 		{
-// g and t come from the Began raycast. If the Began touch hit nothing, g can still be null here,
-// or stale from an earlier touch.
+// g and t come from the Began raycast. If the Began touch hit nothing, g is null and these
+// phases do nothing.
 if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" ){
 
  			if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")
@@ -233,7 +234,7 @@ if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 			}
 					
 		} 
- 		if(touch.phase == TouchPhase.Stationary)
+ 		if(g != null && touch.phase == TouchPhase.Stationary)
 		{
 			if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" ){
 
@@ -249,7 +250,7 @@ if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				ObjMove(t);
 			}
 		}
- 		if(touch.phase == TouchPhase.Ended )
+ 		if(g != null && touch.phase == TouchPhase.Ended )
 		{
 		if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" ){
 

@@ -176,6 +176,7 @@ public class MyTouch163 : MonoBehaviour
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
 					
+					g = null;
 					if(Physics.Raycast(ray, out hit))
 					{
 						g = hit.collider.gameObject;
@@ -212,8 +213,8 @@ public class MyTouch163 : MonoBehaviour
 				}
 				
 				// The Moved, Stationary and Ended branches reuse g and t from the Began touch and
-				// expect a Began to have hit something first.
-				if(touch.phase == TouchPhase.Moved)
+				// do nothing unless that Began hit something.
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
 					if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") &&(g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))				
 					{
@@ -231,7 +232,7 @@ public class MyTouch163 : MonoBehaviour
 					}							
 				}
 				
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))				
 					{
@@ -253,7 +254,7 @@ public class MyTouch163 : MonoBehaviour
 					}	
 				}
 				
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if ((g.name != "Plane") && (g.name != "L") &&(g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))				
 					{

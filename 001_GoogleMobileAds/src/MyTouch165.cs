@@ -168,6 +168,7 @@ public class MyTouch165 : MonoBehaviour
 				{
 					Ray ra = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit ht;
+					g = null;
 					if (Physics.Raycast(ra, out ht))
 					{
 						g = ht.collider.gameObject;
@@ -202,8 +203,8 @@ public class MyTouch165 : MonoBehaviour
 					}
 				}
 				// Moved, Stationary and Ended rely on g and t set at Began. A drag that began on
-				// nothing leaves them from the previous touch, or null on the very first.
-				if (touch.phase == TouchPhase.Moved)
+				// nothing leaves g null and is skipped.
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 					    && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -224,7 +225,7 @@ public class MyTouch165 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 					    && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -245,7 +246,7 @@ public class MyTouch165 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 					    && g.name != "next" && g.name != "replay" && g.name != "play")

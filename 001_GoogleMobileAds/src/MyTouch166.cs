@@ -132,6 +132,7 @@ public class MyTouch166 : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began) {
 				Ray tRay = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast (tRay,out hit)) {
 					g = hit.collider.gameObject;
 					// Board borders and menu buttons are excluded from dragging; "Plane" is
@@ -159,7 +160,7 @@ public class MyTouch166 : MonoBehaviour {
 			}
 			
 			//Moved
-			if (touch.phase == TouchPhase.Moved) {
+			if (g != null && touch.phase == TouchPhase.Moved) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" ){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);
@@ -175,7 +176,7 @@ public class MyTouch166 : MonoBehaviour {
 			}
 			
 			//Stationery
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"  && g.name != "next" && g.name != "replay" && g.name != "play" ){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);
@@ -191,7 +192,7 @@ public class MyTouch166 : MonoBehaviour {
 			}
 			
 			//Ended
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" ){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){
 						t.position = new Vector3(t.position.x,t.position.y,t.position.z);

@@ -143,6 +143,7 @@ public class MyTouch167 : MonoBehaviour
 				Ray Ra=Camera.main.ScreenPointToRay(Tc.position);
 				RaycastHit Rh;
 				
+				g=null;
 				if(Physics.Raycast(Ra,out Rh))
 				{
 					g=Rh.collider.gameObject;
@@ -175,7 +176,7 @@ public class MyTouch167 : MonoBehaviour
 				}
 			}
 			
-			if(Tc.phase==TouchPhase.Moved)
+			if(g!=null && Tc.phase==TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{				
@@ -195,7 +196,7 @@ public class MyTouch167 : MonoBehaviour
 				}
 			}
 	
-			if(Tc.phase==TouchPhase.Stationary)
+			if(g!=null && Tc.phase==TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{	
@@ -216,7 +217,7 @@ public class MyTouch167 : MonoBehaviour
 				}
 			}
 	
-			if(Tc.phase==TouchPhase.Ended)
+			if(g!=null && Tc.phase==TouchPhase.Ended)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{	

@@ -151,6 +151,7 @@ public class MyTouch168 : MonoBehaviour
                 {
                     Ray ray = Camera.main.ScreenPointToRay(touch1.position);
                     RaycastHit hit;
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -186,7 +187,7 @@ public class MyTouch168 : MonoBehaviour
                     }
                 }
 
-                if (touch1.phase == TouchPhase.Moved)
+                if (g != null && touch1.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -208,7 +209,7 @@ public class MyTouch168 : MonoBehaviour
                     }
                 }
 
-                if (touch1.phase == TouchPhase.Stationary)
+                if (g != null && touch1.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -229,7 +230,7 @@ public class MyTouch168 : MonoBehaviour
                     }
                 }
 
-                if (touch1.phase == TouchPhase.Ended)
+                if (g != null && touch1.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

@@ -197,6 +197,7 @@ public class MyTouch170 : MonoBehaviour {
 
                 Ray ray = Camera.main.ScreenPointToRay(t1.position);
                 RaycastHit hit;
+                g = null;
                 if (Physics.Raycast(ray, out hit))
                 {
                     g = hit.collider.gameObject;
@@ -230,11 +231,11 @@ public class MyTouch170 : MonoBehaviour {
                     }
                 }
             }
-            if (t1.phase == TouchPhase.Moved)
+            if (g != null && t1.phase == TouchPhase.Moved)
             {
 
                 // Moved and Stationary use the g and t picked up at Began. If a touch started on
-                // nothing, g may be null or stale here.
+                // nothing, g is null and they do nothing.
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
                     if ((t.name == "Pause") || ((t.name == "LevelComplete")) || ((t.name == "Camera")) || (t.name == "Question") || (t.name == "Coins") || (t.name == "Hint") || (t.name == "ref") || (t.name == "loading"))
@@ -254,7 +255,7 @@ public class MyTouch170 : MonoBehaviour {
                 }
 
             }
-            if (t1.phase == TouchPhase.Stationary)
+            if (g != null && t1.phase == TouchPhase.Stationary)
             {
 
 
@@ -277,7 +278,7 @@ public class MyTouch170 : MonoBehaviour {
                 }
 
             }
-            if (t1.phase == TouchPhase.Ended)
+            if (g != null && t1.phase == TouchPhase.Ended)
             {
 
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")

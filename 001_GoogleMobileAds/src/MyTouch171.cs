@@ -144,6 +144,7 @@ public class MyTouch171 : MonoBehaviour
 				{
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g1 = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						g1 = hit.collider.gameObject;
@@ -174,7 +175,7 @@ public class MyTouch171 : MonoBehaviour
 						}
 					}
 				}
-				if (touch.phase == TouchPhase.Moved)
+				if (g1 != null && touch.phase == TouchPhase.Moved)
 				{
 							if((g1.name!="Plane")&&(g1.name!="L")&&(g1.name!="B")&&(g1.name!="U")&&(g1.name!="R")&&(g1.name!="levels")&&(g1.name!="next")
 						   		&&(g1.name!="replay")&&(g1.name!="play")){
@@ -190,7 +191,7 @@ public class MyTouch171 : MonoBehaviour
 						ObjMove(t);
 							}
 				}
-				if (touch.phase == TouchPhase.Stationary)
+				if (g1 != null && touch.phase == TouchPhase.Stationary)
 				{
 					if((g1.name!="Plane")&&(g1.name!="L")&&(g1.name!="B")&&(g1.name!="U")&&(g1.name!="R")&&(g1.name!="levels")&&(g1.name!="next")
 						   &&(g1.name!="replay")&&(g1.name!="play")){
@@ -207,7 +208,7 @@ public class MyTouch171 : MonoBehaviour
 						}
 				}
 
-				if (touch.phase == TouchPhase.Ended)
+				if (g1 != null && touch.phase == TouchPhase.Ended)
 				{
 					if((g1.name!="Plane")&&(g1.name!="L")&&(g1.name!="B")&&(g1.name!="U")&&(g1.name!="R")&&(g1.name!="levels")&&(g1.name!="next")
 						   &&(g1.name!="replay")&&(g1.name!="play")){

@@ -164,6 +164,7 @@ public class MyTouch172 : MonoBehaviour {
                Ray ray = Camera.main.ScreenPointToRay(touchobj.position);// taking ray where actually touch is occur
 		      RaycastHit hit;
 		     
+		         g=null;
 		         if (Physics.Raycast(ray, out hit)){// taking a particular hit object which is touched
                   g=hit.collider.gameObject;
                   // Border and menu colliders are never dragged. The background "Plane" drags its
@@ -193,8 +194,8 @@ public class MyTouch172 : MonoBehaviour {
                }
          }
          // Moved, Stationary and Ended reuse g and t from Began. A touch that did not begin on a
-         // collider leaves the values from an earlier touch.
-         if(touchobj.phase==TouchPhase.Moved)//if touch on an object is moving
+         // collider leaves g null and is skipped.
+         if(g!=null && touchobj.phase==TouchPhase.Moved)//if touch on an object is moving
          {           
             if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
                
@@ -209,7 +210,7 @@ public class MyTouch172 : MonoBehaviour {
                ObjMove(t);
             }
          }
-         if(touchobj.phase==TouchPhase.Stationary)//if touch on an object is there in last position
+         if(g!=null && touchobj.phase==TouchPhase.Stationary)//if touch on an object is there in last position
          {        
             if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
                
@@ -224,7 +225,7 @@ public class MyTouch172 : MonoBehaviour {
                ObjMove(t);
             }
          }
-         if(touchobj.phase==TouchPhase.Ended)//if touch on an object is ended
+         if(g!=null && touchobj.phase==TouchPhase.Ended)//if touch on an object is ended
          {
             if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
                

@@ -164,6 +164,7 @@ public class MyTouch173 : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
 
+                g = null;
                 if (Physics.Raycast(ray, out hit))
                 {
 
@@ -202,7 +203,7 @@ public class MyTouch173 : MonoBehaviour
                     }
                 }
             }
-            if (touch.phase == TouchPhase.Moved)
+            if (g != null && touch.phase == TouchPhase.Moved)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 			            && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -224,7 +225,7 @@ public class MyTouch173 : MonoBehaviour
                 }
 
             }
-            if (touch.phase == TouchPhase.Stationary)
+            if (g != null && touch.phase == TouchPhase.Stationary)
             {
 
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
@@ -246,7 +247,7 @@ public class MyTouch173 : MonoBehaviour
                     ObjMove(t);
                 }
             }
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
 			{
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 			            && g.name != "next" && g.name != "replay" && g.name != "play")

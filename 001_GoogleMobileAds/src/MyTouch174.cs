@@ -117,6 +117,7 @@ public class MyTouch174 : MonoBehaviour {
 					if(_t.phase == TouchPhase.Began){
 						RaycastHit h;
 						Ray camray=Camera.main.ScreenPointToRay(_t.position);
+						g=null;
 						if(Physics.Raycast(camray,out h))
 						{
 							g=h.collider.gameObject;	//detect object
@@ -148,7 +149,7 @@ public class MyTouch174 : MonoBehaviour {
 							}
 						}
 					}
-					if(_t.phase == TouchPhase.Moved)
+					if(g != null && _t.phase == TouchPhase.Moved)
 					{
 						{
 							if(g.name=="Plane" || g.name=="L" || g.name=="B" || g.name == "U" || g.name=="R" || g.name=="levels" || g.name =="next" || g.name =="replay" || g.name == "play")
@@ -172,7 +173,7 @@ public class MyTouch174 : MonoBehaviour {
 							
 						}
 					}
-					if(_t.phase == TouchPhase.Stationary)
+					if(g != null && _t.phase == TouchPhase.Stationary)
 					{
 						if(g.name=="Plane" || g.name=="L" || g.name=="B" || g.name == "U" || g.name=="R" || g.name=="levels" || g.name =="next" || g.name =="replay" || g.name == "play")
 						{	}
@@ -196,7 +197,7 @@ public class MyTouch174 : MonoBehaviour {
 							ObjMove(t);
 						}
 					}
-					if(_t.phase == TouchPhase.Ended)
+					if(g != null && _t.phase == TouchPhase.Ended)
 					{
 						
 						if(g.name=="Plane" || g.name=="L" || g.name=="B" || g.name == "U" || g.name=="R" || g.name=="levels" || g.name =="next" || g.name =="replay" || g.name == "play")

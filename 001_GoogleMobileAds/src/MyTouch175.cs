@@ -175,6 +175,7 @@ public class MyTouch175 : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay(theTouch.position);
 					RaycastHit hit;
 					
+					g = null;
 					if(Physics.Raycast(ray,out hit))
 					{
 						// g and t are set only on Began. Later phases reuse them, so Moved,
@@ -211,7 +212,7 @@ public class MyTouch175 : MonoBehaviour {
 					}
 				}
 			
-				if(theTouch.phase == TouchPhase.Moved)
+				if(g != null && theTouch.phase == TouchPhase.Moved)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -233,7 +234,7 @@ public class MyTouch175 : MonoBehaviour {
 					}
 				}
 			
-				if(theTouch.phase == TouchPhase.Stationary)
+				if(g != null && theTouch.phase == TouchPhase.Stationary)
 				{
 				
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -256,7 +257,7 @@ public class MyTouch175 : MonoBehaviour {
 					
 				}
 			
-				if(theTouch.phase == TouchPhase.Ended)
+				if(g != null && theTouch.phase == TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

@@ -148,6 +148,7 @@ public class MyTouch176 : MonoBehaviour
 								Ray ray = Camera.main.ScreenPointToRay (touch.position);
 								RaycastHit hit;       
 						 
+								g = null;
 								if (Physics.Raycast (ray, out hit)) {
 										g = hit.collider.gameObject;
 								
@@ -180,7 +181,7 @@ public class MyTouch176 : MonoBehaviour
 						}
 				
 						//if phase is moved....
-						if (touch.phase == TouchPhase.Moved) { 
+						if (g != null && touch.phase == TouchPhase.Moved) { 
 								if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 										if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 												t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -195,7 +196,7 @@ public class MyTouch176 : MonoBehaviour
 						}
 
 						//if touch is stationary....
-						if (touch.phase == TouchPhase.Stationary) { 
+						if (g != null && touch.phase == TouchPhase.Stationary) { 
 								if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 										if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 												t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -210,7 +211,7 @@ public class MyTouch176 : MonoBehaviour
 						}
 			
 						//if touch Ended....
-						if (touch.phase == TouchPhase.Ended) { 
+						if (g != null && touch.phase == TouchPhase.Ended) { 
 				
 								if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							

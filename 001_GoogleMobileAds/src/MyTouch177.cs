@@ -154,6 +154,7 @@ public class MyTouch177 : MonoBehaviour {
 						{
 							Ray ray = Camera.main.ScreenPointToRay(touch.position);
 							RaycastHit hit;
+							g = null;
 							if (Physics.Raycast(ray, out hit))
 							{
 								g = hit.collider.gameObject;
@@ -183,7 +184,7 @@ public class MyTouch177 : MonoBehaviour {
 
 						}
 				
-				else if (touch.phase == TouchPhase.Moved)
+				else if (g != null && touch.phase == TouchPhase.Moved)
 						{
 						if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
@@ -200,7 +201,7 @@ public class MyTouch177 : MonoBehaviour {
 						}
 
 						}
-				else if (touch.phase == TouchPhase.Stationary)
+				else if (g != null && touch.phase == TouchPhase.Stationary)
 						{
 						if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
@@ -217,7 +218,7 @@ public class MyTouch177 : MonoBehaviour {
 						}
 						
 						}
-				else if (touch.phase == TouchPhase.Ended)
+				else if (g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 					{

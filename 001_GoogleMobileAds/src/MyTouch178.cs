@@ -168,6 +168,7 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
             if (touch.phase == UnityEngine.TouchPhase.Began) {
                 UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(touch.position);
                 UnityEngine.RaycastHit hit;
+                this.g = null;
                 if (UnityEngine.Physics.Raycast(ray, out hit)) {
                     this.g = hit.collider.gameObject;
                     // These names are board edges, menu buttons and the board plane. None of them
@@ -196,10 +197,10 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
                     }
                 }
             }
-            if (touch.phase == UnityEngine.TouchPhase.Moved) {
+            if (this.g != null && touch.phase == UnityEngine.TouchPhase.Moved) {
                 // Moved and Stationary both keep the piece under the finger. g and t come from the
-                // Began hit, so a touch whose Began frame missed every collider reuses the
-                // previous target.
+                // Began hit, so a touch whose Began frame missed every collider (g null) is
+                // skipped.
                 if (this.g.name != "Plane" && this.g.name != "L" && this.g.name != "B" && this.g.name != "U" && this.g.name != "R" && this.g.name != "levels" && this.g.name != "next" && this.g.name != "replay" && this.g.name != "play") {
                     if (this.t.name == "Pause" || this.t.name == "LevelComplete" || this.t.name == "Camera" || this.t.name == "Question" || this.t.name == "Coins" || this.t.name == "Hint" || this.t.name == "ref" || this.t.name == "loading") {
                         this.t.position = new UnityEngine.Vector3(this.t.position.x, this.t.position.y, this.t.position.z);
@@ -212,7 +213,7 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
                     this.ObjMove(this.t);
                 }
             }
-            if (touch.phase == UnityEngine.TouchPhase.Stationary) {
+            if (this.g != null && touch.phase == UnityEngine.TouchPhase.Stationary) {
                 if (this.g.name != "Plane" && this.g.name != "L" && this.g.name != "B" && this.g.name != "U" && this.g.name != "R" && this.g.name != "levels" && this.g.name != "next" && this.g.name != "replay" && this.g.name != "play") {
                     if (this.t.name == "Pause" || this.t.name == "LevelComplete" || this.t.name == "Camera" || this.t.name == "Question" || this.t.name == "Coins" || this.t.name == "Hint" || this.t.name == "ref" || this.t.name == "loading") {
                         this.t.position = new UnityEngine.Vector3(this.t.position.x, this.t.position.y, this.t.position.z);
@@ -225,7 +226,7 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
                     this.ObjMove(this.t);
                 }
             }
-            if (touch.phase == UnityEngine.TouchPhase.Ended) {
+            if (this.g != null && touch.phase == UnityEngine.TouchPhase.Ended) {
                 if (this.g.name != "Plane" && this.g.name != "L" && this.g.name != "B" && this.g.name != "U" && this.g.name != "R" && this.g.name != "levels" && this.g.name != "next" && this.g.name != "replay" && this.g.name != "play") {
                     if (this.t.name == "Pause" || this.t.name == "LevelComplete" || this.t.name == "Camera" || this.t.name == "Question" || this.t.name == "Coins" || this.t.name == "Hint" || this.t.name == "ref" || this.t.name == "loading") {
                         this.t.position = new UnityEngine.Vector3(this.t.position.x, this.t.position.y, this.t.position.z);

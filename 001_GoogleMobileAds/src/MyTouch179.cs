@@ -135,6 +135,7 @@ public class MyTouch179 : MonoBehaviour
 					{
 						Ray r=Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hit;
+						g=null;
 						if(Physics.Raycast(r,out hit))
 						{
 							g=hit.collider.gameObject;
@@ -166,7 +167,7 @@ public class MyTouch179 : MonoBehaviour
 							
 						}
 					}
-					if(touch.phase==TouchPhase.Moved)
+					if(g!=null && touch.phase==TouchPhase.Moved)
 					{
 						if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
@@ -184,7 +185,7 @@ public class MyTouch179 : MonoBehaviour
 							ObjMove(t);
 						}
 					}
-					if(touch.phase==TouchPhase.Stationary)
+					if(g!=null && touch.phase==TouchPhase.Stationary)
 		                {
 			                   if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 							{
@@ -203,7 +204,7 @@ public class MyTouch179 : MonoBehaviour
 							}
 		                }
 					
-		            	if(touch.phase==TouchPhase.Ended)
+		            	if(g!=null && touch.phase==TouchPhase.Ended)
 		                {
 			               if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 							{

@@ -152,6 +152,7 @@ public class MyTouch18 : MonoBehaviour {
 						
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
+						g = null;
 						if(Physics.Raycast (ray,out hit))
 						{
 							g = hit.collider.gameObject;
@@ -187,10 +188,9 @@ public class MyTouch18 : MonoBehaviour {
 					}
 					}
 					
-					// g is only set by a Began raycast hit, so a touch that starts on empty space
-					// leaves g from the previous touch (or null before any hit) and the later
-					// phases reuse it.
-					if (touch.phase == TouchPhase.Moved) 
+					// g is set at each Began, to null when the raycast hits nothing, so the later
+					// phases skip a touch that starts on empty space.
+					if (g != null && touch.phase == TouchPhase.Moved) 
 					{
 						if(g.name!="Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play" ){	
 							
@@ -208,7 +208,7 @@ public class MyTouch18 : MonoBehaviour {
 						}
 						
 					}
-					if (touch.phase == TouchPhase.Stationary) 
+					if (g != null && touch.phase == TouchPhase.Stationary) 
 					{
 						if(g.name!="Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play" ){	
 							
@@ -228,7 +228,7 @@ public class MyTouch18 : MonoBehaviour {
 
 					}
 					
-					if (touch.phase == TouchPhase.Ended) 
+					if (g != null && touch.phase == TouchPhase.Ended) 
 					{
 						if(g.name!="Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay" && g.name != "play" ){
 									if(t.name=="Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading"){

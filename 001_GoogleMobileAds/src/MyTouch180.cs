@@ -138,6 +138,7 @@ public class MyTouch180 : MonoBehaviour
 					if (touch.phase == TouchPhase.Began) {	
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit; //to find object on touch
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 							// The plane, the edge colliders and the menu buttons are skipped here.
@@ -164,9 +165,9 @@ public class MyTouch180 : MonoBehaviour
 							}
 						}
 					}
-					// g and t are read without a null check, so these phases depend on an earlier
-					// Began having hit a collider.
-					if (touch.phase == TouchPhase.Moved) {
+					// g and t come from the Began phase, and these phases do nothing unless it
+					// hit a collider.
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -179,7 +180,7 @@ public class MyTouch180 : MonoBehaviour
 							ObjMove (t);
 						}	
 					}
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -193,7 +194,7 @@ public class MyTouch180 : MonoBehaviour
 						}	
 					}
 					
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

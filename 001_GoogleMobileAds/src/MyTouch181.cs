@@ -143,6 +143,7 @@ public class MyTouch181 : MonoBehaviour
 								if (touch.phase == TouchPhase.Began) {
 										Ray ray = Camera.main.ScreenPointToRay (touch.position);
 										RaycastHit hit;
+										g = null;
 										if (Physics.Raycast (ray,out hit)) {
 												g = hit.collider.gameObject;
 												// Board edges and menu buttons are never dragged; a
@@ -171,9 +172,8 @@ public class MyTouch181 : MonoBehaviour
 						
 						
 								// Moved, Stationary and Ended reuse g and t from the Began phase,
-								// so a touch that began off every collider uses the previous
-								// touch's target.
-								if (touch.phase == TouchPhase.Moved) {
+								// so a touch that began off every collider (g null) is skipped.
+								if (g != null && touch.phase == TouchPhase.Moved) {
 										if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 												if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading") {
 														t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -188,7 +188,7 @@ public class MyTouch181 : MonoBehaviour
 								}
 						
 			
-								if (touch.phase == TouchPhase.Stationary) {
+								if (g != null && touch.phase == TouchPhase.Stationary) {
 										if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" ) {
 												if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading") {
 														t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -203,7 +203,7 @@ public class MyTouch181 : MonoBehaviour
 								}
 						
 				
-								if (touch.phase == TouchPhase.Ended) {
+								if (g != null && touch.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!= "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading"){
 										

@@ -137,6 +137,7 @@ public class MyTouch182 : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began) {
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast (ray, out hit)) {
 					g = hit.collider.gameObject;
 					// Board edge colliders and menu buttons are never dragged. Plane pans the
@@ -163,7 +164,7 @@ public class MyTouch182 : MonoBehaviour {
 				}
 			}
 			
-			if (touch.phase == TouchPhase.Moved) {
+			if (g != null && touch.phase == TouchPhase.Moved) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -177,7 +178,7 @@ public class MyTouch182 : MonoBehaviour {
 				}
 			}
 			
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -192,7 +193,7 @@ public class MyTouch182 : MonoBehaviour {
 				}
 			}
 			
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

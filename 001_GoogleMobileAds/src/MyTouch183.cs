@@ -166,6 +166,7 @@ public class MyTouch183 : MonoBehaviour
                 {
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit;
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -201,7 +202,7 @@ public class MyTouch183 : MonoBehaviour
                 }
                 // Moved and Stationary reuse the g and t chosen in the Began phase of the same
                 // touch.
-                if (touch.phase == TouchPhase.Moved)
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -220,7 +221,7 @@ public class MyTouch183 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -239,7 +240,7 @@ public class MyTouch183 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

@@ -167,6 +167,7 @@ public class MyTouch184 : MonoBehaviour
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit;
 
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -205,9 +206,8 @@ public class MyTouch184 : MonoBehaviour
 
                 }
                 // Moved, Stationary and Ended reuse g and t from Began, so a touch whose Began ray
-                // hit nothing relies on the values left from an earlier touch, or on null g if
-                // none happened yet.
-                if (touch.phase == TouchPhase.Moved)
+                // hit nothing leaves g null and is skipped.
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -229,7 +229,7 @@ public class MyTouch184 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -251,7 +251,7 @@ public class MyTouch184 : MonoBehaviour
                         ObjMove(t);
                     }
                 }
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

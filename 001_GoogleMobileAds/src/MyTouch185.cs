@@ -196,6 +196,7 @@ public class MyTouch185 : MonoBehaviour
 		 		
 						Ray ray=Camera.main.ScreenPointToRay(t1.position);
 						RaycastHit hit;
+						g=null;
 						if(Physics.Raycast(ray,out hit))
 						{
 			  				g=hit.collider.gameObject;
@@ -235,8 +236,8 @@ public class MyTouch185 : MonoBehaviour
 		  			}
 				}
 					// Moved and Stationary use g and t from the Began branch. A touch whose Began
-					// hit nothing carries the previous g over.
-					if(t1.phase == TouchPhase.Moved)
+					// hit nothing leaves g null and is skipped.
+					if(g != null && t1.phase == TouchPhase.Moved)
 	    			{
 		   				if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name !="levels" && g.name!="next" && g.name != "replay" && g.name != "play")
 		  				{
@@ -258,7 +259,7 @@ public class MyTouch185 : MonoBehaviour
 						}
 		
 					}
-					if(t1.phase == TouchPhase.Stationary)
+					if(g != null && t1.phase == TouchPhase.Stationary)
 	    			{
 		   				if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name !="levels" && g.name!="next" && g.name != "replay" && g.name != "play")
 		  				{
@@ -280,7 +281,7 @@ public class MyTouch185 : MonoBehaviour
 						}
 		
 					}
-  					if(t1.phase == TouchPhase.Ended)
+  					if(g != null && t1.phase == TouchPhase.Ended)
 	  				{
 		  				if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name !="levels" && g.name!="next" && g.name != "replay" && g.name != "play")
 		  				{

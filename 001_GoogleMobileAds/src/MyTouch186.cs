@@ -192,6 +192,7 @@ int coin ;
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 
 						g = hit.collider.gameObject;
@@ -231,7 +232,7 @@ int coin ;
 			
 			
 			
-				if (touch.phase == TouchPhase.Moved) {
+				if (g != null && touch.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -252,7 +253,7 @@ int coin ;
 				}
 			
 			
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 				
 				
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
@@ -276,7 +277,7 @@ int coin ;
 			
 			
 			
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 				
 				
 				

@@ -177,13 +177,13 @@ public class MyTouch187 : MonoBehaviour
 				{			
 					Ray ray=Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
+					g=null;
 					if(Physics.Raycast(ray,out hit))
 					{
 						g=hit.collider.gameObject;
 						// These colliders are the board edges and menu buttons; touching them
-						// starts no drag. Note that g and t keep their values from the last hit,
-						// so the Moved, Stationary and Ended phases act on whatever the last Began
-						// touch picked.
+						// starts no drag. Note that g and t keep their values from the Began hit,
+						// so the Moved, Stationary and Ended phases act on what this touch picked.
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" &&
 						   g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -210,7 +210,7 @@ public class MyTouch187 : MonoBehaviour
 						}
 					}
 				}
-				if(touch.phase==TouchPhase.Moved)
+				if(g!=null && touch.phase==TouchPhase.Moved)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" &&
 					   g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -231,7 +231,7 @@ public class MyTouch187 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if(touch.phase==TouchPhase.Stationary)
+				if(g!=null && touch.phase==TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" &&
 					   g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -252,7 +252,7 @@ public class MyTouch187 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if(touch.phase==TouchPhase.Ended)
+				if(g!=null && touch.phase==TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" &&
 					   g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")

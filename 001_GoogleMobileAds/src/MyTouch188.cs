@@ -170,6 +170,7 @@ public class MyTouch188 : MonoBehaviour {
                     if (t1.phase == TouchPhase.Began) {
                         Ray r = Camera.main.ScreenPointToRay(t1.position);
                         RaycastHit h;
+                        g = null;
                         if (Physics.Raycast(r, out h)) {
                             g = h.collider.gameObject;
                           
@@ -200,7 +201,7 @@ public class MyTouch188 : MonoBehaviour {
                         }
                     }
 
-                    if (t1.phase == TouchPhase.Moved) {
+                    if (g != null && t1.phase == TouchPhase.Moved) {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
                                 t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -216,7 +217,7 @@ public class MyTouch188 : MonoBehaviour {
                         }
                     }
 
-                    if (t1.phase == TouchPhase.Stationary) {
+                    if (g != null && t1.phase == TouchPhase.Stationary) {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
                                 t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -232,7 +233,7 @@ public class MyTouch188 : MonoBehaviour {
                         }
                     }
 
-                    if (t1.phase == TouchPhase.Ended) {
+                    if (g != null && t1.phase == TouchPhase.Ended) {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
                                 t.position = new Vector3(t.position.x, t.position.y, t.position.z);

@@ -187,6 +187,7 @@ public class MyTouch189 : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay((Vector3)touch.position);
             	RaycastHit hit;
 
+	            g = null;
 	            if (Physics.Raycast(ray, out hit))
                 {
                     g = hit.collider.gameObject;
@@ -225,9 +226,9 @@ public class MyTouch189 : MonoBehaviour
             }
             
             
-            // g and t are kept from the Began phase. If that touch hit nothing, g is null or
-            // stale, and these phases act on the last object grabbed.
-            if (touch.phase == TouchPhase.Moved)
+            // g and t are kept from the Began phase. If that touch hit nothing, g is null
+            // and these phases do nothing.
+            if (g != null && touch.phase == TouchPhase.Moved)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -248,7 +249,7 @@ public class MyTouch189 : MonoBehaviour
                 }
             }
             
-            if (touch.phase == TouchPhase.Stationary)
+            if (g != null && touch.phase == TouchPhase.Stationary)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -269,7 +270,7 @@ public class MyTouch189 : MonoBehaviour
                 }
             }
             
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {

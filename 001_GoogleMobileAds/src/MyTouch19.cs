@@ -120,6 +120,7 @@ public class MyTouch19 : MonoBehaviour {
              if(touch.phase==TouchPhase.Began){                             // began
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
+                g = null;
                 if (Physics.Raycast(ray, out hit)) {
                     g = hit.collider.gameObject;
                     // Board edges, the plane and menu buttons are not dragged here. For UI parents
@@ -147,7 +148,7 @@ public class MyTouch19 : MonoBehaviour {
                 }
                 
              }
-            if (touch.phase == TouchPhase.Moved) {
+            if (g != null && touch.phase == TouchPhase.Moved) {
                 if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" 
                  && g.name!="next"  && g.name!="replay" && g.name!="play"){
                     if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
@@ -163,7 +164,7 @@ public class MyTouch19 : MonoBehaviour {
                     ObjMove(t);
                 }
             }
-            if (touch.phase == TouchPhase.Stationary) {
+            if (g != null && touch.phase == TouchPhase.Stationary) {
                 if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" 
                  && g.name!="next"  && g.name!="replay" && g.name!="play"){
                     if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
@@ -179,7 +180,7 @@ public class MyTouch19 : MonoBehaviour {
                     ObjMove(t);
                 }
             }
-            if (touch.phase == TouchPhase.Ended) {
+            if (g != null && touch.phase == TouchPhase.Ended) {
                 if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" 
                  && g.name!="next"  && g.name!="replay" && g.name!="play"){
                     if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"

@@ -156,6 +156,7 @@ public class MyTouch190 : MonoBehaviour
 					
 					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 					RaycastHit hit;
+					g =null;
 					if (Physics.Raycast(ray, out hit))//False when no collider touched
 					{
 						g =hit.collider.gameObject;
@@ -184,10 +185,10 @@ public class MyTouch190 : MonoBehaviour
 						}
 					}
 				}
-				if(touch.phase == TouchPhase.Moved)
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
-					// g and t are set only on a Began touch that hits a collider. A Moved touch
-					// that arrives before any such hit dereferences a null g.
+					// g is set on each Began touch, to null when it hits no collider; a Moved
+					// touch then does nothing.
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
 					{
@@ -204,7 +205,7 @@ public class MyTouch190 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -222,7 +223,7 @@ public class MyTouch190 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")

@@ -144,6 +144,7 @@ public class MyTouch191 : MonoBehaviour
 					Ray ray = Camera.main.ScreenPointToRay (fingerInfo.position);
 					RaycastHit hit;
 
+					g=null;
 					if (Physics.Raycast (ray, out hit))
 					{
 						g=hit.collider.gameObject;
@@ -177,7 +178,7 @@ public class MyTouch191 : MonoBehaviour
 
 					}
 				}
-				if(fingerInfo.phase==TouchPhase.Moved)
+				if(g!=null && fingerInfo.phase==TouchPhase.Moved)
 				{
 					// Moved and Stationary phases both follow the finger, so a held piece keeps
 					// tracking the camera's changes.
@@ -199,7 +200,7 @@ public class MyTouch191 : MonoBehaviour
 					}
 					
 				}
-				if(fingerInfo.phase==TouchPhase.Stationary)
+				if(g!=null && fingerInfo.phase==TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 					{
@@ -218,7 +219,7 @@ public class MyTouch191 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if(fingerInfo.phase==TouchPhase.Ended)
+				if(g!=null && fingerInfo.phase==TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 					{

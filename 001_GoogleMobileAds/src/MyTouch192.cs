@@ -169,6 +169,7 @@ public class MyTouch192 : MonoBehaviour
 				if (finger.phase == TouchPhase.Began) {
 					Ray ray1 = Camera.main.ScreenPointToRay (finger.position);
 					RaycastHit tap1;
+					g = null;
 					if (Physics.Raycast (ray1, out tap1)) {
 						g = tap1.collider.gameObject;
 						// Taps on the background plane and on these named UI objects never pick up
@@ -196,7 +197,7 @@ public class MyTouch192 : MonoBehaviour
 					
 				}
 
-				if (finger.phase == TouchPhase.Moved) {
+				if (g != null && finger.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -208,7 +209,7 @@ public class MyTouch192 : MonoBehaviour
 					if (g.name == "Plane")
 						ObjMove (t);
 				}
-				if (finger.phase == TouchPhase.Stationary) {
+				if (g != null && finger.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -220,7 +221,7 @@ public class MyTouch192 : MonoBehaviour
 					if (g.name == "Plane")
 						ObjMove (t);
 				}
-				if (finger.phase == TouchPhase.Ended) {
+				if (g != null && finger.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

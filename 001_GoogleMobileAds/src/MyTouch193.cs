@@ -160,6 +160,7 @@ public class MyTouch193 : MonoBehaviour
 				if (touch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 
@@ -191,10 +192,10 @@ public class MyTouch193 : MonoBehaviour
 
 
 					//Press Moved....................................
-			 	if (touch.phase == TouchPhase.Moved) {
+			 	if (g != null && touch.phase == TouchPhase.Moved) {
 					// The Moved, Stationary and Ended phases reuse g and t from the last Began
-					// hit. A drag that did not start on a collider works on whatever was picked
-					// before.
+					// hit. A drag that did not start on a collider leaves g null and is
+					// skipped.
 					if (g.name != "Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play") {
 						if (t.name == "Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -208,7 +209,7 @@ public class MyTouch193 : MonoBehaviour
 					
 				}
 				//Press Stationary....................................
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play") {
 						if (t.name == "Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -221,7 +222,7 @@ public class MyTouch193 : MonoBehaviour
 						ObjMove (t);
 				}
 				// Press End.........................................
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 					if (g.name != "Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play") {
 					
 						if (t.name == "Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")

@@ -162,6 +162,7 @@ public class MyTouch194:MonoBehaviour
 				
 				RaycastHit hit ;
 				
+				g=null;
 				if(Physics.Raycast(r,out hit)) 					//includes selection criteria 
 				{
 					g=hit.collider.gameObject;
@@ -195,10 +196,11 @@ public class MyTouch194:MonoBehaviour
 					}
 				}
 			}
-			if(touch.phase==TouchPhase.Moved)								//object moved
+			if(g!=null && touch.phase==TouchPhase.Moved)								//object moved
 			{
 				// These name tests use g and t from the Began phase. A Moved or Ended touch
-				// therefore acts on whatever was last picked.
+				// therefore acts on what this touch's Began picked, or on nothing if it hit
+				// nothing.
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name != "levels" && g.name !="next" && g.name!="replay"&&g.name!="play")
 				{
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" ||t.name=="Question" || t.name=="Coins" || t.name=="Hint" ||t.name=="ref" || t.name=="loading")
@@ -219,7 +221,7 @@ public class MyTouch194:MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Stationary)								//object stops moving
+			if(g!=null && touch.phase==TouchPhase.Stationary)								//object stops moving
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name != "levels" && g.name !="next" && g.name!="replay"&&g.name!="play")
 				{
@@ -241,7 +243,7 @@ public class MyTouch194:MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Ended)						//object released
+			if(g!=null && touch.phase==TouchPhase.Ended)						//object released
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name !="levels" && g.name !="next" && g.name!="replay"&&g.name!="play")
 				{

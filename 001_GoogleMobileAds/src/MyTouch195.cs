@@ -141,6 +141,7 @@ public class MyTouch195 : MonoBehaviour {
 									 
 					Ray ray=Camera.main.ScreenPointToRay(Tap.position); 
 					RaycastHit hitInfo;
+					g=null;
 					if(Physics.Raycast(ray,out hitInfo)){
 						g=hitInfo.collider.gameObject;												
 						// Board edges, the plane and menu buttons never start a piece drag. The
@@ -178,7 +179,7 @@ public class MyTouch195 : MonoBehaviour {
 				}
 		// Moved and Stationary share the same path, so a held finger keeps re-applying the offset
 		// even when it is not moving.
-		if(Tap.phase==TouchPhase.Moved){		
+		if(g!=null && Tap.phase==TouchPhase.Moved){		
 			if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"
 				&&g.name!="R"&&g.name!="levels"&&g.name!="next"
 				&&g.name!="replay"&&g.name!="play")
@@ -202,7 +203,7 @@ public class MyTouch195 : MonoBehaviour {
 			}				
 		}
 	
-		if(Tap.phase==TouchPhase.Stationary){
+		if(g!=null && Tap.phase==TouchPhase.Stationary){
 			if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"
 				&&g.name!="R"&&g.name!="levels"&&g.name!="next"
 				&&g.name!="replay"&&g.name!="play")
@@ -226,7 +227,7 @@ public class MyTouch195 : MonoBehaviour {
 			}		
 		}
 			
-		if(Tap.phase==TouchPhase.Ended)
+		if(g!=null && Tap.phase==TouchPhase.Ended)
 		{
 			if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"
 				&&g.name!="R"&&g.name!="levels"&&g.name!="next"

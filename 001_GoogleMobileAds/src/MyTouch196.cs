@@ -159,6 +159,7 @@ public class MyTouch196 : MonoBehaviour {
 				if (t1.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay(t1.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(ray,out hit)) {
 						g = hit.collider.gameObject;
 						// Board edges, the plane and menu buttons are not draggable pieces; only
@@ -187,8 +188,8 @@ public class MyTouch196 : MonoBehaviour {
 					}
 				}
 				// Moved, Stationary and Ended reuse g and t from the Began frame, so a touch that
-				// began off any collider reads whatever g held before, or null on the first touch.
-				if (t1.phase == TouchPhase.Moved) {
+				// began off any collider finds g null and is skipped.
+				if (g != null && t1.phase == TouchPhase.Moved) {
 					//here we check all condition for only 12 content not for the scen like A general 
 					if(g.name != "Plane"&& g.name != "L"&& g.name != "B"&& g.name != "U"&& g.name != "R"&& g.name != "levels"&& g.name != "next"&& g.name != "replay"&& g.name != "play"){
 						if(t.name == "Pause" || t.name== "LevelComplete"|| t.name =="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref" ||t.name=="loading"){
@@ -203,7 +204,7 @@ public class MyTouch196 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if (t1.phase == TouchPhase.Stationary) {
+				if (g != null && t1.phase == TouchPhase.Stationary) {
 					if(g.name != "Plane"&& g.name != "L"&& g.name != "B"&& g.name != "U"&& g.name != "R"&& g.name != "levels"&& g.name != "next"&& g.name != "replay"&& g.name != "play"){
 						if(t.name == "Pause" || t.name== "LevelComplete"|| t.name =="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint" ||t.name=="ref"||t.name=="loading"){
 							t.position = new Vector3(t.position.x, t.position.y, t.position.z);
@@ -217,7 +218,7 @@ public class MyTouch196 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if (t1.phase == TouchPhase.Ended) {
+				if (g != null && t1.phase == TouchPhase.Ended) {
 					if(g.name != "Plane"&& g.name != "L"&& g.name != "B"&& g.name != "U"&& g.name != "R"&& g.name != "levels"&& g.name != "next"&& g.name != "replay"&& g.name != "play"){
 						if(t.name == "Pause" || t.name== "LevelComplete"|| t.name =="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint" ||t.name=="ref"||t.name=="loading"){
 							t.position = new Vector3(t.position.x, t.position.y, t.position.z);

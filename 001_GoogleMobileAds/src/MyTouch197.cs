@@ -175,6 +175,7 @@ public class MyTouch197 : MonoBehaviour
                     {
                         Ray ray = Camera.main.ScreenPointToRay(touch.position);
                         RaycastHit hit;
+                        g = null;
                         if (Physics.Raycast(ray, out hit))
                         {
                             g = hit.collider.gameObject;
@@ -211,10 +212,10 @@ public class MyTouch197 : MonoBehaviour
                             }
                         }
                     }
-                    if (touch.phase == TouchPhase.Moved)
+                    if (g != null && touch.phase == TouchPhase.Moved)
                     {
-                        // g and t are set only when a touch begins on a collider. A Moved or
-                        // Stationary touch that occurs before any hit reads a null g.
+                        // g is set when a touch begins, to null off every collider; a Moved
+                        // or Stationary touch then does nothing.
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading")
@@ -234,7 +235,7 @@ public class MyTouch197 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (touch.phase == TouchPhase.Stationary)
+                    if (g != null && touch.phase == TouchPhase.Stationary)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -255,7 +256,7 @@ public class MyTouch197 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (touch.phase == TouchPhase.Ended)
+                    if (g != null && touch.phase == TouchPhase.Ended)
                     {
                        
 

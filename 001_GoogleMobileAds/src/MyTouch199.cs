@@ -143,6 +143,7 @@ public class MyTouch199 : MonoBehaviour
 					
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g=null;
 					if (Physics.Raycast(ray, out hit)) {
 						g=hit.collider.gameObject;
 						if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&& g.name!="next" && g.name!="replay" && g.name!="play")
@@ -171,7 +172,7 @@ public class MyTouch199 : MonoBehaviour
 						}
 					}
 				}
-				if(touch.phase==TouchPhase.Moved){
+				if(g!=null && touch.phase==TouchPhase.Moved){
 					if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&& g.name!="next" && g.name!="replay" && g.name!="play")
 					{
 						if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")
@@ -190,7 +191,7 @@ public class MyTouch199 : MonoBehaviour
 					}
 				}
 
-				if(touch.phase==TouchPhase.Stationary){
+				if(g!=null && touch.phase==TouchPhase.Stationary){
 					if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&& g.name!="next" && g.name!="replay" && g.name!="play")
 					{	
 						if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading")
@@ -208,7 +209,7 @@ public class MyTouch199 : MonoBehaviour
 						ObjMove(t);
 					}
 				}
-                if(touch.phase==TouchPhase.Ended)
+                if(g!=null && touch.phase==TouchPhase.Ended)
 				{
 						if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&& g.name!="next" && g.name!="replay" && g.name!="play")
 						{	

@@ -160,6 +160,7 @@ public class MyTouch2 : MonoBehaviour
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit;
 
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -193,8 +194,8 @@ public class MyTouch2 : MonoBehaviour
                 }
 
                 // Moved and Stationary phases both call ObjMove with g and t from the Began phase;
-                // if a touch began on nothing, those hold the previous touch's objects.
-                if (touch.phase == TouchPhase.Moved)
+                // a touch that began on nothing leaves g null and is skipped.
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -214,7 +215,7 @@ public class MyTouch2 : MonoBehaviour
                     }
                 }
 
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -234,7 +235,7 @@ public class MyTouch2 : MonoBehaviour
                     }
                 }
 
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

@@ -207,6 +207,7 @@ public class MyTouch200 : MonoBehaviour {
 
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 
@@ -247,7 +248,7 @@ public class MyTouch200 : MonoBehaviour {
 				}
 
 
-				if (touch.phase == TouchPhase.Moved) {
+				if (g != null && touch.phase == TouchPhase.Moved) {
 
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 
@@ -268,7 +269,7 @@ public class MyTouch200 : MonoBehaviour {
 				}
 
 				
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						
@@ -285,7 +286,7 @@ public class MyTouch200 : MonoBehaviour {
 				}
 
 
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play"){  
 				

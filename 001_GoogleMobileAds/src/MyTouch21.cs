@@ -213,6 +213,7 @@ public class MyTouch21 : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 
@@ -248,9 +249,9 @@ public class MyTouch21 : MonoBehaviour {
 					}
 				}
 			
-				// g and t are set only by a Began hit; a Moved, Stationary or Ended phase with no
-				// earlier hit uses whatever the last touch left in them.
-				if (touch.phase == TouchPhase.Moved) {
+				// g and t are set by a Began hit; a Moved, Stationary or Ended phase of a touch
+				// that hit nothing finds g null and does nothing.
+				if (g != null && touch.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint"|| t.name=="ref"|| t.name=="loading") {
 							//Do not change postion
@@ -272,7 +273,7 @@ public class MyTouch21 : MonoBehaviour {
 				
 				}
 			
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint"|| t.name=="ref"|| t.name=="loading") {
 							//Do not change postion
@@ -287,7 +288,7 @@ public class MyTouch21 : MonoBehaviour {
 
 					}
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint"|| t.name=="ref"|| t.name=="loading") {
 							//Do not change postion

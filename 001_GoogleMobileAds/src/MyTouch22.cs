@@ -184,6 +184,7 @@ public class MyTouch22 : MonoBehaviour
 						{
 							Ray ray= Camera.main.ScreenPointToRay(touch.position);
 							RaycastHit hit1;
+							g=null;
 							if(Physics.Raycast (ray,out hit1))
 							{
 								
@@ -222,7 +223,7 @@ public class MyTouch22 : MonoBehaviour
 						}
 						// Moved and Stationary both follow the finger, so a held tile keeps
 						// tracking even when the finger pauses.
-						if(touch.phase==TouchPhase.Moved)
+						if(g!=null && touch.phase==TouchPhase.Moved)
 						{
 							if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay" &&g.name!="play")
 							{
@@ -243,7 +244,7 @@ public class MyTouch22 : MonoBehaviour
 								ObjMove(t);
 							}
 						}
-						if(touch.phase==TouchPhase.Stationary)
+						if(g!=null && touch.phase==TouchPhase.Stationary)
 						{
 							if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay" &&g.name!="play")
 							{
@@ -262,7 +263,7 @@ public class MyTouch22 : MonoBehaviour
 								ObjMove(t);
 							}
 						}
-						if (touch.phase == TouchPhase.Ended) 
+						if (g != null && touch.phase == TouchPhase.Ended) 
 						{
 							if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay" &&g.name!="play")
 							{

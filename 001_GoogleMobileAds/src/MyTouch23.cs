@@ -169,6 +169,7 @@ public class MyTouch23 : MonoBehaviour {
 						Ray ray = Camera.main.ScreenPointToRay(evt.position);
 						RaycastHit hit;
 						
+						g=null;
 						if (Physics.Raycast(ray, out hit) ) {
 							g=hit.collider.gameObject;
 							
@@ -200,10 +201,10 @@ public class MyTouch23 : MonoBehaviour {
 					
 					// Both Moved and Stationary drive ObjMove, so a held finger keeps the tile's
 					// alignment flags refreshed.
-					if(evt.phase == TouchPhase.Moved){
+					if(g != null && evt.phase == TouchPhase.Moved){
 						
-						// g and t come from the Began phase; if no raycast hit has happened since
-						// the component started, g is still null here.
+						// g and t come from the Began phase; g is null here if that touch hit
+						// nothing, and the phases skip it.
 						if(g.name !="Plane" && g.name !="L" && g.name != "B" && g.name !="U" && g.name !="R"  && g.name !="levels" && g.name !="next" &&  g.name !="replay" &&  g.name !="play")
 						{
 							if( t.name=="Pause" || t.name=="LevelComplete" || t.name== "Camera" || t.name=="Question" || t.name== "Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -219,7 +220,7 @@ public class MyTouch23 : MonoBehaviour {
 						}
 						
 					}
-					if(evt.phase == TouchPhase.Stationary){
+					if(g != null && evt.phase == TouchPhase.Stationary){
 						
 						if(g.name !="Plane" && g.name !="L" && g.name != "B" && g.name !="U" && g.name !="R"  && g.name !="levels" && g.name !="next" &&  g.name !="replay" &&  g.name !="play")
 						{
@@ -236,7 +237,7 @@ public class MyTouch23 : MonoBehaviour {
 						}
 						
 					}
-					if(evt.phase == TouchPhase.Ended){
+					if(g != null && evt.phase == TouchPhase.Ended){
 						if(g.name !="Plane" && g.name !="L" && g.name != "B" && g.name !="U" && g.name !="R"  && g.name !="levels" && g.name !="next" &&  g.name !="replay" &&  g.name !="play")
 						{
 							if( t.name=="Pause" || t.name=="LevelComplete" || t.name== "Camera" || t.name=="Question" || t.name== "Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")

@@ -130,6 +130,7 @@ public class MyTouch24 : MonoBehaviour
 					ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;	
 					
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;  
 						
@@ -156,7 +157,7 @@ public class MyTouch24 : MonoBehaviour
 					}
 				}
 	
-				if (touch.phase == TouchPhase.Moved) {
+				if (g != null && touch.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -169,7 +170,7 @@ public class MyTouch24 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -182,7 +183,7 @@ public class MyTouch24 : MonoBehaviour
 						ObjMove (t);
 					}
 				}
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

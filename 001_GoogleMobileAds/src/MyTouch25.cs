@@ -174,6 +174,7 @@ public class MyTouch25 : MonoBehaviour
 				
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast(ray, out hit))
 				{
 					g = hit.collider.gameObject;
@@ -211,8 +212,9 @@ public class MyTouch25 : MonoBehaviour
 			}
 			
 			// g and t are only set on a Began raycast hit, so the Moved, Stationary and Ended
-			// branches act on whatever object was last picked.
-			if(touch.phase == TouchPhase.Moved)
+			// branches act on the object picked when the touch began, or on nothing if it hit
+			// nothing (g is null).
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -234,7 +236,7 @@ public class MyTouch25 : MonoBehaviour
 				}
 			}
 			
-			if(touch.phase == TouchPhase.Stationary)
+			if(g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -256,7 +258,7 @@ public class MyTouch25 : MonoBehaviour
 				}
 			}
 			
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{

@@ -150,6 +150,7 @@ public class MyTouch27 : MonoBehaviour
                     {
                         Ray ray = Camera.main.ScreenPointToRay(t0.position);
                         RaycastHit hit;
+                        g = null;
                         if (Physics.Raycast(ray, out hit))
                         {
                             g = hit.collider.gameObject;
@@ -182,10 +183,10 @@ public class MyTouch27 : MonoBehaviour
                     }
 
                     // when dragging touch object
-                    if (t0.phase == TouchPhase.Moved)
+                    if (g != null && t0.phase == TouchPhase.Moved)
                     {
-                        // g and t are read from the Began phase; a Moved touch without an earlier
-                        // Began hit would leave them unset or stale.
+                        // g and t are read from the Began phase; a touch whose Began hit nothing
+                        // leaves g null and is skipped.
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name=="loading")
@@ -203,7 +204,7 @@ public class MyTouch27 : MonoBehaviour
                     }
 
                     // while touch object is held still
-                    if (t0.phase == TouchPhase.Stationary)
+                    if (g != null && t0.phase == TouchPhase.Stationary)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -222,7 +223,7 @@ public class MyTouch27 : MonoBehaviour
                     }
 
                     // after released touch object
-                    if (t0.phase == TouchPhase.Ended)
+                    if (g != null && t0.phase == TouchPhase.Ended)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {

@@ -165,6 +165,7 @@ public class MyTouch28 : MonoBehaviour
           {
             Ray testRay = Camera.main.ScreenPointToRay(touch.position);
             RaycastHit hit;
+            g = null;
             if (Physics.Raycast(testRay, out hit))
             {
               g = hit.collider.gameObject;
@@ -201,7 +202,7 @@ public class MyTouch28 : MonoBehaviour
               }
             }
           }
-          if (touch.phase == TouchPhase.Moved)
+          if (g != null && touch.phase == TouchPhase.Moved)
           {
             if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
                 && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -223,7 +224,7 @@ public class MyTouch28 : MonoBehaviour
               ObjMove(t);
             }
           }
-          if (touch.phase == TouchPhase.Stationary)
+          if (g != null && touch.phase == TouchPhase.Stationary)
           {
             if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
                 && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -245,7 +246,7 @@ public class MyTouch28 : MonoBehaviour
               ObjMove(t);
             }
           }
-          if (touch.phase == TouchPhase.Ended)
+          if (g != null && touch.phase == TouchPhase.Ended)
           {
             if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
                 && g.name != "next" && g.name != "replay" && g.name != "play")

@@ -252,6 +252,7 @@ public class MyTouch29 : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
 					
+					g =  null;
 					if (Physics.Raycast (ray, out hit)) {
 						
 							g =  hit.collider.gameObject;
@@ -302,9 +303,9 @@ public class MyTouch29 : MonoBehaviour {
 					}
 				
 				
-				// Moved, Stationary and Ended read g and t left over from the last Began hit. If
-				// no Began hit has been seen yet, g is null when it is read here.
-				if (touch.phase == TouchPhase.Moved) {
+				// Moved, Stationary and Ended read g and t from this touch's Began. If it hit
+				// nothing, g is null and they do nothing.
+				if (g != null && touch.phase == TouchPhase.Moved) {
 					
 					
 					if( (g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && g.name != "levels" && g.name !="next" && g.name != "replay" && g.name != "play")
@@ -333,7 +334,7 @@ public class MyTouch29 : MonoBehaviour {
 				}
 				
 				
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 					
 					if( (g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && g.name != "levels" && g.name !="next" && g.name != "replay" && g.name != "play")
 						{
@@ -362,7 +363,7 @@ public class MyTouch29 : MonoBehaviour {
 				}
 				
 				
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 					
 					if( (g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && g.name != "levels" && g.name !="next" && g.name != "replay" && g.name != "play")
 						{

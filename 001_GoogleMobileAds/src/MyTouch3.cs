@@ -189,6 +189,7 @@ public class MyTouch3 : MonoBehaviour
 			{
 				Ray ray =Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g = null;
 				if(Physics.Raycast(ray,out hit))
 				{
 					g = hit.collider.gameObject;
@@ -229,7 +230,7 @@ public class MyTouch3 : MonoBehaviour
 				}				
 			}
 			
-			if(touch.phase==TouchPhase.Moved)
+			if(g!=null && touch.phase==TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				   && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -254,7 +255,7 @@ public class MyTouch3 : MonoBehaviour
 				
 			}
 			
-			if(touch.phase==TouchPhase.Stationary)
+			if(g!=null && touch.phase==TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				   && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -279,7 +280,7 @@ public class MyTouch3 : MonoBehaviour
 				
 			}
 			
-			if(touch.phase==TouchPhase.Ended)
+			if(g!=null && touch.phase==TouchPhase.Ended)
 			{
 				
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"

@@ -147,6 +147,7 @@ public class MyTouch30: MonoBehaviour {
 				if(touch.phase == TouchPhase.Began) {			
 					Ray ray=Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit h;
+					g = null;
 					if(Physics.Raycast(ray,out h)){
 						g = h.collider.gameObject;
 						// These colliders are the board plane and UI buttons; only other hits are
@@ -178,7 +179,7 @@ public class MyTouch30: MonoBehaviour {
 				}		
 				
 				//if touch has moved
-				if(touch.phase == TouchPhase.Moved) {
+				if(g != null && touch.phase == TouchPhase.Moved) {
 					//for right side--parent:level1:Plane
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				   && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
@@ -195,7 +196,7 @@ public class MyTouch30: MonoBehaviour {
 				}//ended if touch.phase
 				
 				//if touch is stationary
-				if(touch.phase == TouchPhase.Stationary) {
+				if(g != null && touch.phase == TouchPhase.Stationary) {
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				   && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
 						if(t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name=="Question"
@@ -211,7 +212,7 @@ public class MyTouch30: MonoBehaviour {
 				}
 				
 				//if touch ended
-				if(touch.phase == TouchPhase.Ended) {
+				if(g != null && touch.phase == TouchPhase.Ended) {
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R"
 				   && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play") {
 						if(t.name == "Pause" || t.name == "LevelComplete" || t.name=="Camera" || t.name=="Question"

@@ -219,6 +219,7 @@ public class MyTouch31 : MonoBehaviour
 				{
 					Ray ray = Camera.main.ScreenPointToRay(t.position);
 					RaycastHit rayHit;
+					g = null;
 					if( Physics.Raycast(ray, out rayHit)) 
 					{
 						g = rayHit.collider.gameObject;
@@ -247,10 +248,10 @@ public class MyTouch31 : MonoBehaviour
 						}
 					}
 				}
-				if(t.phase == TouchPhase.Moved)
+				if(g != null && t.phase == TouchPhase.Moved)
 				{
-					// g is set only by a Began raycast hit, so a Moved phase before any such hit
-					// reads a null g.
+					// g is set at Began, to null when the raycast hits nothing, and the later
+					// phases then do nothing.
 					if( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name!="next" && g.name!="replay" && g.name!= "play")
 					{
 		            
@@ -264,7 +265,7 @@ public class MyTouch31 : MonoBehaviour
 					if(g.name == "Plane")
 						ObjMove(this.t);
 				}
-				if(t.phase == TouchPhase.Stationary)
+				if(g != null && t.phase == TouchPhase.Stationary)
 				{
 					if( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name!="next" && g.name!="replay" && g.name!= "play")
 					{
@@ -279,7 +280,7 @@ public class MyTouch31 : MonoBehaviour
 					if(g.name == "Plane")
 						ObjMove(this.t);
 				}
-				if(t.phase == TouchPhase.Ended)
+				if(g != null && t.phase == TouchPhase.Ended)
 				{
 					if( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name!="next" && g.name!="replay" && g.name!= "play")
 					{

@@ -178,6 +178,7 @@ public class MyTouch32 : MonoBehaviour
 					RaycastHit hit;
 
 
+					g=null;
 					if(Physics.Raycast(ray,out hit))
 					{
 
@@ -214,10 +215,10 @@ public class MyTouch32 : MonoBehaviour
 					
 				}
 				//when first moves
-				if(touch.phase==TouchPhase.Moved)
+				if(g!=null && touch.phase==TouchPhase.Moved)
 				{
 					// g and t are the ones chosen at Began, so a touch that began on nothing
-					// relies on the previous touch's values.
+					// (g null) is skipped.
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
 
@@ -241,7 +242,7 @@ public class MyTouch32 : MonoBehaviour
 				}
 				
 				//when stationary
-				if(touch.phase==TouchPhase.Stationary)
+				if(g!=null && touch.phase==TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{
@@ -264,7 +265,7 @@ public class MyTouch32 : MonoBehaviour
 					
 				}
 				//when first ended
-				if(touch.phase==TouchPhase.Ended) //on release
+				if(g!=null && touch.phase==TouchPhase.Ended) //on release
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

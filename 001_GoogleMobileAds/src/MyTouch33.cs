@@ -144,6 +144,7 @@ public class MyTouch33 : MonoBehaviour
 					{	
 						Ray ray = Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hit;
+						g = null;
 						if(Physics.Raycast(ray , out hit))
 						{
 							g = (GameObject)hit.collider.gameObject;
@@ -177,8 +178,8 @@ public class MyTouch33 : MonoBehaviour
 						
 					}
 					// Moved and Stationary read g and t from Began; if a touch begins without
-					// hitting anything, g can be null or left over from an earlier touch.
-					if(touch.phase == TouchPhase.Moved)
+					// hitting anything, g is null and they do nothing.
+					if(g != null && touch.phase == TouchPhase.Moved)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -197,7 +198,7 @@ public class MyTouch33 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if(touch.phase == TouchPhase.Stationary)
+					if(g != null && touch.phase == TouchPhase.Stationary)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -216,7 +217,7 @@ public class MyTouch33 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if(touch.phase == TouchPhase.Ended)
+					if(g != null && touch.phase == TouchPhase.Ended)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{

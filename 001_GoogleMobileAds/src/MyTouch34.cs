@@ -168,6 +168,7 @@ public class MyTouch34 : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay(touch.position) ;  
 					RaycastHit hitObj ;
+					g = null;
 					if (Physics.Raycast(ray, out hitObj)) { 
 						g = hitObj.collider.gameObject ;
 						// Hits on the board frame, the navigation buttons or the plane are not
@@ -198,9 +199,9 @@ public class MyTouch34 : MonoBehaviour {
 						} 
 					}
 				}   
-				if(touch.phase == TouchPhase.Moved) {
-					// g and t are set only by a Began hit. A move with no prior hit reads a null
-					// g; a move after a miss reuses the previous target.
+				if(g != null && touch.phase == TouchPhase.Moved) {
+					// g and t are set by a Began hit; after a Began that hit nothing g is null
+					// and the moves are skipped.
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 						if(t.name =="Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 							t.position = new Vector3(t.position.x, t.position.y,t.position.z);
@@ -213,7 +214,7 @@ public class MyTouch34 : MonoBehaviour {
 						ObjMove(t) ;
 					}
 				}
-				if(touch.phase == TouchPhase.Stationary) {
+				if(g != null && touch.phase == TouchPhase.Stationary) {
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 						if(t.name =="Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") { 
 							t.position = new Vector3(t.position.x, t.position.y,t.position.z);
@@ -226,7 +227,7 @@ public class MyTouch34 : MonoBehaviour {
 						ObjMove(t) ;
 					}
 				}
-				if (touch.phase == TouchPhase.Ended) {  
+				if (g != null && touch.phase == TouchPhase.Ended) {  
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") { 
 						if(t.name =="Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") { 
 							t.position = new Vector3(t.position.x, t.position.y,t.position.z);

@@ -159,6 +159,7 @@ public class MyTouch36 : MonoBehaviour {
 					if (touch.phase == TouchPhase.Began) {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit rayhit;
+						g = null;
 						if(Physics.Raycast(ray, out rayhit)){
 							g = rayhit.collider.gameObject;
 							// These names are the board and the buttons. They are never lifted or
@@ -193,7 +194,7 @@ public class MyTouch36 : MonoBehaviour {
 					}
 
 					//when touch is in progress
-					if (touch.phase == TouchPhase.Moved) {
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						
 						if(g.name!="Plane" && g.name!="L" &&  g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"
 						   && g.name!="next" && g.name!="replay"&& g.name!="play"){
@@ -215,7 +216,7 @@ public class MyTouch36 : MonoBehaviour {
 					}
 					
 					//when touch is stationary
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 
 						if(g.name!="Plane" && g.name!="L" &&  g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"
 						   && g.name!="next" && g.name!="replay"&& g.name!="play"){
@@ -238,7 +239,7 @@ public class MyTouch36 : MonoBehaviour {
 
 					
 					//when touch completes
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 
 						if(g.name!="Plane" && g.name!="L" &&  g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels"
 						   && g.name!="next" && g.name!="replay"&& g.name!="play"){

@@ -175,6 +175,7 @@ public class MyTouch37 : MonoBehaviour
 						Ray ray;
 						RaycastHit hit;
 						ray = Camera.main.ScreenPointToRay(touch.position);
+						g = null;
 						if( Physics.Raycast( ray, out hit ) )
 						{
 							g = hit.collider.gameObject;
@@ -207,10 +208,9 @@ public class MyTouch37 : MonoBehaviour
 							}
 						}
 					}
-					// These branches use g and t from the last Began hit. If a touch began on
-					// nothing, they still use the previous gesture's objects, and g is null on the
-					// first touch ever.
-					if (touch.phase == TouchPhase.Moved )
+					// These branches use g and t from the Began hit. If a touch began on nothing,
+					// g is null and they do nothing.
+					if (g != null && touch.phase == TouchPhase.Moved )
 					{
 						if(g.name !="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
@@ -227,7 +227,7 @@ public class MyTouch37 : MonoBehaviour
 						if(g.name == "Plane")
 							ObjMove(t);
 					}
-					if (touch.phase == TouchPhase.Stationary )
+					if (g != null && touch.phase == TouchPhase.Stationary )
 					{
 						if(g.name !="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
@@ -244,7 +244,7 @@ public class MyTouch37 : MonoBehaviour
 						if(g.name == "Plane")
 							ObjMove(t);
 					}
-					if (touch.phase == TouchPhase.Ended  )
+					if (g != null && touch.phase == TouchPhase.Ended  )
 					{
 						if(g.name !="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{

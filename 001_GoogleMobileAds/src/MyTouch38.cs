@@ -219,6 +219,7 @@ public class MyTouch38 : MonoBehaviour
                     {
                         Ray ray = Camera.main.ScreenPointToRay(t2.position);
                         RaycastHit hit;
+                        g = null;
                         if (Physics.Raycast(ray, out hit))
                         {
                             g = hit.collider.gameObject;
@@ -262,8 +263,8 @@ public class MyTouch38 : MonoBehaviour
                     }
 
                     // These branches use g and t from the Began phase. A touch that begins on
-                    // nothing, or before any hit this session, leaves g null or stale.
-                    if (t2.phase == TouchPhase.Moved || t2.phase == TouchPhase.Stationary)
+                    // nothing leaves g null, and they skip it.
+                    if (g != null && (t2.phase == TouchPhase.Moved || t2.phase == TouchPhase.Stationary))
                     {
 
                         if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
@@ -286,7 +287,7 @@ public class MyTouch38 : MonoBehaviour
                     }
 
 
-                    if (t2.phase == TouchPhase.Ended)
+                    if (g != null && t2.phase == TouchPhase.Ended)
                     {
 
                         if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))

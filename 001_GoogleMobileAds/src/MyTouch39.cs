@@ -141,6 +141,7 @@ public class MyTouch39 : MonoBehaviour {
                     {
                         Ray r = Camera.main.ScreenPointToRay(t1.position);
                         RaycastHit h;
+                        g = null;
                         if (Physics.Raycast(r, out h))
                         {
                             g = h.collider.gameObject;
@@ -174,7 +175,7 @@ public class MyTouch39 : MonoBehaviour {
                             }
                         }
                     }
-                    if (t1.phase == TouchPhase.Moved)
+                    if (g != null && t1.phase == TouchPhase.Moved)
                     {
                         if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                         {
@@ -193,7 +194,7 @@ public class MyTouch39 : MonoBehaviour {
                             ObjMove(t);
                         }
                     }
-                    if (t1.phase == TouchPhase.Stationary)
+                    if (g != null && t1.phase == TouchPhase.Stationary)
                     {
                         if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                         {
@@ -212,7 +213,7 @@ public class MyTouch39 : MonoBehaviour {
                             ObjMove(t);
                         }
                     }
-                    if (t1.phase == TouchPhase.Ended)
+                    if (g != null && t1.phase == TouchPhase.Ended)
                     {
                         if ((g.name != "Plane") && (g.name != "L") && (g.name != "B") && (g.name != "U") && (g.name != "R") && (g.name != "levels") && (g.name != "next") && (g.name != "replay") && (g.name != "play"))
                         {

@@ -179,6 +179,7 @@ public class  MyTouch4: MonoBehaviour {
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit rh;
 
+                g = null;
                 if (Physics.Raycast(ray, out rh))
                 {
                     g = rh.collider.gameObject;
@@ -218,11 +219,11 @@ public class  MyTouch4: MonoBehaviour {
             }
 
 
-            if (touch.phase == TouchPhase.Moved)
+            if (g != null && touch.phase == TouchPhase.Moved)
             {
 
-                // These phase blocks reuse g and t from the Began hit. That only holds when the
-                // touch began on a collider during the same one-finger gesture.
+                // These phase blocks reuse g and t from the Began hit; a touch that began on no
+                // collider leaves g null and is skipped.
                 if ( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
 
@@ -243,7 +244,7 @@ public class  MyTouch4: MonoBehaviour {
 
             }
 
-            if (touch.phase == TouchPhase.Stationary)
+            if (g != null && touch.phase == TouchPhase.Stationary)
             {
 
                    if ( g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -264,7 +265,7 @@ public class  MyTouch4: MonoBehaviour {
                 }
 
             }
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
             {
                
 

@@ -188,6 +188,7 @@ public class MyTouch40 : MonoBehaviour
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
 					
+						g = null;
 						if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 						
@@ -198,8 +199,8 @@ public class MyTouch40 : MonoBehaviour
 							
 								// The dragged object is the hit collider's parent, and the trail
 								// indices are reset for the new drag. Moved, Stationary and Ended
-								// reuse g and t from Began, so a touch that began on nothing
-								// reuses the previous hit.
+								// reuse g and t from Began, and skip a touch that began on
+								// nothing (g is null).
 								t = g.transform.parent;
 								i = j = -1;
 							
@@ -230,7 +231,7 @@ public class MyTouch40 : MonoBehaviour
 					
 					}
 				
-					if (touch.phase == TouchPhase.Moved) {
+					if (g != null && touch.phase == TouchPhase.Moved) {
 		
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							
@@ -247,7 +248,7 @@ public class MyTouch40 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 				
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							
@@ -263,7 +264,7 @@ public class MyTouch40 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 				
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							

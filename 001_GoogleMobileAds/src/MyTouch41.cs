@@ -159,6 +159,7 @@ public class MyTouch41 : MonoBehaviour
 										Ray ray = Camera.main.ScreenPointToRay (touch1.position);
 										RaycastHit hit;
 
+										g = null;
 										if (Physics.Raycast (ray, out hit)) {
 												g = hit.collider.gameObject;
 												// Hits on the board plane, the edge colliders and
@@ -190,8 +191,9 @@ public class MyTouch41 : MonoBehaviour
 										}
 								}
 								// These later phases reuse g and t from TouchPhase.Began, so a
-								// gesture must begin with a raycast hit before it moves or ends.
-								if (touch1.phase == TouchPhase.Moved) {
+								// gesture that began without a raycast hit neither moves nor
+								// ends anything (g is null).
+								if (g != null && touch1.phase == TouchPhase.Moved) {
 										
 										
 									if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"&&g.name != "next"&&g.name != "replay"&&g.name != "play") {
@@ -207,7 +209,7 @@ public class MyTouch41 : MonoBehaviour
 												ObjMove (t);
 										}
 								}
-								if (touch1.phase == TouchPhase.Stationary) {
+								if (g != null && touch1.phase == TouchPhase.Stationary) {
 									
 										
 										if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"&&g.name != "next"&&g.name != "replay"&&g.name != "play") {
@@ -223,7 +225,7 @@ public class MyTouch41 : MonoBehaviour
 												ObjMove (t);
 										}
 								}
-								if (touch1.phase == TouchPhase.Ended) {
+								if (g != null && touch1.phase == TouchPhase.Ended) {
 										
 										if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"&&g.name != "next"&&g.name != "replay"&&g.name != "play") {
 											if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"|| t.name == "Hint"|| t.name == "ref"|| t.name == "loading") {
@@ -248,6 +250,7 @@ public class MyTouch41 : MonoBehaviour
 								Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 								RaycastHit hit;
 
+								g = null;
 								if (Physics.Raycast (ray, out hit)) {
 										g = hit.collider.gameObject;
 										if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"&&g.name != "next"&&g.name != "replay"&&g.name != "play") {
@@ -274,10 +277,10 @@ public class MyTouch41 : MonoBehaviour
 						
 			
 								}
-						if (Input.GetMouseButtonUp (0)) {
+						if (Input.GetMouseButtonUp (0) && g != null) {
 						print ("mouse up");
-						// Uses g from the last mouse-down, so a release with no earlier hit reuses
-						// the previous target.
+						// Uses g from the mouse-down; a release after a click on nothing does
+						// nothing.
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"&&g.name != "next"&&g.name != "replay"&&g.name != "play") {
 								isdown = false;
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"|| t.name == "Hint"|| t.name == "ref"|| t.name == "loading") {

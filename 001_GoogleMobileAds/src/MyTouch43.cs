@@ -131,6 +131,7 @@ public class MyTouch43 : MonoBehaviour {
 				Ray rayObj = Camera.main.ScreenPointToRay (touch.position);//Create a ray that is cast from the camera,in the direction of the touch.
 				
 				RaycastHit hit;//containing information about what was hit by the ray.
+				g = null;
 				if (Physics.Raycast (rayObj, out hit)) {//returns true if the ray intersects with a collider
 					 g = hit.collider.gameObject;
 					// These names are board edges and buttons, so they are never dragged.
@@ -154,7 +155,7 @@ public class MyTouch43 : MonoBehaviour {
 				}
 			}
 
-			if (touch.phase == TouchPhase.Moved) {// If the touch position has changed.
+			if (g != null && touch.phase == TouchPhase.Moved) {// If the touch position has changed.
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 				if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
 					t.position= new Vector3(t.position.x,t.position.y,t.position .z);
@@ -167,7 +168,7 @@ public class MyTouch43 : MonoBehaviour {
 					}
 			}
 			
-			if (touch.phase == TouchPhase.Stationary) {// If the touch is stationary.
+			if (g != null && touch.phase == TouchPhase.Stationary) {// If the touch is stationary.
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 				if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
 					t.position= new Vector3(t.position.x,t.position.y,t.position .z);
@@ -180,7 +181,7 @@ public class MyTouch43 : MonoBehaviour {
 					}
 			}
 			
-			if (touch.phase == TouchPhase.Ended) {// If the touch has ended
+			if (g != null && touch.phase == TouchPhase.Ended) {// If the touch has ended
 				if (g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 				if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
 					t.position= new Vector3(t.position.x,t.position.y,t.position .z);

@@ -155,6 +155,7 @@ public class MyTouch44 : MonoBehaviour {
                 if (touch.phase == TouchPhase.Began) {
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit;
+                    g = null;
                     if (Physics.Raycast(ray, out hit)) {
                         g = hit.collider.gameObject;
                         // A hit on the edge colliders or on the menu buttons does not start a
@@ -183,9 +184,9 @@ public class MyTouch44 : MonoBehaviour {
                     }
                 }
 
-                // Moved, Stationary and Ended rely on g and t set at Began; if the first touch of
-                // the scene starts off every collider, g is still null here.
-                if (touch.phase == TouchPhase.Moved) {
+                // Moved, Stationary and Ended rely on g and t set at Began; if the touch starts
+                // off every collider, g is null and they do nothing.
+                if (g != null && touch.phase == TouchPhase.Moved) {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                         if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"
                                 || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -203,7 +204,7 @@ public class MyTouch44 : MonoBehaviour {
                     }
                 }
 
-                if (touch.phase == TouchPhase.Stationary) {
+                if (g != null && touch.phase == TouchPhase.Stationary) {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                         if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"
                                 || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -221,7 +222,7 @@ public class MyTouch44 : MonoBehaviour {
 
                 }
 
-                if (touch.phase == TouchPhase.Ended) {
+                if (g != null && touch.phase == TouchPhase.Ended) {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                         if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"
                                 || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

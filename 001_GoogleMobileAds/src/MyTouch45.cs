@@ -231,6 +231,7 @@ public class MyTouch45 : MonoBehaviour
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hitInfo;
+				g = null;
 				if (Physics.Raycast(ray, out hitInfo))
 				{
 					g = hitInfo.collider.gameObject;
@@ -260,7 +261,7 @@ public class MyTouch45 : MonoBehaviour
 					}
 				}
 			}
-			if (touch.phase == TouchPhase.Moved)
+			if (g != null && touch.phase == TouchPhase.Moved)
 			{
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -279,7 +280,7 @@ public class MyTouch45 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if (touch.phase == TouchPhase.Stationary)
+			if (g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -299,7 +300,7 @@ public class MyTouch45 : MonoBehaviour
 				}
 			}
 			// Phases other than Ended stop here, so w is set only when a finger lifts.
-			if (!(touch.phase == TouchPhase.Ended))
+			if (!(g != null && touch.phase == TouchPhase.Ended))
 			{
 				return;
 			}

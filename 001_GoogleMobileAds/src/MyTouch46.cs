@@ -181,6 +181,7 @@ public class MyTouch46 : MonoBehaviour
 					
 					Ray ray = Camera.main.ScreenPointToRay (t0.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
@@ -210,7 +211,7 @@ public class MyTouch46 : MonoBehaviour
 				}
 				// g and t come from the Began phase, so later phases act on the object picked at
 				// touch start.
-				if (t0.phase == TouchPhase.Moved) {
+				if (g != null && t0.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name=="Coins" ||  t.name=="Hint" || t.name=="ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -224,7 +225,7 @@ public class MyTouch46 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-				if (t0.phase == TouchPhase.Stationary) {
+				if (g != null && t0.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name=="Coins" || t.name=="Hint" ||  t.name=="ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -238,7 +239,7 @@ public class MyTouch46 : MonoBehaviour
 							ObjMove (t);
 						}
 					}
-				if (t0.phase == TouchPhase.Ended) {
+				if (g != null && t0.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name == "loading") {
 							t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

@@ -170,6 +170,7 @@ public class MyTouch48: MonoBehaviour
 						Ray r = Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit h;
 						
+						g = null;
 						if(Physics.Raycast(r,out h))
 						{
 							g = h.collider.gameObject;
@@ -211,7 +212,7 @@ public class MyTouch48: MonoBehaviour
 						}
 					}
 				
-					if (touch.phase == TouchPhase.Moved)
+					if (g != null && touch.phase == TouchPhase.Moved)
 					{
 						if(g.name != "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -234,7 +235,7 @@ public class MyTouch48: MonoBehaviour
 						
 					}
 				
-					if (touch.phase == TouchPhase.Stationary)
+					if (g != null && touch.phase == TouchPhase.Stationary)
 					{
 						if(g.name != "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
@@ -255,7 +256,7 @@ public class MyTouch48: MonoBehaviour
 						}
 					}
 				
-					if (touch.phase == TouchPhase.Ended)
+					if (g != null && touch.phase == TouchPhase.Ended)
 					{
 						if(g.name != "Plane" && g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 						{

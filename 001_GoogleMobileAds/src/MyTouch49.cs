@@ -163,6 +163,7 @@ public class MyTouch49 : MonoBehaviour
                     {
                         Ray r = Camera.main.ScreenPointToRay(touch.position);
                         RaycastHit hit;
+                        g = null;
                         if (Physics.Raycast(r, out hit))
                         {
                             g = hit.collider.gameObject;
@@ -196,7 +197,7 @@ public class MyTouch49 : MonoBehaviour
                         }
 
                     }
-                    if (touch.phase == TouchPhase.Moved)
+                    if (g != null && touch.phase == TouchPhase.Moved)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -215,7 +216,7 @@ public class MyTouch49 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (touch.phase == TouchPhase.Stationary)
+                    if (g != null && touch.phase == TouchPhase.Stationary)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -234,7 +235,7 @@ public class MyTouch49 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (touch.phase == TouchPhase.Ended)
+                    if (g != null && touch.phase == TouchPhase.Ended)
                     {
 
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")

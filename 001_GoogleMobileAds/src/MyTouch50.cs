@@ -155,6 +155,7 @@ public class MyTouch50: MonoBehaviour {
 			{
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast(ray, out hit))
 				{
 					 g = hit.collider.gameObject;
@@ -185,7 +186,7 @@ public class MyTouch50: MonoBehaviour {
 						}
 				}
 			}
-			if(touch.phase == TouchPhase.Moved)
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{
 				// Touch phases after Began reuse g and t from the Began raycast, so a drag keeps
 				// moving the object first touched even when the finger slides over another one.
@@ -206,7 +207,7 @@ public class MyTouch50: MonoBehaviour {
 						ObjMove(t);
 					}
 			}
-			if(touch.phase == TouchPhase.Stationary)
+			if(g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 				{
@@ -225,7 +226,7 @@ public class MyTouch50: MonoBehaviour {
 						ObjMove(t);
 					}
 			}
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{	if((g.name!="Plane")&&(g.name!="L")&&(g.name!="B")&&(g.name!="U")&&(g.name!="R")&&(g.name!="levels")&&(g.name!="next")&&(g.name!="replay")&&(g.name!="play"))
 				{
 					if((t.name=="Pause")||(t.name=="LevelComplete")||(t.name=="Camera")||(t.name=="Question")||(t.name=="Coins")||(t.name=="Hint")||(t.name=="ref")||(t.name=="loading"))

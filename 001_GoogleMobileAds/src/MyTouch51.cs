@@ -173,6 +173,7 @@ public class MyTouch51 : MonoBehaviour {
 					if (stouch.phase == TouchPhase.Began) {
 						Ray r = Camera.main.ScreenPointToRay (stouch.position);
 						RaycastHit rh;
+						g = null;
 						if (Physics.Raycast (r, out rh)) {
 							g = rh.collider.gameObject;
 							// Colliders with these names are not pieces. For them, only the board
@@ -199,7 +200,7 @@ public class MyTouch51 : MonoBehaviour {
 						}
 
 					}
-				if (stouch.phase == TouchPhase.Moved) {
+				if (g != null && stouch.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 						&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
@@ -214,7 +215,7 @@ public class MyTouch51 : MonoBehaviour {
 						ObjMove (t);
 					}
 				}
-				if (stouch.phase == TouchPhase.Stationary) {
+				if (g != null && stouch.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 						&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
@@ -229,7 +230,7 @@ public class MyTouch51 : MonoBehaviour {
 						ObjMove (t);
 					}
 				}
-					if (stouch.phase == TouchPhase.Ended) {
+					if (g != null && stouch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 

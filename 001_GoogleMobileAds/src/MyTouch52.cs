@@ -139,6 +139,7 @@ public class MyTouch52 : MonoBehaviour
 										if (touch.phase == TouchPhase.Began) {
 												Ray ray = Camera.main.ScreenPointToRay (touch.position);
 												RaycastHit hit;
+												g = null;
 												if (Physics.Raycast (ray, out hit)) {
 														g = hit.collider.gameObject;
 														// Board edges, the plane itself and menu buttons are
@@ -176,7 +177,7 @@ public class MyTouch52 : MonoBehaviour
 										// Moved and Stationary do the same thing. A finger held
 										// still still updates the drag and the joining flags each
 										// frame.
-										if (touch.phase == TouchPhase.Moved) {
+										if (g != null && touch.phase == TouchPhase.Moved) {
 												if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 														if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
 																|| t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -191,7 +192,7 @@ public class MyTouch52 : MonoBehaviour
 												}
 										}
 								
-										if (touch.phase == TouchPhase.Stationary) {
+										if (g != null && touch.phase == TouchPhase.Stationary) {
 												if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 														if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
 																|| t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -206,7 +207,7 @@ public class MyTouch52 : MonoBehaviour
 												}
 										}
 								
-										if (touch.phase == TouchPhase.Ended) {
+										if (g != null && touch.phase == TouchPhase.Ended) {
 												if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 														if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"
 																|| t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

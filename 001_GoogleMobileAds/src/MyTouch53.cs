@@ -163,6 +163,7 @@ public class MyTouch53 : MonoBehaviour {
 				{
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
+					g=null;
 					if (Physics.Raycast(ray,out hit ))
 					{
 						g=hit.collider.gameObject;
@@ -194,7 +195,7 @@ public class MyTouch53 : MonoBehaviour {
 					}
 				}
 				
-				if (touch.phase == TouchPhase.Moved)
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!= "next" && g.name!="replay" && g.name!="play")
 					{
@@ -214,7 +215,7 @@ public class MyTouch53 : MonoBehaviour {
 					}
 				}
 				
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!= "next" && g.name!="replay" && g.name!="play")
 					{
@@ -234,7 +235,7 @@ public class MyTouch53 : MonoBehaviour {
 					}
 				}
 				
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!= "next" && g.name!="replay" && g.name!="play")
 					{

@@ -205,6 +205,7 @@ public class MyTouch54 : MonoBehaviour
 
 					Ray ray = Camera.main.ScreenPointToRay(key.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 							g = hit.collider.gameObject;
 
@@ -238,7 +239,7 @@ public class MyTouch54 : MonoBehaviour
 
 			}
 
-			if (key.phase == TouchPhase.Moved) {
+			if (g != null && key.phase == TouchPhase.Moved) {
 					if (g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" &&  g.name!="next" && g.name!="replay" && g.name!="play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -251,7 +252,7 @@ public class MyTouch54 : MonoBehaviour
 						ObjMove (t);
 			}
 
-			if (key.phase == TouchPhase.Stationary) {
+			if (g != null && key.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" &&  g.name!="next" && g.name!="replay" && g.name!="play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -264,7 +265,7 @@ public class MyTouch54 : MonoBehaviour
 						ObjMove (t);
 			}
 
-			if (key.phase == TouchPhase.Ended) {
+			if (g != null && key.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" &&  g.name!="next" && g.name!="replay" && g.name!="play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
 									t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

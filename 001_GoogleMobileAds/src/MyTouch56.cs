@@ -162,6 +162,7 @@ public class MyTouch56 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 										Ray r=Camera.main.ScreenPointToRay(touch.position);
 										RaycastHit hit;
+										g=null;
 										if(Physics.Raycast(r,out hit))
 										{
 											g=hit.collider.gameObject;
@@ -199,8 +200,8 @@ public class MyTouch56 : MonoBehaviour {
 								
 								// The Moved, Stationary and Ended branches read g and t from
 								// Began, so a touch whose Began missed every collider finds g
-								// unset.
-								if (touch.phase == TouchPhase.Moved) {
+								// null and is skipped.
+								if (g != null && touch.phase == TouchPhase.Moved) {
 									if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 									{
 											if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -220,7 +221,7 @@ public class MyTouch56 : MonoBehaviour {
 									}
 								}
 
-								if (touch.phase == TouchPhase.Stationary) {
+								if (g != null && touch.phase == TouchPhase.Stationary) {
 									if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 									{
 											if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -239,7 +240,7 @@ public class MyTouch56 : MonoBehaviour {
 									}
 								}
 				
-								if (touch.phase == TouchPhase.Ended) {
+								if (g != null && touch.phase == TouchPhase.Ended) {
 										if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 										{
 											if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")

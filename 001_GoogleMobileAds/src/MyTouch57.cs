@@ -123,6 +123,7 @@ public class MyTouch57 : MonoBehaviour {
 				{
 			Ray ray=Camera.main.ScreenPointToRay(touch.position);
 			RaycastHit hit;
+			g=null;
 			if(Physics.Raycast(ray,out hit))
 			{				
 		g=hit.collider.gameObject;
@@ -151,11 +152,10 @@ public class MyTouch57 : MonoBehaviour {
 		}
 			}
 				}
-		if (touch.phase == TouchPhase.Moved) 
+		if (g != null && touch.phase == TouchPhase.Moved) 
 				{
 		// The Moved, Stationary and Ended branches reuse g and t from Began, so a touch whose
-		// Began missed every collider can reach these lines with g and t from an earlier touch or
-		// still unset.
+		// Began missed every collider (g null) is skipped here.
 		if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
 						t.position=new Vector3(t.position.x,t.position.y,t.position.z);
@@ -168,7 +168,7 @@ public class MyTouch57 : MonoBehaviour {
 		if(g.name == "Plane")
 					ObjMove(t);
 				}
-		if (touch.phase == TouchPhase.Stationary) 
+		if (g != null && touch.phase == TouchPhase.Stationary) 
 				{
 		if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -182,7 +182,7 @@ public class MyTouch57 : MonoBehaviour {
 		if(g.name == "Plane")
 					ObjMove(t);
 				}
-		if (touch.phase == TouchPhase.Ended)
+		if (g != null && touch.phase == TouchPhase.Ended)
 				{
 		if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")

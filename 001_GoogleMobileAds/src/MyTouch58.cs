@@ -142,6 +142,7 @@ public class MyTouch58 : MonoBehaviour
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hitInfo;
 					
+				g = null;
 				if (Physics.Raycast(ray,out hitInfo)){
 					
 					g = hitInfo.collider.gameObject;
@@ -172,7 +173,7 @@ public class MyTouch58 : MonoBehaviour
 						
 			}
 			
-			if(touch.phase==TouchPhase.Moved){
+			if(g!=null && touch.phase==TouchPhase.Moved){
 
 				// These checks rely on g and t from the Began phase of the same touch.
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -190,7 +191,7 @@ public class MyTouch58 : MonoBehaviour
 				}
 				
 			}
-			if(touch.phase==TouchPhase.Stationary){
+			if(g!=null && touch.phase==TouchPhase.Stationary){
 
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -209,7 +210,7 @@ public class MyTouch58 : MonoBehaviour
 				
 			}
 			
-			if(touch.phase==TouchPhase.Ended){
+			if(g!=null && touch.phase==TouchPhase.Ended){
 			
 				
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")

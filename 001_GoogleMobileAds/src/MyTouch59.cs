@@ -135,6 +135,7 @@ public class MyTouch59 : MonoBehaviour {
 				{
 					Ray ray = Camera.main.ScreenPointToRay(myTouch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(ray, out hit)) {
 						g = hit.collider.gameObject;
 						// Screen buttons and the edge colliders are never dragged. Only the map
@@ -161,7 +162,7 @@ public class MyTouch59 : MonoBehaviour {
 					}
 				}
 				
-				if (myTouch.phase == TouchPhase.Moved)
+				if (g != null && myTouch.phase == TouchPhase.Moved)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if(t.name=="Pause" || t.name == "LevelComplete" || t.name =="Camera" || t.name =="Question"||t.name=="Coins"||t.name =="Hint"||t.name=="ref"||t.name =="loading"){
@@ -177,7 +178,7 @@ public class MyTouch59 : MonoBehaviour {
 					}
 				}
 				
-				if (myTouch.phase == TouchPhase.Stationary)
+				if (g != null && myTouch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if(t.name=="Pause" || t.name == "LevelComplete" || t.name =="Camera" || t.name =="Question"||t.name=="Coins"||t.name =="Hint"||t.name=="ref"||t.name =="loading"){
@@ -193,7 +194,7 @@ public class MyTouch59 : MonoBehaviour {
 					}
 				}
 				
-				if (myTouch.phase == TouchPhase.Ended)
+				if (g != null && myTouch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if(t.name=="Pause" || t.name == "LevelComplete" || t.name =="Camera" || t.name =="Question"||t.name=="Coins"||t.name =="Hint"||t.name=="ref"||t.name =="loading"){

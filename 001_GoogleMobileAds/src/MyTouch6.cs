@@ -194,11 +194,12 @@ public class MyTouch6 : MonoBehaviour {
                     RaycastHit hit;
 
 
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         // g and t persist across frames. The Moved, Stationary and Ended phases
-                        // act on whatever Began picked, so a touch whose Began ray hit nothing
-                        // falls back to the object from the previous touch.
+                        // act on whatever Began picked, and skip a touch whose Began ray hit
+                        // nothing (g is null).
                         g = hit.collider.gameObject;
 
 
@@ -247,7 +248,7 @@ public class MyTouch6 : MonoBehaviour {
 
                 }
 
-                if (tou.phase == TouchPhase.Moved)
+                if (g != null && tou.phase == TouchPhase.Moved)
                 {
 
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
@@ -274,7 +275,7 @@ public class MyTouch6 : MonoBehaviour {
                     }
                 }
 
-                if (tou.phase == TouchPhase.Stationary)
+                if (g != null && tou.phase == TouchPhase.Stationary)
                 {
 
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
@@ -301,7 +302,7 @@ public class MyTouch6 : MonoBehaviour {
                     }
                 }
 
-                if (tou.phase == TouchPhase.Ended)
+                if (g != null && tou.phase == TouchPhase.Ended)
                 {
 
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"

@@ -181,6 +181,7 @@ public class MyTouch60 : MonoBehaviour
 					{
 						Ray ray = Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hit;
+						g=null;
 						if (Physics.Raycast(ray, out hit))
 						{
 							g=hit.collider.gameObject;
@@ -218,7 +219,7 @@ public class MyTouch60 : MonoBehaviour
 						
 					}
 					
-					if(touch.phase == TouchPhase.Moved)
+					if(g != null && touch.phase == TouchPhase.Moved)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -241,7 +242,7 @@ public class MyTouch60 : MonoBehaviour
 					
 					// A stationary finger is treated like a move, so the drag offset stays applied
 					// even when the finger is not moving.
-					if(touch.phase == TouchPhase.Stationary){	
+					if(g != null && touch.phase == TouchPhase.Stationary){	
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
 							if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question" || t.name=="Coins" || t.name=="Hint" || t.name=="ref" || t.name=="loading")
@@ -260,7 +261,7 @@ public class MyTouch60 : MonoBehaviour
 						}
 					}
 					
-					if (touch.phase == TouchPhase.Ended)
+					if (g != null && touch.phase == TouchPhase.Ended)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{

@@ -166,6 +166,7 @@ public class MyTouch61 : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
 					
+					g = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						
@@ -205,7 +206,7 @@ public class MyTouch61 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Moved)
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -234,7 +235,7 @@ public class MyTouch61 : MonoBehaviour {
 					}
 					
 				}
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -263,7 +264,7 @@ public class MyTouch61 : MonoBehaviour {
 					}
 					
 				}
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{

@@ -137,6 +137,7 @@ using Parse;
 					if (fingerIndex1.phase == TouchPhase.Began) {
 						Ray tRay = Camera.main.ScreenPointToRay (fingerIndex1.position);
 						RaycastHit hit;
+						g = null;
 						if (Physics.Raycast (tRay, out hit)) {
 							g = hit.collider.gameObject;
 							// Board edges and menu buttons are never dragged. The hit object's
@@ -168,7 +169,7 @@ using Parse;
 
 					// The Moved and Stationary phases share one path, so a finger that holds still
 					// keeps the piece under it each frame.
-					if (fingerIndex1.phase == TouchPhase.Moved) {
+					if (g != null && fingerIndex1.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -182,7 +183,7 @@ using Parse;
 						}
 					}
 
-					if (fingerIndex1.phase == TouchPhase.Stationary) {
+					if (g != null && fingerIndex1.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 								t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -199,7 +200,7 @@ using Parse;
 
 					// Join is deferred through w rather than called here, so the snap below is in
 					// place before the check.
-					if (fingerIndex1.phase == TouchPhase.Ended) {
+					if (g != null && fingerIndex1.phase == TouchPhase.Ended) {
 
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

@@ -146,6 +146,7 @@ public class MyTouch64:MonoBehaviour {
 				Ray r = Camera.main.ScreenPointToRay (t.position);
 				
 				RaycastHit h;
+				g = null;
 				if (Physics.Raycast (r, out h)) {
 					g = h.collider.gameObject;
 					// Board edges and menu buttons never become drag targets; a drag moves the
@@ -178,7 +179,7 @@ public class MyTouch64:MonoBehaviour {
 					
 				}
 			}
-			if (t.phase == TouchPhase.Moved) {
+			if (g != null && t.phase == TouchPhase.Moved) {
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name !="play")
 				{
 				if(this.t.name=="Pause" || this.t.name=="LevelComplete" || this.t.name=="Camera" || this.t.name=="Question" || this.t.name=="Coins" || this.t.name=="Hint" || this.t.name=="ref" || this.t.name=="loading")
@@ -197,7 +198,7 @@ public class MyTouch64:MonoBehaviour {
 				}
 				
 			}
-			if (t.phase == TouchPhase.Stationary) {	
+			if (g != null && t.phase == TouchPhase.Stationary) {	
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name !="play")
 				{
 				if(this.t.name=="Pause" || this.t.name=="LevelComplete" || this.t.name=="Camera" || this.t.name=="Question" || this.t.name=="Coins" || this.t.name=="Hint" || this.t.name=="ref" || this.t.name=="loading")
@@ -216,7 +217,7 @@ public class MyTouch64:MonoBehaviour {
 				}
 				
 			}
-			if (t.phase == TouchPhase.Ended) {	
+			if (g != null && t.phase == TouchPhase.Ended) {	
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name !="play")
 				{
 				if(this.t.name=="Pause" || this.t.name=="LevelComplete" || this.t.name=="Camera" || this.t.name=="Question" || this.t.name=="Coins" || this.t.name=="Hint" || this.t.name=="ref" || this.t.name=="loading")

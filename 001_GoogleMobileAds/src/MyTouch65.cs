@@ -130,6 +130,7 @@ public class MyTouch65 : MonoBehaviour
 			if (touch.phase == TouchPhase.Began) {
 				Ray ray = Camera.main.ScreenPointToRay (touch.position);// fiig m screen to game levels
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast (ray, out hit)) {//checking wheather we touch something
 					g = hit.collider.gameObject;
 					// Hits on these named objects move nothing. A hit on "Plane" drags its parent,
@@ -156,7 +157,7 @@ public class MyTouch65 : MonoBehaviour
 			
 			}
 			//Touch moves:when we move our finger on the screen
-			if (touch.phase == TouchPhase.Moved) {
+			if (g != null && touch.phase == TouchPhase.Moved) {
 			
 				
 				// This relies on g and t set when the touch began.
@@ -175,7 +176,7 @@ public class MyTouch65 : MonoBehaviour
 			
 			}
 			//Touch stationary: when we put our finger on the screen but dont move our fingers
-			if (touch.phase == TouchPhase.Stationary) {
+			if (g != null && touch.phase == TouchPhase.Stationary) {
 			
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"||t.name == "ref"||t.name=="loading") {
@@ -190,7 +191,7 @@ public class MyTouch65 : MonoBehaviour
 				}
 			}
 			//Touch ended: when we leave our finger from the screen
-			if (touch.phase == TouchPhase.Ended) {
+			if (g != null && touch.phase == TouchPhase.Ended) {
 				if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 					if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"||t.name == "ref"||t.name=="loading") {
 						t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

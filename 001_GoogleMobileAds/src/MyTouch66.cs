@@ -149,6 +149,7 @@ public class MyTouch66 : MonoBehaviour {
 				
 				Ray ray=Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;
+				g=null;
 				if(Physics.Raycast(ray,out hit))
 				{
 				    g=hit.collider.gameObject;
@@ -182,9 +183,9 @@ public class MyTouch66 : MonoBehaviour {
 					}
 				}
 			}
-			// The Moved, Stationary and Ended branches reuse g and t from the Began phase, so they
-			// depend on a Began hit having set them.
-			if(touch.phase==TouchPhase.Moved)
+			// The Moved, Stationary and Ended branches reuse g and t from the Began phase, and
+			// skip a touch whose Began hit nothing.
+			if(g!=null && touch.phase==TouchPhase.Moved)
 			{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="next" && g.name!="play" )
 					{
@@ -203,7 +204,7 @@ public class MyTouch66 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Stationary)
+			if(g!=null && touch.phase==TouchPhase.Stationary)
 			{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="next" && g.name!="play" )
 					{
@@ -222,7 +223,7 @@ public class MyTouch66 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Ended)
+			if(g!=null && touch.phase==TouchPhase.Ended)
 			{
 					if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="next" && g.name!="play" )
 					{

@@ -167,6 +167,7 @@ public class MyTouch67 : MonoBehaviour {
 			   	Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit;  
 			 
+			 	g = null;
 			 	if(Physics.Raycast(ray,out hit))
 			 		{ g = hit.collider.gameObject;
 			 	 		// These names are the background, the border pieces and the menu buttons.
@@ -210,7 +211,7 @@ public class MyTouch67 : MonoBehaviour {
 							
 			// Moved and Stationary both go through ObjMove, so the history and join flags update
 			// even when the finger is holding still.
-			if(touch.phase == TouchPhase.Moved) 
+			if(g != null && touch.phase == TouchPhase.Moved) 
 					{  
 				
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"  && g.name != "next"  && g.name != "replay" && g.name != "play")
@@ -236,7 +237,7 @@ public class MyTouch67 : MonoBehaviour {
 			
 					}
 						
-		  if(touch.phase==TouchPhase.Stationary)
+		  if(g!=null && touch.phase==TouchPhase.Stationary)
 					{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"  && g.name != "next"  && g.name != "replay" && g.name != "play")
 						{
@@ -259,7 +260,7 @@ public class MyTouch67 : MonoBehaviour {
 		   
 					}
 		
-				 if(touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled)
+				 if(g!=null && (touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled))
 						{
 				
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"  && g.name != "next"  && g.name != "replay" && g.name != "play")

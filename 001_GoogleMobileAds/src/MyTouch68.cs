@@ -228,6 +228,7 @@ public class MyTouch68 : MonoBehaviour
 			
 					RaycastHit hit;
 
+					g = null;
 					if (Physics.Raycast(ray, out hit) )
 					{
 
@@ -292,10 +293,9 @@ public class MyTouch68 : MonoBehaviour
 					
 			}
 
-				// g and t come from the last Began touch; a Moved, Stationary or Ended phase
-				// without a prior hit reuses the previous values, or fails on null if there were
-				// none.
-				if (touch.phase == TouchPhase.Moved) {						
+				// g and t come from the Began of this touch; after a Began that hit nothing g is
+				// null and the Moved, Stationary and Ended phases do nothing.
+				if (g != null && touch.phase == TouchPhase.Moved) {						
 
 					
 
@@ -336,7 +336,7 @@ public class MyTouch68 : MonoBehaviour
 
 				}
 				
-				if (touch.phase == TouchPhase.Stationary) 
+				if (g != null && touch.phase == TouchPhase.Stationary) 
 				{
 
 
@@ -380,7 +380,7 @@ public class MyTouch68 : MonoBehaviour
 					
 				}
 				
-				if (touch.phase == TouchPhase.Ended) {
+				if (g != null && touch.phase == TouchPhase.Ended) {
 
 				
 					if(g.name !="Plane" && g.name !="L" && g.name !="B"

@@ -133,6 +133,7 @@ public class MyTouch69 : MonoBehaviour
                     // Construct a ray from the current touch coordinates
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
                     RaycastHit hit;
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -160,7 +161,7 @@ public class MyTouch69 : MonoBehaviour
                     }
                 }
                 // Handle the Moved touch phase.
-                if (touch.phase == TouchPhase.Moved)
+                if (g != null && touch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -180,7 +181,7 @@ public class MyTouch69 : MonoBehaviour
                     }
                 }
                 // Handle the Stationary touch phase.
-                if (touch.phase == TouchPhase.Stationary)
+                if (g != null && touch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -200,7 +201,7 @@ public class MyTouch69 : MonoBehaviour
                     }
                 }
                 // Handle the Ended touch phase.
-                if (touch.phase == TouchPhase.Ended)
+                if (g != null && touch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

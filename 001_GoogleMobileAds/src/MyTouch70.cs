@@ -151,6 +151,7 @@ public class MyTouch70 : MonoBehaviour {
 			{
 				Ray myRay = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit myHit;
+				g = null;
 				if(Physics.Raycast(myRay, out myHit))
 				{
 					g = myHit.collider.gameObject;
@@ -188,8 +189,8 @@ public class MyTouch70 : MonoBehaviour {
 			}
 			
 			// These phases reuse g and t from the Began phase. A touch that began on nothing
-			// leaves them from an earlier touch or null.
-			if(touch.phase == TouchPhase.Moved)
+			// leaves g null, and they skip it.
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{
 				
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -208,7 +209,7 @@ public class MyTouch70 : MonoBehaviour {
 					ObjMove(t);
 			}
 			
-			if(touch.phase == TouchPhase.Stationary)
+			if(g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{
@@ -226,7 +227,7 @@ public class MyTouch70 : MonoBehaviour {
 					ObjMove(t);
 			}
 			      
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{		
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 				{

@@ -172,6 +172,7 @@ public class MyTouch71 : MonoBehaviour {
 					{
 						Ray ray=Camera.main.ScreenPointToRay(myTouch.position);
 						RaycastHit hit;
+						g=null;
 						if(Physics.Raycast(ray,out hit))
 						{
 							g=hit.collider.gameObject;
@@ -206,7 +207,7 @@ public class MyTouch71 : MonoBehaviour {
 					}
 					// Moved and Stationary are handled the same way, so a held finger keeps the
 					// piece pinned under it.
-					if(myTouch.phase==TouchPhase.Moved)
+					if(g!=null && myTouch.phase==TouchPhase.Moved)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -226,7 +227,7 @@ public class MyTouch71 : MonoBehaviour {
 						}
 						
 					}
-					if(myTouch.phase==TouchPhase.Stationary)
+					if(g!=null && myTouch.phase==TouchPhase.Stationary)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -246,7 +247,7 @@ public class MyTouch71 : MonoBehaviour {
 						}
 
 					}
-					if(myTouch.phase==TouchPhase.Ended)
+					if(g!=null && myTouch.phase==TouchPhase.Ended)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{

@@ -201,6 +201,7 @@ public class MyTouch72 : MonoBehaviour {
 							Ray ray = Camera.main.ScreenPointToRay (touch.position);
 							RaycastHit hit;
 
+							g = null;
 							if (Physics.Raycast (ray, out hit)) {
 								g = hit.collider.gameObject;
 								// These names are the board edges and buttons, which are never
@@ -233,7 +234,7 @@ public class MyTouch72 : MonoBehaviour {
 						} 
 
 
-						if (touch.phase == TouchPhase.Moved) {
+						if (g != null && touch.phase == TouchPhase.Moved) {
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay"&&g.name!="play") {
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"||t.name=="Hint"||t.name=="ref"||t.name == "loading") {
 									t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -250,7 +251,7 @@ public class MyTouch72 : MonoBehaviour {
 
 
 
-						if (touch.phase == TouchPhase.Stationary) {
+						if (g != null && touch.phase == TouchPhase.Stationary) {
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay"&&g.name!="play") {
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"||t.name=="Hint"||t.name=="ref"||t.name == "loading") {
 									t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -265,7 +266,7 @@ public class MyTouch72 : MonoBehaviour {
 							}
 						}
 
-						if (touch.phase == TouchPhase.Ended) {
+						if (g != null && touch.phase == TouchPhase.Ended) {
 							if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!="levels" && g.name != "next" && g.name != "replay"&&g.name!="play") {
 								if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins"||t.name=="Hint"||t.name=="ref"||t.name == "loading") {
 									t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

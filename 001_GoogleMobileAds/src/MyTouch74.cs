@@ -184,6 +184,7 @@ public class MyTouch74 : MonoBehaviour
 											Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				                              
 											RaycastHit hit;
+											g = null;
 											if (Physics.Raycast (ray, out hit)) {
 													g = hit.collider.gameObject;
 													// Border, menu and button colliders are never
@@ -211,10 +212,10 @@ public class MyTouch74 : MonoBehaviour
 													}
 											}//Raycast ends
 									}//began Touch
-									// g and t still hold the values from the last Began hit.
-									// Moved, Stationary and Ended act on that same object for the
-									// whole gesture.
-									if (touch.phase == TouchPhase.Moved) {
+									// g and t still hold the values from this gesture's Began
+									// hit. Moved, Stationary and Ended act on that same object
+									// for the whole gesture.
+									if (g != null && touch.phase == TouchPhase.Moved) {
 											if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 													if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 															t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -228,7 +229,7 @@ public class MyTouch74 : MonoBehaviour
 													ObjMove (t);
 											}
 									}
-									if (touch.phase == TouchPhase.Stationary) {
+									if (g != null && touch.phase == TouchPhase.Stationary) {
 											if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 													if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 															t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -241,7 +242,7 @@ public class MyTouch74 : MonoBehaviour
 													ObjMove (t);
 											}
 									}
-									if (touch.phase == TouchPhase.Ended) {
+									if (g != null && touch.phase == TouchPhase.Ended) {
 											if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 													if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
 															t.position = new Vector3 (t.position.x, t.position.y, t.position.z);

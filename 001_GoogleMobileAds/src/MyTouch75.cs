@@ -179,6 +179,7 @@ public class MyTouch75 : MonoBehaviour {
 						Ray ray = Camera.main.ScreenPointToRay (touch.position);
 						RaycastHit hit;
 
+						g=null;
 						if (Physics.Raycast (ray, out hit)) {	
 
 							g=hit.collider.gameObject;
@@ -225,9 +226,8 @@ public class MyTouch75 : MonoBehaviour {
 					}
 
 					// Moved and Stationary touches must keep using the g and t picked on Began. A
-					// touch whose Began raycast hit nothing still reads g here, and g is null if
-					// nothing was ever hit.
-					if (touch.phase == TouchPhase.Moved) {
+					// touch whose Began raycast hit nothing leaves g null, and is skipped here.
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane"&&g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&g.name != "levels" && g.name != "next" && g.name != "replay"&&g.name != "play") {
 							
 							
@@ -249,7 +249,7 @@ public class MyTouch75 : MonoBehaviour {
 
 					}
 				
-				if (touch.phase == TouchPhase.Stationary) {
+				if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane"&&g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&g.name != "levels" && g.name != "next" && g.name != "replay"&&g.name != "play") {
 							
 						
@@ -271,7 +271,7 @@ public class MyTouch75 : MonoBehaviour {
 						}
 				}
 				
-					if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended) {
+					if (g != null && (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended)) {
 						if (g.name != "Plane"&&g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" &&g.name != "levels" && g.name != "next" && g.name != "replay"&&g.name != "play") {
 							
 							

@@ -171,6 +171,7 @@ public class MyTouch76 : MonoBehaviour {
 							Ray ray = Camera.main.ScreenPointToRay (touch.position);
 							RaycastHit hit;
 					
+							g = null;
 							if (Physics.Raycast (ray, out hit)) {
 									g = hit.collider.gameObject;
 									// if ObjBeing is Selected only Call "ObjBegan"
@@ -205,7 +206,7 @@ public class MyTouch76 : MonoBehaviour {
 							}
 					}
 			
-					if (touch.phase == TouchPhase.Moved) {
+					if (g != null && touch.phase == TouchPhase.Moved) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -226,7 +227,7 @@ public class MyTouch76 : MonoBehaviour {
 						}
 					}
 
-					if (touch.phase == TouchPhase.Stationary) {
+					if (g != null && touch.phase == TouchPhase.Stationary) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R"
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")
@@ -247,7 +248,7 @@ public class MyTouch76 : MonoBehaviour {
 						}
 					}
 			
-					if (touch.phase == TouchPhase.Ended) {
+					if (g != null && touch.phase == TouchPhase.Ended) {
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 							if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading")

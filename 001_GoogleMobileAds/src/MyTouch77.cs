@@ -224,6 +224,7 @@ public class MyTouch77 : MonoBehaviour {
                         Ray ray = Camera.main.ScreenPointToRay (touch.position);
                         
                         RaycastHit hit;
+                        g = null;
                         if (Physics.Raycast (ray, out hit)) {
                             // Board edges and menu buttons are excluded by name. Any other hit
                             // drags its parent, so a tile is moved as a whole.
@@ -253,10 +254,9 @@ public class MyTouch77 : MonoBehaviour {
                         }
                     }
 
-                    if (touch.phase == TouchPhase.Moved) {
-                        // The Moved, Stationary and Ended phases reuse g and t from Began. Because
-                        // of this, they rely on a Began hit having happened earlier in the same
-                        // touch.
+                    if (g != null && touch.phase == TouchPhase.Moved) {
+                        // The Moved, Stationary and Ended phases reuse g and t from Began, and do
+                        // nothing when that Began hit nothing.
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
                                 t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -271,7 +271,7 @@ public class MyTouch77 : MonoBehaviour {
                         }
                     }
 
-                    if (touch.phase == TouchPhase.Stationary) {
+                    if (g != null && touch.phase == TouchPhase.Stationary) {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
                                 t.position = new Vector3 (t.position.x, t.position.y, t.position.z);
@@ -286,7 +286,7 @@ public class MyTouch77 : MonoBehaviour {
                         }
                     }
 
-                    if (touch.phase == TouchPhase.Ended) {
+                    if (g != null && touch.phase == TouchPhase.Ended) {
                         
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
                             if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

@@ -189,6 +189,7 @@ public class MyTouch78 : MonoBehaviour{
                 Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 
+                g=null;
                 if(Physics.Raycast(ray, out hit)){
 					g=hit.collider.gameObject;
 					// The board, its border objects and the menu buttons are never dragged as
@@ -229,7 +230,7 @@ public class MyTouch78 : MonoBehaviour{
                 return;
 			}
 			
-			if(touch.phase == TouchPhase.Moved)
+			if(g != null && touch.phase == TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question"  || t.name=="Coins"  || t.name=="Hint" || t.name=="ref" || t.name=="loading"){
@@ -249,7 +250,7 @@ public class MyTouch78 : MonoBehaviour{
 				return;
 			}
 			
-			if(touch.phase == TouchPhase.Stationary)
+			if(g != null && touch.phase == TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play"){
 					if(t.name=="Pause" || t.name=="LevelComplete" || t.name=="Camera" || t.name=="Question"  || t.name=="Coins"  || t.name=="Hint" || t.name=="ref" || t.name=="loading"){
@@ -269,7 +270,7 @@ public class MyTouch78 : MonoBehaviour{
 				return;
 			}
 			
-			if(touch.phase == TouchPhase.Ended)
+			if(g != null && touch.phase == TouchPhase.Ended)
 			{
 				
 				

@@ -184,6 +184,7 @@ public class MyTouch8 : MonoBehaviour
 			{
 				Ray r=Camera.main.ScreenPointToRay (touch.position);
 				RaycastHit hit;
+				g=null;
 				if(Physics.Raycast(r,out hit))
 				{
 					
@@ -222,9 +223,9 @@ public class MyTouch8 : MonoBehaviour
 					}
 				}
 			}
-			// Moved and Stationary reuse g and t from Began, which assumes a Began with a ray hit
-			// happened on this touch; otherwise they act on the object from a previous touch.
-			if(touch.phase==TouchPhase.Moved)
+			// Moved and Stationary reuse g and t from Began; a touch whose Began ray hit nothing
+			// leaves g null and is skipped.
+			if(g!=null && touch.phase==TouchPhase.Moved)
 			{
 				if(g.name!="Plane" && g.name!="L"  && g.name!="B" && g.name!="U" && g.name!="R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")			
 				{
@@ -244,7 +245,7 @@ public class MyTouch8 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Stationary)
+			if(g!=null && touch.phase==TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L"  && g.name!="B" && g.name!="U" && g.name!="R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")			
 				{
@@ -264,7 +265,7 @@ public class MyTouch8 : MonoBehaviour
 					ObjMove(t);
 				}
 			}
-			if(touch.phase==TouchPhase.Ended)
+			if(g!=null && touch.phase==TouchPhase.Ended)
 			{
 				if(g.name!="Plane" && g.name!="L"  && g.name!="B" && g.name!="U" && g.name!="R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")			
 				{

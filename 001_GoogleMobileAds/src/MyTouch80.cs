@@ -156,6 +156,7 @@ public class MyTouch80 : MonoBehaviour {
 				if (myTouch.phase == TouchPhase.Began) {
 					Ray ray = Camera.main.ScreenPointToRay (myTouch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast (ray, out hit)) {
 						g = hit.collider.gameObject;
 						// These names are board edges and menu buttons; touching them never starts
@@ -183,7 +184,7 @@ public class MyTouch80 : MonoBehaviour {
 
 				// Stationary is treated like Moved so a resting finger still keeps the piece under
 				// it.
-				if (myTouch.phase == TouchPhase.Moved) {					
+				if (g != null && myTouch.phase == TouchPhase.Moved) {					
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -197,7 +198,7 @@ public class MyTouch80 : MonoBehaviour {
 							ObjMove (t);
 					}
 				}
-				if (myTouch.phase == TouchPhase.Stationary) {
+				if (g != null && myTouch.phase == TouchPhase.Stationary) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -211,7 +212,7 @@ public class MyTouch80 : MonoBehaviour {
 							ObjMove (t);
 					}
 				}
-				if (myTouch.phase == TouchPhase.Ended) {
+				if (g != null && myTouch.phase == TouchPhase.Ended) {
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" 
 							&& g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play") {
 						if (t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

@@ -136,6 +136,7 @@ public class MyTouch81 : MonoBehaviour {
 			if (newTouch.phase == TouchPhase.Began) {
 				Ray ray = Camera.main.ScreenPointToRay(newTouch.position);
 				RaycastHit hit;
+				g = null;
 				if (Physics.Raycast(ray, out hit)) {
 					g = hit.collider.gameObject;
 					// The board, the edge objects and the menu buttons are excluded here; the
@@ -164,9 +165,9 @@ public class MyTouch81 : MonoBehaviour {
 					}
 				}
 			}
-			// g and t are set only by a Began phase that hit something. A Moved, Stationary or
-			// Ended phase with no earlier hit reads a null g.
-			if(newTouch.phase == TouchPhase.Moved) {
+			// g and t are set by a Began phase that hit something; g is null after a Began
+			// that hit nothing, and the Moved, Stationary and Ended phases then do nothing.
+			if(g != null && newTouch.phase == TouchPhase.Moved) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay"&& g.name != "play")
 				{
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {
@@ -182,7 +183,7 @@ public class MyTouch81 : MonoBehaviour {
 					ObjMove (t);
 				}
 			}
-			if(newTouch.phase == TouchPhase.Stationary) {
+			if(g != null && newTouch.phase == TouchPhase.Stationary) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay"&& g.name != "play")
 				{
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question" || t.name == "Coins" || t.name == "Hint"  || t.name == "ref" || t.name == "loading") {
@@ -198,7 +199,7 @@ public class MyTouch81 : MonoBehaviour {
 					ObjMove (t);
 				}
 			}
-			if(newTouch.phase == TouchPhase.Ended) {
+			if(g != null && newTouch.phase == TouchPhase.Ended) {
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay"&& g.name != "play")
 				{
 					if(t.name == "Pause" || t.name == "LevelComplete" || t.name == "Camera" || t.name == "Question"  || t.name == "Coins" || t.name == "Hint" || t.name == "ref" || t.name == "loading") {

@@ -210,6 +210,7 @@ public class MyTouch82 : MonoBehaviour
                 RaycastHit hit;
 
 
+                g = null;
                 if (Physics.Raycast(ray, out hit))
                 {
                     g = hit.collider.gameObject;
@@ -243,9 +244,8 @@ public class MyTouch82 : MonoBehaviour
             }
 
             // Moved, Stationary and Ended all use g and t from the last Began. A touch that hit
-            // nothing on Began reuses the previous target, or fails if no touch has ever hit
-            // anything.
-            if (touch.phase == TouchPhase.Moved)
+            // nothing on Began leaves g null and is skipped.
+            if (g != null && touch.phase == TouchPhase.Moved)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -265,7 +265,7 @@ public class MyTouch82 : MonoBehaviour
                 }
             }
 
-            if (touch.phase == TouchPhase.Stationary)
+            if (g != null && touch.phase == TouchPhase.Stationary)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -285,7 +285,7 @@ public class MyTouch82 : MonoBehaviour
                 }
             }
 
-            if (touch.phase == TouchPhase.Ended)
+            if (g != null && touch.phase == TouchPhase.Ended)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {

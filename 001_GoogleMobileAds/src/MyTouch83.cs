@@ -136,6 +136,7 @@ void Update()
 				{
 				var mouseRay=Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hitInfo;
+					g=null;
 					if(Physics.Raycast(mouseRay,out hitInfo))
 					{
 						g=hitInfo.collider.gameObject;
@@ -166,7 +167,7 @@ void Update()
 						}
 					}
 				}
-				if(touch.phase==TouchPhase.Moved)
+				if(g!=null && touch.phase==TouchPhase.Moved)
 				{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -185,7 +186,7 @@ void Update()
 								ObjMove(t);
 						}
 				}
-				if(touch.phase==TouchPhase.Stationary)
+				if(g!=null && touch.phase==TouchPhase.Stationary)
 				{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -204,7 +205,7 @@ void Update()
 								ObjMove(t);
 						}
 				}
-				if(touch.phase==TouchPhase.Ended)
+				if(g!=null && touch.phase==TouchPhase.Ended)
 				{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{

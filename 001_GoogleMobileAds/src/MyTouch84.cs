@@ -183,6 +183,7 @@ public class MyTouch84 : MonoBehaviour {
 						
 								Ray ray=Camera.main.ScreenPointToRay(t0.position);
 								RaycastHit hit;
+								g=null;
 								if(Physics.Raycast(ray, out hit)) 
 								{
 									g=hit.collider.gameObject;
@@ -223,8 +224,8 @@ public class MyTouch84 : MonoBehaviour {
 							}
 					// Moved and Stationary both call ObjMove, so the piece keeps tracking the
 					// finger even when the finger pauses. g and t come from the Began phase; g is
-					// null if that touch hit nothing, and the name checks below then throw.
-					if(t0.phase==TouchPhase.Moved)
+					// null if that touch hit nothing, and the phase is then skipped.
+					if(g!=null && t0.phase==TouchPhase.Moved)
 					{
 							if(g.name !="Plane" &&  g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name!="play")
 							{
@@ -243,7 +244,7 @@ public class MyTouch84 : MonoBehaviour {
 							ObjMove(t);
 						}
 					}
-					if(t0.phase==TouchPhase.Stationary)
+					if(g!=null && t0.phase==TouchPhase.Stationary)
 					{
 						if(g.name !="Plane" &&  g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name!="play")
 							{
@@ -262,7 +263,7 @@ public class MyTouch84 : MonoBehaviour {
 							ObjMove(t);
 							}
 			 		}
-					if(t0.phase==TouchPhase.Ended)
+					if(g!=null && t0.phase==TouchPhase.Ended)
 					{
 
 						if(g.name !="Plane" &&  g.name !="L" && g.name !="B" && g.name !="U" && g.name !="R" && g.name !="levels" && g.name !="next" && g.name !="replay" && g.name!="play")

@@ -140,6 +140,7 @@ public class MyTouch85 : MonoBehaviour {
 			{
 				Ray ray = Camera.main.ScreenPointToRay(tc.position);
 				RaycastHit hit;
+				g=null;
 				if (Physics.Raycast(ray, out hit))
 				{
 					g=hit.collider.gameObject;
@@ -167,7 +168,7 @@ public class MyTouch85 : MonoBehaviour {
 					}
 				}
 			}
-			if (tc.phase == TouchPhase.Moved)
+			if (g != null && tc.phase == TouchPhase.Moved)
 			{
 				if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play"){
 					if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading"){
@@ -182,7 +183,7 @@ public class MyTouch85 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if (tc.phase == TouchPhase.Stationary)
+			if (g != null && tc.phase == TouchPhase.Stationary)
 			{
 				if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play"){
 					if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading"){
@@ -197,7 +198,7 @@ public class MyTouch85 : MonoBehaviour {
 					ObjMove(t);
 				}
 			}
-			if (tc.phase == TouchPhase.Ended)
+			if (g != null && tc.phase == TouchPhase.Ended)
 			{
 				if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play"){
 					if(t.name=="Pause"||t.name=="LevelComplete"||t.name=="Camera"||t.name=="Question"||t.name=="Coins"||t.name=="Hint"||t.name=="ref"||t.name=="loading"){

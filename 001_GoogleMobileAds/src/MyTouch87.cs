@@ -168,6 +168,7 @@ public class MyTouch87 : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(t1.position);
                 RaycastHit hit;
                 
+                g = null;
                 if (Physics.Raycast(ray, out hit))
                 {
                     g = hit.collider.gameObject;
@@ -199,8 +200,8 @@ public class MyTouch87 : MonoBehaviour
                 }
             }
             // Move and Stationary reuse g and t from Began. If a touch started on nothing, g is
-            // whatever was hit last, or null on the first touch.
-            if (t1.phase == TouchPhase.Moved)
+            // null and they do nothing.
+            if (g != null && t1.phase == TouchPhase.Moved)
             {
                 
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -221,7 +222,7 @@ public class MyTouch87 : MonoBehaviour
                  }
             }
             //if stationary
-            if (t1.phase == TouchPhase.Stationary)
+            if (g != null && t1.phase == TouchPhase.Stationary)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {
@@ -241,7 +242,7 @@ public class MyTouch87 : MonoBehaviour
                 }
             }
             //if ended touch
-            if (t1.phase == TouchPhase.Ended)
+            if (g != null && t1.phase == TouchPhase.Ended)
             {
                 if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                 {

@@ -158,6 +158,7 @@ public class MyTouch89 : MonoBehaviour
                     {
                         Ray ra = Camera.main.ScreenPointToRay(finger1.position);
                         RaycastHit ho;
+                        g = null;
                         if (Physics.Raycast(ra, out ho))
                         {
                             g = ho.collider.gameObject;
@@ -190,7 +191,7 @@ public class MyTouch89 : MonoBehaviour
                         }
 
                     }
-                    if (finger1.phase == TouchPhase.Moved)
+                    if (g != null && finger1.phase == TouchPhase.Moved)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -210,7 +211,7 @@ public class MyTouch89 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (finger1.phase == TouchPhase.Stationary)
+                    if (g != null && finger1.phase == TouchPhase.Stationary)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {
@@ -229,7 +230,7 @@ public class MyTouch89 : MonoBehaviour
                             ObjMove(t);
                         }
                     }
-                    if (finger1.phase == TouchPhase.Ended)
+                    if (g != null && finger1.phase == TouchPhase.Ended)
                     {
                         if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                         {

@@ -142,6 +142,7 @@ public class MyTouch9 : MonoBehaviour {
 					{
 						Ray ray = Camera.main.ScreenPointToRay(touch1.position);
 						RaycastHit hit ;
+						g=null;
 						if (Physics.Raycast(ray , out hit))
 						{
 							g=hit.collider.gameObject;
@@ -172,7 +173,7 @@ public class MyTouch9 : MonoBehaviour {
 						}
 					}
 					
-					if (touch1.phase == TouchPhase.Moved)
+					if (g != null && touch1.phase == TouchPhase.Moved)
 					{if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
 							
@@ -189,7 +190,7 @@ public class MyTouch9 : MonoBehaviour {
 						}
 					}
 					
-					if (touch1.phase == TouchPhase.Stationary)
+					if (g != null && touch1.phase == TouchPhase.Stationary)
 					{if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
 							if(t.name != "Pause" && t.name !="LevelComplete" && t.name != "Camera" && t.name != "Question" && t.name != "Coins" && t.name != "Hint" && t.name != "ref" && t.name != "loading")
@@ -205,7 +206,7 @@ public class MyTouch9 : MonoBehaviour {
 						}
 					}
 					
-					if (touch1.phase == TouchPhase.Ended)
+					if (g != null && touch1.phase == TouchPhase.Ended)
 					{if(g.name!="Plane"&&g.name!="L"&&g.name!="B"&&g.name!="U"&&g.name!="R"&&g.name!="levels"&&g.name!="next"&&g.name!="replay"&&g.name!="play")
 						{
 							if(t.name != "Pause" && t.name !="LevelComplete" && t.name != "Camera" && t.name != "Question" && t.name != "Coins" && t.name != "Hint" && t.name != "ref" && t.name != "loading")

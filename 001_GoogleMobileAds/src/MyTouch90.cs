@@ -175,6 +175,7 @@ public class MyTouch90 : MonoBehaviour
 				RaycastHit hit;
 				ray = Camera.main.ScreenPointToRay(touch1.position);
 
+				g = null;
 				if(Physics.Raycast(ray,out hit))
 				{
 					g = hit.collider.gameObject;
@@ -210,10 +211,10 @@ public class MyTouch90 : MonoBehaviour
 				}
 			}
 			
-			if (touch1.phase == TouchPhase.Moved)
+			if (g != null && touch1.phase == TouchPhase.Moved)
 			{
-				// Move, Stationary and Ended reuse g and t from Began. They assume a Began hit on
-				// this same touch has already set them.
+				// Move, Stationary and Ended reuse g and t from Began. They act only when a Began
+				// hit on this same touch has set g.
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
 
@@ -235,7 +236,7 @@ public class MyTouch90 : MonoBehaviour
 					}
 			}
 			
-			if (touch1.phase == TouchPhase.Stationary)
+			if (g != null && touch1.phase == TouchPhase.Stationary)
 			{
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				{
@@ -256,7 +257,7 @@ public class MyTouch90 : MonoBehaviour
 					}
 			}
 			
-			if (touch1.phase == TouchPhase.Ended)
+			if (g != null && touch1.phase == TouchPhase.Ended)
 			{
 				
 				if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")

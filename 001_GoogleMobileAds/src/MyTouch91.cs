@@ -150,6 +150,7 @@ public class MyTouch91 : MonoBehaviour
 
                     RaycastHit hit;
 
+                    g = null;
                     if (Physics.Raycast(ray, out hit))
                     {
                         g = hit.collider.gameObject;
@@ -181,8 +182,8 @@ public class MyTouch91 : MonoBehaviour
                 }
 
                 // g and t come from the Began phase. A touch that began on nothing the ray could
-                // hit leaves them from an earlier touch.
-                if (screenTouch.phase == TouchPhase.Moved)
+                // hit leaves g null and is skipped.
+                if (g != null && screenTouch.phase == TouchPhase.Moved)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -198,7 +199,7 @@ public class MyTouch91 : MonoBehaviour
                     if (g.name == "Plane")
                         ObjMove(t);
                 }
-                if (screenTouch.phase == TouchPhase.Stationary)
+                if (g != null && screenTouch.phase == TouchPhase.Stationary)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {
@@ -213,7 +214,7 @@ public class MyTouch91 : MonoBehaviour
                     if (g.name == "Plane")
                         ObjMove(t);
                 }
-                if (screenTouch.phase == TouchPhase.Ended)
+                if (g != null && screenTouch.phase == TouchPhase.Ended)
                 {
                     if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
                     {

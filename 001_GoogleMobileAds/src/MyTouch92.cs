@@ -158,6 +158,7 @@ public class MyTouch92 : MonoBehaviour {
 					{
 						Ray cast= Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit hit;
+						g=null;
 						if (Physics.Raycast(cast, out hit)) {
 							g=hit.collider.gameObject;
 							// Hits on these named objects do not start a drag. Plane is handled
@@ -193,7 +194,7 @@ public class MyTouch92 : MonoBehaviour {
 							
 						}
 					}
-					if(touch.phase == TouchPhase.Moved)
+					if(g != null && touch.phase == TouchPhase.Moved)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{
@@ -219,7 +220,7 @@ public class MyTouch92 : MonoBehaviour {
 					
 				
 					
-					if(touch.phase == TouchPhase.Stationary)
+					if(g != null && touch.phase == TouchPhase.Stationary)
 					{
 						
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
@@ -245,7 +246,7 @@ public class MyTouch92 : MonoBehaviour {
 						}
 					}
 					
-					if(touch.phase == TouchPhase.Ended)
+					if(g != null && touch.phase == TouchPhase.Ended)
 					{
 						if(g.name!="Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name != "R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 						{

@@ -171,6 +171,7 @@ public class MyTouch93 : MonoBehaviour
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
 
+					g = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						g = hit.collider.gameObject;
@@ -206,9 +207,9 @@ public class MyTouch93 : MonoBehaviour
 
 
 
-				// The Moved, Stationary and Ended phases reuse g and t from Began, so they rely on
-				// a Began hit earlier in the same touch.
-				if (touch.phase == TouchPhase.Moved)
+				// The Moved, Stationary and Ended phases reuse g and t from Began, and do nothing
+				// unless that Began hit a collider.
+				if (g != null && touch.phase == TouchPhase.Moved)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -231,7 +232,7 @@ public class MyTouch93 : MonoBehaviour
 
 				}
 
-				if (touch.phase == TouchPhase.Stationary)
+				if (g != null && touch.phase == TouchPhase.Stationary)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -253,7 +254,7 @@ public class MyTouch93 : MonoBehaviour
 
 
 				}
-				if (touch.phase == TouchPhase.Ended)
+				if (g != null && touch.phase == TouchPhase.Ended)
 				{
 					if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{

@@ -147,6 +147,7 @@ public class MyTouch94 : MonoBehaviour {
 					Ray ray = Camera.main.ScreenPointToRay(touch.position);
 					RaycastHit hit;
 					
+					g = null;
 					if (Physics.Raycast(ray, out hit))		   
 					{
 						g = hit.collider.gameObject;//Gets the collider if the object got touched
@@ -177,7 +178,7 @@ public class MyTouch94 : MonoBehaviour {
 						}	
 					}
 				}
-				if(touch.phase == TouchPhase.Moved)//Check for state of movement
+				if(g != null && touch.phase == TouchPhase.Moved)//Check for state of movement
 				{
 					if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 					{
@@ -196,7 +197,7 @@ public class MyTouch94 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if(touch.phase == TouchPhase.Stationary)//Check for state of movement
+				if(g != null && touch.phase == TouchPhase.Stationary)//Check for state of movement
 				{
 					if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play" )
 					{
@@ -215,7 +216,7 @@ public class MyTouch94 : MonoBehaviour {
 						ObjMove(t);
 					}
 				}
-				if(touch.phase == TouchPhase.Ended)//Check for state of movement
+				if(g != null && touch.phase == TouchPhase.Ended)//Check for state of movement
 				{
 					if(g.name != "Plane" && g.name!="L" && g.name!="B" && g.name!="U" && g.name!="R" && g.name!="levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 					{

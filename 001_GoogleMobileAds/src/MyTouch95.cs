@@ -148,6 +148,7 @@ public class MyTouch95 : MonoBehaviour {
 				{
 					Ray ray = Camera.main.ScreenPointToRay (touch.position);
 					RaycastHit hit;
+					g = null;
 					if (Physics.Raycast(ray, out hit))
 					{
 						g = hit.collider.gameObject;
@@ -171,7 +172,7 @@ public class MyTouch95 : MonoBehaviour {
 						}
 					}
 				}
-				if(touch.phase == TouchPhase.Moved)
+				if(g != null && touch.phase == TouchPhase.Moved)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{
@@ -192,7 +193,7 @@ public class MyTouch95 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Stationary)
+				if(g != null && touch.phase == TouchPhase.Stationary)
 				{
 					
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
@@ -214,7 +215,7 @@ public class MyTouch95 : MonoBehaviour {
 					}
 				}
 				
-				if(touch.phase == TouchPhase.Ended)
+				if(g != null && touch.phase == TouchPhase.Ended)
 				{
 					if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")
 					{

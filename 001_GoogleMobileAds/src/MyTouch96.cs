@@ -183,12 +183,13 @@ public class MyTouch96 : MonoBehaviour {
 		{
 			Ray ray = Camera.main.ScreenPointToRay(t1.position);
 			RaycastHit hit;
+			g = null;
 			if (Physics.Raycast (ray, out hit)) 
 			{
 				g = hit.collider.gameObject;
-				// g and t keep the last hit across frames. The Moved, Stationary and Ended
-				// branches below read them without checking that Began hit anything, so they
-				// depend on a hit having been recorded earlier.
+				// g and t keep the Began hit across frames. The Moved, Stationary and Ended
+				// branches below act on them, and skip a touch whose Began hit nothing (g is
+				// null).
 				if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
 				{
 					t = g.transform.parent;
@@ -221,7 +222,7 @@ public class MyTouch96 : MonoBehaviour {
 			}
 		}
 		
-		if(t1.phase == TouchPhase.Moved )
+		if(g != null && t1.phase == TouchPhase.Moved )
 		{
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
 			{
@@ -242,7 +243,7 @@ public class MyTouch96 : MonoBehaviour {
 			}
 			
 		}
-		if (t1.phase == TouchPhase.Stationary)
+		if (g != null && t1.phase == TouchPhase.Stationary)
 		{
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
 			{
@@ -266,7 +267,7 @@ public class MyTouch96 : MonoBehaviour {
 		
 		
 
-		if (t1.phase == TouchPhase.Ended)
+		if (g != null && t1.phase == TouchPhase.Ended)
 		{
 			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play" )
 			{

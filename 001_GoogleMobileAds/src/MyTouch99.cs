@@ -181,6 +181,7 @@ public class MyTouch99 : MonoBehaviour {
 			        {
 				   		Ray ray = Camera.main.ScreenPointToRay (touch.position);
 				   		RaycastHit hit;
+				   		g = null;
 				   		if(Physics.Raycast(ray, out hit))
 				   		{	
 				   			g = hit.collider.gameObject;
@@ -218,8 +219,8 @@ public class MyTouch99 : MonoBehaviour {
 					}
 					
 			        // Moved, Stationary and Ended reuse the g and t stored at Began, so a touch
-			        // that began on nothing leaves them null or stale.
-			        if(touch.phase == TouchPhase.Moved)
+			        // that began on nothing leaves g null and is skipped.
+			        if(g != null && touch.phase == TouchPhase.Moved)
 			        {
 				   			if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 				   			{
@@ -239,7 +240,7 @@ public class MyTouch99 : MonoBehaviour {
 				   			}
 					}
 			        
-			        if( touch.phase == TouchPhase.Stationary)
+			        if( g != null && touch.phase == TouchPhase.Stationary)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 			   			{
@@ -260,7 +261,7 @@ public class MyTouch99 : MonoBehaviour {
 			   			}
 					}
 			        
-			        if( touch.phase == TouchPhase.Ended)
+			        if( g != null && touch.phase == TouchPhase.Ended)
 					{
 						if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name!= "levels" && g.name!="next" && g.name!="replay" && g.name!="play")
 			   			{
