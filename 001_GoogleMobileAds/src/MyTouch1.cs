@@ -733,14 +733,16 @@ public class MyTouch1 : MonoBehaviour {
 				FlurryManager.logEvent("Level "+lno);
 				
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// The backend update runs after the query completes, off the main thread. It
 				// copies the current local coin and hint totals into the player's first matching
 				// row, and the result of the save is not checked.
 				query.FirstAsync().ContinueWith(t1 => {
                     ParseObject q1 = t1.Result;
 
-                    q1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    q1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    q1["total_coin_count"] = totalCoins;
+                    q1["total_hint_used_count"] = totalHints;
                     
                     q1.SaveAsync();
                 });

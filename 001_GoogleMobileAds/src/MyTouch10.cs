@@ -812,12 +812,14 @@ public class MyTouch10 : MonoBehaviour
 			FlurryManager.logEvent("Level "+lno);
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The Parse continuation runs after the query finishes. It writes the player's current
 			// coin and hint totals to the first matching row.
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject user = t.Result;
-				user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				user["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				user["total_coin_count"] = totalCoins;
+				user["total_hint_used_count"] = totalHints;
 				user.SaveAsync();
 			});
 

@@ -1149,13 +1149,15 @@ public class MyTouch100 : MonoBehaviour {
 			//:::::::::::Parse Setting::::::::::::
 			
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);	
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// Cloud sync happens inside the callback. It copies the locally stored coin and hint
 			// totals onto the first UserDataTable row that matches the current user's name.
 			query.FirstAsync().ContinueWith(t =>
 			{
 			ParseObject game = t.Result;
-			game["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			game["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			game["total_coin_count"] = totalCoins;
+			game["total_hint_used_count"] = totalHints;
 			
 			game.SaveAsync();
 			});

@@ -1009,14 +1009,16 @@ public class MyTouch101 : MonoBehaviour
 				
 				var query = ParseObject.GetQuery("UserDataTable")
 						  .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// The continuation runs off the main thread and reads t.Result without checking
 				// for a fault or a missing row. The lambda's t is the task, not the Transform
 				// field.
 				query.FirstAsync().ContinueWith(t => {
 				
 				  ParseObject result = t.Result;
-				  result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				  result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				  result["total_coin_count"] = totalCoins;
+				  result["total_hint_used_count"] = totalHints;
 					 result.SaveAsync();
 				});
 								

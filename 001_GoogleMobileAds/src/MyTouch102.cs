@@ -802,11 +802,13 @@ public class MyTouch102 : MonoBehaviour {
 			// t.Result without checking for a faulted task or a missing row.
 			var userPointerQuery = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			userPointerQuery.FirstAsync().ContinueWith(t =>
 			                                           {
 				ParseObject note = t.Result;
-				note["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				note["total_hint_used_count"] =PlayerPrefs.GetInt("total_hint_used_count");
+				note["total_coin_count"] = totalCoins;
+				note["total_hint_used_count"] =totalHints;
 				note.SaveAsync();
 			});
 					

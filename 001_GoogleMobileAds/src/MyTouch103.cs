@@ -812,6 +812,8 @@ public class MyTouch103 : MonoBehaviour
 								.WhereEqualTo("user_name", ParseUser.CurrentUser.Username); 
 
 		           		
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The callback runs off the main thread when the query finishes; t here is the query
 			// task, not a transform, and its Result is the first matching row.
 			query.FirstAsync().ContinueWith(t => 
@@ -819,10 +821,10 @@ public class MyTouch103 : MonoBehaviour
 			    ParseObject obj = t.Result;
 				
 			    // Modify
-			    obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
+			    obj["total_coin_count"] = totalCoins;
 				
 				
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_hint_used_count"] = totalHints;
 							
 
 

@@ -907,15 +907,17 @@ this.gameObject.GetComponent<BackClick> ().enabled = false;
 			FlurryManager.logEvent("Level "+lno);
 			var query12 = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-			// The continuation runs on a task thread and touches PlayerPrefs and Parse objects
-			// there. It reads the saved totals at the moment it runs, not at completion time, and
-			// t.Result throws if the query failed or found no row.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// The continuation runs on a task thread and touches only Parse objects there. The
+			// saved totals are read at completion time, before the query, and t.Result throws if
+			// the query failed or found no row.
 			query12.FirstAsync().ContinueWith(t =>
 			                                  {
 				var result = t.Result;
 				
-				result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				result["total_coin_count"] = totalCoins;
+				result["total_hint_used_count"] = totalHints;
 				
 				result.SaveAsync();
 			});

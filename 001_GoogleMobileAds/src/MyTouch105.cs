@@ -713,13 +713,15 @@ public class MyTouch105 : MonoBehaviour
             }
                 FlurryManager.logEvent("Level " + lno);
                 // The user's row is matched by username. The coin and hint totals are read when
-                // the query returns, so they include the reward if it has already been saved.
+                // the query is sent, so the reward, saved later in Update, is not included.
                 ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+                int totalCoins = PlayerPrefs.GetInt("coins");
+                int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                 query1.FirstAsync().ContinueWith(t =>
                 {
                     ParseObject myData1 = t.Result;
-                    myData1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    myData1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    myData1["total_coin_count"] = totalCoins;
+                    myData1["total_hint_used_count"] = totalHints;
                     myData1.SaveAsync();
                 });                
             }

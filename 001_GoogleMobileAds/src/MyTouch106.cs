@@ -977,13 +977,15 @@ public class MyTouch106 : MonoBehaviour
 			}
 			FlurryManager.logEvent("Level " + lno);		
 			ParseQuery<ParseObject> query=ParseObject.GetQuery( "UserDataTable").WhereEqualTo("user_name" , ParseUser.CurrentUser.Username);
-			// The coin and hint totals are read from PlayerPrefs when the query returns, not when
-			// it is sent. The save is fired without waiting for the result.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// The coin and hint totals are read from PlayerPrefs when the query is sent, not when
+			// it returns. The save is fired without waiting for the result.
 			query.FirstAsync().ContinueWith(t =>
 				{
 					ParseObject userdata=t.Result;
-					userdata["total_coin_count"]=PlayerPrefs.GetInt("coins");
-					userdata["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					userdata["total_coin_count"]=totalCoins;
+					userdata["total_hint_used_count"]=totalHints;
 			       userdata.SaveAsync();
 			       
 			}); 

@@ -771,13 +771,15 @@ public class MyTouch107 : MonoBehaviour
 			
 			/*  code for parse information */
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The continuation runs after the query finishes, possibly off the main thread. It
-			// writes the totals that PlayerPrefs holds at that time.
+			// writes the totals that PlayerPrefs held when the query was sent.
 			query.FirstAsync().ContinueWith(t =>
 			{	
 				ParseObject user_data = t.Result;
-                user_data["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                user_data["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                user_data["total_coin_count"] = totalCoins;
+                user_data["total_hint_used_count"] = totalHints;
                 user_data.SaveAsync();
 			});
         }

@@ -834,13 +834,15 @@ public class MyTouch108 : MonoBehaviour {
 				FlurryManager.logEvent ("Level " + lno);
 				
 				// Runs on a background task. t here is the query task, not the dragged transform
-				// field. The PlayerPrefs values read inside are the ones current when the
-				// continuation runs.
+				// field. The PlayerPrefs values it writes are the ones read when the query was
+				// sent.
 				var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				query.FirstAsync ().ContinueWith (t => {
 					var thisuser = t.Result;
-					thisuser ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					thisuser ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					thisuser ["total_coin_count"] = totalCoins;
+					thisuser ["total_hint_used_count"] = totalHints;
 					thisuser.SaveAsync ();
 				});
 			}

@@ -800,11 +800,13 @@ public class MyTouch109 : MonoBehaviour {
 				// The local coin and hint totals are copied to this user's Parse row. Local prefs
 				// are the source of the values.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t => {
 					ParseObject user = t.Result;
 					// Update the achieved score. 
-					user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					user["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					user["total_coin_count"] = totalCoins;
+					user["total_hint_used_count"]=totalHints;
 					user.SaveAsync();
 				});
 			}

@@ -732,10 +732,12 @@ public class MyTouch11 : MonoBehaviour
 			// Pushes the locally stored coin and hint totals to the user's UserDataTable row,
 			// which is found by the current user's name.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject a = t.Result;
-				a["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				a["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				a["total_coin_count"]=totalCoins;
+				a["total_hint_used_count"]=totalHints;
 				a.SaveAsync();
 			});
 			

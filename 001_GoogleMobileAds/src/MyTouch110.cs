@@ -608,10 +608,12 @@ public class MyTouch110 : MonoBehaviour {
 			// saved from PlayerPrefs. The save runs asynchronously and is not awaited.
 			var query = ParseObject.GetQuery( "UserDataTable" ).WhereEqualTo( "user_name", ParseUser.CurrentUser.Username );
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject ob = t.Result;
-				ob["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				ob["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				ob["total_coin_count"] = totalCoins;
+				ob["total_hint_used_count"]=totalHints;
 				ob.SaveAsync();
 				
 			});		

@@ -856,13 +856,16 @@ public class MyTouch111 : MonoBehaviour {
 			FlurryManager.logEvent ("Level "+lno);
 
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			// The continuation runs after the query finishes, possibly off the main thread. It
-			// reads PlayerPrefs at that time and writes the totals to the current user's row.
+			// writes the totals read from PlayerPrefs when the query was sent to the current
+			// user's row.
 			query.FirstAsync().ContinueWith(t => 
 			{
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 			});
 

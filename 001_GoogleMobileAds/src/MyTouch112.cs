@@ -735,13 +735,15 @@ public class MyTouch112 : MonoBehaviour
 						FlurryManager.logEvent("Level "+lno);
 						
 						ParseQuery<ParseObject> query= ParseObject.GetQuery ("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+						int totalCoins = PlayerPrefs.GetInt("coins");
+						int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 						// The callback assumes the query returned a row for the current user;
 						// t.Result is used without checking for an empty result or a faulted task.
 						query.FirstAsync().ContinueWith(t =>
 						{
 								ParseObject obj = t.Result;
-								obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-								obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+								obj["total_coin_count"] = totalCoins;
+								obj["total_hint_used_count"] = totalHints;
 								obj.SaveAsync();
 			                 
 			            });

@@ -840,12 +840,14 @@ public class MyTouch113 : MonoBehaviour
             // to stay after the coin update has been saved.
             ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(
             t =>
             {
                 ParseObject userObj = t.Result;
-                userObj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                userObj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                userObj["total_coin_count"] = totalCoins;
+                userObj["total_hint_used_count"] = totalHints;
                 userObj.SaveAsync();
             });
 

@@ -937,10 +937,12 @@ public class MyTouch116 : MonoBehaviour
 			// Pushes the local coin and hint totals to this user's row after the row has been
 			// found; the result of the save is not checked.
 			ParseQuery<ParseObject> query=ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t=>{
 				ParseObject user=t.Result;
-				user["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				user["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				user["total_coin_count"]=totalCoins;
+				user["total_hint_used_count"]=totalHints;
 				user.SaveAsync();	
 			});	
 

@@ -616,10 +616,12 @@ public class MyTouch117 : MonoBehaviour
 				// coin and hint totals. This needs a logged-in ParseUser. If there is no match,
 				// t.Result is null and the continuation throws on its own task.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t => {
 						ParseObject user = t.Result;
-						user["total_coin_count"]=PlayerPrefs.GetInt ("coins");
-						user["total_hint_used_count"]=PlayerPrefs.GetInt ("total_hint_used_count");
+						user["total_coin_count"]=totalCoins;
+						user["total_hint_used_count"]=totalHints;
 						user.SaveAsync ();
 				});
 			}

@@ -921,16 +921,18 @@ public class MyTouch118 : MonoBehaviour
 				}
 				FlurryManager.logEvent("Level "  +lno);
 				
-				// Profile sync reads coin and hint totals from PlayerPrefs when the query returns,
+				// Profile sync reads coin and hint totals from PlayerPrefs when the query is sent,
 				// so it sends whatever is stored then. A missing row or a failed query leaves
 				// t1.Result unusable, and the save result is not checked.
 				var query = ParseObject.GetQuery("UserDataTable")
 					  		.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t1 =>
 						{
 							ParseObject obj1 = t1.Result;
-       			 			obj1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-							obj1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count"); 
+       			 			obj1["total_coin_count"] = totalCoins;
+							obj1["total_hint_used_count"] = totalHints; 
 							obj1.SaveAsync();
 							
 							});

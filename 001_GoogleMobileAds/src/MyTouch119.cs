@@ -723,10 +723,12 @@ public class MyTouch119 : MonoBehaviour
 			// the local coin and hint totals to it.
 			var query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject user = t.Result;
-				user["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				user["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				user["total_coin_count"] = totalCoins;
+				user["total_hint_used_count"] = totalHints;
 				user.SaveAsync();
 			});
 

@@ -1007,11 +1007,13 @@ public class MyTouch12 : MonoBehaviour
 			// The save is asynchronous and its result is not awaited here.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync ().ContinueWith (t => {
 
 				ParseObject user = t.Result;
-				user ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				user ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				user ["total_coin_count"] = totalCoins;
+				user ["total_hint_used_count"] = totalHints;
                user.SaveAsync ();
         });
 			

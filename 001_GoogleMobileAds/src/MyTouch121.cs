@@ -736,12 +736,14 @@ public class MyTouch121 : MonoBehaviour
 			// Cloud sync runs on a background continuation. t.Result fails if the query faulted,
 			// and it is null when no row matches, so an error there does not reach the game.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 		    {	
 					ParseObject user_data_obj = t.Result;
 				
-				user_data_obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				user_data_obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				user_data_obj["total_coin_count"] = totalCoins;
+				user_data_obj["total_hint_used_count"] = totalHints;
 				user_data_obj.SaveAsync();
 					
 		});

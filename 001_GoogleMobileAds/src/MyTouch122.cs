@@ -791,12 +791,14 @@ public class MyTouch122 : MonoBehaviour {
 			FlurryManager.logEvent("Level "+lno);
 			// Pushes the saved coin and hint totals to this user's row. The callback reads
 			// t.Result without checking for failure or a missing row, and it runs outside the main
-			// thread while reading PlayerPrefs.
+			// thread, so PlayerPrefs is read before it.
 			var q = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			q.FirstAsync().ContinueWith((System.Threading.Tasks.Task<ParseObject> t) => {
 				ParseObject n = t.Result;
-				n["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				n["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				n["total_coin_count"] = totalCoins;
+				n["total_hint_used_count"] = totalHints;
 				n.SaveAsync();
 			});
 		}

@@ -1022,6 +1022,8 @@ JoiningFlag();
 				
 				 acc = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 				
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				// The continuation runs off the main thread and reads t.Result without checking
 				// for a fault or an empty match.
 				acc.FirstAsync().ContinueWith( (t) => 
@@ -1029,8 +1031,8 @@ JoiningFlag();
 					
 					ParseObject first = t.Result;
 					
-					first["total_coin_count"]= PlayerPrefs.GetInt ("coins");
-					first["total_hint_used_count"]= PlayerPrefs.GetInt ("total_hint_used_count");
+					first["total_coin_count"]= totalCoins;
+					first["total_hint_used_count"]= totalHints;
 					
 					first.SaveAsync();
 					

@@ -1007,11 +1007,13 @@ public class MyTouch124 : MonoBehaviour
 		// result is read as is, so a failed query or a missing row faults inside the continuation,
 		// not here.
 		Parse.ParseQuery<Parse.ParseObject> parseQuery = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		parseQuery.FirstAsync().ContinueWith(delegate(Task<Parse.ParseObject> t)
 		{
 			Parse.ParseObject result = t.Result;
-			result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			result["total_coin_count"] = totalCoins;
+			result["total_hint_used_count"] = totalHints;
 			result.SaveAsync();
 		});
 	}

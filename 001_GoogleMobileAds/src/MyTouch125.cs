@@ -1055,11 +1055,13 @@ public class MyTouch125 : MonoBehaviour {
 				// Pushes the local coin and hint totals to the current user's row in
 				// UserDataTable. The save itself is not awaited.
 				Parse.ParseQuery<Parse.ParseObject> query =Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",Parse.ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t =>{
 					Parse.ParseObject obj=t.Result;
 					
-					obj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-					obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					obj["total_coin_count"]=totalCoins;
+					obj["total_hint_used_count"]=totalHints;
 					obj.SaveAsync();													
 				});
 			}

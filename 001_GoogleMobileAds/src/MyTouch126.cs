@@ -1108,14 +1108,16 @@ public class MyTouch126 : MonoBehaviour
             // Looks up the signed-in user's row by user name to push the local coin and hint
             // totals. The lookup needs a current Parse user.
             ParseQuery<ParseObject> myQuery = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-            // The continuation runs off the main thread, so only PlayerPrefs reads and Parse calls
-            // happen inside it. If the query finds no row or fails, reading t.Result throws inside
-            // the task and nothing is saved.
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+            // The continuation runs off the main thread, so only Parse calls happen inside it and
+            // PlayerPrefs is read before it. If the query finds no row or fails, reading t.Result
+            // throws inside the task and nothing is saved.
             myQuery.FirstAsync().ContinueWith(t =>
             {
                 ParseObject myObject = t.Result;
-                myObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                myObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                myObject["total_coin_count"] = totalCoins;
+                myObject["total_hint_used_count"] = totalHints;
                 myObject.SaveAsync();
             });
         }

@@ -1171,14 +1171,16 @@ public class MyTouch127 : MonoBehaviour {
 				// ParseUser. The continuation reads t.Result with no fault check, so a failed or
 				// empty query throws inside the task rather than on the main thread.
 				var query = (new ParseQuery<ParseObject>("UserDataTable")).WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t => {  
 				                                	
 				                                	var useradding = t.Result;
-				                                	// Values are read from PlayerPrefs at the moment the
-				                                	// query returns, so a coin award made in Update
-				                                	// before then is included.
-				                                	useradding["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				                                	useradding["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				                                	// Values are read from PlayerPrefs when the query is
+				                                	// sent, so a coin award made later in Update is not
+				                                	// included.
+				                                	useradding["total_coin_count"] = totalCoins;
+				                                	useradding["total_hint_used_count"] = totalHints;
 				                                	useradding.SaveAsync();
 				                                	
 

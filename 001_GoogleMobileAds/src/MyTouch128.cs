@@ -787,12 +787,14 @@ public class MyTouch128 : MonoBehaviour {
 			// t.
 			var query = ParseObject.GetQuery("UserDataTable").
 				WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject newScore = t.Result;
 				
-				// These values are read on a background continuation, not the main thread.
-				newScore["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				newScore["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				// These values were read on the main thread, before the query.
+				newScore["total_coin_count"] = totalCoins;
+				newScore["total_hint_used_count"] = totalHints;
 				newScore.SaveAsync();
 			});
 

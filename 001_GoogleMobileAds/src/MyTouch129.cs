@@ -1005,14 +1005,16 @@ public class MyTouch129 : MonoBehaviour {
 	
 			FlurryManager.logEvent("Level " + lno);
 			
-			// The upload runs off the main thread and reads totals from PlayerPrefs. t here is the
-			// task, which shadows the Transform field. If no row matches or no user is logged in,
-			// t.Result or Username fails, and the result is never checked.
+			// The upload runs off the main thread with totals read from PlayerPrefs before it. t
+			// here is the task, which shadows the Transform field. If no row matches or no user is
+			// logged in, t.Result or Username fails, and the result is never checked.
 			ParseQuery<ParseObject> all = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			all.FirstAsync().ContinueWith(t => {
 				ParseObject all1 = t.Result;
-				all1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				all1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				all1["total_coin_count"] = totalCoins;
+				all1["total_hint_used_count"] = totalHints;
 		                all1.SaveAsync();
                
             	});

@@ -1098,6 +1098,8 @@ public class MyTouch13 : MonoBehaviour {
 				.WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 
 
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			// Runs on a worker thread after the query completes; t.Result throws if the query
 			// faulted and is null when no row matches, so the row update depends on exactly one
 			// user row existing for the current username.
@@ -1105,11 +1107,11 @@ public class MyTouch13 : MonoBehaviour {
 				ParseObject userdatarow = t.Result;
 				{
 					
-					// Pushes the locally saved totals, so the cloud row mirrors whatever
-					// PlayerPrefs holds at completion time, including the coins awarded in Update
-					// when soldavik_demo.incr_coin is set.
-					userdatarow ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					userdatarow ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					// Pushes the locally saved totals as PlayerPrefs held them when the query was
+					// sent, so the coins awarded later in Update when soldavik_demo.incr_coin is
+					// set reach the cloud row on a later sync.
+					userdatarow ["total_coin_count"] = totalCoins;
+					userdatarow ["total_hint_used_count"] = totalHints;
 					userdatarow.SaveAsync();
 				
 				}

@@ -766,12 +766,14 @@ public class MyTouch131 : MonoBehaviour{
 			}
 			FlurryManager.logEvent("Level "+lno);
 		    ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			   int totalCoins = PlayerPrefs.GetInt("coins");
+			   int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			   // The callback reads t.Result, so a failed or empty query leaves the online record
 			   // unchanged for this completion.
 			   query.FirstAsync().ContinueWith(t => {
         ParseObject userObject = t.Result;
-		userObject["total_coin_count"]=PlayerPrefs.GetInt("coins");
-        userObject["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+		userObject["total_coin_count"]=totalCoins;
+        userObject["total_hint_used_count"]=totalHints;
         userObject.SaveAsync();
     });
 	}

@@ -761,11 +761,13 @@ public class MyTouch132 : MonoBehaviour
 			// Uploads the current local coin total and hint-used total to the UserDataTable row
 			// for the signed-in user. The save runs asynchronously, and its result is not checked.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			{
 				ParseObject dt = t.Result;
-				dt["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				dt["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				dt["total_coin_count"] = totalCoins;
+				dt["total_hint_used_count"] = totalHints;
 				dt.SaveAsync();
 			});			
 		}

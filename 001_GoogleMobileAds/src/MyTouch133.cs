@@ -818,13 +818,15 @@ public class MyTouch133 : MonoBehaviour
 			// Stats are pushed on a background task. If no row matches, t.Result is null, and a
 			// fault is not observed here.
 			var query3 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query3.FirstAsync().ContinueWith(t =>
 				                        {
 				ParseObject save = t.Result;
 				
-				save["total_coin_count"] = PlayerPrefs.GetInt ("coins");
+				save["total_coin_count"] = totalCoins;
 				
-				save["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				save["total_hint_used_count"] = totalHints;
 				
 				save.SaveAsync();
 				

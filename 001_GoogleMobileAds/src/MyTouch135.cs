@@ -778,14 +778,16 @@ if(PlayerPrefs.GetInt("LevelCount") <= Application.loadedLevel)
 ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
   								    .WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 
-           			// The totals are read from PlayerPrefs when the query returns, not when the
-           			// level ends.
+           			int totalCoins = PlayerPrefs.GetInt("coins");
+           			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+           			// The totals are read from PlayerPrefs when the level ends, not when the
+           			// query returns.
            			query.FirstAsync().ContinueWith(t =>
                                                   {
                                                    
                                                     ParseObject user = t.Result;
-                                                    user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                                                    user["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                                                    user["total_coin_count"] = totalCoins;
+                                                    user["total_hint_used_count"] = totalHints;
 													 user.SaveAsync();
                                                              
                                                   });

@@ -1070,13 +1070,15 @@ public class MyTouch136 : MonoBehaviour {
 			// here.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 	
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => 
 			{
 				ParseObject user_data = t.Result;
 				
-				user_data["total_coin_count"] = PlayerPrefs.GetInt("coins");
+				user_data["total_coin_count"] = totalCoins;
 				
-				user_data["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				user_data["total_hint_used_count"] = totalHints;
 				
 				user_data.SaveAsync();	
 			});

@@ -731,11 +731,13 @@ public class MyTouch137 : MonoBehaviour {
 			// to it. This needs a logged-in ParseUser and an existing row for that user.
 			var query = ParseObject.GetQuery("UserDataTable")
                          .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {
                 var  data = t.Result;
-                data["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                data["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                data["total_coin_count"] = totalCoins;
+                data["total_hint_used_count"] = totalHints;
                 data.SaveAsync();
             });
 		}

@@ -626,12 +626,14 @@ public class MyTouch138 : MonoBehaviour
             FlurryManager.logEvent("Level " + lno);
             var query = ParseObject.GetQuery("UserDataTable")
 			.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // Runs off the main thread once the query returns, and takes the first row whose
             // user_name matches the current user.
             query.FirstAsync().ContinueWith(t => { 
 				ParseObject scoreToUpdate = t.Result; 
-				scoreToUpdate["total_coin_count"] = PlayerPrefs.GetInt("coins"); 
-				scoreToUpdate["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				scoreToUpdate["total_coin_count"] = totalCoins; 
+				scoreToUpdate["total_hint_used_count"] = totalHints;
 				scoreToUpdate.SaveAsync(); });
 		}
 	}

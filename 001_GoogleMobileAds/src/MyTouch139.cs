@@ -731,13 +731,15 @@ public class MyTouch139 : MonoBehaviour {
 				FlurryManager.logEvent("Level "+lno);
                 
                 // The coin and hint totals written are read from PlayerPrefs when the query
-                // completes, and they go to the row whose user_name matches the current user.
+                // is sent, and they go to the row whose user_name matches the current user.
                 var user_data = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+                int totalCoins = PlayerPrefs.GetInt("coins");
+                int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                 user_data.FirstAsync().ContinueWith(t =>
                 {
                     ParseObject first = t.Result;
-                    first["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    first["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    first["total_coin_count"] = totalCoins;
+                    first["total_hint_used_count"] = totalHints;
                     first.SaveAsync();
                 });
 			}

@@ -992,13 +992,15 @@ public class MyTouch14 : MonoBehaviour
 				
 				ParseQuery<ParseObject> query5 = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-    			// The continuation runs on a worker thread, so it only reads PlayerPrefs and saves
-    			// the record; t.Result throws here if the query failed or found no row for the
-    			// current user name.
+    			int totalCoins = PlayerPrefs.GetInt("coins");
+    			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+    			// The continuation runs on a worker thread, so PlayerPrefs is read before it and
+    			// it only saves the record; t.Result throws here if the query failed or found no
+    			// row for the current user name.
     			query5.FirstAsync().ContinueWith(t => {
 		    	ParseObject bar = t.Result;
-			bar["total_coin_count"]= PlayerPrefs.GetInt("coins");
-			bar["total_hint_used_count"]= PlayerPrefs.GetInt("total_hint_used_count");
+			bar["total_coin_count"]= totalCoins;
+			bar["total_hint_used_count"]= totalHints;
 		    bar.SaveAsync();
 		    return;
 			});

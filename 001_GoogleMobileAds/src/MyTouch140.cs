@@ -834,14 +834,16 @@ public class MyTouch140 : MonoBehaviour
 				// Syncs the locally stored coin and hint counts to this user's row. This needs a
 				// logged-in ParseUser, because CurrentUser.Username is read directly.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", (object)ParseUser.CurrentUser.Username);
-				// Runs on a worker thread once the query completes. PlayerPrefs is read here off
-				// the main thread, and a failed or empty query leaves Result unusable.
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
+				// Runs on a worker thread once the query completes. PlayerPrefs is read before
+				// it, on the main thread, and a failed or empty query leaves Result unusable.
 				query.FirstAsync().ContinueWith(t =>
 				{
 					ParseObject UserDataObject = t.Result;
 					
-					UserDataObject["total_coin_count"] = (int)PlayerPrefs.GetInt ("coins");
-				UserDataObject["total_hint_used_count"] = (int)PlayerPrefs.GetInt ("total_hint_used_count");
+					UserDataObject["total_coin_count"] = totalCoins;
+				UserDataObject["total_hint_used_count"] = totalHints;
 					UserDataObject.SaveAsync();
 				});
 			}

@@ -611,12 +611,14 @@ public class MyTouch141 : MonoBehaviour {
 			FlurryManager.logEvent ("Level " + lno);
 			
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-			// Runs on a background task; t.Result is null if no row matches, and only PlayerPrefs
-			// values are read here, not Unity scene objects.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// Runs on a background task; t.Result is null if no row matches, and only the
+			// PlayerPrefs values read before it are used here, not Unity scene objects.
 			query.FirstAsync().ContinueWith((System.Threading.Tasks.Task<ParseObject> t) => {
 				ParseObject User = t.Result;
-				User["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				User["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				User["total_coin_count"] = totalCoins;
+				User["total_hint_used_count"] = totalHints;
 				User.SaveAsync();
 			});
 		}

@@ -1001,13 +1001,15 @@ public class MyTouch142 : MonoBehaviour
 			// totals are overwritten with the local PlayerPrefs values.
 			var query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// This continuation runs when the query task completes, not on this frame.
 			query.FirstAsync().ContinueWith(t =>
 			{
 				ParseObject o = t.Result;
 				// Set a new value on score
-				o["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				o["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				o["total_coin_count"] = totalCoins;
+				o["total_hint_used_count"] = totalHints;
 				// Save
 				o.SaveAsync();
 			});

@@ -895,14 +895,16 @@ public class MyTouch143 : MonoBehaviour {
 			FlurryManager.logEvent("Level " + lno);
             ParseQuery<ParseObject> user = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // The save runs on the task continuation after the query returns. It copies the
-            // current PlayerPrefs coin and hint totals into the first matching record for the
-            // current user's name.
+            // PlayerPrefs coin and hint totals read before the query into the first matching
+            // record for the current user's name.
             user.FirstAsync().ContinueWith((Task<ParseObject> t) =>
             {
                 ParseObject UserData = t.Result;
-                UserData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                UserData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                UserData["total_coin_count"] = totalCoins;
+                UserData["total_hint_used_count"] = totalHints;
                 UserData.SaveAsync();
             });
 		}

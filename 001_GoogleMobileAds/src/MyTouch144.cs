@@ -813,13 +813,15 @@ public class MyTouch144 : MonoBehaviour
 			}
 			FlurryManager.logEvent("Level "+lno);
 				ParseQuery<ParseObject> query=ParseObject.GetQuery("UserDataTable").WhereEqualTo ("user_name",ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// The continuation reads t.Result without checking whether the query failed or
 				// found nothing. If there is no matching row, or no user is logged in, the totals
 				// are not synced.
 				query.FirstAsync().ContinueWith(t => {
 				ParseObject item=t.Result;
-				item["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				item["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				item["total_coin_count"]=totalCoins;
+				item["total_hint_used_count"]=totalHints;
 				item.SaveAsync();
 				});
 		}

@@ -911,14 +911,16 @@ public class MyTouch149 : MonoBehaviour {
 			// Uploads the local coin and hint totals to the user's row. The callback ignores
 			// faults and a missing row, and needs a logged-in ParseUser.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject user = t.Result;
 		
 				
-				user["total_coin_count"]=PlayerPrefs.GetInt("coins");
+				user["total_coin_count"]=totalCoins;
 				user["total_hint_used_count"] =
-					PlayerPrefs.GetInt("total_hint_used_count");
+					totalHints;
 
 				user.SaveAsync();
 			});

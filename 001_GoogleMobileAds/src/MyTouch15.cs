@@ -782,12 +782,14 @@ public class MyTouch15 : MonoBehaviour
             // Only the first UserDataTable row matching the user name is updated. It receives the
             // locally stored coin and hint-used totals.
             ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {
 
                 ParseObject gameScore = t.Result;
-                gameScore["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                gameScore["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                gameScore["total_coin_count"] = totalCoins;
+                gameScore["total_hint_used_count"] = totalHints;
                 gameScore.SaveAsync();
             }
                 );

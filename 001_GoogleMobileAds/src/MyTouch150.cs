@@ -824,11 +824,13 @@ public class MyTouch150 : MonoBehaviour{
 			// The sync assumes a logged-in user and an existing row; the task result is read
 			// without checking for failure, and the save is not awaited.
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t2 => {
 					
 					ParseObject user = t2.Result;
-					user["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				user["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					user["total_coin_count"] = totalCoins;
+				user["total_hint_used_count"] = totalHints;
 					user.SaveAsync();
 				});
 		}

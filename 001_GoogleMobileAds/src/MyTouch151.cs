@@ -846,10 +846,12 @@ public class MyTouch151 : MonoBehaviour{
 			// Parse server. The continuation runs asynchronously and is not awaited, and t here is
 			// the task, not the field t.
 			var query1 = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t => {
 				ParseObject user = t.Result;
-				user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				user["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				user["total_coin_count"] = totalCoins;
+				user["total_hint_used_count"] = totalHints;
 				user.SaveAsync();
 			});
 		}

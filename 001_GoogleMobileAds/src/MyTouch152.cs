@@ -920,14 +920,16 @@ public class MyTouch152 : MonoBehaviour {
 				}
 				FlurryManager.logEvent("Level "+lno);
 			// The cloud sync is not awaited and the game does not wait for it. It sends the
-			// PlayerPrefs totals as they are when the callback runs, and t.Result is used with no
-			// check for a failed task or an empty result.
+			// PlayerPrefs totals as they were when the query was sent, and t.Result is used with
+			// no check for a failed task or an empty result.
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t =>
 			                                 {
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 				return;
 			});

@@ -754,11 +754,13 @@ public class MyTouch154 : MonoBehaviour
 			// callback runs off the main thread, and task.Result may be null or faulted when no
 			// row is found or the query fails.
 			var assets = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			assets.FirstAsync().ContinueWith(task =>
 			                                 {
 				ParseObject result = task.Result;
-				result["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				result["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				result["total_coin_count"]=totalCoins;
+				result["total_hint_used_count"]=totalHints;
 				result.SaveAsync();
 				
 			});

@@ -755,6 +755,8 @@ public class MyTouch156 : MonoBehaviour {
 			
 			ParseQuery<ParseObject> query2 = ParseObject.GetQuery("UserDataTable")
 			.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The lambda's t shadows the Transform field. Result is read without checking for a
 			// faulted task or an empty query, and the task returned by SaveAsync is not observed.
 			query2.FirstAsync().ContinueWith(t =>
@@ -762,8 +764,8 @@ public class MyTouch156 : MonoBehaviour {
 				// retrieved exactly one user.
 				ParseObject parse = t.Result;
 				
-				parse["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				parse["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				parse["total_coin_count"]=totalCoins;
+				parse["total_hint_used_count"]=totalHints;
 				parse.SaveAsync();
 				
 				

@@ -840,11 +840,13 @@ if(soldavik_demo.incr_coin)
 			ParseQuery<ParseObject> pp=ParseObject.GetQuery("UserDataTable")
 					.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);	
 			
+			 int totalCoins = PlayerPrefs.GetInt("coins");
+			 int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			 pp.FirstAsync().ContinueWith(abs=>{
 				ParseObject gameScore=abs.Result;
 				
-				gameScore["total_coin_count"]= PlayerPrefs.GetInt("coins");
-				gameScore["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				gameScore["total_coin_count"]= totalCoins;
+				gameScore["total_hint_used_count"]=totalHints;
 				gameScore.SaveAsync();
 			});
 			

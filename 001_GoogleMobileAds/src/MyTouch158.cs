@@ -930,13 +930,15 @@ if (d.tag == "Run")
 
 		ParseQuery<ParseObject> query5 = ParseObject.GetQuery("UserDataTable")
 									.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		// The backend record is found by the current user's name. The saved coin and hint totals
-		// are read from PlayerPrefs when the query completes.
+		// are read from PlayerPrefs when the query is sent.
 		query5.FirstAsync().ContinueWith(t =>
 		{
 			ParseObject item = t.Result;
-			item["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			item["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			item["total_coin_count"] = totalCoins;
+			item["total_hint_used_count"] = totalHints;
 			item.SaveAsync();
 		});
 	}

@@ -895,11 +895,13 @@ tom=false;
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 											.WhereEqualTo ("user_name", ParseUser.CurrentUser.Username); // FPR CURRENT USER
 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			{
             ParseObject gameScore = t.Result;
-            gameScore["total_coin_count"] = PlayerPrefs.GetInt("coins");// save coin count in parse object
-			gameScore["total_hint_used_count"]= PlayerPrefs.GetInt("total_hint_used_count") ;// hints used count in parse object
+            gameScore["total_coin_count"] = totalCoins;// save coin count in parse object
+			gameScore["total_hint_used_count"]= totalHints ;// hints used count in parse object
 			gameScore.SaveAsync();
 			});
 		}

@@ -888,13 +888,15 @@ public class MyTouch16 : MonoBehaviour
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// This continuation runs when the query finishes, which may not be on Unity's main
-			// thread. It only reads PlayerPrefs and writes the Parse object.
+			// thread. It only writes the Parse object; PlayerPrefs is read before it.
 			query.FirstAsync().ContinueWith(t => {
 				
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins"); 
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins; 
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 				
 			});

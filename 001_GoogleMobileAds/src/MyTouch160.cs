@@ -750,14 +750,16 @@ public class MyTouch160: MonoBehaviour
 
 			FlurryManager.logEvent("Level " + lno);
 			// Sends the local coin and hint totals to the current user's Parse row. The
-			// continuation runs off the main thread, so it reads PlayerPrefs and Result without a
-			// check for failure or for no matching row.
+			// continuation runs off the main thread, so PlayerPrefs is read before it; it reads
+			// Result without a check for failure or for no matching row.
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject updateUser = t.Result;
-				updateUser["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				updateUser["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				updateUser["total_coin_count"] = totalCoins;
+				updateUser["total_hint_used_count"] = totalHints;
 				updateUser.SaveAsync();
 			});
 		}

@@ -909,11 +909,13 @@ public class MyTouch161 : MonoBehaviour
 				// ParseUser, and the continuation reads t.Result without checking for a fault or a
 				// missing row.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t =>
 					{
 					ParseObject test = t.Result;
-					test["total_coin_count"]=PlayerPrefs.GetInt("coins");
-					test["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					test["total_coin_count"]=totalCoins;
+					test["total_hint_used_count"]=totalHints;
 					test.SaveAsync();
 				});
 		}

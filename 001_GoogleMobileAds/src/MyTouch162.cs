@@ -909,11 +909,13 @@ TempPos=t1.position;
 		// assumes a row exists. Coins sent here are whatever PlayerPrefs holds at this moment,
 		// which can be before Update adds the award.
 		var q=ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",(string)ParseUser.CurrentUser.Username);
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		q.FirstAsync().ContinueWith(t => {
   
   					ParseObject g=t.Result;
-  					g["total_coin_count"]=PlayerPrefs.GetInt("coins");
-  					g["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+  					g["total_coin_count"]=totalCoins;
+  					g["total_hint_used_count"]=totalHints;
   					g.SaveAsync();
   
   			});

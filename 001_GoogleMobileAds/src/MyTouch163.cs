@@ -940,12 +940,14 @@ public class MyTouch163 : MonoBehaviour
 			}
 			FlurryManager.logEvent("Level "+lno);
 			var Datatable = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
-			// The continuation runs off the main thread, so it only reads PlayerPrefs values; it
-			// also needs a logged-in ParseUser and an existing row for that user.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// The continuation runs off the main thread, so the PlayerPrefs values are read
+			// before it; it also needs a logged-in ParseUser and an existing row for that user.
 			Datatable.FirstAsync().ContinueWith(t =>{
 				ParseObject data = t.Result;
-				data ["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				data ["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				data ["total_coin_count"]=totalCoins;
+				data ["total_hint_used_count"]=totalHints;
 				data.SaveAsync();
 			});
 		}

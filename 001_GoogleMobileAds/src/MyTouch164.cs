@@ -867,13 +867,15 @@ public class MyTouch164 : MonoBehaviour {
       FlurryManager.logEvent("Level " + lno);
       var query = ParseObject.GetQuery("UserDataTable")
                       .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+      int totalCoins = PlayerPrefs.GetInt("coins");
+      int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
       query.FirstAsync().ContinueWith(t => {
         // Runs on the task's continuation once the first row matching the current username comes
         // back. It copies the locally stored coin and hint totals onto that row and saves it
         // asynchronously.
         ParseObject user = t.Result;
-        user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-        user["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+        user["total_coin_count"] = totalCoins;
+        user["total_hint_used_count"] = totalHints;
         user.SaveAsync();
         return;
       });

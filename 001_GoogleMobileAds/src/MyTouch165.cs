@@ -852,12 +852,14 @@ public class MyTouch165 : MonoBehaviour
 			// the local PlayerPrefs values. This expects a logged-in ParseUser and an existing
 			// row. The callback runs off the main thread, and the save it starts is not waited on.
 			ParseQuery<ParseObject> queryUserGameDataTable=ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			queryUserGameDataTable.FirstAsync().ContinueWith(
 				(t) =>
 				{
 				ParseObject userParseObject=t.Result;
-				userParseObject["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				userParseObject["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				userParseObject["total_coin_count"]=totalCoins;
+				userParseObject["total_hint_used_count"]=totalHints;
 				userParseObject.SaveAsync();
 	
 			});

@@ -730,10 +730,12 @@ public class MyTouch166 : MonoBehaviour {
 			FlurryManager.logEvent ("Level " + lno);
 			// Copies the local coin and hint counts to the current user's row in UserDataTable.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith (t => {
 				ParseObject player = t.Result;
-				player["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				player["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				player["total_coin_count"] = totalCoins;
+				player["total_hint_used_count"] = totalHints;
 				player.SaveAsync ();
 			});
 		}

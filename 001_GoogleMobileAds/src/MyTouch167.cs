@@ -786,13 +786,15 @@ public class MyTouch167 : MonoBehaviour
 			
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// This callback runs when the cloud query completes, not within this frame. It writes
-			// the coin and hint totals as stored locally at that moment.
+			// the coin and hint totals as stored locally when the query was sent.
 			query1.FirstAsync().ContinueWith(t => {
 				
 				ParseObject up1 = t.Result;
-				up1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				up1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				up1["total_coin_count"] = totalCoins;
+				up1["total_hint_used_count"] = totalHints;
 				up1.SaveAsync();			
 				return;
 			});

@@ -818,14 +818,16 @@ public class MyTouch168 : MonoBehaviour
             // updated. This assumes a user is signed in when the level finishes.
             ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
               .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // The continuation runs when the cloud query completes, which is not necessarily on
-            // the main thread. It reads PlayerPrefs again rather than using the local coin, so it
-            // saves whatever is stored at that moment.
+            // the main thread, so PlayerPrefs is read again before the query rather than using
+            // the local coin, and it saves whatever was stored then.
             query.FirstAsync().ContinueWith(t =>
             {
                 ParseObject userGameProgress = t.Result;
-                userGameProgress["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                userGameProgress["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                userGameProgress["total_coin_count"] = totalCoins;
+                userGameProgress["total_hint_used_count"] = totalHints;
                 userGameProgress.SaveAsync();
             });
         }

@@ -1120,14 +1120,16 @@ public class MyTouch170 : MonoBehaviour {
 
              // Sends the local coin and hint totals to the backend row for the current user. It
              // assumes a logged-in user and an existing row. The continuation runs off the main
-             // thread and reads PlayerPrefs there.
+             // thread, so PlayerPrefs is read before it.
              ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {
                 ParseObject objParse = t.Result;
 
-                objParse["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                objParse["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                objParse["total_coin_count"] = totalCoins;
+                objParse["total_hint_used_count"] = totalHints;
 
                 objParse.SaveAsync();
             });

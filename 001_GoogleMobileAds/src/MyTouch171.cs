@@ -742,10 +742,12 @@ public class MyTouch171 : MonoBehaviour
 			// Copies the locally stored coin and hint totals onto the current user's row in
 			// UserDataTable.
 			var query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t=>{
 				var result = t.Result;
-				result["total_coin_count"]=PlayerPrefs.GetInt("coins"); 
-				result["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count"); 
+				result["total_coin_count"]=totalCoins; 
+				result["total_hint_used_count"]=totalHints; 
 				result.SaveAsync();
 			});
 	

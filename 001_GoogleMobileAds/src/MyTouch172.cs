@@ -744,11 +744,13 @@ public class MyTouch172 : MonoBehaviour {
       // save run as background tasks, so the frame does not wait on them.
       var query = TestObject.GetQuery("UserDataTable")
       .WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+      int totalCoins = PlayerPrefs.GetInt("coins");
+      int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
       query.FirstAsync().ContinueWith((t) =>
       {
          var testObject = t.Result;
-         testObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-         testObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+         testObject["total_coin_count"] = totalCoins;
+         testObject["total_hint_used_count"] = totalHints;
         
          testObject.SaveAsync(); 
       });

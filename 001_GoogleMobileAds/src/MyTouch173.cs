@@ -1178,11 +1178,13 @@ public class MyTouch173 : MonoBehaviour
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject result = t.Result;
-				result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				result["total_coin_count"] = totalCoins;
+				result["total_hint_used_count"] = totalHints;
 				result.SaveAsync();
 								
 			});

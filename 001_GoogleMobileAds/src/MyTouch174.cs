@@ -601,15 +601,17 @@ public class MyTouch174 : MonoBehaviour {
 				}
 				FlurryManager.logEvent("Level "+lno);
 				
-				// The online totals are read from PlayerPrefs when the callback runs, not when the
-				// level ends. FirstAsync is given a continuation that reads t1.Result, which
+				// The online totals are read from PlayerPrefs when the level ends, not when the
+				// callback runs. FirstAsync is given a continuation that reads t1.Result, which
 				// throws if the query failed.
 				var userQuery = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				userQuery.FirstAsync ().ContinueWith(t1 => 
 				                                     {
 					ParseObject user = t1.Result;
-					user["total_coin_count"]= PlayerPrefs.GetInt("coins");
-					user["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					user["total_coin_count"]= totalCoins;
+					user["total_hint_used_count"]=totalHints;
 					user.SaveAsync(); // the async version
 				
 				});	

@@ -940,10 +940,12 @@ public class MyTouch175 : MonoBehaviour {
 			// user name.
 			var query = ParseObject.GetQuery("UserDataTable")
 										.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 			ParseObject UserDataTable = t.Result; 
-			UserDataTable["total_coin_count"] = PlayerPrefs.GetInt("coins"); 
-			UserDataTable["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count"); 
+			UserDataTable["total_coin_count"] = totalCoins; 
+			UserDataTable["total_hint_used_count"] = totalHints; 
 			UserDataTable.SaveAsync();
 			});
 			

@@ -826,12 +826,14 @@ public class MyTouch176 : MonoBehaviour
 										select scores;
 					
 			
+						int totalCoins = PlayerPrefs.GetInt ("coins");
+						int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 						// Runs on a background continuation; if no row matches the current user,
 						// t.Result is null and the write is skipped by an exception.
 						query.FirstAsync ().ContinueWith (t => {        
 								ParseObject scoresParseObject = t.Result;
-								scoresParseObject ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-								scoresParseObject ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+								scoresParseObject ["total_coin_count"] = totalCoins;
+								scoresParseObject ["total_hint_used_count"] = totalHints;
 								scoresParseObject.SaveAsync ();
 						});
 				}

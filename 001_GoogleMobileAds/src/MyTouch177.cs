@@ -676,13 +676,15 @@ foreach( Transform child in my.transform.GetComponentsInChildren<Transform>() ) 
 	var query = ParseObject.GetQuery("UserDataTable")
                                 .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
                                 
+	            int totalCoins = PlayerPrefs.GetInt("coins");
+	            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 	            // Syncs the coin and hint totals to the user's row in UserDataTable after the
 	            // level is logged.
 	            query.FirstAsync().ContinueWith(t=>
                                     {
                                       var parseObj = t.Result;
-                                      parseObj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-            							parseObj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                                      parseObj["total_coin_count"] = totalCoins;
+            							parseObj["total_hint_used_count"] = totalHints;
             							parseObj.SaveAsync(); });
 		}
 	}

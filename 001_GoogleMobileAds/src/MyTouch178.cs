@@ -709,10 +709,12 @@ public class MyTouch178 : UnityEngine.MonoBehaviour {
             // write happens asynchronously after the level has already ended.
             FlurryManager.logEvent("Level " + this.lno);
             Parse.ParseQuery<Parse.ParseObject> query = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+            int totalCoins = UnityEngine.PlayerPrefs.GetInt("coins");
+            int totalHints = UnityEngine.PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(delegate(System.Threading.Tasks.Task<Parse.ParseObject> task) {
                 Parse.ParseObject result = task.Result;
-                result["total_coin_count"] = UnityEngine.PlayerPrefs.GetInt("coins");
-                result["total_hint_used_count"] = UnityEngine.PlayerPrefs.GetInt("total_hint_used_count");
+                result["total_coin_count"] = totalCoins;
+                result["total_hint_used_count"] = totalHints;
                 result.SaveAsync();
             });
         }

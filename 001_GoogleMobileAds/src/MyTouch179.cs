@@ -690,13 +690,15 @@ public class MyTouch179 : MonoBehaviour
 		FlurryManager.logEvent("Level "+lno);
 		ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 		                                           .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-		// Runs on a background continuation, so the PlayerPrefs totals read here are whatever is
-		// stored when the query completes; the first UserDataTable row whose user_name matches the
-		// current user is overwritten.
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+		// Runs on a background continuation, so the PlayerPrefs totals are read before the query,
+		// on the main thread; the first UserDataTable row whose user_name matches the current user
+		// is overwritten.
 		query.FirstAsync().ContinueWith(t => {
 			ParseObject user = t.Result;
-			user["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			user["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+			user["total_coin_count"] = totalCoins;
+			user["total_hint_used_count"]=totalHints;
 			user.SaveAsync();
 		});
 	}

@@ -871,12 +871,14 @@ public class MyTouch18 : MonoBehaviour {
 			// Totals are pushed for the current user's row; the continuation reads t.Result
 			// without checking for a failed or empty query.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject obj_to_update = t.Result;
 				
-				obj_to_update["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj_to_update["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj_to_update["total_coin_count"] = totalCoins;
+				obj_to_update["total_hint_used_count"] = totalHints;
 				obj_to_update.SaveAsync();
 			}
 			                               );

@@ -681,15 +681,17 @@ public class MyTouch180 : MonoBehaviour
 			}
 
 			FlurryManager.logEvent ("Level "+lno);
-			// The online totals are read from PlayerPrefs when the query finishes, not when it is
-			// sent. The save is started but not awaited, and t.Result is used without checking
-			// whether the query failed or found no row.
+			// The online totals are read from PlayerPrefs when the query is sent, not when it
+			// finishes. The save is started but not awaited, and t.Result is used without
+			// checking whether the query failed or found no row.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync ().ContinueWith ((Task<ParseObject> t) => {
 				ParseObject dt=t.Result;
-				dt["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				dt["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				dt["total_coin_count"]=totalCoins;
+				dt["total_hint_used_count"]=totalHints;
 				dt.SaveAsync();
 				return ;
 				});

@@ -847,13 +847,15 @@ void Join ()
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
-			// Runs off the main thread, but PlayerPrefs is read inside the callback. If no row
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// Runs off the main thread, so PlayerPrefs is read before the callback. If no row
 			// matches or the query fails, t.Result is not a usable row and the save does not
 			// happen.
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");			
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;			
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 			});
 

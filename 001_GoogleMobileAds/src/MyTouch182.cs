@@ -787,9 +787,11 @@ public class MyTouch182 : MonoBehaviour {
 				soldavik_demo.dowork = true;
 			}
 			FlurryManager.logEvent ("Level " + lno);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// Copies the saved coin and hint totals to the current user's row in the background.
 			// It runs after the local save, so it sends whatever PlayerPrefs holds at this moment.
-			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable") .WhereEqualTo("user_name", ParseUser.CurrentUser.Username); query .FirstAsync().ContinueWith(t => { ParseObject tmp = t.Result; tmp["total_coin_count"] = PlayerPrefs.GetInt("coins"); tmp["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count"); tmp.SaveAsync(); });
+			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable") .WhereEqualTo("user_name", ParseUser.CurrentUser.Username); query .FirstAsync().ContinueWith(t => { ParseObject tmp = t.Result; tmp["total_coin_count"] = totalCoins; tmp["total_hint_used_count"] = totalHints; tmp.SaveAsync(); });
 		}
 	}
 	/// <summary>

@@ -935,11 +935,13 @@ public class MyTouch183 : MonoBehaviour
             // the local PlayerPrefs values. Local storage is treated as the source of truth. The
             // continuation runs whenever the query finishes, not in this frame.
             ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(task =>
             {
                 ParseObject userData = task.Result;
-                userData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                userData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                userData["total_coin_count"] = totalCoins;
+                userData["total_hint_used_count"] = totalHints;
                 userData.SaveAsync();
             });
         }

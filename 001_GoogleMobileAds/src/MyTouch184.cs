@@ -875,16 +875,18 @@ public class MyTouch184 : MonoBehaviour
             // totals into it. This needs a logged-in ParseUser, and t.Result is null when no row
             // matches.
             var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-            // The continuation runs when the query finishes, not in this frame; it writes whatever
-            // the coins and hint counts in PlayerPrefs are at that moment, so the coin award in
-            // Update may or may not be included depending on timing.
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+            // The continuation runs when the query finishes, not in this frame; it writes the
+            // coins and hint counts PlayerPrefs held when the query was sent, so the coin award
+            // made later in Update is not included.
             query.FirstAsync().ContinueWith(t =>
             {
                 //Called when the query returns
                 ParseObject obj = t.Result;
 
-                obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                obj["total_coin_count"] = totalCoins;
+                obj["total_hint_used_count"] = totalHints;
                 obj.SaveAsync();
             });
             

@@ -918,12 +918,14 @@ public class MyTouch185 : MonoBehaviour
                     ParseQuery<ParseObject> query13 = ParseObject.GetQuery("UserDataTable")
 
                         .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+                    int totalCoins = PlayerPrefs.GetInt("coins");
+                    int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                     query13.FirstAsync().ContinueWith(t1 =>
                    {
 
                        ParseObject User = t1.Result;
-                       User["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                       User["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                       User["total_coin_count"] = totalCoins;
+                       User["total_hint_used_count"] = totalHints;
                        User.SaveAsync();
                    });
 			}

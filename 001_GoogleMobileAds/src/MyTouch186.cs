@@ -822,6 +822,8 @@ int coin ;
 			//Parse update
 			var query = ParseObject.GetQuery ("UserDataTable")
 				.WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			// This continuation runs on a task thread. Its t is the query task, not the field t.
 			// It writes the locally stored coin and hint totals to the row whose user_name matches
 			// the current user.
@@ -830,8 +832,8 @@ int coin ;
 				
 				ParseObject getUserData = t.Result;
 			
-				getUserData ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				getUserData ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				getUserData ["total_coin_count"] = totalCoins;
+				getUserData ["total_hint_used_count"] = totalHints;
 				getUserData.SaveAsync ();
 			});
 

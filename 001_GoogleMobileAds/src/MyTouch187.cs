@@ -904,14 +904,16 @@ public class MyTouch187 : MonoBehaviour
 			var query = new ParseQuery<ParseObject>("UserDataTable")
 				.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// Runs on a worker thread when the lookup finishes, so the PlayerPrefs reads happen
-			// off the main thread. A failed or empty lookup leaves t.Result unusable and the save
-			// is skipped.
+			// before it, on the main thread. A failed or empty lookup leaves t.Result unusable
+			// and the save is skipped.
 			query.FirstAsync().ContinueWith (t => {
 				ParseObject data=t.Result;
 				
-				data["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				data["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				data["total_coin_count"]=totalCoins;
+				data["total_hint_used_count"]=totalHints;
 				
 				data.SaveAsync();
 			});

@@ -720,11 +720,13 @@ public class MyTouch188 : MonoBehaviour {
             // callback runs as a task continuation, not on Unity's main thread. Its result comes
             // from t.Result, which refers to the task and not to the field t.
             var ach = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             ach.FirstAsync().ContinueWith(t =>
             {
                 Parse.ParseObject acObject = t.Result;
-                acObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                acObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                acObject["total_coin_count"] = totalCoins;
+                acObject["total_hint_used_count"] = totalHints;
                 acObject.SaveAsync();
             });
         }

@@ -899,15 +899,17 @@ public class MyTouch189 : MonoBehaviour
             }
             FlurryManager.logEvent("Level " + lno);
             // Syncs the local coin and hint totals to the signed-in user's UserDataTable row.
-            // CurrentUser must be logged in. The continuation runs off the main thread and uses
-            // PlayerPrefs there. If the query found no row or failed, Result is null or throws,
-            // and nothing is saved.
+            // CurrentUser must be logged in. The continuation runs off the main thread, so
+            // PlayerPrefs is read before it. If the query found no row or failed, Result is
+            // null or throws, and nothing is saved.
             var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {
                 ParseObject data = t.Result;
-                data["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                data["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                data["total_coin_count"] = totalCoins;
+                data["total_hint_used_count"] = totalHints;
                 data.SaveAsync();
             });
         }//if different part joined

@@ -492,13 +492,15 @@ public class MyTouch19 : MonoBehaviour {
             }
             FlurryManager.logEvent("Level " + lno);
             var query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // Runs off the main thread once the query finishes; t here is the task, not the
             // dragged transform. If no row matches the current user name, t.Result is null and the
             // save step has nothing to write to.
             query1.FirstAsync().ContinueWith(t => {
                 ParseObject p1 = t.Result;
-                p1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                p1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                p1["total_coin_count"] = totalCoins;
+                p1["total_hint_used_count"] = totalHints;
                 p1.SaveAsync();
             });
         }

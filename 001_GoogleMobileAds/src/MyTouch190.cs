@@ -718,10 +718,12 @@ public class MyTouch190 : MonoBehaviour
 			// row. It runs asynchronously, and the continuation reads t.Result without checking
 			// for a failed or empty result.
 			var query = ParseObject .GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser .CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 			ParseObject x = t.Result;
-			x["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			x["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			x["total_coin_count"] = totalCoins;
+			x["total_hint_used_count"] = totalHints;
 			x.SaveAsync();
 			});
 			

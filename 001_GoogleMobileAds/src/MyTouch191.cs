@@ -732,13 +732,15 @@ public class MyTouch191 : MonoBehaviour
 			FlurryManager.logEvent("Level "+lno);
                      var tquery = ParseObject.GetQuery("UserDataTable")
                                             .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-			// Totals are written from PlayerPrefs inside the callback, so values saved after
-			// completion are also uploaded.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// Totals are read from PlayerPrefs before the query, so values saved after
+			// completion reach the server on a later sync.
 			tquery.FirstAsync().ContinueWith(t =>
 			{
 				var obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 			});
 

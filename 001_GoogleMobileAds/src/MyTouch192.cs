@@ -776,11 +776,13 @@ public class MyTouch192 : MonoBehaviour
 			// user name, t.Result throws inside the continuation, and that error is not observed
 			// here.
 			Parse.ParseQuery<Parse.ParseObject> query = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				Parse.ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync ();
 			});
 			

@@ -734,11 +734,13 @@ public class MyTouch193 : MonoBehaviour
 			// and hint totals. The save result is not awaited.
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject mydata = t.Result;
-				mydata["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				mydata["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				mydata["total_coin_count"] = totalCoins;
+				mydata["total_hint_used_count"] = totalHints;
 				mydata.SaveAsync();
 			});
 

@@ -787,6 +787,8 @@ public class MyTouch194:MonoBehaviour
 				.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The coin and hint totals in PlayerPrefs are copied to the first UserDataTable row
 			// that matches the current user name.
 			query.FirstAsync().ContinueWith(t =>{
@@ -794,8 +796,8 @@ public class MyTouch194:MonoBehaviour
 				var obj=t.Result;
 
 				
-				obj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"]=totalCoins;
+				obj["total_hint_used_count"]=totalHints;
 				
 				obj.SaveAsync();
 

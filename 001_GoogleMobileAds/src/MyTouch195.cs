@@ -646,11 +646,13 @@ public class MyTouch195 : MonoBehaviour {
 			// local PlayerPrefs values, so the cloud mirrors the device.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
                 .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The continuation runs after the query returns, not on this frame.
 			query.FirstAsync().ContinueWith(t => { 
 				ParseObject obj=t.Result;
-				obj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"]=totalCoins;
+				obj["total_hint_used_count"]=totalHints;
 				obj.SaveAsync();
 			});
         }

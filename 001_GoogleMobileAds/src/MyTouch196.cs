@@ -736,14 +736,16 @@ public class MyTouch196 : MonoBehaviour {
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 
 
+		       int totalCoins = PlayerPrefs.GetInt("coins");
+		       int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		       // The save runs on a background task and writes the local coin and hint totals.
 		       // t.Result throws if no row matches the current username or the query fails, and
 		       // nothing here handles that.
 		       query1.FirstAsync().ContinueWith(t => 
 		{
 			ParseObject ga = t.Result;
-			ga["total_coin_count"]=PlayerPrefs.GetInt("coins");;
-			ga["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			ga["total_coin_count"]=totalCoins;;
+			ga["total_hint_used_count"] = totalHints;
 			ga.SaveAsync();
 		});
 

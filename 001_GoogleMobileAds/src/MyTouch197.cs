@@ -825,16 +825,18 @@ public class MyTouch197 : MonoBehaviour
             FlurryManager.logEvent("Level " + lno);
              ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",
              ParseUser.CurrentUser.Username);
+             int totalCoins = PlayerPrefs.GetInt("coins");
+             int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
              // Runs on a background task after FirstAsync completes. If the query found no row or
              // failed, t.Result throws or yields no item, so the coin and hint totals are not
              // written.
              query.FirstAsync().ContinueWith(t =>
                  {
                      ParseObject item = t.Result;
-                     // Coins are read from PlayerPrefs here rather than cached, so the cloud
-                     // record gets whatever value is stored when the continuation runs.
-                     item["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    item["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                     // Coins are read from PlayerPrefs before the query, so the cloud record
+                     // gets the value stored when the query was sent.
+                     item["total_coin_count"] = totalCoins;
+                    item["total_hint_used_count"] = totalHints;
                      item.SaveAsync();
                  });
 

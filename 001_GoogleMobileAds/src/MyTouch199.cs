@@ -884,14 +884,16 @@ public class MyTouch199 : MonoBehaviour
 		FlurryManager.logEvent("Level "+lno);
 		var query = ParseObject.GetQuery("UserDataTable")
 		.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// The lambda parameter t hides the Transform field t inside this continuation.
 				// t.Result is the first UserDataTable row matching the current username, and it is
 				// updated with the locally stored coin and hint totals.
 				query.FirstAsync().ContinueWith(t =>
 		{
 			var profile = t.Result;
-			profile["total_coin_count"]=PlayerPrefs.GetInt("coins");
-			profile["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+			profile["total_coin_count"]=totalCoins;
+			profile["total_hint_used_count"]=totalHints;
 			profile.SaveAsync();
 		});
 		}

@@ -764,15 +764,17 @@ public class MyTouch2 : MonoBehaviour
             // Totals go to the row whose user_name matches the logged-in user. The continuation
             // reads t.Result without checking for failure or an empty result.
             ParseQuery<ParseObject> upd = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             upd.FirstAsync().ContinueWith(t =>
             {
 
                 ParseObject achievement1 = t.Result;
 
                  
-                // Values are read from PlayerPrefs on the task's thread, not Unity's main thread.
-                achievement1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                achievement1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                // Values were read from PlayerPrefs on the main thread, before the query.
+                achievement1["total_coin_count"] = totalCoins;
+                achievement1["total_hint_used_count"] = totalHints;
                 achievement1.SaveAsync();
             });
         }

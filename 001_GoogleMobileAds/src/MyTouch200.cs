@@ -1023,14 +1023,16 @@ public class MyTouch200 : MonoBehaviour {
 
 
 			// Only the first row matching the current username is updated, with the coin and hint
-			// totals read when the query completes.
+			// totals read when the query is sent.
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t => {		
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"] = totalHints;
 				obj.SaveAsync();
 			});
 		

@@ -932,10 +932,12 @@ public class MyTouch21 : MonoBehaviour {
 			// into it; the save is started and not awaited.
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", user.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t => {
 				var pplayer1 = t.Result;
-				pplayer1["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				pplayer1["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				pplayer1["total_coin_count"] = totalCoins;
+				pplayer1["total_hint_used_count"] = totalHints;
 				pplayer1.SaveAsync ();
 
 			});

@@ -973,12 +973,14 @@ public class MyTouch22 : MonoBehaviour
 			// name. It runs after the local coin update only if that update happened first; the
 			// completion callback does no error handling.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				
 				ParseObject data=t.Result;
-				data["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				data["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				data["total_coin_count"]=totalCoins;
+				data["total_hint_used_count"]=totalHints;
 				data.SaveAsync();
 			});
 			

@@ -838,6 +838,8 @@ public class MyTouch23 : MonoBehaviour {
 			
 			// UPDATE TOTAL COIN
 			var userQuery = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// Cloud sync runs on a background continuation and pushes the local PlayerPrefs
 			// totals. If no matching row exists, or the query fails, t.Result cannot be used.
 			userQuery.FirstAsync().ContinueWith(t => 
@@ -845,8 +847,8 @@ public class MyTouch23 : MonoBehaviour {
 				var userDataObj = t.Result;
 				
 				
-				userDataObj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				userDataObj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				userDataObj["total_coin_count"] = totalCoins;
+				userDataObj["total_hint_used_count"] = totalHints;
 				
 				userDataObj.SaveAsync();
 			});

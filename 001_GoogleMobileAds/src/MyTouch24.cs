@@ -647,11 +647,13 @@ public class MyTouch24 : MonoBehaviour
 				// are written to it. task.Result is null when there is no such row, and the save
 				// is not awaited.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				query.FirstAsync ().ContinueWith (task => {
 					ParseObject update_table = task.Result;
 					
-					update_table["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					update_table["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");				
+					update_table["total_coin_count"] = totalCoins;
+					update_table["total_hint_used_count"] = totalHints;				
 					
 					update_table.SaveAsync ();
 				});

@@ -1092,6 +1092,8 @@ public class MyTouch25 : MonoBehaviour
 			FlurryManager.logEvent("Level " + lno);
 
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The continuation runs off the main thread once the query completes; if no row
 			// matches the current user name, t1.Result is not a usable row and the coin and hint
 			// totals are not written.
@@ -1099,9 +1101,9 @@ public class MyTouch25 : MonoBehaviour
 				ParseObject gameScore = t1.Result;
 				
 				// The totals come from PlayerPrefs, so the uploaded coin count is whatever Update
-				// has saved by the time the query returns.
-				gameScore ["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				gameScore ["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				// had saved when the query was sent.
+				gameScore ["total_coin_count"] = totalCoins;
+				gameScore ["total_hint_used_count"] = totalHints;
 		
 				gameScore.SaveAsync();
 				

@@ -879,11 +879,13 @@ public class MyTouch27 : MonoBehaviour
             // The remote row is found by the current user's name and updated from local
             // PlayerPrefs totals; the save runs asynchronously and its result is not waited on.
             var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);            
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {                
                 ParseObject item = t.Result;
-                item["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                item["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                item["total_coin_count"] = totalCoins;
+                item["total_hint_used_count"] = totalHints;
                 item.SaveAsync();
             });           
         }

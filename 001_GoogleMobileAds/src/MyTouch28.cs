@@ -840,14 +840,16 @@ public class MyTouch28 : MonoBehaviour
        .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
 
+      int totalCoins = PlayerPrefs.GetInt("coins");
+      int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
       // Inside the lambda, t is the query task, not the dragged transform field. The locally saved
       // coin and hint totals are written to the first record whose user_name matches the current
       // user.
       query1.FirstAsync().ContinueWith(t =>
       {
         ParseObject obj = t.Result;
-        obj["total_coin_count"] = (PlayerPrefs.GetInt("coins"));
-        obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+        obj["total_coin_count"] = (totalCoins);
+        obj["total_hint_used_count"] = totalHints;
 
         obj.SaveAsync();
       });

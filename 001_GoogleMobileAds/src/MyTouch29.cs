@@ -1324,14 +1324,16 @@ public class MyTouch29 : MonoBehaviour {
 			// continuation reads t.Result with no fault or empty-result check, so a query that
 			// fails or matches no row surfaces there rather than here.
 			ParseQuery<ParseObject> query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+    	   	int totalCoins = PlayerPrefs.GetInt("coins");
+    	   	int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
     	   	query1.FirstAsync().ContinueWith(t =>
         	{
             	// This lambda's t is the query task and shadows the Transform field t inside the
             	// continuation.
             	ParseObject user = 	t.Result;
 				
-				user["total_coin_count"] = PlayerPrefs.GetInt("coins");
- 				user["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				user["total_coin_count"] = totalCoins;
+ 				user["total_hint_used_count"] = totalHints;
 				user.SaveAsync();
         	});
 			

@@ -973,6 +973,8 @@ public class MyTouch3 : MonoBehaviour
 			var query1 = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query1
 				.FirstAsync()
 				.ContinueWith(t =>
@@ -980,8 +982,8 @@ public class MyTouch3 : MonoBehaviour
 					ParseObject user1 = t.Result;
 					
 					
-					user1["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					user1["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					user1["total_coin_count"] = totalCoins;
+					user1["total_hint_used_count"] = totalHints;
 					user1.SaveAsync();
 				});
 		}

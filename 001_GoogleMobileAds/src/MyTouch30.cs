@@ -672,10 +672,12 @@ public class MyTouch30: MonoBehaviour {
 			// The cloud row is looked up by the current user's name; this requires a logged-in
 			// ParseUser, and the continuation writes the locally saved coin and hint totals.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject foundObject = t.Result;
-				foundObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				foundObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				foundObject["total_coin_count"] = totalCoins;
+				foundObject["total_hint_used_count"] = totalHints;
 				foundObject.SaveAsync();
 			});
 		}

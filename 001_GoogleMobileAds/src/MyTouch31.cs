@@ -822,13 +822,15 @@ public class MyTouch31 : MonoBehaviour
 			
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The callback runs off the main thread. If no row matches, or the query fails,
 			// t.Result throws inside the task, so the cloud totals are simply not synced.
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject obj = t.Result;
-				obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"] = totalCoins;
+				obj["total_hint_used_count"]=totalHints;
 				obj.SaveAsync();
 			});
 			

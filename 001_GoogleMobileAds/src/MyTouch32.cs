@@ -802,14 +802,16 @@ public class MyTouch32 : MonoBehaviour
 			FlurryManager.logEvent("Level "+lno);
 
 			var opfQuery = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name",ParseUser.CurrentUser.Username);
-			// Runs off the main thread; with no matching row t.Result is null. Only PlayerPrefs
-			// and Parse calls are made here.
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
+			// Runs off the main thread; with no matching row t.Result is null. Only Parse calls
+			// are made here; PlayerPrefs is read before the query.
 			opfQuery.FirstAsync().ContinueWith(t =>
 			                                   {
 			
 				var oppo = t.Result;
-				oppo ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				oppo ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				oppo ["total_coin_count"] = totalCoins;
+				oppo ["total_hint_used_count"] = totalHints;
 				oppo.SaveAsync();
 				});
 

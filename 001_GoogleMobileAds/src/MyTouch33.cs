@@ -813,11 +813,13 @@ public class MyTouch33 : MonoBehaviour
 				// continuation runs off the main thread and does not check t.Result for a failed
 				// or empty query before saving.
 				var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t =>
 				                                {
 					ParseObject h1 = t.Result;
-					h1["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					h1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+					h1["total_coin_count"] = totalCoins;
+					h1["total_hint_used_count"] = totalHints;
 					h1.SaveAsync();
 				});
 			}

@@ -770,10 +770,12 @@ public class MyTouch34 : MonoBehaviour {
 			// The cloud record is found by the current user name. The update runs on the task's
 			// continuation and assumes a matching row exists; the save result is not checked.
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject UserData = t.Result;
-				UserData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				UserData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				UserData["total_coin_count"] = totalCoins;
+				UserData["total_hint_used_count"] = totalHints;
 				UserData.SaveAsync ();
 			});
 		}

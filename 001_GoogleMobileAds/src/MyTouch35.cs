@@ -832,12 +832,14 @@ if(count < w1)
 			FlurryManager.logEvent("Level " + lno);
 			
 			// Pushes the locally stored coin and hint counts to this user's row in UserDataTable.
-			// The continuation runs off the main thread, so it reads PlayerPrefs from there.
+			// The continuation runs off the main thread, so PlayerPrefs is read before it.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(task => {
 				ParseObject userData = task.Result;
-				userData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				userData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				userData["total_coin_count"] = totalCoins;
+				userData["total_hint_used_count"] = totalHints;
 				userData.SaveAsync();
 			});
 

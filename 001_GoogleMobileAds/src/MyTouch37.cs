@@ -787,14 +787,16 @@ public class MyTouch37 : MonoBehaviour
 			}
 			FlurryManager.logEvent ("Level "+lno);
 			// Cloud save runs asynchronously and throws off the main thread when there is no
-			// current user or no matching row. Only PlayerPrefs values are read inside the
-			// callback.
+			// current user or no matching row. Only the PlayerPrefs values read before the
+			// query are used inside the callback.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith((t) => 
             {
                 ParseObject res = t.Result;
-				res["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				res["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				res["total_coin_count"] = totalCoins;
+				res["total_hint_used_count"] = totalHints;
 				res.SaveAsync ();
 			});
 		}

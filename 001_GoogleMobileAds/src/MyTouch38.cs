@@ -1049,11 +1049,13 @@ public class MyTouch38 : MonoBehaviour
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject col_stats= t.Result;
 				
-				col_stats["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				col_stats["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				col_stats["total_coin_count"] = totalCoins;
+				col_stats["total_hint_used_count"] = totalHints;
 				
 				col_stats.SaveAsync();
 			});

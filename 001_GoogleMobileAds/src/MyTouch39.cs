@@ -881,12 +881,14 @@ public class MyTouch39 : MonoBehaviour {
 			// local storage into it. The query and the save are asynchronous, so the online values
 			// may lag behind the local ones.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username); 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject profile = t.Result;
 				
-				profile["total_coin_count"] =PlayerPrefs.GetInt("coins");
-				profile["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				profile["total_coin_count"] =totalCoins;
+				profile["total_hint_used_count"] = totalHints;
 				profile.SaveAsync();
 			});
         }

@@ -800,14 +800,16 @@ public class  MyTouch4: MonoBehaviour {
              }
              FlurryManager.logEvent("Level " + lno);
             // The user row is found by the current user name. The saved coin and hint totals are
-            // read from PlayerPrefs when the query returns.
+            // read from PlayerPrefs when the query is sent.
             Parse.ParseQuery<Parse.ParseObject> query = ParseObject.GetQuery("UserDataTable")
                                                                         .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync().ContinueWith(t =>
             {
                 Parse.ParseObject field = t.Result;
-                field["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                field["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                field["total_coin_count"] = totalCoins;
+                field["total_hint_used_count"] = totalHints;
                 field.SaveAsync();
             });
         /*-----------------------------END------------------------------------------*/

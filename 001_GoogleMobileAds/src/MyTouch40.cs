@@ -914,10 +914,12 @@ public class MyTouch40 : MonoBehaviour
 			// no row matches. The save result is not awaited.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject currentUser = t.Result;
-				currentUser["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				currentUser["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				currentUser["total_coin_count"] = totalCoins;
+				currentUser["total_hint_used_count"] = totalHints;
 				currentUser.SaveAsync();
 			});
 

@@ -925,10 +925,12 @@ public class MyTouch41 : MonoBehaviour
 								// signed-in player. The lambda's t is the query task, not the
 								// dragged transform.
 								var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+								int totalCoins = PlayerPrefs.GetInt("coins");
+								int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 								query.FirstAsync().ContinueWith(t => {
 									ParseObject gameScore = t.Result;
-									gameScore["total_coin_count"]=(int)PlayerPrefs.GetInt("coins");
-									gameScore["total_hint_used_count"]=(int)PlayerPrefs.GetInt("total_hint_used_count");
+									gameScore["total_coin_count"]=totalCoins;
+									gameScore["total_hint_used_count"]=totalHints;
 									gameScore.SaveAsync();
 								});
 						}

@@ -640,10 +640,12 @@ public class MyTouch43 : MonoBehaviour {
 			// This pushes the locally stored coin and hint counts to the Parse row matching the
 			// current user name. It runs asynchronously and does not wait for the save.
 			var query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username); 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query1.FirstAsync().ContinueWith(t =>{
 				ParseObject sff = t.Result;
-				sff["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				sff["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				sff["total_coin_count"] = totalCoins;
+				sff["total_hint_used_count"] = totalHints;
 				sff.SaveAsync(); });
 		}
 	}

@@ -672,14 +672,16 @@ public class MyTouch44 : MonoBehaviour {
 
             var query = ParseObject.GetQuery("UserDataTable")
                             .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-            // The continuation runs on a background task, so it reads PlayerPrefs off the main
-            // thread. If no row matches the user name, t.Result throws inside the task and the
-            // save is skipped without any visible error.
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+            // The continuation runs on a background task, so PlayerPrefs is read before it, on
+            // the main thread. If no row matches the user name, t.Result throws inside the
+            // task and the save is skipped without any visible error.
             query.FirstAsync().ContinueWith(t =>
             {
                 ParseObject updateUserData = t.Result;
-                updateUserData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                updateUserData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                updateUserData["total_coin_count"] = totalCoins;
+                updateUserData["total_hint_used_count"] = totalHints;
                 updateUserData.SaveAsync();
             });
         }

@@ -880,11 +880,13 @@ public class MyTouch45 : MonoBehaviour
 			// The profile row is matched by the current user's name, and only the first match is
 			// updated. It receives the local coin total and hint count from PlayerPrefs.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(delegate(Task<ParseObject> t)
 			{
 				ParseObject result = t.Result;
-				result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				result["total_coin_count"] = totalCoins;
+				result["total_hint_used_count"] = totalHints;
 				result.SaveAsync();
 			});
 		}

@@ -735,14 +735,16 @@ public class MyTouch46 : MonoBehaviour
 
 				var userdata = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				// The lambda's t is the query task, not the dragged-transform field. The totals
-				// are taken from PlayerPrefs when the query completes.
+				// are taken from PlayerPrefs when the query is sent.
 				userdata.FirstAsync().ContinueWith(t =>{
 
 					ParseObject u = t.Result;
 
-					u["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					u["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					u["total_coin_count"] = totalCoins;
+					u["total_hint_used_count"] = totalHints;
 
 					u.SaveAsync();
 				});

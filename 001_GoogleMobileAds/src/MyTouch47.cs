@@ -678,14 +678,16 @@ public class MyTouch47 : MonoBehaviour
 			///UPDATE
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 			
-			// The continuation runs off the main thread. It reads PlayerPrefs there and uses
-			// t.Result without checking for a faulted query or a missing row.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// The continuation runs off the main thread, so PlayerPrefs is read before it.
+			// It uses t.Result without checking for a faulted query or a missing row.
 			query.FirstAsync().ContinueWith (t => 
 			                                 {
 				ParseObject obj = t.Result;
 				
-				obj["total_coin_count"]= PlayerPrefs.GetInt("coins");
-				obj["total_hint_used_count"]= PlayerPrefs.GetInt("total_hint_used_count");
+				obj["total_coin_count"]= totalCoins;
+				obj["total_hint_used_count"]= totalHints;
 				obj.SaveAsync();
 			});
 		}

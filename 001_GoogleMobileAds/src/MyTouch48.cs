@@ -954,14 +954,16 @@ public class MyTouch48: MonoBehaviour
             var query = ParseObject.GetQuery("UserDataTable")
                 .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 
-            // The continuation runs off Unity's main thread. It reads only PlayerPrefs values and
-            // the Parse object.
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+            // The continuation runs off Unity's main thread. It uses only the PlayerPrefs values
+            // read before it and the Parse object.
             query.FirstAsync().ContinueWith(t =>
             {             
                 // Result is read without checking for a faulted query.
                 ParseObject go = t.Result;
-                go["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                go["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                go["total_coin_count"] = totalCoins;
+                go["total_hint_used_count"] = totalHints;
                 go.SaveAsync();
             });
 		}

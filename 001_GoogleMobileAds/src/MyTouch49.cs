@@ -772,14 +772,16 @@ public class MyTouch49 : MonoBehaviour
 
             //parse coin and hint count
             ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // The continuation runs when the query completes, not in this frame. It copies the
-            // coin and hint totals from PlayerPrefs as they are at that moment. It writes to the
-            // first row in UserDataTable whose user_name matches the signed-in user.
+            // coin and hint totals that PlayerPrefs held when the query was sent. It writes to
+            // the first row in UserDataTable whose user_name matches the signed-in user.
             query.FirstAsync().ContinueWith(t =>
             {
                 ParseObject mdata = t.Result;
-                mdata["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                mdata["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");               
+                mdata["total_coin_count"] = totalCoins;
+                mdata["total_hint_used_count"] = totalHints;               
                 mdata.SaveAsync();
             });
             //------------------------------------------

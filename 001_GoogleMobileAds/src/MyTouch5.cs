@@ -611,12 +611,14 @@ public class MyTouch5 : MonoBehaviour
 			var query = Parse.ParseObject
 			                 .GetQuery ("UserDataTable")
 					.WhereEqualTo ("user_name", Parse.ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query
 					.FirstAsync ()
 					.ContinueWith (t => {
 				var s = t.Result;
-				s ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-			s ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				s ["total_coin_count"] = totalCoins;
+			s ["total_hint_used_count"] = totalHints;
 				s.SaveAsync ();
 				
 			});

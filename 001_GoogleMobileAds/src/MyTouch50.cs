@@ -727,10 +727,12 @@ public class MyTouch50: MonoBehaviour {
 		// The first UserDataTable row whose user_name matches the current user receives the local
 		// coin and hint totals. The continuation runs when the query finishes, after this frame.
 		ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username); ;
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		query.FirstAsync().ContinueWith(t => {
 			ParseObject parseObject = t.Result;
-			parseObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			parseObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			parseObject["total_coin_count"] = totalCoins;
+			parseObject["total_hint_used_count"] = totalHints;
 			parseObject.SaveAsync();
 		});
 	

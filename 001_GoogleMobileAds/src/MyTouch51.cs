@@ -900,10 +900,12 @@ public class MyTouch51 : MonoBehaviour {
 				// Updates the first backend row whose user_name matches the signed-in user. It is
 				// written with the local coin and hint counts.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync ().ContinueWith (t => {
 					ParseObject obj = t.Result;
-				    obj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-                    obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				    obj["total_coin_count"]=totalCoins;
+                    obj["total_hint_used_count"] = totalHints;
 					obj.SaveAsync();
 				});
 

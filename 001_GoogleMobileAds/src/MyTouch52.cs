@@ -713,14 +713,16 @@ public class MyTouch52 : MonoBehaviour
 						// coin and hint totals into it. Local PlayerPrefs values win over whatever
 						// the server holds.
 						var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+						int totalCoins = PlayerPrefs.GetInt("coins");
+						int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 						query.FirstAsync ().ContinueWith (t =>
                 {
 				
                         ParseObject user_object = t.Result;
-                        // This callback runs off the main thread. It reads only PlayerPrefs and
-                        // does not touch scene objects.
-                        user_object ["total_coin_count"] = (int)PlayerPrefs.GetInt("coins") ;
-				        user_object["total_hint_used_count"] = (int)PlayerPrefs.GetInt("total_hint_used_count");
+                        // This callback runs off the main thread. It uses only the PlayerPrefs
+                        // values read before it and does not touch scene objects.
+                        user_object ["total_coin_count"] = totalCoins ;
+				        user_object["total_hint_used_count"] = totalHints;
                         user_object.SaveAsync();
                 });
 				}

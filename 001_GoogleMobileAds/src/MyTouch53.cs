@@ -876,10 +876,12 @@ public class MyTouch53 : MonoBehaviour {
 			// already saved.
 			var query =ParseObject.GetQuery("UserDataTable")
 			.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject userItem = t.Result;
-				userItem["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				userItem["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				userItem["total_coin_count"]=totalCoins;
+				userItem["total_hint_used_count"]=totalHints;
 				userItem.SaveAsync();
 			});
 		}

@@ -766,11 +766,13 @@ public class MyTouch54 : MonoBehaviour
 			// writes the locally saved coin and hint totals into it. This runs on a background
 			// continuation.
 			var myPost = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			myPost.FirstAsync().ContinueWith(t =>
 			{ 
 			ParseObject updatepost = t.Result;
-			updatepost["total_coin_count"] = PlayerPrefs.GetInt("coins");
-			updatepost["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+			updatepost["total_coin_count"] = totalCoins;
+			updatepost["total_hint_used_count"] = totalHints;
 			updatepost.SaveAsync();
 			});
 		}

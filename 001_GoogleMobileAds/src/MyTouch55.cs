@@ -686,10 +686,12 @@ public class MyTouch55 : MonoBehaviour
 				// Copies the local coin and hint totals to the first cloud record matching the
 				// current user name. The save runs in a continuation and is not awaited.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				query.FirstAsync ().ContinueWith (t1 => {
 				ParseObject gameScore = t1.Result;
-				gameScore ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				gameScore ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				gameScore ["total_coin_count"] = totalCoins;
+				gameScore ["total_hint_used_count"] = totalHints;
 				gameScore.SaveAsync ();
 				return;
 				});

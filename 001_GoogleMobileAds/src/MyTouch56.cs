@@ -903,11 +903,13 @@ public class MyTouch56 : MonoBehaviour {
 						// row. The continuation reads t.Result without checking for a fault or a
 						// missing row, and the save is not awaited.
 						ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+						int totalCoins = PlayerPrefs.GetInt("coins");
+						int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 						query.FirstAsync().ContinueWith((Task<ParseObject> t) =>
 						                                             {
 																			ParseObject b = t.Result;
-																			b["total_coin_count"]=PlayerPrefs.GetInt("coins");
-																			b["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+																			b["total_coin_count"]=totalCoins;
+																			b["total_hint_used_count"]=totalHints;
 																			b.SaveAsync();
 						});
 				}

@@ -881,13 +881,15 @@ public class MyTouch57 : MonoBehaviour {
 						}
 			FlurryManager.logEvent("Level " + lno);
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// The continuation runs when the query finishes. It reads t.Result without checking
 			// for a fault or an empty result, so a missing user row or a network failure ends this
 			// callback with an exception and nothing is saved.
 			query.FirstAsync().ContinueWith(t => {
 				ParseObject myData = t.Result;
-				myData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				myData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				myData["total_coin_count"] = totalCoins;
+				myData["total_hint_used_count"] = totalHints;
 				myData.SaveAsync();
 				return;
 			});

@@ -701,9 +701,11 @@ public class MyTouch58 : MonoBehaviour
 			// locally saved totals. This runs asynchronously after the level ends.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t => { ParseObject v = t.Result;
-				v["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				v["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				v["total_coin_count"] = totalCoins;
+				v["total_hint_used_count"] = totalHints;
 				v.SaveAsync();
 				});
 			

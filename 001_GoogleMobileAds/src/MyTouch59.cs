@@ -625,13 +625,15 @@ public class MyTouch59 : MonoBehaviour {
 			var query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo ("user_name",ParseUser.CurrentUser.Username);
 			
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync ().ContinueWith (t =>
 			                                  {
 				
 				ParseObject go = t.Result;
 				       
-				go["total_coin_count"] = PlayerPrefs.GetInt("coins"); 
-				go["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count"); 
+				go["total_coin_count"] = totalCoins; 
+				go["total_hint_used_count"] = totalHints; 
 				go.SaveAsync ();
 				
 			});

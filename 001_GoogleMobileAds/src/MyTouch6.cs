@@ -1038,13 +1038,15 @@ public class MyTouch6 : MonoBehaviour {
 				// ParseUser.CurrentUser must be logged in, and the user_name row must already
 				// exist, or t.Result cannot be used.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// The lambda's t hides the field t inside this continuation. The continuation runs
 				// on a worker thread.
 				query.FirstAsync().ContinueWith(t => {
 					
 					ParseObject obj = t.Result;
-					obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+					obj["total_coin_count"] = totalCoins;
+					obj["total_hint_used_count"] = totalHints;
 					obj.SaveAsync();
 				});
 

@@ -890,10 +890,12 @@ public class MyTouch60 : MonoBehaviour
 				// The cloud row for the current user is updated with the locally saved coin and
 				// hint totals. The save is not awaited.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt ("coins");
+				int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 				query.FirstAsync ().ContinueWith (t => {
 					ParseObject jbUser = t.Result;
-					jbUser ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-					jbUser ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+					jbUser ["total_coin_count"] = totalCoins;
+					jbUser ["total_hint_used_count"] = totalHints;
 					jbUser.SaveAsync ();
 				});
 			}

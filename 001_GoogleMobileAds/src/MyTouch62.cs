@@ -756,16 +756,18 @@ using Parse;
 					FlurryManager.logEvent ("Level " + lno);
 
 					// This updates the player's row in the UserDataTable looked up by user name.
-					// The values are read from PlayerPrefs when the query returns.
+					// The values are read from PlayerPrefs when the query is sent.
 					ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 						.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 					                                               
 						
+					int totalCoins = PlayerPrefs.GetInt("coins");
+					int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 					query.FirstAsync().ContinueWith(t => {
 						
 						ParseObject firstObject = t.Result;
-						firstObject["total_coin_count"]=PlayerPrefs.GetInt("coins");
-						firstObject["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+						firstObject["total_coin_count"]=totalCoins;
+						firstObject["total_hint_used_count"]=totalHints;
 						firstObject.SaveAsync();
 						
 					});

@@ -708,13 +708,15 @@ public class MyTouch64:MonoBehaviour {
 				
 				ParseQuery<ParseObject> query = 
 					ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
-				// The continuation runs off Unity's main thread, so only PlayerPrefs reads and
-				// Parse calls happen inside it; t.Result assumes a row exists for the current user
-				// name.
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+				// The continuation runs off Unity's main thread, so only Parse calls happen inside
+				// it and PlayerPrefs is read before it; t.Result assumes a row exists for the
+				// current user name.
 				query.FirstAsync().ContinueWith(t => {
 					ParseObject p = t.Result;
-					p["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					p["total_hint_used_count"] =PlayerPrefs.GetInt("total_hint_used_count");
+					p["total_coin_count"] = totalCoins;
+					p["total_hint_used_count"] =totalHints;
 					p.SaveAsync();
 				});
 			}

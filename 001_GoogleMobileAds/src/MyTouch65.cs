@@ -675,11 +675,13 @@ public class MyTouch65 : MonoBehaviour
 			// save is not awaited.
 			ParseQuery<ParseObject> query=ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t=>{
 					
 					ParseObject id=t.Result;
-					id["total_coin_count"]=PlayerPrefs.GetInt("coins");
-					id["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					id["total_coin_count"]=totalCoins;
+					id["total_hint_used_count"]=totalHints;
 					id.SaveAsync();
 					
 				}

@@ -828,14 +828,16 @@ public class MyTouch67 : MonoBehaviour {
 
 		  ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
  								   .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+ 		int totalCoins = PlayerPrefs.GetInt("coins");
+ 		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
  		// The stored coin and hint totals are uploaded to the player's row in UserDataTable.
  		// FirstAsync matches on the current user's name and takes the first row found.
  		query.FirstAsync().ContinueWith(t =>
 		{
    		  ParseObject name = t.Result;
 
-		  name["total_coin_count"] = PlayerPrefs.GetInt("coins");
-		  name["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+		  name["total_coin_count"] = totalCoins;
+		  name["total_hint_used_count"] = totalHints;
 		  name.SaveAsync();
  
 		});

@@ -1257,6 +1257,8 @@ public class MyTouch68 : MonoBehaviour
 			FlurryManager.logEvent("Level " + lno);
 
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			// Runs off the main thread once the query completes; t here is the task, shadowing the
 			// field t. Result is read without checking for a failed or empty query, so a missing
 			// row or no current user throws inside the continuation rather than in Update.
@@ -1265,11 +1267,11 @@ public class MyTouch68 : MonoBehaviour
 
 				ParseObject gameScore = t.Result;
 				
-				// Pushes the locally stored totals as they are at completion time, so the coin
-				// award from the soldavik_demo.incr_coin branch in Update only reaches the server if it
-				// ran before this continuation.
-				gameScore["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				gameScore["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				// Pushes the locally stored totals as they were when the query was sent, so the coin
+				// award from the soldavik_demo.incr_coin branch in Update, which runs later, reaches
+				// the server on a later sync.
+				gameScore["total_coin_count"] = totalCoins;
+				gameScore["total_hint_used_count"] = totalHints;
 				gameScore.SaveAsync();
 				
 			});

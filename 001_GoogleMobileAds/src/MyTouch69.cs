@@ -755,11 +755,13 @@ public class MyTouch69 : MonoBehaviour
 
             // DB code 
             ParseQuery<ParseObject> query49 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query49.FirstAsync().ContinueWith(t =>
             {
                 ParseObject conq = t.Result;
-                conq["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                conq["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                conq["total_coin_count"] = totalCoins;
+                conq["total_hint_used_count"] = totalHints;
                 conq.SaveAsync();
                 return;
             }

@@ -860,11 +860,13 @@ public class MyTouch7 : MonoBehaviour
 			// are copied from PlayerPrefs, so the local values decide what is stored.
 			var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 					{
 					 ParseObject firstResult = t.Result;
-					 firstResult["total_coin_count"]=PlayerPrefs.GetInt("coins");
-						firstResult["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					 firstResult["total_coin_count"]=totalCoins;
+						firstResult["total_hint_used_count"]=totalHints;
 						// t.Result is read and modified without checking for a fault or a missing
 						// row. SaveAsync runs on the continuation's thread and its result is not
 						// awaited.

@@ -767,14 +767,16 @@ void ObjEnded(Transform t1)
 				
 				
 				 var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+                int totalCoins = PlayerPrefs.GetInt("coins");
+                int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                 // The callback runs off Unity's main thread once the query finishes, so it must
                 // not touch scene objects; it assumes a signed-in user and a matching row, and
                 // t.Result is read without checking whether the query faulted.
                 query.FirstAsync().ContinueWith(t => {
                     ParseObject userdata = t.Result;
 
-                 userdata["total_coin_count"]=PlayerPrefs.GetInt("coins");
-                 userdata["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+                 userdata["total_coin_count"]=totalCoins;
+                 userdata["total_hint_used_count"]=totalHints;
                  userdata.SaveAsync();
                 }); 
 				

@@ -938,10 +938,12 @@ public class MyTouch71 : MonoBehaviour {
 				// read at that moment. The coins added later through soldavik_demo.incr_coin reach the
 				// backend on a later sync.
 				ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t => {
 				ParseObject Obj = t.Result;
-				Obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				Obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count"); 
+				Obj["total_coin_count"] = totalCoins;
+				Obj["total_hint_used_count"]=totalHints; 
 				Obj.SaveAsync();
 				return;
 

@@ -929,15 +929,17 @@ public class MyTouch72 : MonoBehaviour {
 			// The analytics event name uses the scene index captured in Start.
 			FlurryManager.logEvent("Level "+lno);
 			// The player's row is found by username. Its coin and hint totals are overwritten with
-			// the local PlayerPrefs values as they stand when the query completes.
+			// the local PlayerPrefs values as they stand when the query is sent.
 			var newQuery = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			newQuery.FirstAsync().ContinueWith(t =>
 			{
 				var s = t.Result;
 
-				s["total_coin_count"] = PlayerPrefs.GetInt("coins");
+				s["total_coin_count"] = totalCoins;
 
-				s["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				s["total_hint_used_count"] = totalHints;
 				s.SaveAsync();
 			});
 		}

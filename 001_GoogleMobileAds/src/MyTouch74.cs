@@ -743,13 +743,15 @@ public class MyTouch74 : MonoBehaviour
 				}
 				FlurryManager.logEvent("Level "+lno);
 				// Looks up this user's row by username and writes the local coin and hint totals
-				// to it. The continuation runs after the query finishes and reads PlayerPrefs at
-				// that moment.
+				// to it. The totals are read from PlayerPrefs when the query is sent, and the
+				// continuation writes them after the query finishes.
 				var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				query.FirstAsync().ContinueWith(t => {
 					ParseObject u=t.Result;
-					u["total_coin_count"] =  PlayerPrefs.GetInt("coins");
-					u["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+					u["total_coin_count"] =  totalCoins;
+					u["total_hint_used_count"]=totalHints;
 					u.SaveAsync();
 					
 				});

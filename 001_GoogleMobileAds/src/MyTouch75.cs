@@ -901,15 +901,17 @@ public class MyTouch75 : MonoBehaviour {
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
 			
-			// The continuation runs off the main thread. The PlayerPrefs reads happen there, and
-			// t.Result is used without checking for a failed query or a missing row.
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
+			// The continuation runs off the main thread, so the PlayerPrefs reads happen before
+			// it, and t.Result is used without checking for a failed query or a missing row.
 			query.FirstAsync().ContinueWith(t =>{
 				
 				ParseObject scoreResult2 = t.Result;
 				
 				
-				scoreResult2["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				scoreResult2["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				scoreResult2["total_coin_count"] = totalCoins;
+				scoreResult2["total_hint_used_count"] = totalHints;
 				scoreResult2.SaveAsync();
 
 			});

@@ -742,13 +742,15 @@ public class MyTouch76 : MonoBehaviour {
 				FlurryManager.logEvent("Level "+lno);
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			// The query result is read inside a continuation. FirstAsync gives no row if the
 			// current user has no matching entry, so t.Result should not be assumed present there.
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject playerDetails = t.Result;
-				playerDetails["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				playerDetails["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				playerDetails["total_coin_count"] = totalCoins;
+				playerDetails["total_hint_used_count"] = totalHints;
 				playerDetails.SaveAsync ();
 			});
 

@@ -843,13 +843,15 @@ public class MyTouch77 : MonoBehaviour {
             FlurryManager.logEvent("Level "+lno);
           
             // The player's row, matched by username, is updated with the local coin and hint
-            // totals. The continuation reads PlayerPrefs when the query finishes, not when Join
-            // runs.
+            // totals. They are read from PlayerPrefs when Join runs, not when the query
+            // finishes.
             var query = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             query.FirstAsync ().ContinueWith (t => {
                 var pobj = t.Result;
-                pobj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-                pobj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+                pobj["total_coin_count"]=totalCoins;
+                pobj["total_hint_used_count"]=totalHints;
                 pobj.SaveAsync ();
             });
         }   

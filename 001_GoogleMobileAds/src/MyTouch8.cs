@@ -847,12 +847,14 @@ public class MyTouch8 : MonoBehaviour
 						where row.Get<string>("user_name") == ParseUser.CurrentUser.Username
 						select row;
 						
+					int totalCoins = PlayerPrefs.GetInt("coins");
+					int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 					userQuery.FirstAsync().ContinueWith(t =>
 					{		
 									ParseObject table_data = t.Result;
 									
-									table_data["total_coin_count"] = PlayerPrefs.GetInt("coins");
-									table_data["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+									table_data["total_coin_count"] = totalCoins;
+									table_data["total_hint_used_count"] = totalHints;
 									
 									table_data.SaveAsync();
 					});

@@ -715,13 +715,15 @@ public class MyTouch80 : MonoBehaviour {
 			FlurryManager.logEvent("Level " + lno);			
 			
 			Parse.ParseQuery<Parse.ParseObject> query2 = Parse.ParseObject.GetQuery("UserDataTable").WhereEqualTo ("user_name", Parse.ParseUser.CurrentUser.Username);
-			// The online sync runs on a background task. It reads PlayerPrefs, which is Unity API,
-			// off the main thread.
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
+			// The online sync runs on a background task, so PlayerPrefs, which is Unity API, is
+			// read before it on the main thread.
 			query2.FirstAsync ().ContinueWith (t => {
 				Parse.ParseObject user = t.Result;
 				
-				user ["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				user ["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				user ["total_coin_count"] = totalCoins;
+				user ["total_hint_used_count"] = totalHints;
 				user.SaveAsync ();
 			});
 		}

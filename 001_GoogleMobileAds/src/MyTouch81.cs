@@ -691,10 +691,12 @@ public class MyTouch81 : MonoBehaviour {
 			// the local values. This assumes a logged-in user and an existing row; the task result
 			// is not checked for a fault or a null row.
 			ParseQuery<ParseObject> usrdta = ParseObject.GetQuery ("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			usrdta.FirstAsync().ContinueWith(t =>{
 				ParseObject temp = t.Result;
-				temp["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				temp["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				temp["total_coin_count"] = totalCoins;
+				temp["total_hint_used_count"] = totalHints;
 				temp.SaveAsync();
 			});
 		}

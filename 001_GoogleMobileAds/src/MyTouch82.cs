@@ -907,6 +907,8 @@ public class MyTouch82 : MonoBehaviour
             }
             FlurryManager.logEvent("Level " + lno);
 
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             // FirstAsync yields the first UserDataTable row whose user_name equals the current
             // user's name; the continuation writes only the two total fields and leaves the rest
             // of the row as fetched.
@@ -915,8 +917,8 @@ public class MyTouch82 : MonoBehaviour
 
                     ParseObject obj = t.Result;
 
-                    obj["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    obj["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    obj["total_coin_count"] = totalCoins;
+                    obj["total_hint_used_count"] = totalHints;
                     obj.SaveAsync();
 
                 };
@@ -929,8 +931,8 @@ public class MyTouch82 : MonoBehaviour
 
       
             // The continuation reads t.Result and saves the record; it runs after the query
-            // finishes, not on this frame, so the coin and hint totals read from PlayerPrefs are
-            // the values at that later moment.
+            // finishes, not on this frame, and writes the coin and hint totals read from
+            // PlayerPrefs above.
             query.FirstAsync().ContinueWith(continuation);
 
 

@@ -805,16 +805,18 @@ void Join()
 			}
 			FlurryManager.logEvent("Level "+lno);
 	// This call assumes a row for the current user already exists and that ParseUser.CurrentUser
-	// is set. The saved values are the coin and hint totals read from PlayerPrefs when the
-	// continuation runs.
+	// is set. The saved values are the coin and hint totals read from PlayerPrefs before the
+	// query.
 	ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
   .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+int totalCoins = PlayerPrefs.GetInt("coins");
+int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 query.FirstAsync()
     .ContinueWith(t =>
     {
         ParseObject obj = t.Result;
-         obj["total_coin_count"]=PlayerPrefs.GetInt("coins");
-         obj["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+         obj["total_coin_count"]=totalCoins;
+         obj["total_hint_used_count"]=totalHints;
         return obj.SaveAsync();
     });
 

@@ -775,10 +775,12 @@ public class MyTouch84 : MonoBehaviour {
 								// main thread, and the save is not awaited.
 								var query = ParseObject.GetQuery("UserDataTable")
 								.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+								int totalCoins = PlayerPrefs.GetInt("coins");
+								int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 								query.FirstAsync().ContinueWith(t => {
 									ParseObject obj = t.Result;
-									obj["total_coin_count"] =PlayerPrefs.GetInt("coins") ;
-									obj["total_hint_used_count"] =PlayerPrefs.GetInt("total_hint_used_count");
+									obj["total_coin_count"] =totalCoins ;
+									obj["total_hint_used_count"] =totalHints;
 									obj.SaveAsync();
 								});
 							}																				   

@@ -699,13 +699,15 @@ public class MyTouch85 : MonoBehaviour {
 			//Parse-Flurry code//
 			FlurryManager.logEvent("Level "+lno);
 			var query1 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
-			// The callback runs on a Parse worker thread, so only Parse and PlayerPrefs calls are
-			// made inside it; it reads the coin total that the reward step in Update may not have
-			// written yet, since dowork is only set here.
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
+			// The callback runs on a Parse worker thread, so only Parse calls are made inside it;
+			// the coin total it sends is read before the reward step in Update has written the
+			// reward, since dowork is only set here.
 			query1.FirstAsync().ContinueWith(t2 => {
 				ParseObject gameScore = t2.Result;
-				gameScore["total_coin_count"] = PlayerPrefs.GetInt("coins");
-				gameScore["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+				gameScore["total_coin_count"] = totalCoins;
+				gameScore["total_hint_used_count"] = totalHints;
 				gameScore.SaveAsync();
 			});
 		}

@@ -788,12 +788,14 @@ public class MyTouch86 : MonoBehaviour {
 			var query = ParseObject.GetQuery("UserDataTable")
 				        .WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
 		
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                
 			                                {
 				ParseObject profile1 = t.Result;
-				profile1["total_coin_count"] = PlayerPrefs.GetInt("coins");	
-				profile1["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");	
+				profile1["total_coin_count"] = totalCoins;	
+				profile1["total_hint_used_count"] = totalHints;	
 				profile1.SaveAsync();
 			});																			 
 		}

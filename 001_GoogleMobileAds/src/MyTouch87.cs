@@ -737,12 +737,14 @@ public class MyTouch87 : MonoBehaviour
             // callback reads t.Result without checking for a failed query, and SaveAsync's result
             // is not waited on, so errors are not seen here.
             ParseQuery<ParseObject> updatereq = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+            int totalCoins = PlayerPrefs.GetInt("coins");
+            int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
             updatereq.FirstAsync().ContinueWith(t =>
             {
                 ParseObject objId = t.Result;
 
-                objId["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                objId["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                objId["total_coin_count"] = totalCoins;
+                objId["total_hint_used_count"] = totalHints;
 
                 objId.SaveAsync();
             });

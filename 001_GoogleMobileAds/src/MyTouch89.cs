@@ -771,11 +771,13 @@ public class MyTouch89 : MonoBehaviour
                 // Copies the local coin and hint totals to the user's row, matched by the current
                 // username.
                 Parse.ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+                int totalCoins = PlayerPrefs.GetInt("coins");
+                int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                 query.FirstAsync().ContinueWith(t =>
                 {
                     ParseObject UserData = t.Result;
-                    UserData["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    UserData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    UserData["total_coin_count"] = totalCoins;
+                    UserData["total_hint_used_count"] = totalHints;
                     UserData.SaveAsync();
                 });
             }

@@ -1032,12 +1032,14 @@ public class MyTouch90 : MonoBehaviour
 		   // by user name. The save runs asynchronously and its result is not awaited.
 		   var query = ParseObject.GetQuery("UserDataTable").
 		                   WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+		   int totalCoins = PlayerPrefs.GetInt("coins");
+		   int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		   query.FirstAsync().ContinueWith(t =>
 		   {
 				var data = t.Result;
 				
-				data["total_coin_count"]=PlayerPrefs.GetInt("coins");
-				data["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+				data["total_coin_count"]=totalCoins;
+				data["total_hint_used_count"]=totalHints;
 
 				data.SaveAsync();
 		   });

@@ -947,16 +947,18 @@ public class MyTouch92 : MonoBehaviour {
 
 			// Syncs the totals already saved in PlayerPrefs, so the coin award must be written
 			// before this point. That happens in Update one frame after soldavik_demo.incr_coin is
-			// raised, which can be after this query reads the value.
+			// raised, which is after this point.
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable").WhereEqualTo ("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt ("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			// Runs on a worker task, not Unity's main thread; the lambda reads only the task
-			// result and PlayerPrefs. If no row matches the current user name, t.Result is null
-			// and the assignments below throw inside the continuation.
+			// result and the totals read above. If no row matches the current user name,
+			// t.Result is null and the assignments below throw inside the continuation.
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				ParseObject response = t.Result;
-				response["total_coin_count"] = PlayerPrefs.GetInt ("coins");
-				response["total_hint_used_count"] = PlayerPrefs.GetInt ("total_hint_used_count");
+				response["total_coin_count"] = totalCoins;
+				response["total_hint_used_count"] = totalHints;
 				response.SaveAsync();
 			});
 		}

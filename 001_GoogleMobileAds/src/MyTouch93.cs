@@ -770,13 +770,15 @@ public class MyTouch93 : MonoBehaviour
 			// to it. The write happens on a background continuation after the query returns.
 			var query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync()
 				.ContinueWith(t =>
 					{
 						// The result is an ParseObject with the CurrentUser's name.
 						ParseObject UserData = t.Result;
-						UserData["total_coin_count"]=PlayerPrefs.GetInt("coins");
-						UserData["total_hint_used_count"]=PlayerPrefs.GetInt("total_hint_used_count");
+						UserData["total_coin_count"]=totalCoins;
+						UserData["total_hint_used_count"]=totalHints;
 						UserData.SaveAsync();
 					});
 		}

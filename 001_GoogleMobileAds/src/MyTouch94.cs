@@ -771,11 +771,13 @@ public class MyTouch94 : MonoBehaviour {
 			// and hint totals; the save runs on Parse's task thread after this method has
 			// returned.
 			ParseQuery<ParseObject> value = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			value.FirstAsync().ContinueWith(t =>
 			{
 				ParseObject objVal = t.Result;
-					objVal["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					objVal["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");						
+					objVal["total_coin_count"] = totalCoins;
+					objVal["total_hint_used_count"] = totalHints;						
 					objVal.SaveAsync();
 			});
 			

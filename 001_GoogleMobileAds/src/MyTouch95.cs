@@ -816,12 +816,14 @@ public class MyTouch95 : MonoBehaviour {
 
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("UserDataTable")
 				.WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt ("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 				var obj1 = t.Result;
 				
-				obj1["total_coin_count"]    = PlayerPrefs.GetInt("coins");
-				obj1["total_hint_used_count"]    = PlayerPrefs.GetInt ("total_hint_used_count");
+				obj1["total_coin_count"]    = totalCoins;
+				obj1["total_hint_used_count"]    = totalHints;
 				obj1.SaveAsync();
 			});
 

@@ -664,14 +664,16 @@ public class MyTouch96 : MonoBehaviour {
 				
 				ParseQuery<ParseObject> queryUserScore = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name",ParseUser.CurrentUser.Username);
 				
+				int totalCoins = PlayerPrefs.GetInt("coins");
+				int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 				// Runs on a background continuation. If no row matches, or the request fails,
-				// t.Result throws and nothing is saved. The coin count is read when the
-				// continuation runs, which may be after Update has added this level's coins.
+				// t.Result throws and nothing is saved. The coin count is read when the query
+				// is sent, before Update adds this level's coins.
 				queryUserScore.FirstAsync().ContinueWith(t =>
 				{
 					ParseObject UserValue = t.Result;
-					UserValue["total_coin_count"] = PlayerPrefs.GetInt("coins");
-					UserValue["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+					UserValue["total_coin_count"] = totalCoins;
+					UserValue["total_hint_used_count"] = totalHints;
 					UserValue.SaveAsync();
 				});
 				

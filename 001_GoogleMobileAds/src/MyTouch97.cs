@@ -740,12 +740,14 @@ public class MyTouch97 : MonoBehaviour {
 		FlurryManager.logEvent("Level "+lno);
 		// setting user profile
 		var query2 = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+		int totalCoins = PlayerPrefs.GetInt("coins");
+		int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 		// The Parse continuation writes the coin and hint counts that are stored in PlayerPrefs
-		// when it runs. This lambda's t is the task, not the dragged Transform field.
+		// when the query is sent. This lambda's t is the task, not the dragged Transform field.
 		query2.FirstAsync().ContinueWith(t => {
 		ParseObject obj=t.Result;
-		obj["total_coin_count"] =PlayerPrefs.GetInt("coins");
-		obj["total_hint_used_count"] =PlayerPrefs.GetInt("total_hint_used_count");
+		obj["total_coin_count"] =totalCoins;
+		obj["total_hint_used_count"] =totalHints;
 			obj.SaveAsync();
 			});
 	}

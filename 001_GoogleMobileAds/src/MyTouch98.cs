@@ -702,11 +702,13 @@ public class MyTouch98 : MonoBehaviour {
 			// Pushes the coin and hint totals to the current user's Parse row. It assumes a
 			// logged-in user and an existing row, because t.Result is read without any check.
 			var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+			int totalCoins = PlayerPrefs.GetInt("coins");
+			int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
 			query.FirstAsync().ContinueWith(t =>
 			                                {
 												var result = t.Result;
-												result["total_coin_count"] = PlayerPrefs.GetInt("coins");
-												result["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+												result["total_coin_count"] = totalCoins;
+												result["total_hint_used_count"] = totalHints;
 												result.SaveAsync();
 			});
 		}		

@@ -974,11 +974,13 @@ public class MyTouch99 : MonoBehaviour {
                // The continuation runs on a Parse task thread, and t.Result is used without a
                // fault check, so a failed or empty query leaves the remote totals unchanged.
                var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", ParseUser.CurrentUser.Username);
+               int totalCoins = PlayerPrefs.GetInt("coins");
+               int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
                query.FirstAsync().ContinueWith(t =>
                 {
                     ParseObject gameScore = t.Result;
-                    gameScore["total_coin_count"] = PlayerPrefs.GetInt("coins");
-                    gameScore["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+                    gameScore["total_coin_count"] = totalCoins;
+                    gameScore["total_hint_used_count"] = totalHints;
                     gameScore.SaveAsync();
 
                     return;
