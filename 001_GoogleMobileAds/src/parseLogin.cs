@@ -13,6 +13,9 @@ public class parseLogin : MonoBehaviour
 	private static string strFB;
 	private static string temp;
 	
+	private bool imeiCountReady = false;
+	private int imeiCount;
+	
 	// Use this for initialization
 	void Start ()
 	{
@@ -46,22 +49,8 @@ public class parseLogin : MonoBehaviour
 				
 				var query = ParseObject.GetQuery("UserDataTable").WhereEqualTo("user_name", strIMEI);
 				query.CountAsync().ContinueWith(t => {
-					int count = t.Result;
-					print("count : " + count);
-					// IMEI not present means a new user. Create a new object in the table and login
-					if (count >= 1)			// IMEI present means existing player so login with previous data
-					{
-						loginParseUser(strIMEI);
-						PlayerPrefs.SetString("user_name", strIMEI);
-						PlayerPrefs.Save();
-					}
-					else
-					{
-						createParseUser(strIMEI);
-						createParseObject(strIMEI);
-						PlayerPrefs.SetString("user_name", strIMEI);
-						PlayerPrefs.Save();
-					}
+					imeiCount = t.Result;
+					imeiCountReady = true;
 				});
 				
 			}
@@ -165,5 +154,26 @@ public class parseLogin : MonoBehaviour
 	void Update ()
 	{
 		txtFB.text = strFB;
+		
+		if (imeiCountReady == true)
+		{
+			imeiCountReady = false;
+			int count = imeiCount;
+			print("count : " + count);
+			// IMEI not present means a new user. Create a new object in the table and login
+			if (count >= 1)			// IMEI present means existing player so login with previous data
+			{
+				loginParseUser(strIMEI);
+				PlayerPrefs.SetString("user_name", strIMEI);
+				PlayerPrefs.Save();
+			}
+			else
+			{
+				createParseUser(strIMEI);
+				createParseObject(strIMEI);
+				PlayerPrefs.SetString("user_name", strIMEI);
+				PlayerPrefs.Save();
+			}
+		}
 	}
 }
