@@ -72,7 +72,7 @@ public class AccountTests : IDisposable
 	bool Shown(string name) => Find(name).GetComponent<Renderer>().enabled;
 
 	[Fact]
-	public void Job5_FirstLaunchSignsUpThePlayerAndTheNextStaysSignedIn()
+	public void FirstLaunchSignsUpThePlayerAndTheNextStaysSignedIn()
 	{
 		Launch("a", "111");
 		string code = PlayerPrefs.GetString("myReferralCode");
@@ -89,7 +89,7 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
-	public void Job12_AFriendsCodeGives100CoinsAndHidesTheButtonAndCredits100ToTheOwnerNextLaunch()
+	public void AFriendsCodeGives100CoinsAndHidesTheButtonAndCredits100ToTheOwnerNextLaunch()
 	{
 		Launch("a", "111");
 		string code = PlayerPrefs.GetString("myReferralCode");
@@ -152,7 +152,7 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
-	public void Job6_FacebookSignInGives50CoinsAndLinksTheAccount()
+	public void FacebookSignInGives50CoinsAndLinksTheAccount()
 	{
 		Launch("a", "111", "fb1");
 		OpenCodePanel();
@@ -165,7 +165,7 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
-	public void Job1_AFacebookUserSignedInOnThePhoneSetsTheSplashFlagNextLaunch()
+	public void AFacebookUserSignedInOnThePhoneSetsTheSplashFlagNextLaunch()
 	{
 		Launch("a", "111", "fb1");
 		OpenCodePanel();
@@ -209,7 +209,7 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
-	public void Job13_AChosenFriendsLevelShowsAMarkerWithAPictureAndItsCubesUntilOk()
+	public void AChosenFriendsLevelShowsAMarkerWithAPictureAndItsCubesUntilOk()
 	{
 		Friend("f1", 3);
 		Friend("f2", 3);
