@@ -55,7 +55,7 @@ namespace Parse
 
 		static ParseUser Find(string username)
 		{
-			return (ParseUser)new ParseQuery<ParseObject>("_User").WhereEqualTo("username", username).Find().FirstOrDefault();
+			return new ParseQuery<ParseUser>("_User").WhereEqualTo("username", username).Find().FirstOrDefault();
 		}
 	}
 
