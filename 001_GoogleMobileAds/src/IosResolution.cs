@@ -17,7 +17,7 @@ public class IosResolution : MonoBehaviour
 
 		void Start ()
 		{
-				float ratio = (float)Screen.currentResolution.width / (float)Screen.currentResolution.height;
+				float ratio = (float)Screen.currentResolution.width / Screen.currentResolution.height;
 				// Only ratios from 1.7 to 1.8 are adjusted, e.g. 1920/1080 ≈ 1.78; other screens
 				// keep the default camera.
 				if (ratio >= 1.7f) {

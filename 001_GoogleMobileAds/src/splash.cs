@@ -15,7 +15,7 @@ public class splash : MonoBehaviour
 	void Start ()
 	{
         // Keeps the screen awake for the rest of the game.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         print(PlayerPrefs.GetInt("SetLevelFirst"));
         // An unset SetLevelFirst reads 0. This code never sets it, so LevelCount is reset to 1 on
         // every launch.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The field half of ResolutionFixer_Android: the fields its Start uses. The ratios are floating
-// point, as the (float) casts and the 0.9 example in Start need.
+// point, as the 0.9 example in Start needs.
 public partial class ResolutionFixer_Android
 {
 	public GameObject MainCamera;

@@ -27,7 +27,7 @@ public partial class ResolutionFixer_Android : MonoBehaviour
 			newxdistance = xdistance * (ratiox / ratioy);
 			var varx = transform.position.x + (newxdistance - xdistance);
 			var vector = transform.position;
-			vector.x = (float)varx;
+			vector.x = varx;
 			transform.position = vector;
 		}
 		if (ChangeY) {
@@ -35,37 +35,37 @@ public partial class ResolutionFixer_Android : MonoBehaviour
 			// scaled the same way.
 			var vary = transform.localScale.y * ratioy / ratiox;
 			var vector2 = transform.localScale;
-			vector2.y = (float)vary;
+			vector2.y = vary;
 			transform.localScale = vector2;
 			xdistance = transform.position.y - MainCamera.transform.position.y;
 			newxdistance = xdistance * (ratioy / ratiox);
 			var yery = transform.position.y + (newxdistance - xdistance);
 			var vector3 = transform.position;
-			vector3.y = (float)yery;
+			vector3.y = yery;
 			transform.position = vector3;
 		}
 		if (ChangeXRotated) {
 			var vary = transform.localScale.y * ratiox / ratioy;
 			var vector4 = transform.localScale;
-			vector4.y = (float)vary;
+			vector4.y = vary;
 			transform.localScale = vector4;
 			xdistance = transform.position.x - MainCamera.transform.position.x;
 			newxdistance = xdistance * (ratiox / ratioy);
 			var varx = transform.position.x + (newxdistance - xdistance);
 			var vector5 = transform.position;
-			vector5.x = (float)varx;
+			vector5.x = varx;
 			transform.position = vector5;
 		}
 		if (ChangeYRotated) {
 			var varx = transform.localScale.x * ratioy / ratiox;
 			var vector7 = transform.localScale;
-			vector7.x = (float)varx;
+			vector7.x = varx;
 			transform.localScale = vector7;
 			xdistance = transform.position.y - MainCamera.transform.position.y;
 			newxdistance = xdistance * (ratioy / ratiox);
 			var yery = transform.position.y + (newxdistance - xdistance);
 			var vector9 = transform.position;
-			vector9.y = (float)yery;
+			vector9.y = yery;
 			transform.position = vector9;
 		}
 	}
