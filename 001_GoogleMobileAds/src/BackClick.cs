@@ -275,8 +275,7 @@ public class BackClick : MonoBehaviour {
 			MyTouch191.work = true;
 			// The PinchZoom component must sit on this same object. If it does not, GetComponent
 			// returns null and this line throws every frame.
-			PinchZoom e = GetComponent<PinchZoom> ();
-			e.enabled = true; 
+			GetComponent<PinchZoom> ().enabled = true;
 		} else {
 			// Any overlay off its parked position blocks every level button. That includes the
 			// loading panel.
@@ -480,8 +479,7 @@ public class BackClick : MonoBehaviour {
 			MyTouch193.work = false;
 			MyTouch192.work = false;
 			MyTouch191.work = false;
-			PinchZoom e = GetComponent<PinchZoom> ();
-			e.enabled = false; 
+			GetComponent<PinchZoom> ().enabled = false;
 			// While an overlay shows, the plane is snapped back to the origin and the zoom back to
 			// 14 on every frame. Any pinch zoom is undone for as long as the panel stays up.
 			plane.transform.position = new Vector3 (0, 0, plane.transform.position.z);

@@ -18,12 +18,10 @@ public class global_levels : MonoBehaviour {
 		// On MainScreen, "play" opens Packs and "info" opens InfoPage. Other scenes and names only
 		// show the renderer again. timeScale is set back to 1 whenever this fires.
 		if (button_click.count >= 1) {
-				string n1 = Application.loadedLevelName;
-				string n = transform.name;
 				GetComponent<Renderer>().enabled = true;
-				switch (n1) {
+				switch (Application.loadedLevelName) {
 						case "MainScreen":
-								switch (n) {
+								switch (transform.name) {
 										case "play":
 												Application.LoadLevel ("Packs");
 												break;

@@ -180,10 +180,9 @@ public class hintCode : MonoBehaviour
 					// The int overload of Random.Range excludes the upper bound, so the index is
 					// always between 0 and listLen - 1.
 					random=Random.Range (0, listLen);	
-					string t1 = finalList [random].ToString ();
 					hint.transform.renderer.enabled = true;
 					bg.enabled = true;
-					hint.text = t1;
+					hint.text = finalList [random].ToString ();
 					close.enabled = true;
 					close.collider.enabled = true;
 				}
