@@ -21,7 +21,7 @@ public class BackClick : MonoBehaviour {
 	/// Static, so every instance and every scene load shares it. Start resets it to 0, so each
 	/// scene begins with the pause menu counted as closed.
 	/// </summary>
-	public static int a =0;
+	public static int pauseCounter =0;
 	private Animator hint_anim,level_anim,pause_anim,coin_anim,ref_anim,refcode_anim,light;
 	void Start () {
 		// Saves the index of the scene now loaded under the "Latest" key.
@@ -52,7 +52,7 @@ public class BackClick : MonoBehaviour {
 		bg = GameObject.Find ("hint_back").GetComponent<SpriteRenderer> ();
 		// Resets the shared press counter so an odd count left from an earlier scene cannot start
 		// this one in the wrong pause state.
-		a = 0;
+		pauseCounter = 0;
 		// Parks every overlay at y 40. Update treats exactly 40 as hidden, so this value and the
 		// checks there must stay the same.
 		Pause.transform.position = new Vector3 (0,40,Pause.transform.position.z);
@@ -530,8 +530,8 @@ public class BackClick : MonoBehaviour {
 				// makes it 1 (odd), which opens pause. The second makes it 2 (even), which closes
 				// it. Presses swallowed by the branches above do not count, so parity stays
 				// matched to the pause state.
-				a++;
-				if(a%2!=0){
+				pauseCounter++;
+				if(pauseCounter%2!=0){
 					// Opening pause also clears any zoom first: the plane goes to the origin and
 					// the size back to 14.
 					plane.transform.position=new Vector3(0,0,plane.transform.position.z);
@@ -541,7 +541,7 @@ public class BackClick : MonoBehaviour {
 			}
 				// This is tested after the same increment, so only one of the two branches runs on
 				// each press.
-				if(a%2==0){
+				if(pauseCounter%2==0){
 					// Re-enables the camera on the object found by name at start.
 					cam.transform.camera.enabled=true;
 					// Closing pause puts the time scale back to normal speed.

@@ -13,7 +13,7 @@ public class Continue : MonoBehaviour
 
 	void OnMouseDown ()
 	{
-		BackClick.a++;
+		BackClick.pauseCounter++;
 		// Resume normal time before moving the panel to y = 40, so play continues as the pause
 		// panel leaves.
 		Time.timeScale = 1;

@@ -179,9 +179,9 @@ public class global_pause : MonoBehaviour {
 				cam.transform.camera.enabled = false;
 					plane.transform.position = new Vector3 (0, 0, plane.transform.position.z);
 					coin_anim.SetBool ("on", true);
-					// BackClick.a is increased on every panel open and close here, and f records
-					// whether a panel is open.
-					BackClick.a++;
+					// BackClick.pauseCounter is increased on every panel open and close here, and f
+					// records whether a panel is open.
+					BackClick.pauseCounter++;
 					f = 1;
 				}
 				if (transform.name == "coin_back") 
@@ -209,7 +209,7 @@ public class global_pause : MonoBehaviour {
 				{
 					plane.transform.position = new Vector3 (0, 0, plane.transform.position.z);
 					pause_anim.SetBool ("on", true);
-					BackClick.a++;
+					BackClick.pauseCounter++;
 					f = 1;
 				}
 				// "play" closes the pause panel, clears f and restores normal time with timeScale
@@ -217,7 +217,7 @@ public class global_pause : MonoBehaviour {
 				if (transform.name == "play") 
 				{
 					pause_anim.SetBool ("on", false);
-					BackClick.a++;
+					BackClick.pauseCounter++;
 					f = 0;
 					Time.timeScale = 1;
 				}
