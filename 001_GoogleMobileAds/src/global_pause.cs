@@ -22,7 +22,7 @@ public class global_pause : MonoBehaviour {
 
 	private Animator pause_anim;
 	private Animator hint_anim;
-	private Animator level_page;
+	private Animator level_anim;
 	private Animator coin_anim;
 	private Animator ref_anim;
 	private Animator refcode_anim;
@@ -41,7 +41,7 @@ public class global_pause : MonoBehaviour {
 		{
 			pause_anim = GameObject.Find("Pause").GetComponent<Animator>();
 			hint_anim = GameObject.Find("Hint").GetComponent<Animator>();
-			level_page = GameObject.Find("LevelComplete").GetComponent<Animator>();
+			level_anim = GameObject.Find("LevelComplete").GetComponent<Animator>();
 		}
 		// These objects are looked up by name on every scene, so scenes that use this script need
 		// objects named "Coins", "ref" and "ref_code".
@@ -135,7 +135,7 @@ public class global_pause : MonoBehaviour {
 			// The icons come back only when the pause, level-complete and hint flags are all off.
 			// If only the level-complete panel is on, neither block runs, and the icons keep
 			// whatever state they already had.
-			if (pause_anim.GetBool ("on") == false  && level_page.GetBool ("on") == false && hint_anim.GetBool("on")==false ) 
+			if (pause_anim.GetBool ("on") == false  && level_anim.GetBool ("on") == false && hint_anim.GetBool("on")==false ) 
 			{
 				back.GetComponent<Renderer> ().enabled = true;
 				back.GetComponent<Collider> ().enabled = true; 

@@ -39,7 +39,7 @@ public class hintCode : MonoBehaviour
 	
 	Animator pause_anim;
 	Animator hint_anim;
-	Animator level_page;
+	Animator level_anim;
 	Animator light;
 	bool mouseup;
 	
@@ -71,7 +71,7 @@ public class hintCode : MonoBehaviour
 	{
 		pause_anim = GameObject.Find ("Pause").GetComponent <Animator> ();
 		hint_anim = GameObject.Find ("Hint").GetComponent <Animator> ();
-		level_page = GameObject.Find ("LevelComplete").GetComponent <Animator> ();
+		level_anim = GameObject.Find ("LevelComplete").GetComponent <Animator> ();
 		
 		back = GameObject.Find ("previous");
 		coin = GameObject.Find ("hcoin");
