@@ -17,8 +17,8 @@ public class splash : MonoBehaviour
         // Keeps the screen awake for the rest of the game.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         print(PlayerPrefs.GetInt("SetLevelFirst"));
-        // An unset SetLevelFirst reads 0. This code never sets it, so LevelCount is reset to 1 on
-        // every launch.
+        // An unset SetLevelFirst reads 0. MainBack sets it on the main screen, so LevelCount is
+        // reset to 1 only on launches before the main screen was first reached.
         if (PlayerPrefs.GetInt("SetLevelFirst") == 0)
         {
             PlayerPrefs.SetInt("LevelCount", 1);
