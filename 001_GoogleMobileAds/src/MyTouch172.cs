@@ -2,7 +2,7 @@ using UnityEngine;
 
 using System.Linq;
 
-using TestObject = Parse.ParseObject;
+using Parse;
 
 
 /// <summary>
@@ -742,7 +742,7 @@ public class MyTouch172 : MonoBehaviour {
          FlurryManager.logEvent("Level "+lno  );
       // Writes the local coin and hint totals to the player's row in UserDataTable. The lookup and
       // save run as background tasks, so the frame does not wait on them.
-      var query = TestObject.GetQuery("UserDataTable")
+      var query = ParseObject.GetQuery("UserDataTable")
       .WhereEqualTo("user_name", Parse.ParseUser.CurrentUser.Username);
       int totalCoins = PlayerPrefs.GetInt("coins");
       int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
