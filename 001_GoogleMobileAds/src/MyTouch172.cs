@@ -748,11 +748,11 @@ public class MyTouch172 : MonoBehaviour {
       int totalHints = PlayerPrefs.GetInt("total_hint_used_count");
       query.FirstAsync().ContinueWith((t) =>
       {
-         var testObject = t.Result;
-         testObject["total_coin_count"] = totalCoins;
-         testObject["total_hint_used_count"] = totalHints;
+         var userData = t.Result;
+         userData["total_coin_count"] = totalCoins;
+         userData["total_hint_used_count"] = totalHints;
         
-         testObject.SaveAsync(); 
+         userData.SaveAsync(); 
       });
          
       }   

@@ -79,14 +79,14 @@ public class parseLogin : MonoBehaviour
 	
 	private void createParseObject(string pStrIMEI)
 	{
-		ParseObject testObject = new ParseObject("UserDataTable");
-		testObject["user_name"] = pStrIMEI;
-		testObject["fb_id"] = "fb_001";
-		testObject["referral_code"] = strReferralCode;
-		testObject["referral_used"] = 0;
-		testObject["current_level"] = PlayerPrefs.GetInt("current_level");
+		ParseObject userData = new ParseObject("UserDataTable");
+		userData["user_name"] = pStrIMEI;
+		userData["fb_id"] = "fb_001";
+		userData["referral_code"] = strReferralCode;
+		userData["referral_used"] = 0;
+		userData["current_level"] = PlayerPrefs.GetInt("current_level");
 		
-		testObject.SaveAsync();
+		userData.SaveAsync();
 	}
 	
 	private static void loginParseUser(string pUserName)

@@ -118,16 +118,16 @@ public class parseLogin1 : MonoBehaviour
 	
 	private void createParseObject(string pStrIMEI)
 	{
-		ParseObject testObject = new ParseObject("UserDataTable");
-		testObject["user_name"] = pStrIMEI;
-		testObject["fb_id"] = "fb_001";
-		testObject["referral_code"] = strReferralCode;
-		testObject["referral_used"] = 0;
-		testObject["current_level"] = PlayerPrefs.GetInt("current_level");
-		testObject["total_coin_count"] = PlayerPrefs.GetInt("coins");
-		testObject["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
+		ParseObject userData = new ParseObject("UserDataTable");
+		userData["user_name"] = pStrIMEI;
+		userData["fb_id"] = "fb_001";
+		userData["referral_code"] = strReferralCode;
+		userData["referral_used"] = 0;
+		userData["current_level"] = PlayerPrefs.GetInt("current_level");
+		userData["total_coin_count"] = PlayerPrefs.GetInt("coins");
+		userData["total_hint_used_count"] = PlayerPrefs.GetInt("total_hint_used_count");
 		
-		testObject.SaveAsync();
+		userData.SaveAsync();
 	}
 	
 	private static void loginParseUser(string pUserName)
