@@ -18,12 +18,12 @@ public class parseLogin1 : MonoBehaviour
 	int referralUsedCount = 0;
 	int perReferralValue = 100;
 	
-	private static string temp1;
+	private static string fbUserId;
 	
 	int coinsToAdd;
 	bool allowToIncrementPref2 = false;
-	private static bool allowToEditldData = false;
-	private static bool allowToEditldData_1 = false;
+	private static bool allowToEditOldData = false;
+	private static bool allowToEditOldData_1 = false;
 	
 	private bool imeiCountReady = false;
 	private int imeiCount;
@@ -145,7 +145,7 @@ public class parseLogin1 : MonoBehaviour
 			PlayerPrefs.Save();
 			return;
 		}
-		temp1 = FB.UserId;
+		fbUserId = FB.UserId;
 		MyInteractiveConsole.CallAppRequestAsFriendSelector();
 		splash.fbuseridfound = true;
 		PlayerPrefs.SetInt("callfb",1);
@@ -201,7 +201,7 @@ public class parseLogin1 : MonoBehaviour
 			string userName = yourProfile.Get<string>("user_name");
 			updatedRefCode = yourProfile.Get<string>("referral_code");
 			updatedRefUsed = yourProfile.Get<int>("referral_used");
-			allowToEditldData = true;
+			allowToEditOldData = true;
 			loginParseUser(userName);
 		});
 	}
@@ -215,7 +215,7 @@ public class parseLogin1 : MonoBehaviour
 			string userName = yourProfile.Get<string>("user_name");
 			updatedRefCode_1 = yourProfile.Get<string>("referral_code");
 			updatedRefUsed_1 = yourProfile.Get<int>("referral_used");
-			allowToEditldData_1 = true;
+			allowToEditOldData_1 = true;
 			loginParseUser(userName);
 		});
 	}
@@ -223,7 +223,7 @@ public class parseLogin1 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		txtFB.text = temp1;
+		txtFB.text = fbUserId;
 		
 		if (imeiCountReady == true)
 		{
@@ -251,17 +251,17 @@ public class parseLogin1 : MonoBehaviour
 			incrementPlayerPref2();
 		}
 		
-		if (allowToEditldData == true)
+		if (allowToEditOldData == true)
 		{
-			allowToEditldData = false;
+			allowToEditOldData = false;
 			PlayerPrefs.SetString("myReferralCode", string.Empty + updatedRefCode);
 			PlayerPrefs.SetInt("referralUsedCount", updatedRefUsed);
 			PlayerPrefs.Save();
 		}
 		
-		if (allowToEditldData_1 == true)
+		if (allowToEditOldData_1 == true)
 		{
-			allowToEditldData_1 = false;
+			allowToEditOldData_1 = false;
 			PlayerPrefs.SetString("myReferralCode", string.Empty + updatedRefCode_1);
 			PlayerPrefs.SetInt("referralUsedCount", updatedRefUsed_1);
 			PlayerPrefs.Save();
