@@ -33,8 +33,6 @@ public class pack : MonoBehaviour {
 
     // Update is called once per frame
     private void Update() {
-        string name = transform.name;
-
         if (mouseup)
             button_click.count++;
 
