@@ -347,7 +347,7 @@ public class MyTouch117 : MonoBehaviour
 				float x = Mathf.Round (t1.position.x);
 				float y = Mathf.Round (t1.position.y);
 				if (t1.name == "GameObject") {
-						t1.position = new Vector3 ((float)x, (float)y, t1.position.z);
+						t1.position = new Vector3 (x, y, t1.position.z);
 				}
 				
 				 if (t1.name != "GameObject") {
@@ -355,7 +355,7 @@ public class MyTouch117 : MonoBehaviour
 					if (j == -1) {
 						t1.position = TempPos;
 					} else {
-						t1.position = new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -2f);
+						t1.position = new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -2f);
 					}
 				} else {
 					t1.position = new Vector3 ((float)(x), (float)(y), -2f);
@@ -370,13 +370,13 @@ public class MyTouch117 : MonoBehaviour
 								// cell. When j reaches -1, on either step, it goes back to where the
 								// drag began.
 								j = j - 1;
-								t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
+								t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 								if (NewRay.flag ) {
 									if (j == -1) {
 										t1.position = new Vector3 (scanPos.x, scanPos.y, -1f);
 									} else {
 										j = j - 1;
-										t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 ((float)(Mathf.Round (pos [j].x)), (float)(Mathf.Round (pos [j].y)), -1f);
+										t1.position = j == -1 ? new Vector3 (scanPos.x, scanPos.y, -1f) : new Vector3 (Mathf.Round (pos [j].x), Mathf.Round (pos [j].y), -1f);
 									}
 								}
 								 NewRay.doray = false;

@@ -556,7 +556,7 @@ public class MyTouch120: MonoBehaviour
 				// Each piece's children are moved under the parent of the matching marker.
 				// DetachChildren comes first so each child is moved on its own. Children with the
 				// run tag for this piece are then made visible.
-				Transform[] o=((Transform)ForJoin120.HsR.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=ForJoin120.HsR.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform m in o)
 				{
 					if(m.name!=ForJoin120.HsR.transform.name){
@@ -567,7 +567,7 @@ public class MyTouch120: MonoBehaviour
 					}
 				}
 				
-				o=((Transform)ForJoin120.HeR.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.HeR.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.HeR.transform.name){
@@ -578,7 +578,7 @@ public class MyTouch120: MonoBehaviour
 					}
 				}
 				
-				o=((Transform)ForJoin120.Hb1R.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.Hb1R.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.Hb1R.transform.name){
@@ -604,7 +604,7 @@ public class MyTouch120: MonoBehaviour
 			
 				play = ForJoin120.MoR.parent;
 				
-				Transform[] o=((Transform)ForJoin120.HoR.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=ForJoin120.HoR.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.HoR.transform.name){
@@ -630,7 +630,7 @@ public class MyTouch120: MonoBehaviour
 			
 				play = ForJoin120.MrD.parent;
 				
-				Transform[] o=((Transform)ForJoin120.HrD.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=ForJoin120.HrD.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					
@@ -646,7 +646,7 @@ public class MyTouch120: MonoBehaviour
 				}
 				
 				
-				o=((Transform)ForJoin120.HkD.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.HkD.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.HkD.transform.name){
@@ -673,7 +673,7 @@ public class MyTouch120: MonoBehaviour
 			audio.Play();}
 				play = ForJoin120.Me2D.parent;
 				
-				Transform[] o=((Transform)ForJoin120.He2D.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=ForJoin120.He2D.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.He2D.transform.name){
@@ -685,7 +685,7 @@ public class MyTouch120: MonoBehaviour
 				}
 				
 				
-				o=((Transform)ForJoin120.Hn1D.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.Hn1D.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.Hn1D.transform.name){
@@ -711,7 +711,7 @@ public class MyTouch120: MonoBehaviour
 			
 				play = ForJoin120.MlD.parent;
 				
-				Transform[] o=((Transform)ForJoin120.HlD.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=ForJoin120.HlD.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.HlD.transform.name){
@@ -723,7 +723,7 @@ public class MyTouch120: MonoBehaviour
 				}
 				
 				
-				o=((Transform)ForJoin120.HyD.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.HyD.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.HyD.transform.name){
@@ -734,7 +734,7 @@ public class MyTouch120: MonoBehaviour
 					}
 				}
 				
-				o=((Transform)ForJoin120.Hl4D.transform).GetComponentsInChildren<Transform>();
+				o=ForJoin120.Hl4D.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=ForJoin120.Hl4D.transform.name){
@@ -786,7 +786,7 @@ public class MyTouch120: MonoBehaviour
 
 				// Everything under the last joined parent is gathered under mid, which is then
 				// centred with the grid at zoom 12.
-				Transform[] o=((Transform)play.transform).GetComponentsInChildren<Transform>();
+				Transform[] o=play.transform.GetComponentsInChildren<Transform>();
 				foreach (Transform y in o)
 				{
 					if(y.name!=mid.name)

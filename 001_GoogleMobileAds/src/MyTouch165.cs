@@ -177,7 +177,7 @@ public class MyTouch165 : MonoBehaviour
 						if (g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels"
 						    && g.name != "next" && g.name != "replay" && g.name != "play")
 						{
-							t = (Transform)g.transform.parent;
+							t = g.transform.parent;
 							
 							i = j = -1;
 							print (t.name);
@@ -196,7 +196,7 @@ public class MyTouch165 : MonoBehaviour
 						}
 						if (g.name == "Plane")
 						{
-							t = (Transform)g.transform.parent;
+							t = g.transform.parent;
 							ObjBegan(t);
 						}
 						

@@ -485,17 +485,17 @@ public class MyTouch32 : MonoBehaviour
 					{
 						i++;
 						TempPos=t1.position;
-						pos[(int)i]=TempPos;
+						pos[i]=TempPos;
 						
 					}
 					else if (t1.position!=TempPos)
 					{
 						i++;
 						TempPos=t1.position;
-						pos[(int)i]=TempPos;
+						pos[i]=TempPos;
 					}
 
-					j=(int)i;
+					j=i;
 				}
 				// Join flags are refreshed during the drag, though Join itself runs only after
 				// release.

@@ -147,7 +147,7 @@ public class MyTouch33 : MonoBehaviour
 						g = null;
 						if(Physics.Raycast(ray , out hit))
 						{
-							g = (GameObject)hit.collider.gameObject;
+							g = hit.collider.gameObject;
 							// These names are board edges and buttons; touching them neither drags
 							// a tile nor pans the board.
 							if(g.name != "Plane" && g.name != "L" && g.name != "B" && g.name != "U" && g.name != "R" && g.name != "levels" && g.name != "next" && g.name != "replay" && g.name != "play")

@@ -318,8 +318,8 @@ public class MyTouch59 : MonoBehaviour {
 	{
 		// Dropped pieces and the map snap to whole units. For example, x 2.6 becomes 3 and x 2.4
 		// becomes 2. The exact coordinate checks in JoiningFlag depend on this.
-		float x = (float)Mathf.Round(t1.position.x);
-		float y = (float)Mathf.Round(t1.position.y);
+		float x = Mathf.Round(t1.position.x);
+		float y = Mathf.Round(t1.position.y);
 		
 		if (t1.name == "GameObject")
 		{

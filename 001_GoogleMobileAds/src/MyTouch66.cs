@@ -75,7 +75,7 @@ public class MyTouch66 : MonoBehaviour {
 
 		FmR=FeR=Fe2R=FiR=Fo3R=FoD=FaD=FnD=Fo3D=FdD=Fu2D=false;
 		lno=Application.loadedLevel;
-		print ((int)lno);
+		print (lno);
 		p.enabled=false;p.renderer.enabled=false;
 		p1.enabled=false;p1.renderer.enabled=false;
 		p2.enabled=false;p2.renderer.enabled=false;

@@ -522,7 +522,7 @@ public class MyTouch75 : MonoBehaviour {
 		float temp24 = Mathf.Round (t1.position.y);
 		if (t1.name == "GameObject") {
 			
-			t1.position = new Vector3 ((float)temp21,(float)temp24, t1.position.z);
+			t1.position = new Vector3 (temp21,temp24, t1.position.z);
 		}
 		if (t1.name != "GameObject") {
 			if (NewRay.flag) {
@@ -535,7 +535,7 @@ public class MyTouch75 : MonoBehaviour {
 				}
 			} else {
 				
-				t1.position = new Vector3 ((float)temp21, (float)temp24, -2f);
+				t1.position = new Vector3 (temp21, temp24, -2f);
 			}
 			if (NewRay.flag) {
 				if (j == -1) {

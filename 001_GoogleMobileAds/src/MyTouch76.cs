@@ -62,9 +62,9 @@ public class MyTouch76 : MonoBehaviour {
 		{
 		
 				back = GameObject.Find ("previous");
-				hcoin = (GameObject)GameObject.Find ("hcoin");
-				bulb = (GameObject)GameObject.Find ("bulb");
-				rajmudra = (GameObject)GameObject.Find ("hrajmudra");
+				hcoin = GameObject.Find ("hcoin");
+				bulb = GameObject.Find ("bulb");
+				rajmudra = GameObject.Find ("hrajmudra");
 				level = GameObject.Find ("LevelComplete").transform;
 				plane = GameObject.Find ("GameObject").transform;
 				p = GameObject.Find ("sha_end").GetComponent<ParticleEmitter> ();

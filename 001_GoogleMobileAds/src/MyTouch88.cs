@@ -101,7 +101,7 @@ public class MyTouch88 : MonoBehaviour {
 		// because 4 > 3.
 		if(soldavik_demo.incr_coin==true){
 			levelno=Application.loadedLevel+1;
-			coin=(int)PlayerPrefs.GetInt("coins");
+			coin=PlayerPrefs.GetInt("coins");
 			if(PlayerPrefs.GetInt("LevelCount")<= Application.loadedLevel ){
 				coin=coin + 5;
 				PlayerPrefs.SetInt ("LevelCount", levelno);
