@@ -11,7 +11,7 @@ using Xunit;
 
 public class LevelTests
 {
-	const string Player = "000000000000000";
+	static readonly string Player = new HostOptions().DeviceId;
 	readonly Host host = new Host();
 	readonly List<string> printed = new List<string>();
 
