@@ -966,9 +966,7 @@ this.gameObject.GetComponent<BackClick> ().enabled = false;
 			}else Ft6D = false;
 		
 		}
-		// The Fa3D flag that 'tap' waits on is only refreshed while 'cot' is still true, so after
-		// 'cot' is joined, Fa3D keeps whatever value it last had.
-		if(cot == true)
+		if(tap == true)
 		{
 			if(ForJoin104.Da3D<0.6 && ForJoin104.Ha3D.collider.name == "p"){
 				if(ForJoin104.Ha3D.collider.transform.position.x == ForJoin104.Ma3D.position.x){Fa3D = true;}else Fa3D = false;
