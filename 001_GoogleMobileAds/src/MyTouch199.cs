@@ -128,7 +128,7 @@ public class MyTouch199 : MonoBehaviour
 #endregion
 
 		
-		if(hea||soc||twe||jea||sho||sun||cli||cho)
+		if(!(hea||soc||twe||jea||sho||sun||cli||cho))
 		{
 		}
 		else
@@ -136,8 +136,8 @@ public class MyTouch199 : MonoBehaviour
 			if(mov&&work)
 			{
 				if(count == 1) {
-				// Tile dragging runs only while every word flag is still true; once any word has
-				// joined, the branch above is empty and touches are ignored from then on.
+				// Tile dragging runs while any word is still unjoined; once every word has joined,
+				// the branch above is empty and touches are ignored from then on.
 				Touch touch = Input.GetTouch(0);
 					if(touch.phase==TouchPhase.Began){
 					
