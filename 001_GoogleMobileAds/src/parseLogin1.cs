@@ -157,8 +157,9 @@ public class parseLogin1 : MonoBehaviour
 		print("fb callback : " + FB.UserId);
 		strFB = FB.UserId;
 		
+		// An older account is another player's row with this Facebook id, not the signed-in one's.
 		var query = ParseObject.GetQuery("UserDataTable")
-			.WhereEqualTo("fb_id", FB.UserId);
+			.WhereEqualTo("fb_id", FB.UserId).Where(r => r.Get<string>("user_name") != ParseUser.CurrentUser.Username);
 		query.CountAsync().ContinueWith(t => {
 			int count = t.Result;
 			print("count : " + count);

@@ -165,6 +165,22 @@ public class AccountTests : IDisposable
 	}
 
 	[Fact]
+	public void SigningInToFacebookAgainKeepsAReferralUseMadeMeanwhileForTheNextLaunch()
+	{
+		Launch("a", "111", "fb1");
+		OpenCodePanel();
+		Tap("cancel");
+		Tap("facebook");
+		// A friend's phone uses the code while this one is on the main screen.
+		ParseCloud.CallFunctionAsync<string>("referral_code_function",
+			new Dictionary<string, object> { { "referral_code", PlayerPrefs.GetString("myReferralCode") } });
+		Tap("facebook");
+		Assert.Equal("111", ParseUser.CurrentUser.Username);
+		Launch("a", "111", "fb1");
+		Assert.Equal(200, PlayerPrefs.GetInt("coins"));
+	}
+
+	[Fact]
 	public void AFacebookUserSignedInOnThePhoneSetsTheSplashFlagNextLaunch()
 	{
 		Launch("a", "111", "fb1");
